@@ -1,0 +1,81 @@
+using BehaviorDesigner.Runtime;
+using BehaviorDesigner.Runtime.Tasks;
+using UnityEngine;
+
+/// <summary>
+/// Condition on the player dodging, optionally filtered by the dodge direction relative to the
+/// boss.
+/// </summary>
+public class CPlayerDodging : Conditional
+{
+	public enum EDodgeDirection
+	{
+		All,
+		Closer,
+		Further,
+		Left,
+		Right,
+		Lateral
+	}
+
+	private PlayerPawnController playerController;
+
+	public EDodgeDirection direction;
+
+	public override void OnAwake()
+	{
+		if (playerController == null)
+		{
+			playerController = UnitySingleton<PawnManager>.Instance.GetPlayerPawn(GameState.Arena).GetComponent<PlayerPawnController>();
+		}
+	}
+
+	public override TaskStatus OnUpdate()
+	{
+		if (playerController.pawnStateController.currentState.IsDodging())
+		{
+			if (direction == EDodgeDirection.All)
+			{
+				return TaskStatus.Success;
+			}
+			// Direction of the dodge from the player's current position to where the dodge will
+			// end.
+			Vector3 normalized = (playerController.dodgeDestination - playerController.transform.position).normalized;
+			if (direction == EDodgeDirection.Closer || direction == EDodgeDirection.Further)
+			{
+				Vector3 normalized2 = (playerController.transform.position - base.transform.position).normalized;
+				// Above 0.5 the dodge heads away from the boss and below -0.5 toward it, each
+				// within 60 degrees; values in between match neither.
+				float num = Vector3.Dot(normalized, normalized2);
+				if (direction == EDodgeDirection.Closer && num < -0.5f)
+				{
+					return TaskStatus.Success;
+				}
+				if (direction == EDodgeDirection.Further && num > 0.5f)
+				{
+					return TaskStatus.Success;
+				}
+			}
+			else
+			{
+				// Horizontal axis perpendicular to the boss-to-player line; the sign of the dot
+				// with it separates Left from Right.
+				Vector3 normalized3 = Vector3.Cross(playerController.transform.position - base.transform.position, Vector3.up).normalized;
+				float num2 = Vector3.Dot(normalized, normalized3);
+				if (direction == EDodgeDirection.Right && num2 < -0.5f)
+				{
+					return TaskStatus.Success;
+				}
+				if (direction == EDodgeDirection.Left && num2 > 0.5f)
+				{
+					return TaskStatus.Success;
+				}
+				if (direction == EDodgeDirection.Lateral && Mathf.Abs(num2) > 0.5f)
+				{
+					return TaskStatus.Success;
+				}
+			}
+		}
+		return TaskStatus.Failure;
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Marker component. IGSActorHandler reactivates direct children that carry it.
+/// </summary>
+public class IGSActorController : MonoBehaviour
+{
+}

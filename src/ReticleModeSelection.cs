@@ -1,0 +1,50 @@
+using UnityEngine;
+
+/// <summary>
+/// Two-entry selector: index 1 is Shoot, anything else is Maintain.
+/// </summary>
+public class ReticleModeSelection : SelectionSettingsHandler
+{
+    #region Settings
+    protected override void OnSettingsReady()
+    {
+        _selectionCounter.CurrentIndex = SettingsManager.Instance.Data._inputSettings.ReticleMode == ReticleControlType.Shoot ? 1 : 0;
+        base.OnSettingsReady();
+    }
+
+    #region Settings
+    private void OnDisable()
+    {
+        if (!GlobalGameManager.IsClosing)
+            SettingsManager.Instance.SaveIfChanged();
+    }
+
+    protected override void OnIndexChanged(int index)
+    {
+        // With confirmation on, the choice is only stored as pending and applied in
+        // OnConfirmModification.
+        if (RequireConfirmation)
+            _dataToConfirm = (index == 1 ? ReticleControlType.Shoot : ReticleControlType.Maintain);
+        else
+        { 
+            SettingsManager.Instance.Data._inputSettings.ReticleMode = (index == 1 ? ReticleControlType.Shoot : ReticleControlType.Maintain);
+            SettingsManager.Instance.NotifyChange();
+        }
+
+        base.OnIndexChanged(index);
+    }
+
+    protected override void OnConfirmModification()
+    {
+        SettingsManager.Instance.Data._inputSettings.ReticleMode = (ReticleControlType)_dataToConfirm;
+        SettingsManager.Instance.NotifyChange();
+    }
+
+    protected override void OnRevertModification()
+    {
+        // Moves the selector back to the stored mode.
+        _selectionCounter.CurrentIndex = SettingsManager.Instance.Data._inputSettings.ReticleMode == ReticleControlType.Shoot ? 1 : 0;
+    }
+    #endregion Settings
+    #endregion Settings
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// No behaviour beyond the base toggle.
+/// </summary>
+public class TimeAndHitsToggle : ToggleSettingsHandler
+{
+}
