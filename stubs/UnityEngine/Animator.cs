@@ -1,0 +1,295 @@
+// Stand-in for UnityEngine: Animator (parameters kept, states entered by Play/CrossFade or by their transitions,
+// StateMachineBehaviour calls), AnimatorStateInfo, StateMachineBehaviour, RuntimeAnimatorController.
+// No animation is sampled. The states stand in for the animator controller asset: AddState/AddTransition are the host's part.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+
+namespace UnityEngine
+{
+    public struct AnimatorStateInfo
+    {
+        internal int m_Name, m_Path, m_Tag;
+        internal float m_Time, m_Length, m_Speed;
+        internal bool m_Loop;
+        public int fullPathHash => m_Path;
+        public int nameHash => m_Path;
+        public int shortNameHash => m_Name;
+        public int tagHash => m_Tag;
+        public float normalizedTime => m_Time;
+        public float length => m_Length;
+        public float speed => m_Speed;
+        public float speedMultiplier => 1f;
+        public bool loop => m_Loop;
+        public bool IsName(string name) { int h = Animator.StringToHash(name); return h == m_Name || h == m_Path; }
+        public bool IsTag(string tag) => Animator.StringToHash(tag) == m_Tag;
+    }
+
+    public struct AnimatorTransitionInfo
+    {
+        public float normalizedTime => 0f;
+        public int nameHash => 0;
+        public int fullPathHash => 0;
+        public bool IsName(string name) => false;
+        public bool IsUserName(string name) => false;
+    }
+
+    public abstract class StateMachineBehaviour : ScriptableObject
+    {
+        public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
+        public virtual void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
+        public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
+        public virtual void OnStateMove(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
+        public virtual void OnStateIK(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
+        public virtual void OnStateMachineEnter(Animator animator, int stateMachinePathHash) { }
+        public virtual void OnStateMachineExit(Animator animator, int stateMachinePathHash) { }
+    }
+
+    public class RuntimeAnimatorController : Object
+    {
+        public AnimationClip[] animationClips { get; set; } = new AnimationClip[0];
+    }
+
+    public class AnimationClip : Object
+    {
+        public float length { get; set; } = 1f;
+        public float frameRate { get; set; } = 30f;
+        public bool isLooping { get; set; }
+    }
+
+    public enum AnimatorCullingMode { AlwaysAnimate = 0, CullUpdateTransforms = 1, CullCompletely = 2 }
+    public enum AnimatorUpdateMode { Normal = 0, AnimatePhysics = 1, UnscaledTime = 2 }
+
+    public class Animator : Behaviour, IEngineHooks
+    {
+        public class State
+        {
+            public string name;
+            public int hash, fullPathHash, tagHash, layer;
+            public float length = 1f;
+            public bool loop;
+            public readonly List<StateMachineBehaviour> behaviours = new List<StateMachineBehaviour>();
+            internal readonly List<Transition> transitions = new List<Transition>();
+        }
+
+        internal class Transition { public State to; public int trigger; public float exitTime = -1f; }
+
+        class Layer
+        {
+            public State current, pending, defaultState;
+            public float time, pendingTime, weight = 1f;
+            public bool entered;
+        }
+
+        readonly Dictionary<int, float> floats = new Dictionary<int, float>();
+        readonly Dictionary<int, int> ints = new Dictionary<int, int>();
+        readonly Dictionary<int, bool> bools = new Dictionary<int, bool>();
+        readonly HashSet<int> triggers = new HashSet<int>();
+        readonly List<State> states = new List<State>();
+        readonly List<Layer> layers = new List<Layer> { new Layer() };
+        static readonly List<Animator> live = new List<Animator>();
+
+        static Animator()
+        {
+            Engine.FrameHooks += () =>
+            {
+                live.RemoveAll(a => a.destroyed);
+                foreach (var a in live.ToArray()) if (a.isActiveAndEnabled) a.Update(Time.deltaTime);
+            };
+            Engine.ResetHooks += () => live.Clear();
+        }
+
+        public Animator() { live.Add(this); }
+        void IEngineHooks.OnEngineEnable() { }
+        void IEngineHooks.OnEngineDisable() { }
+
+        public float speed { get; set; } = 1f;
+        public bool applyRootMotion { get; set; }
+        public bool fireEvents { get; set; } = true;
+        public bool logWarnings { get; set; } = true;
+        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
+        public AnimatorCullingMode cullingMode { get; set; }
+        public AnimatorUpdateMode updateMode { get; set; }
+        public bool isInitialized => true;
+        public bool hasRootMotion => false;
+        public int layerCount => layers.Count;
+        public Vector3 deltaPosition => Vector3.zero;
+        public Quaternion deltaRotation => Quaternion.identity;
+        public Vector3 rootPosition { get { return transform.position; } set { transform.position = value; } }
+        public Quaternion rootRotation { get { return transform.rotation; } set { transform.rotation = value; } }
+
+        // ---------- the host's part: the controller's states ----------
+
+        /// <summary>Adds a state (the first one of a layer is its default state) with its behaviours.</summary>
+        public State AddState(string name, params StateMachineBehaviour[] behaviours) => AddState(name, 0, behaviours);
+
+        public State AddState(string name, int layer, params StateMachineBehaviour[] behaviours)
+        {
+            while (layers.Count <= layer) layers.Add(new Layer());
+            var s = new State { name = name, hash = StringToHash(name), fullPathHash = StringToHash(LayerName(layer) + "." + name), layer = layer };
+            foreach (var b in behaviours) s.behaviours.Add(b);
+            states.Add(s);
+            if (layers[layer].defaultState == null) layers[layer].defaultState = s;
+            return s;
+        }
+
+        /// <summary>A transition taken when the trigger is set, or (no trigger) once the state's normalized time reaches exitTime.</summary>
+        public void AddTransition(string from, string to, string trigger = null, float exitTime = 1f)
+        {
+            State f = FindState(StringToHash(from), -1), t = FindState(StringToHash(to), -1);
+            if (f == null || t == null) throw new ArgumentException("Unknown state " + (f == null ? from : to));
+            f.transitions.Add(new Transition { to = t, trigger = trigger != null ? StringToHash(trigger) : 0, exitTime = trigger != null ? -1f : exitTime });
+        }
+
+        static string LayerName(int layer) => layer == 0 ? "Base Layer" : "Layer " + layer;
+
+        State FindState(int hash, int layer) => states.FirstOrDefault(s => (s.hash == hash || s.fullPathHash == hash) && (layer < 0 || s.layer == layer));
+
+        // ---------- parameters ----------
+
+        public static int StringToHash(string name)
+        {
+            unchecked
+            {
+                uint crc = 0xFFFFFFFF;
+                foreach (byte b in Encoding.UTF8.GetBytes(name ?? ""))
+                {
+                    crc ^= b;
+                    for (int k = 0; k < 8; k++) crc = (crc & 1) != 0 ? (crc >> 1) ^ 0xEDB88320u : crc >> 1;
+                }
+                return (int)~crc;
+            }
+        }
+
+        public void SetFloat(string name, float value) => floats[StringToHash(name)] = value;
+        public void SetFloat(int id, float value) => floats[id] = value;
+        public void SetFloat(string name, float value, float dampTime, float deltaTime) => SetFloat(StringToHash(name), value, dampTime, deltaTime);
+        public void SetFloat(int id, float value, float dampTime, float deltaTime)
+        {
+            float cur = GetFloat(id);
+            floats[id] = dampTime > 0f ? Mathf.Lerp(cur, value, deltaTime / dampTime) : value;
+        }
+        public float GetFloat(string name) => GetFloat(StringToHash(name));
+        public float GetFloat(int id) => floats.TryGetValue(id, out var v) ? v : 0f;
+        public void SetInteger(string name, int value) => ints[StringToHash(name)] = value;
+        public void SetInteger(int id, int value) => ints[id] = value;
+        public int GetInteger(string name) => GetInteger(StringToHash(name));
+        public int GetInteger(int id) => ints.TryGetValue(id, out var v) ? v : 0;
+        public void SetBool(string name, bool value) => bools[StringToHash(name)] = value;
+        public void SetBool(int id, bool value) => bools[id] = value;
+        public bool GetBool(string name) => GetBool(StringToHash(name));
+        public bool GetBool(int id) => bools.TryGetValue(id, out var v) && v;
+        public void SetTrigger(string name) => triggers.Add(StringToHash(name));
+        public void SetTrigger(int id) => triggers.Add(id);
+        public void ResetTrigger(string name) => triggers.Remove(StringToHash(name));
+        public void ResetTrigger(int id) => triggers.Remove(id);
+        /// <summary>Tells whether a trigger is set and not yet consumed (the stand-in's own reading).</summary>
+        public bool IsTriggerSet(string name) => triggers.Contains(StringToHash(name));
+
+        public float GetLayerWeight(int layer) => layer < layers.Count ? layers[layer].weight : 0f;
+        public void SetLayerWeight(int layer, float w) { if (layer < layers.Count) layers[layer].weight = w; }
+        public string GetLayerName(int layer) => LayerName(layer);
+        public int GetLayerIndex(string name) { for (int i = 0; i < layers.Count; i++) if (LayerName(i) == name) return i; return -1; }
+        public bool HasState(int layer, int hash) => FindState(hash, layer) != null;
+
+        // ---------- states ----------
+
+        public void Play(string stateName) => Play(StringToHash(stateName), -1, float.NegativeInfinity);
+        public void Play(string stateName, int layer) => Play(StringToHash(stateName), layer, float.NegativeInfinity);
+        public void Play(string stateName, int layer, float normalizedTime) => Play(StringToHash(stateName), layer, normalizedTime);
+        public void Play(int stateNameHash) => Play(stateNameHash, -1, float.NegativeInfinity);
+        public void Play(int stateNameHash, int layer) => Play(stateNameHash, layer, float.NegativeInfinity);
+        public void Play(int stateNameHash, int layer, float normalizedTime)
+        {
+            State s = FindState(stateNameHash, layer);
+            if (s == null)
+            {
+                // A state the controller asset had: the stand-in takes it on when it is first played.
+                int l = Math.Max(0, layer);
+                while (layers.Count <= l) layers.Add(new Layer());
+                s = new State { name = null, hash = stateNameHash, fullPathHash = stateNameHash, layer = l };
+                states.Add(s);
+            }
+            var ly = layers[s.layer];
+            ly.pending = s;
+            ly.pendingTime = float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime;
+        }
+
+        public void PlayInFixedTime(string stateName, int layer = -1, float fixedTime = 0f) => Play(stateName, layer, 0f);
+        public void PlayInFixedTime(int stateNameHash, int layer = -1, float fixedTime = 0f) => Play(stateNameHash, layer, 0f);
+        public void CrossFade(string stateName, float duration) => Play(StringToHash(stateName), -1, float.NegativeInfinity);
+        public void CrossFade(string stateName, float duration, int layer) => Play(StringToHash(stateName), layer, float.NegativeInfinity);
+        public void CrossFade(string stateName, float duration, int layer, float normalizedTime) => Play(StringToHash(stateName), layer, normalizedTime);
+        public void CrossFade(int stateHash, float duration) => Play(stateHash, -1, float.NegativeInfinity);
+        public void CrossFade(int stateHash, float duration, int layer) => Play(stateHash, layer, float.NegativeInfinity);
+        public void CrossFade(int stateHash, float duration, int layer, float normalizedTime) => Play(stateHash, layer, normalizedTime);
+        public void CrossFadeInFixedTime(string stateName, float duration, int layer = -1, float fixedTime = 0f) => Play(StringToHash(stateName), layer, 0f);
+        public void CrossFadeInFixedTime(int stateHash, float duration, int layer = -1, float fixedTime = 0f) => Play(stateHash, layer, 0f);
+
+        AnimatorStateInfo Info(State s, float time) => s == null ? new AnimatorStateInfo() : new AnimatorStateInfo
+        {
+            m_Name = s.hash, m_Path = s.fullPathHash, m_Tag = s.tagHash, m_Time = time, m_Length = s.length, m_Speed = speed, m_Loop = s.loop
+        };
+
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) => layer < layers.Count ? Info(layers[layer].current, layers[layer].time) : new AnimatorStateInfo();
+        public AnimatorStateInfo GetNextAnimatorStateInfo(int layer) => new AnimatorStateInfo();
+        public AnimatorTransitionInfo GetAnimatorTransitionInfo(int layer) => new AnimatorTransitionInfo();
+        public bool IsInTransition(int layer) => false;
+        public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layer) => new AnimatorClipInfo[0];
+        public AnimatorClipInfo[] GetNextAnimatorClipInfo(int layer) => new AnimatorClipInfo[0];
+
+        public T GetBehaviour<T>() where T : StateMachineBehaviour => states.SelectMany(s => s.behaviours).OfType<T>().FirstOrDefault();
+        public T[] GetBehaviours<T>() where T : StateMachineBehaviour => states.SelectMany(s => s.behaviours).OfType<T>().ToArray();
+
+        public void Rebind() { foreach (var l in layers) { l.current = null; l.entered = false; l.time = 0f; } }
+        public void Update(float deltaTime)
+        {
+            for (int i = 0; i < layers.Count; i++) UpdateLayer(i, deltaTime);
+        }
+
+        void UpdateLayer(int index, float deltaTime)
+        {
+            var ly = layers[index];
+            if (ly.pending != null)
+            {
+                State next = ly.pending;
+                ly.pending = null;
+                Enter(index, next, ly.pendingTime);
+            }
+            else if (ly.current == null && ly.defaultState != null && !ly.entered)
+                Enter(index, ly.defaultState, 0f);
+            if (ly.current == null) return;
+            ly.time += deltaTime * speed / Math.Max(0.0001f, ly.current.length);
+            foreach (var t in ly.current.transitions)
+            {
+                bool go = t.trigger != 0 ? triggers.Remove(t.trigger) : (t.exitTime >= 0f && ly.time >= t.exitTime);
+                if (go) { Enter(index, t.to, 0f); break; }
+            }
+            var info = Info(ly.current, ly.time);
+            foreach (var b in ly.current.behaviours.ToArray()) b.OnStateUpdate(this, info, index);
+        }
+
+        void Enter(int index, State next, float time)
+        {
+            var ly = layers[index];
+            State old = ly.current;
+            if (old != null)
+            {
+                var oldInfo = Info(old, ly.time);
+                foreach (var b in old.behaviours.ToArray()) b.OnStateExit(this, oldInfo, index);
+            }
+            ly.current = next;
+            ly.time = time;
+            ly.entered = true;
+            var info = Info(next, time);
+            foreach (var b in next.behaviours.ToArray()) b.OnStateEnter(this, info, index);
+        }
+    }
+
+    public struct AnimatorClipInfo
+    {
+        public AnimationClip clip => null;
+        public float weight => 0f;
+    }
+}

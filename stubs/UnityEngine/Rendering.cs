@@ -1,0 +1,123 @@
+// Stand-in for UnityEngine: Material, Shader, Texture, LayerMask (state holders: Set* then Get* returns the value).
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Shader : Object
+    {
+        static readonly Dictionary<string, int> ids = new Dictionary<string, int>();
+        public static Shader Find(string name) => new Shader { name = name };
+        public static int PropertyToID(string name)
+        {
+            lock (ids) { if (!ids.TryGetValue(name, out var id)) ids[name] = id = ids.Count + 1; return id; }
+        }
+        public int renderQueue { get; set; } = 2000;
+    }
+
+    public class Texture : Object
+    {
+        public virtual int width { get; set; } = 1;
+        public virtual int height { get; set; } = 1;
+    }
+
+    public class Material : Object
+    {
+        readonly Dictionary<int, object> props = new Dictionary<int, object>();
+        readonly HashSet<string> keywords = new HashSet<string>();
+
+        public Material(Shader shader) { this.shader = shader; }
+        public Material(Material source)
+        {
+            shader = source.shader;
+            name = source.name;
+            renderQueue = source.renderQueue;
+            CopyPropertiesFromMaterial(source);
+        }
+
+        public Shader shader { get; set; }
+        public int renderQueue { get; set; } = 2000;
+        public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
+        public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
+        public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
+        public Vector2 mainTextureScale { get { return GetTextureScale("_MainTex"); } set { SetTextureScale("_MainTex", value); } }
+        public string[] shaderKeywords { get { return new List<string>(keywords).ToArray(); } set { keywords.Clear(); if (value != null) foreach (var k in value) keywords.Add(k); } }
+
+        T Get<T>(int id, T fallback) => props.TryGetValue(id, out var v) && v is T t ? t : fallback;
+        public bool HasProperty(string name) => true;
+        public bool HasProperty(int id) => true;
+        public void CopyPropertiesFromMaterial(Material m) { foreach (var kv in m.props) props[kv.Key] = kv.Value; }
+        public void EnableKeyword(string k) => keywords.Add(k);
+        public void DisableKeyword(string k) => keywords.Remove(k);
+        public bool IsKeywordEnabled(string k) => keywords.Contains(k);
+
+        public void SetFloat(string name, float v) => props[Shader.PropertyToID(name)] = v;
+        public void SetFloat(int id, float v) => props[id] = v;
+        public float GetFloat(string name) => Get(Shader.PropertyToID(name), 0f);
+        public float GetFloat(int id) => Get(id, 0f);
+        public void SetInt(string name, int v) => SetFloat(name, v);
+        public void SetInt(int id, int v) => SetFloat(id, v);
+        public int GetInt(string name) => (int)GetFloat(name);
+        public int GetInt(int id) => (int)GetFloat(id);
+        public void SetColor(string name, Color v) => props[Shader.PropertyToID(name)] = v;
+        public void SetColor(int id, Color v) => props[id] = v;
+        public Color GetColor(string name) => Get(Shader.PropertyToID(name), Color.white);
+        public Color GetColor(int id) => Get(id, Color.white);
+        public void SetVector(string name, Vector4 v) => props[Shader.PropertyToID(name)] = v;
+        public void SetVector(int id, Vector4 v) => props[id] = v;
+        public Vector4 GetVector(string name) => Get(Shader.PropertyToID(name), Vector4.zero);
+        public Vector4 GetVector(int id) => Get(id, Vector4.zero);
+        public void SetTexture(string name, Texture v) => props[Shader.PropertyToID(name)] = v;
+        public void SetTexture(int id, Texture v) => props[id] = v;
+        public Texture GetTexture(string name) => Get<Texture>(Shader.PropertyToID(name), null);
+        public Texture GetTexture(int id) => Get<Texture>(id, null);
+        public void SetMatrix(string name, Matrix4x4 v) => props[Shader.PropertyToID(name)] = v;
+        public void SetMatrix(int id, Matrix4x4 v) => props[id] = v;
+        public Matrix4x4 GetMatrix(string name) => Get(Shader.PropertyToID(name), Matrix4x4.identity);
+        public void SetFloatArray(string name, float[] v) => props[Shader.PropertyToID(name)] = v;
+        public void SetVectorArray(string name, Vector4[] v) => props[Shader.PropertyToID(name)] = v;
+        public void SetTextureOffset(string name, Vector2 v) => props[Shader.PropertyToID(name + "_ST_Offset")] = v;
+        public Vector2 GetTextureOffset(string name) => Get(Shader.PropertyToID(name + "_ST_Offset"), Vector2.zero);
+        public void SetTextureScale(string name, Vector2 v) => props[Shader.PropertyToID(name + "_ST_Scale")] = v;
+        public Vector2 GetTextureScale(string name) => Get(Shader.PropertyToID(name + "_ST_Scale"), Vector2.one);
+        public void SetOverrideTag(string tag, string val) { }
+        public void SetPass(int pass) { }
+    }
+
+    [System.Serializable]
+    public struct LayerMask
+    {
+        static readonly List<string> layerNames = new List<string>
+        {
+            "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI"
+        };
+
+        [SerializeField] int m_Mask;
+        public int value { get { return m_Mask; } set { m_Mask = value; } }
+        public static implicit operator int(LayerMask m) => m.m_Mask;
+        public static implicit operator LayerMask(int i) => new LayerMask { m_Mask = i };
+
+        /// <summary>The layer of a name; a name not met before gets the next free user layer (8 and up), as the project's tag manager had it.</summary>
+        public static int NameToLayer(string name)
+        {
+            if (string.IsNullOrEmpty(name)) return -1;
+            lock (layerNames)
+            {
+                int i = layerNames.IndexOf(name);
+                if (i >= 0) return i;
+                while (layerNames.Count < 8) layerNames.Add("");
+                if (layerNames.Count >= 32) return -1;
+                layerNames.Add(name);
+                return layerNames.Count - 1;
+            }
+        }
+
+        public static string LayerToName(int layer) { lock (layerNames) return layer >= 0 && layer < layerNames.Count ? layerNames[layer] : ""; }
+
+        public static int GetMask(params string[] names)
+        {
+            int m = 0;
+            foreach (var n in names) { int l = NameToLayer(n); if (l >= 0) m |= 1 << l; }
+            return m;
+        }
+    }
+}

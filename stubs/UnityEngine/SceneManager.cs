@@ -1,0 +1,175 @@
+// Stand-in for UnityEngine.SceneManagement: scenes hold nothing but what the host's builder creates (Engine.SceneContents).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine.Events;
+
+namespace UnityEngine.SceneManagement
+{
+    public enum LoadSceneMode { Single = 0, Additive = 1 }
+
+    public struct Scene : IEquatable<Scene>
+    {
+        internal int handle;
+        public string name => SceneManager.Info(handle)?.name;
+        public string path => name != null ? "Assets/Scenes/" + name + ".unity" : null;
+        public int buildIndex => name != null ? Engine.BuildScenes.IndexOf(name) : -1;
+        public bool isLoaded => SceneManager.Info(handle)?.loaded ?? false;
+        public bool IsValid() => SceneManager.Info(handle) != null;
+        public int rootCount => GetRootGameObjects().Length;
+        public GameObject[] GetRootGameObjects()
+        {
+            int h = handle;
+            return Engine.LiveObjects().Where(g => g.transform.parent == null && !g.dontDestroyOnLoad && g.sceneHandle == h).ToArray();
+        }
+        public static bool operator ==(Scene a, Scene b) => a.handle == b.handle;
+        public static bool operator !=(Scene a, Scene b) => a.handle != b.handle;
+        public bool Equals(Scene o) => handle == o.handle;
+        public override bool Equals(object o) => o is Scene s && Equals(s);
+        public override int GetHashCode() => handle;
+    }
+
+    public static class SceneManager
+    {
+        internal class SceneInfo { public string name; public bool loaded; }
+        class Load { public string name; public LoadSceneMode mode; public AsyncOperation op; public bool sync; }
+
+        static Dictionary<int, SceneInfo> scenes = new Dictionary<int, SceneInfo>();
+        static List<int> loadedOrder = new List<int>();
+        static List<Load> queue = new List<Load>();
+        static int nextHandle = 1;
+        static int activeHandle;
+        static int buildingHandle;
+
+        public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
+        public static event UnityAction<Scene> sceneUnloaded;
+        public static event UnityAction<Scene, Scene> activeSceneChanged;
+
+        internal static SceneInfo Info(int h) => scenes.TryGetValue(h, out var i) ? i : null;
+
+        internal static void ResetScenes()
+        {
+            scenes = new Dictionary<int, SceneInfo>();
+            loadedOrder = new List<int>();
+            queue = new List<Load>();
+            activeHandle = 0;
+            buildingHandle = 0;
+            sceneLoaded = null;
+            sceneUnloaded = null;
+            activeSceneChanged = null;
+        }
+
+        internal static int HandleForNewObject() => buildingHandle != 0 ? buildingHandle : activeHandle;
+
+        internal static Scene SceneOf(GameObject g) => new Scene { handle = g.dontDestroyOnLoad ? -1 : g.sceneHandle };
+
+        public static int sceneCount => loadedOrder.Count;
+        public static int sceneCountInBuildSettings => Engine.BuildScenes.Count;
+        public static Scene GetActiveScene() => new Scene { handle = activeHandle };
+        public static bool SetActiveScene(Scene s)
+        {
+            if (!s.isLoaded) return false;
+            var old = GetActiveScene();
+            activeHandle = s.handle;
+            activeSceneChanged?.Invoke(old, s);
+            return true;
+        }
+        public static Scene GetSceneAt(int index) => new Scene { handle = loadedOrder[index] };
+        public static Scene GetSceneByName(string name) => new Scene { handle = loadedOrder.FirstOrDefault(h => scenes[h].name == name) };
+        public static Scene GetSceneByBuildIndex(int index) => index >= 0 && index < Engine.BuildScenes.Count ? GetSceneByName(Engine.BuildScenes[index]) : new Scene();
+
+        static string NameOf(int buildIndex)
+        {
+            if (buildIndex < 0 || buildIndex >= Engine.BuildScenes.Count)
+                throw new ArgumentException("Scene with build index " + buildIndex + " couldn't be loaded because it has not been added to the build settings.");
+            return Engine.BuildScenes[buildIndex];
+        }
+
+        public static void LoadScene(string sceneName) => LoadScene(sceneName, LoadSceneMode.Single);
+        public static void LoadScene(int sceneBuildIndex) => LoadScene(NameOf(sceneBuildIndex), LoadSceneMode.Single);
+        public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) => LoadScene(NameOf(sceneBuildIndex), mode);
+        public static void LoadScene(string sceneName, LoadSceneMode mode)
+        {
+            // As in Unity, the scene loads at the start of the next frame.
+            queue.Insert(0, new Load { name = sceneName, mode = mode, op = new AsyncOperation(), sync = true });
+        }
+
+        public static AsyncOperation LoadSceneAsync(string sceneName) => LoadSceneAsync(sceneName, LoadSceneMode.Single);
+        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) => LoadSceneAsync(NameOf(sceneBuildIndex), LoadSceneMode.Single);
+        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode) => LoadSceneAsync(NameOf(sceneBuildIndex), mode);
+        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
+        {
+            var l = new Load { name = sceneName, mode = mode, op = new AsyncOperation() };
+            queue.Add(l);
+            return l.op;
+        }
+
+        public static AsyncOperation UnloadSceneAsync(string sceneName) => UnloadSceneAsync(GetSceneByName(sceneName));
+        public static AsyncOperation UnloadSceneAsync(int sceneBuildIndex) => UnloadSceneAsync(GetSceneByBuildIndex(sceneBuildIndex));
+        public static AsyncOperation UnloadSceneAsync(Scene scene)
+        {
+            var op = new AsyncOperation();
+            if (!scene.isLoaded) return null;
+            Unload(scene.handle);
+            op.Complete();
+            return op;
+        }
+
+        static void Unload(int handle)
+        {
+            Engine.DestroySceneObjects(g => !g.dontDestroyOnLoad && g.sceneHandle == handle);
+            var s = new Scene { handle = handle };
+            scenes[handle].loaded = false;
+            loadedOrder.Remove(handle);
+            sceneUnloaded?.Invoke(s);
+            scenes.Remove(handle);
+            if (activeHandle == handle && loadedOrder.Count > 0) activeHandle = loadedOrder[0];
+        }
+
+        internal static void ProcessPendingLoads()
+        {
+            foreach (var l in queue.Where(q => q.sync).ToList())
+            {
+                queue.Remove(l);
+                Activate(l);
+            }
+        }
+
+        // Async loads advance in order: 0.9 after a few frames, then the scene activates once allowed.
+        internal static void ProgressAsyncLoads()
+        {
+            if (queue.Count == 0) return;
+            var l = queue[0];
+            l.op.framesLoading++;
+            l.op.progress = Math.Min(0.9f, l.op.framesLoading * 0.3f);
+            if (l.op.progress >= 0.9f && l.op.allowSceneActivation)
+            {
+                queue.RemoveAt(0);
+                Activate(l);
+            }
+        }
+
+        static void Activate(Load l)
+        {
+            var old = GetActiveScene();
+            if (l.mode == LoadSceneMode.Single)
+                foreach (var h in loadedOrder.ToList()) Unload(h);
+            int handle = nextHandle++;
+            scenes[handle] = new SceneInfo { name = l.name, loaded = true };
+            loadedOrder.Add(handle);
+            if (l.mode == LoadSceneMode.Single || activeHandle == 0) activeHandle = handle;
+            var scene = new Scene { handle = handle };
+            int outer = buildingHandle;
+            buildingHandle = handle;
+            try
+            {
+                if (Engine.SceneContents.TryGetValue(l.name, out var build)) Engine.BuildDeferred(build);
+            }
+            finally { buildingHandle = outer; }
+            if (l.mode == LoadSceneMode.Single) Time.LevelLoaded();
+            l.op.Complete();
+            sceneLoaded?.Invoke(scene, l.mode);
+            if (activeHandle == handle && old.handle != handle) activeSceneChanged?.Invoke(old, scene);
+        }
+    }
+}

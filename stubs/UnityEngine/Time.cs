@@ -1,0 +1,231 @@
+// Stand-in for UnityEngine: Time (a fixed step per frame), Debug (to the console), Application, PlayerPrefs (a file).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text;
+
+namespace UnityEngine
+{
+    public static class Time
+    {
+        static float scale = 1f;
+        static float fixedAccumulated;
+        internal static bool inFixedStep;
+
+        public static float time { get; private set; }
+        public static float deltaTime => inFixedStep ? fixedDeltaTime : scaledDelta;
+        static float scaledDelta;
+        public static float unscaledDeltaTime { get; private set; }
+        public static float unscaledTime { get; private set; }
+        public static float realtimeSinceStartup => unscaledTime;
+        public static float timeSinceLevelLoad => time - levelLoadTime;
+        public static float fixedTime { get; private set; }
+        public static float fixedDeltaTime { get; set; } = 1f / 60f;
+        public static float fixedUnscaledDeltaTime => fixedDeltaTime;
+        public static float smoothDeltaTime => scaledDelta;
+        public static float maximumDeltaTime { get; set; } = 1f / 3f;
+        public static int frameCount { get; private set; }
+        public static int captureFramerate { get; set; }
+        static float levelLoadTime;
+
+        public static float timeScale
+        {
+            get { return scale; }
+            set
+            {
+                if (value < 0f || value > 100f) { Debug.LogError("Time.timeScale is out of range. The value must be between 0.0 and 100.0."); return; }
+                scale = value;
+            }
+        }
+
+        internal static void ResetClock()
+        {
+            scale = 1f; time = 0f; scaledDelta = 0f; unscaledDeltaTime = 0f; unscaledTime = 0f;
+            fixedTime = 0f; fixedAccumulated = 0f; frameCount = 0; levelLoadTime = 0f; inFixedStep = false;
+            fixedDeltaTime = 1f / 60f;
+        }
+
+        internal static void BeginFrame(float step)
+        {
+            frameCount++;
+            unscaledDeltaTime = step;
+            unscaledTime += step;
+            scaledDelta = step * scale;
+            time += scaledDelta;
+        }
+
+        internal static bool NextFixedStep()
+        {
+            if (fixedTime + fixedDeltaTime > time + 1e-6f) { inFixedStep = false; return false; }
+            fixedTime += fixedDeltaTime;
+            inFixedStep = true;
+            return true;
+        }
+
+        internal static void LevelLoaded() { levelLoadTime = time; }
+    }
+
+    public enum LogType { Error = 0, Assert = 1, Warning = 2, Log = 3, Exception = 4 }
+
+    public static class Debug
+    {
+        /// <summary>Where the log goes; the start prints it, a test may read it.</summary>
+        public static Action<LogType, string> Sink = (type, text) =>
+            Console.WriteLine(type == LogType.Log ? text : "[" + type + "] " + text);
+
+        public static bool isDebugBuild => true;
+        public static bool developerConsoleVisible { get; set; }
+
+        static void Write(LogType type, object message) { Sink?.Invoke(type, message?.ToString() ?? "Null"); Application.RaiseLog(type, message?.ToString() ?? "Null"); }
+
+        public static void Log(object message) => Write(LogType.Log, message);
+        public static void Log(object message, Object context) => Write(LogType.Log, message);
+        public static void LogFormat(string format, params object[] args) => Write(LogType.Log, string.Format(format, args));
+        public static void LogFormat(Object context, string format, params object[] args) => Write(LogType.Log, string.Format(format, args));
+        public static void LogWarning(object message) => Write(LogType.Warning, message);
+        public static void LogWarning(object message, Object context) => Write(LogType.Warning, message);
+        public static void LogWarningFormat(string format, params object[] args) => Write(LogType.Warning, string.Format(format, args));
+        public static void LogWarningFormat(Object context, string format, params object[] args) => Write(LogType.Warning, string.Format(format, args));
+        public static void LogError(object message) => Write(LogType.Error, message);
+        public static void LogError(object message, Object context) => Write(LogType.Error, message);
+        public static void LogErrorFormat(string format, params object[] args) => Write(LogType.Error, string.Format(format, args));
+        public static void LogErrorFormat(Object context, string format, params object[] args) => Write(LogType.Error, string.Format(format, args));
+        public static void LogException(Exception exception) => Write(LogType.Exception, exception);
+        public static void LogException(Exception exception, Object context) => Write(LogType.Exception, exception);
+        public static void Assert(bool condition) { if (!condition) Write(LogType.Assert, "Assertion failed"); }
+        public static void Assert(bool condition, object message) { if (!condition) Write(LogType.Assert, message); }
+        public static void DrawLine(Vector3 start, Vector3 end) { }
+        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
+        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
+        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration, bool depthTest) { }
+        public static void DrawRay(Vector3 start, Vector3 dir) { }
+        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
+        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
+        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration, bool depthTest) { }
+        public static void Break() { }
+        public static void ClearDeveloperConsole() { }
+    }
+
+    public enum RuntimePlatform
+    {
+        OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11,
+        LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17, PS4 = 25, XboxOne = 27, Switch = 32
+    }
+
+    public enum SystemLanguage
+    {
+        Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian,
+        Faroese, Finnish, French, German, Greek, Hebrew, Hugarian, Icelandic, Indonesian, Italian, Japanese, Korean,
+        Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian,
+        Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown,
+        Hungarian = 18
+    }
+
+    public static class Application
+    {
+        static string persistentPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Game");
+
+        public static bool isPlaying => true;
+        public static bool isEditor => false;
+        public static bool isFocused => true;
+        public static bool isMobilePlatform => false;
+        public static bool isConsolePlatform => false;
+        public static RuntimePlatform platform => RuntimePlatform.WindowsPlayer;
+        public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
+        public static string persistentDataPath { get { Directory.CreateDirectory(persistentPath); return persistentPath; } set { persistentPath = value; } }
+        public static string dataPath => AppContext.BaseDirectory;
+        public static string streamingAssetsPath => Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
+        public static string temporaryCachePath => Path.GetTempPath();
+        public static string version => "1.0";
+        public static string unityVersion => "5.6.0f3";
+        public static string productName => "Game";
+        public static string companyName => "Studio";
+        public static int targetFrameRate { get; set; } = -1;
+        public static bool runInBackground { get; set; }
+
+        public delegate void LogCallback(string condition, string stackTrace, LogType type);
+        public static event LogCallback logMessageReceived;
+        internal static void RaiseLog(LogType type, string text) => logMessageReceived?.Invoke(text, "", type);
+
+        public static void Quit()
+        {
+            if (Engine.QuitRequested) return;
+            Engine.QuitRequested = true;
+            Engine.Broadcast("OnApplicationQuit", null);
+        }
+
+        public static void OpenURL(string url) { }
+        public static void CaptureScreenshot(string filename) { }
+        public static void CaptureScreenshot(string filename, int superSize) { }
+    }
+
+    public static class PlayerPrefs
+    {
+        static Dictionary<string, object> values;
+        static string FilePath => Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt");
+
+        internal static void Reload() { values = null; }
+
+        static Dictionary<string, object> Values
+        {
+            get
+            {
+                if (values != null) return values;
+                values = new Dictionary<string, object>();
+                if (!File.Exists(FilePath)) return values;
+                foreach (var line in File.ReadAllLines(FilePath))
+                {
+                    var p = line.Split(new[] { '\t' }, 3);
+                    if (p.Length < 3) continue;
+                    string key = Unescape(p[0]), v = p[2];
+                    switch (p[1])
+                    {
+                        case "i": values[key] = int.Parse(v, CultureInfo.InvariantCulture); break;
+                        case "f": values[key] = float.Parse(v, CultureInfo.InvariantCulture); break;
+                        default: values[key] = Unescape(v); break;
+                    }
+                }
+                return values;
+            }
+        }
+
+        static string Escape(string s) => s.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n").Replace("\r", "\\r");
+        static string Unescape(string s)
+        {
+            var sb = new StringBuilder();
+            for (int i = 0; i < s.Length; i++)
+            {
+                if (s[i] == '\\' && i + 1 < s.Length)
+                {
+                    char n = s[++i];
+                    sb.Append(n == 't' ? '\t' : n == 'n' ? '\n' : n == 'r' ? '\r' : n);
+                }
+                else sb.Append(s[i]);
+            }
+            return sb.ToString();
+        }
+
+        public static void Save()
+        {
+            var lines = Values.Select(kv => Escape(kv.Key) + "\t" + (kv.Value is int ? "i" : kv.Value is float ? "f" : "s") + "\t" +
+                (kv.Value is string s ? Escape(s) : Convert.ToString(kv.Value, CultureInfo.InvariantCulture)));
+            File.WriteAllLines(FilePath, lines);
+        }
+
+        static void Set(string key, object v) { Values[key] = v; Save(); }
+        public static void SetInt(string key, int value) => Set(key, value);
+        public static void SetFloat(string key, float value) => Set(key, value);
+        public static void SetString(string key, string value) => Set(key, value ?? "");
+        public static int GetInt(string key) => GetInt(key, 0);
+        public static int GetInt(string key, int defaultValue) => Values.TryGetValue(key, out var v) && v is int i ? i : defaultValue;
+        public static float GetFloat(string key) => GetFloat(key, 0f);
+        public static float GetFloat(string key, float defaultValue) => Values.TryGetValue(key, out var v) && v is float f ? f : defaultValue;
+        public static string GetString(string key) => GetString(key, "");
+        public static string GetString(string key, string defaultValue) => Values.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
+        public static bool HasKey(string key) => Values.ContainsKey(key);
+        public static void DeleteKey(string key) { if (Values.Remove(key)) Save(); }
+        public static void DeleteAll() { Values.Clear(); Save(); }
+    }
+}
