@@ -33,6 +33,8 @@ namespace UnityEngine
         public int fullPathHash => 0;
         public bool IsName(string name) => false;
         public bool IsUserName(string name) => false;
+        public int userNameHash => 0;
+        public bool anyState => false;
     }
 
     public abstract class StateMachineBehaviour : ScriptableObject
@@ -56,6 +58,32 @@ namespace UnityEngine
         public float length { get; set; } = 1f;
         public float frameRate { get; set; } = 30f;
         public bool isLooping { get; set; }
+        public AnimationEvent[] events { get { return (AnimationEvent[])clipEvents.Clone(); } set { clipEvents = value != null ? value.OrderBy(e => e.time).ToArray() : new AnimationEvent[0]; } }
+        AnimationEvent[] clipEvents = new AnimationEvent[0];
+        readonly Dictionary<string, AnimationCurve> curves = new Dictionary<string, AnimationCurve>();
+
+        /// <summary>Keeps a curve for a property of a Transform under the animated object (localPosition/localScale .x .y .z).</summary>
+        public void SetCurve(string relativePath, Type type, string propertyName, AnimationCurve curve)
+        {
+            string key = relativePath + "|" + propertyName;
+            if (curve == null) curves.Remove(key); else curves[key] = curve;
+        }
+
+        /// <summary>Puts the object in the pose of the clip's curves at the given time.</summary>
+        public void SampleAnimation(GameObject go, float time)
+        {
+            foreach (var kv in curves)
+            {
+                string[] k = kv.Key.Split('|');
+                Transform t = k[0].Length == 0 ? go.transform : go.transform.Find(k[0]);
+                string[] prop = k[1].Split('.');
+                if (t == null || prop.Length != 2) continue;
+                int axis = prop[1] == "x" ? 0 : prop[1] == "y" ? 1 : 2;
+                float v = kv.Value.Evaluate(time);
+                if (prop[0] == "localPosition") { var p = t.localPosition; p[axis] = v; t.localPosition = p; }
+                else if (prop[0] == "localScale") { var p = t.localScale; p[axis] = v; t.localScale = p; }
+            }
+        }
     }
 
     public enum AnimatorCullingMode { AlwaysAnimate = 0, CullUpdateTransforms = 1, CullCompletely = 2 }

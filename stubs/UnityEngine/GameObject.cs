@@ -163,6 +163,22 @@ namespace UnityEngine
             return Engine.LiveObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
         }
 
+        /// <summary>An object with a mesh, a renderer and the collider of the shape.</summary>
+        public static GameObject CreatePrimitive(PrimitiveType type)
+        {
+            var g = new GameObject(type.ToString());
+            g.AddComponent<MeshFilter>().sharedMesh = new Mesh { name = type.ToString() };
+            g.AddComponent<MeshRenderer>();
+            switch (type)
+            {
+                case PrimitiveType.Sphere: g.AddComponent<SphereCollider>(); break;
+                case PrimitiveType.Capsule: case PrimitiveType.Cylinder: g.AddComponent<CapsuleCollider>(); break;
+                case PrimitiveType.Cube: g.AddComponent<BoxCollider>(); break;
+                default: g.AddComponent<MeshCollider>(); break;
+            }
+            return g;
+        }
+
         public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
         public static GameObject FindGameObjectWithTag(string tag) => Engine.LiveObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
         public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.LiveObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();

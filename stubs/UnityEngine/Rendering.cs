@@ -12,6 +12,14 @@ namespace UnityEngine
             lock (ids) { if (!ids.TryGetValue(name, out var id)) ids[name] = id = ids.Count + 1; return id; }
         }
         public int renderQueue { get; set; } = 2000;
+
+        static readonly Dictionary<int, object> globals = new Dictionary<int, object>();
+        public static void SetGlobalFloat(string name, float value) => SetGlobalFloat(PropertyToID(name), value);
+        public static void SetGlobalFloat(int id, float value) { lock (globals) globals[id] = value; }
+        public static float GetGlobalFloat(string name) { lock (globals) return globals.TryGetValue(PropertyToID(name), out var v) && v is float f ? f : 0f; }
+        public static void SetGlobalVector(string name, Vector4 value) => SetGlobalVector(PropertyToID(name), value);
+        public static void SetGlobalVector(int id, Vector4 value) { lock (globals) globals[id] = value; }
+        public static Vector4 GetGlobalVector(string name) { lock (globals) return globals.TryGetValue(PropertyToID(name), out var v) && v is Vector4 f ? f : Vector4.zero; }
     }
 
     public class Texture : Object
@@ -80,6 +88,19 @@ namespace UnityEngine
         public void SetTextureScale(string name, Vector2 v) => props[Shader.PropertyToID(name + "_ST_Scale")] = v;
         public Vector2 GetTextureScale(string name) => Get(Shader.PropertyToID(name + "_ST_Scale"), Vector2.one);
         public void SetOverrideTag(string tag, string val) { }
+
+        /// <summary>Blends the floats, colours and vectors of two materials into this one.</summary>
+        public void Lerp(Material start, Material end, float t)
+        {
+            foreach (var kv in start.props)
+            {
+                if (!end.props.TryGetValue(kv.Key, out var b)) { props[kv.Key] = kv.Value; continue; }
+                if (kv.Value is float fa && b is float fb) props[kv.Key] = Mathf.Lerp(fa, fb, t);
+                else if (kv.Value is Color ca && b is Color cb) props[kv.Key] = Color.Lerp(ca, cb, t);
+                else if (kv.Value is Vector4 va && b is Vector4 vb) props[kv.Key] = Vector4.Lerp(va, vb, t);
+                else props[kv.Key] = t < 0.5f ? kv.Value : b;
+            }
+        }
         public void SetPass(int pass) { }
     }
 

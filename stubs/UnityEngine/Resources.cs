@@ -73,6 +73,20 @@ namespace UnityEngine
         public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Complete(); return op; }
         public static void UnloadAsset(Object asset) { }
 
+        /// <summary>Every live object of the type, active or not (an array of that type).</summary>
+        public static Object[] FindObjectsOfTypeAll(Type type)
+        {
+            var found = new List<Object>();
+            foreach (var g in Engine.LiveObjects())
+            {
+                if (type.IsInstanceOfType(g)) found.Add(g);
+                foreach (var c in g.components) if (!c.destroyed && type.IsInstanceOfType(c)) found.Add(c);
+            }
+            var arr = Array.CreateInstance(type, found.Count);
+            for (int i = 0; i < found.Count; i++) arr.SetValue(found[i], i);
+            return (Object[])arr;
+        }
+
         static string FindFile(string path)
         {
             string baseName = Path.Combine(Root, path);
