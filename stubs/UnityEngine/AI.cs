@@ -64,14 +64,11 @@ namespace UnityEngine
     {
         public Vector3[] corners { get; internal set; } = new Vector3[0];
         public NavMeshPathStatus status { get; internal set; } = NavMeshPathStatus.PathInvalid;
-        public void ClearCorners() { corners = new Vector3[0]; status = NavMeshPathStatus.PathInvalid; }
     }
 
     public struct OffMeshLinkData
     {
-        public Vector3 startPos { get; set; }
         public Vector3 endPos { get; set; }
-        public OffMeshLink offMeshLink { get; set; }
     }
 
     public class NavMeshAgent : Behaviour
@@ -84,15 +81,12 @@ namespace UnityEngine
         public float speed { get; set; } = 3.5f;
         public int areaMask { get; set; } = NavMesh.AllAreas;
         public bool updateRotation { get; set; } = true;
-        public bool updatePosition { get; set; } = true;
-        public float stoppingDistance { get; set; }
         public Vector3 velocity { get; set; }
         public bool pathPending => false;
         public bool isOnNavMesh => isActiveAndEnabled;
         public bool isOnOffMeshLink => false;
         public OffMeshLinkData currentOffMeshLinkData => default(OffMeshLinkData);
         public bool hasPath => current.status != NavMeshPathStatus.PathInvalid && corner < current.corners.Length;
-        public bool isStopped { get { return stopped; } set { stopped = value; } }
         public Vector3 steeringTarget => hasPath ? current.corners[corner] : transform.position;
         public Vector3 destination { get { return hasPath ? dest : transform.position; } set { SetDestination(value); } }
         public float remainingDistance
@@ -108,7 +102,6 @@ namespace UnityEngine
 
         readonly Dictionary<int, float> areaCosts = new Dictionary<int, float>();
         public void SetAreaCost(int areaIndex, float areaCost) => areaCosts[areaIndex] = areaCost;
-        public float GetAreaCost(int areaIndex) => areaCosts.TryGetValue(areaIndex, out var c) ? c : 1f;
 
         public NavMeshPath path
         {
@@ -167,7 +160,7 @@ namespace UnityEngine
         void Update()
         {
             if (!hasPath) { velocity = Vector3.zero; return; }
-            if (stopped || !updatePosition) return;
+            if (stopped) return;
             Vector3 from = transform.position, target = current.corners[corner];
             Vector3 to = Vector3.MoveTowards(from, target, speed * Time.deltaTime);
             transform.position = to;

@@ -36,7 +36,6 @@ namespace UnityEngine
         AnimationClip defaultClip;
 
         public AnimationClip clip { get { return defaultClip; } set { defaultClip = value; if (value != null) State(value); } }
-        public bool playAutomatically { get; set; } = true;
 
         AnimationState State(AnimationClip c)
         {
@@ -48,15 +47,12 @@ namespace UnityEngine
         public AnimationState this[string name] => states.FirstOrDefault(s => s.name == name);
         public IEnumerator GetEnumerator() => states.ToArray().GetEnumerator();
 
-        public void AddClip(AnimationClip c, string newName) { var s = State(c); s.name = newName; }
-
         public bool isPlaying => states.Any(IsRunning);
         bool IsRunning(AnimationState s)
         {
             if (s.playing && !s.clip.isLooping && s.time >= s.length) { s.playing = false; s.weight = 0f; }
             return s.playing;
         }
-        public bool IsPlaying(string name) { var s = this[name]; return s != null && IsRunning(s); }
 
         public bool Play() => defaultClip != null && Play(defaultClip.name);
         public bool Play(string animation)
@@ -70,12 +66,11 @@ namespace UnityEngine
 
         public void Stop() { foreach (var s in states) { s.playing = false; s.weight = 0f; s.time = 0f; } }
 
-        void Awake() { if (playAutomatically) Play(); }
+        void Awake() => Play();
     }
 
     public class AnimationEvent
     {
-        public string functionName { get; set; } = "";
         public float time { get; set; }
         public float floatParameter { get; set; }
         public int intParameter { get; set; }

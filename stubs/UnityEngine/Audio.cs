@@ -25,10 +25,6 @@ namespace UnityEngine
         public bool loop { get; set; }
         public bool playOnAwake { get; set; } = true;
         public bool spatialize { get; set; }
-        /// <summary>How many one-shots were asked for (they play over the source's clip).</summary>
-        public int oneShotsPlayed { get; private set; }
-
-        public float time => playing ? Time.time - startTime : Mathf.Max(0f, pausedAt);
         public bool isPlaying
         {
             get
@@ -41,15 +37,9 @@ namespace UnityEngine
         void Awake() { if (playOnAwake && clip != null) Play(); }
         public void Play() { startTime = Time.time; pausedAt = -1f; playing = clip != null; }
         public void Pause() { if (!isPlaying) return; pausedAt = Time.time - startTime; playing = false; }
-        public void UnPause() { if (pausedAt < 0f) return; startTime = Time.time - pausedAt; pausedAt = -1f; playing = true; }
         public void Stop() { playing = false; pausedAt = -1f; }
-        public void PlayOneShot(AudioClip oneShot) { if (oneShot != null) oneShotsPlayed++; }
-        public void PlayOneShot(AudioClip oneShot, float volumeScale) => PlayOneShot(oneShot);
+        public void PlayOneShot(AudioClip oneShot) { }
     }
 
-    public class AudioListener : Behaviour
-    {
-        public static float volume { get; set; } = 1f;
-        public static bool pause { get; set; }
-    }
+    public class AudioListener : Behaviour { }
 }

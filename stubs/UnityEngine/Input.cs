@@ -46,11 +46,9 @@ namespace UnityEngine
 
         public static bool GetKey(KeyCode key) => Held("key:" + key);
         public static bool GetKeyDown(KeyCode key) => Down("key:" + key);
-        public static bool GetKeyUp(KeyCode key) => Up("key:" + key);
         public static bool GetMouseButton(int button) => GetKey(KeyCode.Mouse0 + button);
         public static bool GetMouseButtonDown(int button) => GetKeyDown(KeyCode.Mouse0 + button);
         public static bool GetButton(string buttonName) => Held("button:" + buttonName);
-        public static bool GetButtonDown(string buttonName) => Down("button:" + buttonName);
         public static bool GetButtonUp(string buttonName) => Up("button:" + buttonName);
         public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out var v) ? v : 0f;
 
@@ -58,7 +56,7 @@ namespace UnityEngine
         public static bool anyKeyDown { get { foreach (var id in down.Keys) if (Down(id)) return true; return false; } }
     }
 
-    public enum EventType { MouseDown = 0, MouseUp = 1, KeyDown = 4, KeyUp = 5, Layout = 8, Ignore = 11 }
+    public enum EventType { MouseDown = 0, MouseUp = 1, KeyDown = 4, KeyUp = 5, Ignore = 11 }
 
     public class Event
     {
@@ -103,7 +101,6 @@ namespace UnityEngine
         public static string[] names { get; set; } = { "Fastest", "Fast", "Simple", "Good", "Beautiful", "Fantastic" };
         public static int vSyncCount { get; set; } = 1;
         public static int GetQualityLevel() => level;
-        public static void SetQualityLevel(int index) => SetQualityLevel(index, true);
         public static void SetQualityLevel(int index, bool applyExpensiveChanges) => level = Mathf.Clamp(index, 0, names.Length - 1);
     }
 
@@ -118,9 +115,6 @@ namespace UnityEngine
     public class GUIStyle
     {
         public string name { get; set; }
-        public int fontSize { get; set; }
-        public GUIStyle() { }
-        public GUIStyle(GUIStyle other) { name = other.name; fontSize = other.fontSize; }
     }
 
     public class GUISkin

@@ -73,7 +73,6 @@ namespace UnityEngine
         public EmissionModule emission => new EmissionModule(this);
 
         float Clock => Time.time + clockOffset;
-        public bool isPlaying => playing;
         public int particleCount { get { Age(); return live.Count; } }
 
         // Drops the particles whose lifetime ran out of the system's clock.
@@ -98,7 +97,6 @@ namespace UnityEngine
         public void Stop(bool withChildren) { foreach (var ps in Systems(withChildren)) ps.playing = false; }
         public void Clear() => Clear(true);
         public void Clear(bool withChildren) { foreach (var ps in Systems(withChildren)) ps.live.Clear(); }
-        public bool IsAlive() => IsAlive(true);
         public bool IsAlive(bool withChildren) { foreach (var ps in Systems(withChildren)) if (ps.playing || ps.particleCount > 0) return true; return false; }
 
         /// <summary>Runs the system t seconds ahead (from its start when restart), then holds it paused there.</summary>

@@ -69,7 +69,6 @@ namespace UnityEngine
         public int positionCount { get { return points.Length; } set { Array.Resize(ref points, Math.Max(0, value)); } }
         public void SetVertexCount(int count) => positionCount = count;
         public void SetPosition(int index, Vector3 position) => points[index] = position;
-        public Vector3 GetPosition(int index) => points[index];
         public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
         public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
     }
@@ -86,21 +85,14 @@ namespace UnityEngine
         internal MaterialPropertyBlock Copy() { var b = new MaterialPropertyBlock(); b.CopyFrom(this); return b; }
         internal void CopyFrom(MaterialPropertyBlock o) { foreach (var kv in o.props) props[kv.Key] = kv.Value; }
         public void Clear() => props.Clear();
-        public bool isEmpty => props.Count == 0;
         T Get<T>(int id, T fallback) => props.TryGetValue(id, out var v) && v is T t ? t : fallback;
-        public void SetFloat(string name, float v) => props[Shader.PropertyToID(name)] = v;
         public void SetFloat(int id, float v) => props[id] = v;
-        public float GetFloat(string name) => Get(Shader.PropertyToID(name), 0f);
         public float GetFloat(int id) => Get(id, 0f);
-        public void SetColor(string name, Color v) => props[Shader.PropertyToID(name)] = v;
         public void SetColor(int id, Color v) => props[id] = v;
         public Color GetColor(string name) => Get(Shader.PropertyToID(name), Color.clear);
         public void SetVector(string name, Vector4 v) => props[Shader.PropertyToID(name)] = v;
         public void SetVector(int id, Vector4 v) => props[id] = v;
-        public Vector4 GetVector(string name) => Get(Shader.PropertyToID(name), Vector4.zero);
-        public void SetTexture(string name, Texture v) => props[Shader.PropertyToID(name)] = v;
         public void SetTexture(int id, Texture v) => props[id] = v;
-        public void SetMatrix(string name, Matrix4x4 v) => props[Shader.PropertyToID(name)] = v;
         public void SetMatrix(int id, Matrix4x4 v) => props[id] = v;
     }
 
@@ -168,20 +160,14 @@ namespace UnityEngine
         public float pixelsPerUnit { get; set; } = 100f;
     }
 
-    public class Texture2D : Texture
-    {
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
-    }
+    public class Texture2D : Texture { }
 
     public class RenderTexture : Texture
     {
         public static RenderTexture active { get; set; }
         public int depth { get; set; }
-        public bool IsCreated() => created;
-        bool created;
         public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; this.depth = depth; }
-        public bool Create() => created = true;
-        public void Release() => created = false;
+        public void Release() { }
     }
 
     /// <summary>A movie that plays over game time (no frames are decoded).</summary>
@@ -206,7 +192,7 @@ namespace UnityEngine
         public void Stop() { playing = false; pausedAt = 0f; }
     }
 
-    public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
+    public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Nothing = 4 }
 
     public class Camera : Behaviour
     {

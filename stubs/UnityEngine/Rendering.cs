@@ -16,10 +16,8 @@ namespace UnityEngine
         static readonly Dictionary<int, object> globals = new Dictionary<int, object>();
         public static void SetGlobalFloat(string name, float value) => SetGlobalFloat(PropertyToID(name), value);
         public static void SetGlobalFloat(int id, float value) { lock (globals) globals[id] = value; }
-        public static float GetGlobalFloat(string name) { lock (globals) return globals.TryGetValue(PropertyToID(name), out var v) && v is float f ? f : 0f; }
         public static void SetGlobalVector(string name, Vector4 value) => SetGlobalVector(PropertyToID(name), value);
         public static void SetGlobalVector(int id, Vector4 value) { lock (globals) globals[id] = value; }
-        public static Vector4 GetGlobalVector(string name) { lock (globals) return globals.TryGetValue(PropertyToID(name), out var v) && v is Vector4 f ? f : Vector4.zero; }
     }
 
     public class Texture : Object
