@@ -74,9 +74,9 @@ namespace UnityEngine
     public class NavMeshAgent : Behaviour
     {
         NavMeshPath current = new NavMeshPath();
-        int corner;
-        bool stopped;
-        Vector3 dest;
+        [NonSerialized] int corner;
+        [NonSerialized] bool stopped;
+        [NonSerialized] Vector3 dest;
 
         public float speed { get; set; } = 3.5f;
         public int areaMask { get; set; } = NavMesh.AllAreas;

@@ -44,7 +44,7 @@ namespace UnityEngine
             return s;
         }
 
-        public AnimationState this[string name] => states.FirstOrDefault(s => s.name == name);
+        public AnimationState this[string name] { get { if (defaultClip != null) State(defaultClip); return states.FirstOrDefault(s => s.name == name); } }
         public IEnumerator GetEnumerator() => states.ToArray().GetEnumerator();
 
         public bool isPlaying => states.Any(IsRunning);
@@ -54,7 +54,7 @@ namespace UnityEngine
             return s.playing;
         }
 
-        public bool Play() => defaultClip != null && Play(defaultClip.name);
+        public bool Play() => defaultClip != null && Play(State(defaultClip).name);
         public bool Play(string animation)
         {
             var s = this[animation];

@@ -16,8 +16,8 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        float startTime, pausedAt = -1f;
-        bool playing;
+        [NonSerialized] float startTime, pausedAt = -1f;
+        [NonSerialized] bool playing;
 
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;

@@ -100,12 +100,17 @@ namespace UnityEngine
                 if (fieldCache.TryGetValue(t, out var fs)) return fs;
                 var list = new List<FieldInfo>();
                 for (Type c = t; c != null && c != typeof(object) && c != typeof(Object); c = c.BaseType)
+                {
+                    // Unity's own components keep all their settings (here: every field of the stand-in's class).
+                    bool builtIn = c.Assembly == typeof(Object).Assembly && typeof(Component).IsAssignableFrom(c)
+                        && c != typeof(Component) && c != typeof(Behaviour) && c != typeof(MonoBehaviour);
                     foreach (var f in c.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
-                        if (f.IsInitOnly || f.IsNotSerialized || f.Name.Contains("<")) continue;
-                        if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+                        if (f.IsInitOnly || f.IsNotSerialized || (!builtIn && f.Name.Contains("<"))) continue;
+                        if (!builtIn && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
                         list.Add(f);
                     }
+                }
                 fs = list.ToArray();
                 fieldCache[t] = fs;
                 return fs;

@@ -56,8 +56,8 @@ namespace UnityEngine
         }
 
         readonly List<Particle> live = new List<Particle>();
-        float clockOffset;
-        bool playing;
+        [NonSerialized] float clockOffset;
+        [NonSerialized] bool playing;
         internal bool emissionEnabled = true;
         internal MinMaxCurve emissionRate = new MinMaxCurve(10f);
         internal Burst[] bursts = new Burst[0];

@@ -74,8 +74,8 @@ namespace UnityEngine
         public float height { get; set; } = 2f;
         public float slopeLimit { get; set; } = 45f;
         public float stepOffset { get; set; } = 0.3f;
-        public Vector3 velocity { get; private set; }
-        public bool isGrounded { get; private set; }
+        [field: NonSerialized] public Vector3 velocity { get; private set; }
+        [field: NonSerialized] public bool isGrounded { get; private set; }
 
         public CollisionFlags Move(Vector3 motion)
         {
