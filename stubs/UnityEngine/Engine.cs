@@ -142,8 +142,10 @@ namespace UnityEngine
                 foreach (var req in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
                     if (req != null && !req.IsAbstract && g.GetComponent(req) == null) AddComponent(g, req);
             if (type == typeof(Transform)) return g.transform;
+            if (type == typeof(RectTransform) && g.transform is RectTransform) return g.transform;
             var c = (Component)SerializedCopy.NewInstance(type);
             c.gameObject = g;
+            if (c is RectTransform rt) { rt.TakePlaceOf(g.transform); return rt; }
             g.components.Add(c);
             if (c is Behaviour b)
             {
@@ -458,6 +460,7 @@ namespace UnityEngine
         static GameObject CloneTree(GameObject src, Dictionary<Object, Object> map)
         {
             var g = new GameObject(src.name, false);
+            if (src.transform is RectTransform srt) ((RectTransform)AddComponent(g, typeof(RectTransform))).CopyLayout(srt);
             map[src] = g;
             map[src.transform] = g.transform;
             g.activeSelfFlag = src.activeSelfFlag;

@@ -121,3 +121,9 @@ namespace UnityEngine
         }
     }
 }
+
+namespace UnityEngine
+{
+    // Added for the UI's Image (a sprite is an art asset: a placeholder here).
+    public class Sprite : Object { }
+}
