@@ -77,7 +77,7 @@ public class HUDTimeView : MonoBehaviour
 
             if (currentlyDisplayedTime >= 0)
             {
-                _timerLabel.text = Helper.TimeToString(currentlyDisplayedTime, _showMilliseconds: false);  //seconds => hh:mm:ss
+                _timerLabel.text = Helper.TimeToString(currentlyDisplayedTime, showMilliseconds: false);  //seconds => hh:mm:ss
             }
             else
             {

@@ -101,14 +101,14 @@ public class PracticeList : MonoBehaviour
     }
 
     /// <summary>
-    /// CLASSIC mode excludes AVENGER and BERNARD. Any other mode shows only those two, with BERNARD
+    /// Practice mode excludes AVENGER and BERNARD. Any other mode shows only those two, with BERNARD
     /// also hidden on Medium. An empty level ID always passes.
     /// </summary>
     private bool BossShouldBeDisplayed(string levelID, PracticeMenu.ListMode mode)
     {
         if (levelID != string.Empty)
         {
-            if (mode == PracticeMenu.ListMode.CLASSIC)
+            if (mode == PracticeMenu.ListMode.Practice)
             {
                 if (levelID == "AVENGER" || levelID == "BERNARD")
                     return false;

@@ -769,7 +769,7 @@ public class RankingsMenu : MonoBehaviour
         // each frame.
         if (this.enabled && UIMenuGroup._currentGroup.CurrentMenuState == UIMenuGroup.MenuState.Open && !UnitySingleton<UIPopupManager>.Instance.IsPopUpOpen())
         {
-            UnitySingleton<UIPopupManager>.Instance.OpenPopup(title, "TRC_ONLINE_DISCONNECTED_MSG_XBOX", "PU_OK", CloseMenu);
+            UnitySingleton<UIPopupManager>.Instance.OpenPopup(title, "TRC_ONLINE_DISCONNECTED_MSG_XBOX", "PU_OK", CloseMenu, string.Empty, null);
             didOpenDisconnectedPopup = true;
             waitingToOpenDisconnectedPopup = false;
             disconnectedPopUpTitle = title;

@@ -19,6 +19,7 @@ namespace UnityEngine
         public float referencePixelsPerUnit { get; set; } = 100f;
         public int sortingOrder { get; set; }
         public bool overrideSorting { get; set; }
+        public bool pixelPerfect { get; set; }
         public float planeDistance { get; set; } = 100f;
         public bool isRootCanvas => transform.parent == null || transform.parent.GetComponentInParent<Canvas>() == null;
         public Canvas rootCanvas

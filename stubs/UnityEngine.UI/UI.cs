@@ -111,7 +111,17 @@ namespace UnityEngine.UI
         {
             get { float w = 0f; foreach (var line in m_Text.Split('\n')) w = Mathf.Max(w, line.Length * m_FontSize * 0.5f); return w; }
         }
-        public virtual float preferredHeight => m_Text.Split('\n').Length * m_FontSize * lineSpacing;
+        public virtual float preferredHeight
+        {
+            get
+            {
+                var rt = rectTransform;
+                int perLine = horizontalOverflow == HorizontalWrapMode.Wrap && rt != null && rt.rect.width > 0f ? Mathf.Max(1, (int)(rt.rect.width / (m_FontSize * 0.5f))) : int.MaxValue;
+                int lines = 0;
+                foreach (var line in m_Text.Split('\n')) lines += Mathf.Max(1, (int)((line.Length + (long)perLine - 1) / perLine));
+                return lines * m_FontSize * lineSpacing;
+            }
+        }
     }
 
     public class Image : MaskableGraphic
@@ -565,6 +575,19 @@ namespace UnityEngine.UI
         public enum FitMode { Unconstrained = 0, MinSize = 1, PreferredSize = 2 }
         public FitMode horizontalFit { get; set; }
         public FitMode verticalFit { get; set; }
+
+        public virtual void SetLayoutHorizontal() => Fit(RectTransform.Axis.Horizontal, horizontalFit);
+        public virtual void SetLayoutVertical() => Fit(RectTransform.Axis.Vertical, verticalFit);
+
+        // Sizes the rect to the preferred size of the Text beside it (a minimum size is zero).
+        void Fit(RectTransform.Axis axis, FitMode mode)
+        {
+            var rt = transform as RectTransform;
+            if (mode == FitMode.Unconstrained || rt == null) return;
+            var text = GetComponent<Text>();
+            float size = mode == FitMode.PreferredSize && text != null ? (axis == RectTransform.Axis.Horizontal ? text.preferredWidth : text.preferredHeight) : 0f;
+            rt.SetSizeWithCurrentAnchors(axis, size);
+        }
     }
 
     public class CanvasScaler : UIBehaviour
