@@ -5,27 +5,12 @@ namespace UnityEngine
 {
     public enum TextAnchor { UpperLeft = 0, UpperCenter = 1, UpperRight = 2, MiddleLeft = 3, MiddleCenter = 4, MiddleRight = 5, LowerLeft = 6, LowerCenter = 7, LowerRight = 8 }
 
-    public class Font : Object
-    {
-        public int fontSize { get; set; }
-        public Font() { }
-        public Font(string name) { this.name = name; }
-    }
+    public class Font : Object { }
 
-    /// <summary>The root of a UI tree: sorting and scale, no drawing.</summary>
+    /// <summary>The root of a UI tree (nothing is drawn).</summary>
     public sealed class Canvas : Behaviour
     {
-        public float scaleFactor { get; set; } = 1f;
-        public float referencePixelsPerUnit { get; set; } = 100f;
-        public int sortingOrder { get; set; }
-        public bool overrideSorting { get; set; }
         public bool pixelPerfect { get; set; }
-        public float planeDistance { get; set; } = 100f;
-        public bool isRootCanvas => transform.parent == null || transform.parent.GetComponentInParent<Canvas>() == null;
-        public Canvas rootCanvas
-        {
-            get { Canvas r = this; for (Transform t = transform.parent; t != null; t = t.parent) { var c = t.GetComponent<Canvas>(); if (c != null) r = c; } return r; }
-        }
         public static void ForceUpdateCanvases() { }
     }
 
@@ -35,15 +20,12 @@ namespace UnityEngine
         float m_Alpha = 1f;
         public float alpha { get { return m_Alpha; } set { m_Alpha = Mathf.Clamp01(value); } }
         public bool interactable { get; set; } = true;
-        public bool blocksRaycasts { get; set; } = true;
-        public bool ignoreParentGroups { get; set; }
     }
 
     /// <summary>A Transform laid out in its parent's rectangle by anchors, pivot and size.</summary>
     public sealed class RectTransform : Transform
     {
         public enum Axis { Horizontal = 0, Vertical = 1 }
-        public enum Edge { Left = 0, Right = 1, Top = 2, Bottom = 3 }
 
         Vector2 m_AnchorMin = new Vector2(0.5f, 0.5f), m_AnchorMax = new Vector2(0.5f, 0.5f);
         Vector2 m_Pivot = new Vector2(0.5f, 0.5f), m_SizeDelta = new Vector2(100f, 100f);
@@ -79,12 +61,6 @@ namespace UnityEngine
             set { Vector2 r = AnchorReference + value; localPosition = new Vector3(r.x, r.y, localPosition.z); }
         }
 
-        public Vector3 anchoredPosition3D
-        {
-            get { Vector2 a = anchoredPosition; return new Vector3(a.x, a.y, localPosition.z); }
-            set { anchoredPosition = new Vector2(value.x, value.y); localPosition = new Vector3(localPosition.x, localPosition.y, value.z); }
-        }
-
         public Rect rect
         {
             get
@@ -93,25 +69,6 @@ namespace UnityEngine
                 Vector2 size = m_SizeDelta + new Vector2(pr.width * (m_AnchorMax.x - m_AnchorMin.x), pr.height * (m_AnchorMax.y - m_AnchorMin.y));
                 return new Rect(-m_Pivot.x * size.x, -m_Pivot.y * size.y, size.x, size.y);
             }
-        }
-
-        // The corners of the rect measured from their anchors.
-        public Vector2 offsetMin
-        {
-            get { return Corner(rect.min, m_AnchorMin); }
-            set { Vector2 d = value - offsetMin; m_SizeDelta -= d; anchoredPosition += Vector2.Scale(d, Vector2.one - m_Pivot); }
-        }
-
-        public Vector2 offsetMax
-        {
-            get { return Corner(rect.max, m_AnchorMax); }
-            set { Vector2 d = value - offsetMax; m_SizeDelta += d; anchoredPosition += Vector2.Scale(d, m_Pivot); }
-        }
-
-        Vector2 Corner(Vector2 corner, Vector2 anchor)
-        {
-            Rect pr = ParentRect;
-            return new Vector2(localPosition.x + corner.x - pr.x - pr.width * anchor.x, localPosition.y + corner.y - pr.y - pr.height * anchor.y);
         }
 
         public void SetSizeWithCurrentAnchors(Axis axis, float size)
@@ -123,23 +80,6 @@ namespace UnityEngine
             else s.y = size - pr.height * (m_AnchorMax.y - m_AnchorMin.y);
             m_SizeDelta = s;
         }
-
-        public void GetLocalCorners(Vector3[] corners)
-        {
-            Rect r = rect;
-            corners[0] = new Vector3(r.xMin, r.yMin, 0f);
-            corners[1] = new Vector3(r.xMin, r.yMax, 0f);
-            corners[2] = new Vector3(r.xMax, r.yMax, 0f);
-            corners[3] = new Vector3(r.xMax, r.yMin, 0f);
-        }
-
-        public void GetWorldCorners(Vector3[] corners)
-        {
-            GetLocalCorners(corners);
-            for (int i = 0; i < 4; i++) corners[i] = TransformPoint(corners[i]);
-        }
-
-        public void ForceUpdateRectTransforms() { }
 
         /// <summary>Takes the place of the GameObject's Transform, as adding a RectTransform does in Unity.</summary>
         internal void TakePlaceOf(Transform old)

@@ -15,7 +15,6 @@ namespace UnityEngine.EventSystems
     public interface IMoveHandler : IEventSystemHandler { void OnMove(AxisEventData eventData); }
     public interface ISubmitHandler : IEventSystemHandler { void OnSubmit(BaseEventData eventData); }
     public interface ICancelHandler : IEventSystemHandler { void OnCancel(BaseEventData eventData); }
-    public interface IUpdateSelectedHandler : IEventSystemHandler { void OnUpdateSelected(BaseEventData eventData); }
 
     public enum MoveDirection { Left = 0, Up = 1, Right = 2, Down = 3, None = 4 }
 
@@ -60,17 +59,7 @@ namespace UnityEngine.EventSystems
 
     public class PointerEventData : BaseEventData
     {
-        public enum InputButton { Left = 0, Right = 1, Middle = 2 }
-        public GameObject pointerEnter { get; set; }
-        public GameObject pointerPress { get; set; }
-        public int pointerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 delta { get; set; }
-        public Vector2 pressPosition { get; set; }
-        public int clickCount { get; set; }
-        public float clickTime { get; set; }
-        public bool eligibleForClick { get; set; }
-        public InputButton button { get; set; }
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
     }
 
@@ -95,7 +84,6 @@ namespace UnityEngine.EventSystems
         public static EventFunction<IMoveHandler> moveHandler { get; } = (h, d) => h.OnMove(ValidateEventData<AxisEventData>(d));
         public static EventFunction<ISubmitHandler> submitHandler { get; } = (h, d) => h.OnSubmit(d);
         public static EventFunction<ICancelHandler> cancelHandler { get; } = (h, d) => h.OnCancel(d);
-        public static EventFunction<IUpdateSelectedHandler> updateSelectedHandler { get; } = (h, d) => h.OnUpdateSelected(d);
 
         static List<T> Handlers<T>(GameObject target) where T : IEventSystemHandler
         {
@@ -125,15 +113,6 @@ namespace UnityEngine.EventSystems
                 if (Execute(t.gameObject, eventData, callbackFunction)) return t.gameObject;
             return null;
         }
-
-        public static bool CanHandleEvent<T>(GameObject go) where T : IEventSystemHandler => Handlers<T>(go).Count > 0;
-
-        public static GameObject GetEventHandler<T>(GameObject root) where T : IEventSystemHandler
-        {
-            for (Transform t = root != null ? root.transform : null; t != null; t = t.parent)
-                if (CanHandleEvent<T>(t.gameObject)) return t.gameObject;
-            return null;
-        }
     }
 
     /// <summary>Keeps the selected object and runs the active input module each frame.</summary>
@@ -157,7 +136,6 @@ namespace UnityEngine.EventSystems
 
         [SerializeField] GameObject m_FirstSelected;
         [SerializeField] bool m_sendNavigationEvents = true;
-        [SerializeField] int m_DragThreshold = 10;
         GameObject m_CurrentSelected;
         BaseInputModule m_CurrentInputModule;
         readonly List<BaseInputModule> m_SystemInputModules = new List<BaseInputModule>();
@@ -166,7 +144,6 @@ namespace UnityEngine.EventSystems
         public GameObject firstSelectedGameObject { get { return m_FirstSelected; } set { m_FirstSelected = value; } }
         public GameObject currentSelectedGameObject => m_CurrentSelected;
         public bool sendNavigationEvents { get { return m_sendNavigationEvents; } set { m_sendNavigationEvents = value; } }
-        public int pixelDragThreshold { get { return m_DragThreshold; } set { m_DragThreshold = value; } }
         public BaseInputModule currentInputModule => m_CurrentInputModule;
         public bool alreadySelecting => m_SelectionGuard;
 
@@ -195,9 +172,6 @@ namespace UnityEngine.EventSystems
             }
             m_SelectionGuard = false;
         }
-
-        public bool IsPointerOverGameObject() => IsPointerOverGameObject(-1);
-        public bool IsPointerOverGameObject(int pointerId) => m_CurrentInputModule != null && m_CurrentInputModule.IsPointerOverGameObject(pointerId);
 
         protected override void OnEnable()
         {
@@ -259,12 +233,10 @@ namespace UnityEngine.EventSystems
         public virtual void ActivateModule() { }
         public virtual void DeactivateModule() { }
         public virtual void UpdateModule() { }
-        public virtual bool IsPointerOverGameObject(int pointerId) => false;
 
         protected override void OnEnable() { base.OnEnable(); eventSystem?.UpdateModules(); }
         protected override void OnDisable() { eventSystem?.UpdateModules(); base.OnDisable(); }
 
-        protected static MoveDirection DetermineMoveDirection(float x, float y) => DetermineMoveDirection(x, y, 0.6f);
         protected static MoveDirection DetermineMoveDirection(float x, float y, float deadZone)
         {
             if (new Vector2(x, y).sqrMagnitude < deadZone * deadZone) return MoveDirection.None;
@@ -296,12 +268,6 @@ namespace UnityEngine.EventSystems
         {
             var data = GetBaseEventData();
             eventSystem?.SetSelectedGameObject(null, data);
-        }
-
-        protected void DeselectIfSelectionChanged(GameObject currentOverGo, BaseEventData pointerEvent)
-        {
-            var handler = ExecuteEvents.GetEventHandler<ISelectHandler>(currentOverGo);
-            if (handler != eventSystem.currentSelectedGameObject) eventSystem.SetSelectedGameObject(null, pointerEvent);
         }
     }
 }
