@@ -4,7 +4,7 @@ using System;
 
 [TaskCategory("Nemesis")]
 public class
-ANemesisChangeHideAndSeekState : Action
+ANemesisChangeHideAndSeekState : BehaviorDesigner.Runtime.Tasks.Action
 {
 	public NPCNemesisPawnController.ENemesisHideAndSeekState	newState;
 
