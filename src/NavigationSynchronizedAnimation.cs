@@ -1,5 +1,6 @@
 using HutongGames.PlayMaker;
 using UnityEngine;
+using TooltipAttribute = HutongGames.PlayMaker.TooltipAttribute;
 
 /// <summary>
 /// Drives an AnimatedTransform's time from the player's depth inside the owner's trigger volume.

@@ -1,5 +1,6 @@
 using HutongGames.PlayMaker;
 using UnityEngine;
+using TooltipAttribute = HutongGames.PlayMaker.TooltipAttribute;
 
 [ActionCategory(ActionCategory.Animation)]
 [Tooltip("Sends an Event when a rotating wall is synchronized")]

@@ -1,5 +1,6 @@
 using UnityEngine;
 using HutongGames.PlayMaker;
+using TooltipAttribute = HutongGames.PlayMaker.TooltipAttribute;
 
 /// <summary>
 /// PlayMaker action that only activates the wing shield; its OnEnable sets up poles and the appear

@@ -1,0 +1,80 @@
+using CinemaDirector;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class CutsceneTests : World
+    {
+        static Cutscene NewCutscene(float duration, out GameObject track, Transform actor = null)
+        {
+            var cutscene = new GameObject("Cutscene").AddComponent<Cutscene>();
+            cutscene.Duration = duration;
+            var group = new GameObject("Group");
+            group.transform.SetParent(cutscene.transform);
+            if (actor != null) group.AddComponent<ActorTrackGroup>().Actor = actor;
+            else group.AddComponent<DirectorGroup>();
+            track = new GameObject("Track");
+            track.transform.SetParent(group.transform);
+            track.AddComponent<TimelineTrack>();
+            return cutscene;
+        }
+
+        static T AddItem<T>(GameObject track, float firetime) where T : TimelineItem
+        {
+            var go = new GameObject(typeof(T).Name);
+            go.transform.SetParent(track.transform);
+            var item = go.AddComponent<T>();
+            item.Firetime = firetime;
+            return item;
+        }
+
+        [Fact]
+        public void CutsceneFiresItsEventsInTimeOrder()
+        {
+            var door = new GameObject("Door");
+            door.AddComponent<SetActiveExternalObjectReceiver>().stringReference = "cutscene-door";
+            var cutscene = NewCutscene(3f, out var track);
+            var open = AddItem<SetActiveExternalObjectEvent>(track, 2f);
+            open.stringRef = "cutscene-door"; open.activate = true;
+            var close = AddItem<SetActiveExternalObjectEvent>(track, 1f);
+            close.stringRef = "cutscene-door"; close.activate = false;
+            Engine.Step();
+
+            cutscene.Play();
+            Engine.RunFor(1.5f);
+            Assert.False(door.activeSelf);
+            Engine.RunFor(1f);
+            Assert.True(door.activeSelf);
+            Engine.RunFor(1f);
+            Assert.Equal(CutsceneState.Inactive, cutscene.State);
+        }
+
+        [Fact]
+        public void FollowTransformActionMovesItsActorUntilItEnds()
+        {
+            var actor = new GameObject("Actor");
+            var carrier = new GameObject("Carrier");
+            carrier.transform.position = new Vector3(2f, 0f, 0f);
+            var target = new GameObject("Target");
+            target.transform.SetParent(carrier.transform);
+            target.transform.localPosition = new Vector3(1f, 0f, 0f);
+            var cutscene = NewCutscene(3f, out var track, actor.transform);
+            var follow = AddItem<FollowTransform>(track, 0.5f);
+            follow.Duration = 1f;
+            follow.TransformToFollow = target.transform;
+
+            cutscene.Play();
+            Engine.RunFor(0.4f);
+            Assert.Equal(Vector3.zero, actor.transform.position);
+            Engine.RunFor(0.35f);
+            Assert.Equal(new Vector3(2f, 0f, 0f), actor.transform.position);
+            carrier.transform.position = new Vector3(0f, 0f, 5f);
+            Engine.Step();
+            Assert.Equal(new Vector3(0f, 0f, 5f), actor.transform.position);
+
+            Engine.RunFor(1f);
+            Assert.Equal(new Vector3(3f, 0f, 0f), actor.transform.position);
+        }
+    }
+}
