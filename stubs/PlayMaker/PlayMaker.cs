@@ -3,6 +3,7 @@
 // The states stand in for the FSM asset: Fsm.AddState and FsmState.On are the host's part.
 using System;
 using System.Collections.Generic;
+using HutongGames.PlayMaker;
 using UnityEngine;
 
 namespace HutongGames.PlayMaker
@@ -158,27 +159,28 @@ namespace HutongGames.PlayMaker
             ActiveState.transitions.TryGetValue(FsmEvent.Finished.Name, out pending);
         }
     }
+}
 
-    public class PlayMakerFSM : MonoBehaviour
-    {
-        static readonly List<PlayMakerFSM> fsmList = new List<PlayMakerFSM>();
-        static PlayMakerFSM() { Engine.ResetHooks += () => fsmList.Clear(); }
+// PlayMakerFSM and PlayMakerGUI live in the global namespace.
+public class PlayMakerFSM : MonoBehaviour
+{
+    static readonly List<PlayMakerFSM> fsmList = new List<PlayMakerFSM>();
+    static PlayMakerFSM() { Engine.ResetHooks += () => fsmList.Clear(); }
 
-        public static List<PlayMakerFSM> FsmList => fsmList;
+    public static List<PlayMakerFSM> FsmList => fsmList;
 
-        public Fsm Fsm { get; }
+    public Fsm Fsm { get; }
 
-        public PlayMakerFSM() { Fsm = new Fsm(this); }
+    public PlayMakerFSM() { Fsm = new Fsm(this); }
 
-        void Awake() { fsmList.Add(this); }
-        void Start() { Fsm.Start(); }
-        void Update() { Fsm.Update(); }
-        void FixedUpdate() { if (Fsm.HandleFixedUpdate) Fsm.FixedUpdate(); }
-        void OnDestroy() { fsmList.Remove(this); }
-    }
+    void Awake() { fsmList.Add(this); }
+    void Start() { Fsm.Start(); }
+    void Update() { Fsm.Update(); }
+    void FixedUpdate() { if (Fsm.HandleFixedUpdate) Fsm.FixedUpdate(); }
+    void OnDestroy() { fsmList.Remove(this); }
+}
 
-    public class PlayMakerGUI : MonoBehaviour
-    {
-        public static bool HideCursor { get; set; }
-    }
+public class PlayMakerGUI : MonoBehaviour
+{
+    public static bool HideCursor { get; set; }
 }
