@@ -1,0 +1,263 @@
+// Stand-in for InControl: the input manager, devices and controls. The devices are the host's part:
+// a keyboard, a mouse and gamepads whose keys, buttons and sticks the start or a test sets
+// (InputManager.SetKey/SetMouseButton/SetMouseMotion, InputDevice.SetControl, InputManager.AttachDevice).
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using UnityEngine;
+
+namespace InControl
+{
+    public enum InputControlType
+    {
+        None, LeftStickUp, LeftStickDown, LeftStickLeft, LeftStickRight, LeftStickButton,
+        RightStickUp, RightStickDown, RightStickLeft, RightStickRight, RightStickButton,
+        DPadUp, DPadDown, DPadLeft, DPadRight, LeftTrigger, RightTrigger, LeftBumper, RightBumper,
+        Action1, Action2, Action3, Action4, Start, Select, TouchPadButton,
+        LeftStickX, LeftStickY, RightStickX, RightStickY, DPadX, DPadY, TouchPadXAxis, TouchPadYAxis
+    }
+
+    public enum Key
+    {
+        None, LeftShift, RightShift, LeftControl, RightControl, LeftAlt, RightAlt, LeftCommand, RightCommand,
+        A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+        Key0, Key1, Key2, Key3, Key4, Key5, Key6, Key7, Key8, Key9,
+        Space, Return, PadEnter, Escape, Backspace, Tab, UpArrow, DownArrow, LeftArrow, RightArrow
+    }
+
+    public enum Mouse { None, LeftButton, RightButton, MiddleButton, NegativeX, PositiveX, NegativeY, PositiveY }
+
+    /// <summary>One axis with a button state: pressed while the value's magnitude is over StateThreshold.</summary>
+    public class OneAxisInputControl
+    {
+        public float StateThreshold = 0.5f;
+        public float Value { get; private set; }
+        public float LastValue { get; private set; }
+        public bool IsPressed => State(Value);
+        public bool LastState => State(LastValue);
+        public bool WasPressed => IsPressed && !LastState;
+        public bool WasReleased => !IsPressed && LastState;
+        bool State(float v) => Math.Abs(v) > StateThreshold;
+
+        /// <summary>Moves the current value to LastValue and takes the new one; tells whether it changed.</summary>
+        internal bool Commit(float value) { LastValue = Value; Value = value; return value != LastValue; }
+
+        public static implicit operator bool(OneAxisInputControl c) => c != null && c.IsPressed;
+        public static implicit operator float(OneAxisInputControl c) => c == null ? 0f : c.Value;
+    }
+
+    public class InputControl : OneAxisInputControl
+    {
+        public static readonly InputControl Null = new InputControl(InputControlType.None);
+        public InputControlType Target { get; }
+        internal float raw;
+        public InputControl(InputControlType target) { Target = target; }
+    }
+
+    public class TwoAxisInputControl
+    {
+        public float StateThreshold = 0.5f;
+        public float X { get; private set; }
+        public float Y { get; private set; }
+        public Vector2 Vector => new Vector2(X, Y);
+        public Vector2 Value => Vector;
+        public readonly OneAxisInputControl Up = new OneAxisInputControl(), Down = new OneAxisInputControl(),
+            Left = new OneAxisInputControl(), Right = new OneAxisInputControl();
+        public bool IsPressed => Math.Max(Math.Abs(X), Math.Abs(Y)) > StateThreshold;
+
+        internal void Set(float x, float y)
+        {
+            X = x; Y = y;
+            Up.Commit(Math.Max(0f, y)); Down.Commit(Math.Max(0f, -y));
+            Left.Commit(Math.Max(0f, -x)); Right.Commit(Math.Max(0f, x));
+        }
+
+        /// <summary>Takes the other control's axes for this frame.</summary>
+        public void Filter(TwoAxisInputControl other, float deltaTime) => Set(other.X, other.Y);
+
+        public static implicit operator Vector2(TwoAxisInputControl c) => c.Vector;
+    }
+
+    public class InputDevice
+    {
+        public static readonly InputDevice Null = new InputDevice("None", false);
+        static readonly InputControlType[] buttons = {
+            InputControlType.Action1, InputControlType.Action2, InputControlType.Action3, InputControlType.Action4,
+            InputControlType.LeftBumper, InputControlType.RightBumper, InputControlType.LeftTrigger, InputControlType.RightTrigger,
+            InputControlType.Start, InputControlType.Select, InputControlType.LeftStickButton, InputControlType.RightStickButton,
+            InputControlType.TouchPadButton };
+
+        readonly Dictionary<InputControlType, InputControl> controls = new Dictionary<InputControlType, InputControl>();
+        readonly List<InputControl> controlList = new List<InputControl>();
+
+        public string Name { get; }
+        public ReadOnlyCollection<InputControl> Controls => controlList.AsReadOnly();
+        public ulong LastChangeTick { get; private set; }
+        public readonly OneAxisInputControl AnyButton = new OneAxisInputControl();
+        public bool AnyButtonWasPressed => AnyButton.WasPressed;
+        public readonly TwoAxisInputControl LeftStick = new TwoAxisInputControl(), RightStick = new TwoAxisInputControl(),
+            DPad = new TwoAxisInputControl(), Direction = new TwoAxisInputControl();
+        /// <summary>Motor speeds last asked through Vibrate.</summary>
+        public float LeftMotor { get; private set; }
+        public float RightMotor { get; private set; }
+
+        public InputDevice(string name, bool gamepad = true)
+        {
+            Name = name;
+            if (!gamepad) return;
+            foreach (InputControlType t in Enum.GetValues(typeof(InputControlType)))
+                if (t != InputControlType.None && t != InputControlType.TouchPadXAxis && t != InputControlType.TouchPadYAxis)
+                {
+                    var c = new InputControl(t);
+                    controls[t] = c;
+                    controlList.Add(c);
+                }
+        }
+
+        public bool HasControl(InputControlType type) => controls.ContainsKey(type);
+        public InputControl GetControl(InputControlType type) => controls.TryGetValue(type, out var c) ? c : InputControl.Null;
+
+        /// <summary>Host: sets what a control reports from the next input update (stick directions and triggers 0..1, buttons 0 or 1).</summary>
+        public void SetControl(InputControlType type, float value) { if (controls.TryGetValue(type, out var c)) c.raw = value; }
+        public void SetControl(InputControlType type, bool pressed) => SetControl(type, pressed ? 1f : 0f);
+
+        public InputControl Action1 => GetControl(InputControlType.Action1);
+        public InputControl Action2 => GetControl(InputControlType.Action2);
+        public InputControl Action3 => GetControl(InputControlType.Action3);
+        public InputControl Action4 => GetControl(InputControlType.Action4);
+        public InputControl LeftBumper => GetControl(InputControlType.LeftBumper);
+        public InputControl RightBumper => GetControl(InputControlType.RightBumper);
+        public InputControl DPadUp => GetControl(InputControlType.DPadUp);
+        public InputControl DPadDown => GetControl(InputControlType.DPadDown);
+        public InputControl DPadLeft => GetControl(InputControlType.DPadLeft);
+        public InputControl DPadRight => GetControl(InputControlType.DPadRight);
+
+        public void Vibrate(float intensity) => Vibrate(intensity, intensity);
+        public void Vibrate(float leftMotor, float rightMotor) { LeftMotor = leftMotor; RightMotor = rightMotor; }
+
+        float Raw(InputControlType t) => controls.TryGetValue(t, out var c) ? c.raw : 0f;
+
+        /// <summary>Takes the values the host set; the axes follow their directions. Tells whether any control changed.</summary>
+        internal bool Update(ulong tick)
+        {
+            if (controls.Count == 0) return false;
+            SetAxis(InputControlType.LeftStickX, InputControlType.LeftStickRight, InputControlType.LeftStickLeft);
+            SetAxis(InputControlType.LeftStickY, InputControlType.LeftStickUp, InputControlType.LeftStickDown);
+            SetAxis(InputControlType.RightStickX, InputControlType.RightStickRight, InputControlType.RightStickLeft);
+            SetAxis(InputControlType.RightStickY, InputControlType.RightStickUp, InputControlType.RightStickDown);
+            SetAxis(InputControlType.DPadX, InputControlType.DPadRight, InputControlType.DPadLeft);
+            SetAxis(InputControlType.DPadY, InputControlType.DPadUp, InputControlType.DPadDown);
+            bool changed = false;
+            foreach (var c in controlList) changed |= c.Commit(c.raw);
+            bool any = false;
+            foreach (var t in buttons) any |= GetControl(t).IsPressed;
+            AnyButton.Commit(any ? 1f : 0f);
+            LeftStick.Set(Raw(InputControlType.LeftStickX), Raw(InputControlType.LeftStickY));
+            RightStick.Set(Raw(InputControlType.RightStickX), Raw(InputControlType.RightStickY));
+            DPad.Set(Raw(InputControlType.DPadX), Raw(InputControlType.DPadY));
+            Direction.Set(Larger(DPad.X, LeftStick.X), Larger(DPad.Y, LeftStick.Y));
+            if (changed) LastChangeTick = tick;
+            return changed;
+        }
+
+        void SetAxis(InputControlType axis, InputControlType positive, InputControlType negative) =>
+            controls[axis].raw = Raw(positive) - Raw(negative);
+
+        internal static float Larger(float a, float b) => Math.Abs(a) >= Math.Abs(b) ? a : b;
+    }
+
+    /// <summary>A controller read through Unity's joystick input (a PS4 pad on desktop).</summary>
+    public class UnityInputDevice : InputDevice { public UnityInputDevice() : base("Wireless Controller") { } }
+    public class XInputDevice : InputDevice { public XInputDevice() : base("XInput Controller") { } }
+    public class XboxOneInputDevice : InputDevice { public XboxOneInputDevice() : base("Xbox One Controller") { } }
+
+    public static class InputManager
+    {
+        static readonly List<InputDevice> devices = new List<InputDevice>();
+        internal static readonly List<PlayerActionSet> sets = new List<PlayerActionSet>();
+        static readonly HashSet<Key> keys = new HashSet<Key>();
+        static readonly HashSet<Mouse> mouseButtons = new HashSet<Mouse>();
+        static Vector2 mouseMotion;
+        static int lastFrame = -1;
+        static InputDevice activeDevice = InputDevice.Null;
+        static ulong tick;
+
+        public static event Action<InputDevice> OnDeviceAttached, OnDeviceDetached, OnActiveDeviceChanged;
+
+        static InputManager()
+        {
+            Engine.ResetHooks += () =>
+            {
+                devices.Clear(); sets.Clear(); keys.Clear(); mouseButtons.Clear();
+                mouseMotion = Vector2.zero; lastFrame = -1; tick = 0; activeDevice = InputDevice.Null;
+                OnDeviceAttached = OnDeviceDetached = OnActiveDeviceChanged = null;
+            };
+            Engine.FrameHooks += Update;
+        }
+
+        public static ulong CurrentTick { get { Update(); return tick; } }
+        public static ReadOnlyCollection<InputDevice> Devices { get { Update(); return devices.AsReadOnly(); } }
+        /// <summary>The device used last; InputDevice.Null while none is attached.</summary>
+        public static InputDevice ActiveDevice { get { Update(); return activeDevice; } }
+
+        public static void AttachDevice(InputDevice device)
+        {
+            if (devices.Contains(device)) return;
+            devices.Add(device);
+            OnDeviceAttached?.Invoke(device);
+            if (activeDevice == InputDevice.Null) SetActive(device);
+        }
+
+        public static void DetachDevice(InputDevice device)
+        {
+            if (!devices.Remove(device)) return;
+            OnDeviceDetached?.Invoke(device);
+            if (activeDevice == device) SetActive(devices.Count > 0 ? devices[0] : InputDevice.Null);
+        }
+
+        static void SetActive(InputDevice device)
+        {
+            activeDevice = device;
+            OnActiveDeviceChanged?.Invoke(device);
+        }
+
+        /// <summary>Host: keyboard and mouse state, read by the bindings from the next input update.</summary>
+        public static void SetKey(Key key, bool down) { if (down) keys.Add(key); else keys.Remove(key); }
+        public static void SetMouseButton(Mouse button, bool down) { if (down) mouseButtons.Add(button); else mouseButtons.Remove(button); }
+        public static void SetMouseMotion(float dx, float dy) => mouseMotion = new Vector2(dx, dy);
+
+        internal static bool KeyDown(Key key) => keys.Contains(key);
+        internal static IEnumerable<Key> KeysDown => keys;
+        internal static IEnumerable<Mouse> MouseButtonsDown => mouseButtons;
+        internal static float MouseValue(Mouse m)
+        {
+            switch (m)
+            {
+                case Mouse.NegativeX: return Math.Max(0f, -mouseMotion.x);
+                case Mouse.PositiveX: return Math.Max(0f, mouseMotion.x);
+                case Mouse.NegativeY: return Math.Max(0f, -mouseMotion.y);
+                case Mouse.PositiveY: return Math.Max(0f, mouseMotion.y);
+                default: return mouseButtons.Contains(m) ? 1f : 0f;
+            }
+        }
+
+        /// <summary>Samples the devices and updates the action sets, once a frame (on the frame's first read).</summary>
+        public static void Update()
+        {
+            if (lastFrame == Time.frameCount) return;
+            lastFrame = Time.frameCount;
+            tick++;
+            InputDevice used = null;
+            foreach (var d in devices.ToArray())
+                if (d.Update(tick) && used == null) used = d;
+            if (used != null && used != activeDevice) SetActive(used);
+            foreach (var s in sets.ToArray()) s.Update(activeDevice);
+        }
+    }
+
+    /// <summary>The component that runs InControl in a scene: it samples input every frame.</summary>
+    public class InControlManager : MonoBehaviour
+    {
+        void Update() => InputManager.Update();
+    }
+}
