@@ -1,6 +1,5 @@
 using UnityEngine;
 using SmoothCamera = CameraSystems.SmoothCamera;
-using BansheeGz.BGSpline.Curve;
 
 [RequireComponent(typeof(CameraPathAnimator))]
 public class CPAnimatorController : MonoBehaviour

@@ -1,6 +1,5 @@
 using UnityEngine;
 using SmoothCamera = CameraSystems.SmoothCamera;
-using BansheeGz.BGSpline.Curve;
 
 public class CPAnimatorHardReset : MonoBehaviour
 {

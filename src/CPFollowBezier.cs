@@ -1,5 +1,4 @@
 using UnityEngine;
-using BansheeGz.BGSpline.Curve;
 
 /// <summary>
 /// Keeps the camera on the path at the point matching the player's nearest spot on the control

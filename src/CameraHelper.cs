@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using CameraSystems;
-using BansheeGz.BGSpline.Curve;
-using BansheeGz.BGSpline.Components;
 
 /// <summary>
 /// A plain lazily created singleton, not a component. MainCamera stays null until Update has run

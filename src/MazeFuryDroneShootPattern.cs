@@ -1,4 +1,3 @@
-using MegaFiers;
 using UnityEngine;
 
 

@@ -1,4 +1,3 @@
-using MegaFiers;
 using System;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using TheLastStand.Manager;
 
 public class MovingPlatformAttribute : PropertyAttribute {
     public string[] displayOptions;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Data;
 using System.Collections.Generic;
 
 public class PlayerPawnController : PawnController

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using System.Runtime.Remoting.Lifetime;
 
 using Debug=Debug.TagLog;
 using DebugFlags = Debug.Flags;
