@@ -37,7 +37,7 @@ public abstract class FuriAchievement : IAchievement
 	/// In builds that include the avenger story, a non-negative avenger value takes priority over
 	/// the plain int parameter. Both keys must be present.
 	/// </summary>
-	protected int GetIntParam(Dictionary<string, object> achievementParams)
+	protected static int GetIntParam(Dictionary<string, object> achievementParams)
 	{
 		if (Tweakables.instance.buildParameters.includeAvengerInStory)
 		{

@@ -286,7 +286,7 @@ public class RankingsMenu : MonoBehaviour
         {
             for (int i = 0; i < scores.Length; i++)
             {
-                NORRELIAScore p = scores[i] as NORRELIAScore;
+                TGBScore p = scores[i] as TGBScore;
 
                 if (p != null)
                 {
@@ -432,7 +432,7 @@ public class RankingsMenu : MonoBehaviour
         FocusOnEmpty();
     }
 
-    RankView AddScore(NORRELIAScore newScore)
+    RankView AddScore(TGBScore newScore)
     {
         GameObject go = Instantiate(rankViewPrefab);
         RankView result = go.GetComponent<RankView>();

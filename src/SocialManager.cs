@@ -107,7 +107,7 @@ public class SocialManager : UnitySingleton<SocialManager>
         if( !string.IsNullOrEmpty( currentLeaderboardID ) )
         {
             Range range;
-            if( rankRange == RankRange.Top )
+            if( rankRange == RankRange.TOP )
             {
                 range = new Range( MinRange, SocialManager.RankingPageSize( userScope ) );
             }
@@ -335,7 +335,7 @@ public class SocialManager : UnitySingleton<SocialManager>
     public DLCState GetBernardDLCState()
     {
         // Any debug state other than None overrides the platform query.
-        if( debugFakeState != DLCState.None )
+        if( debugFakeState != DLCState.NONE )
             return debugFakeState;
 
         if( Active != null && Active.IsOneMoreFightInstalled() )

@@ -178,7 +178,7 @@ public class SteamLeaderboard : ILeaderboard
                 m_LeaderboardOwnScoreDownloaded = new CallResult<LeaderboardScoresDownloaded_t>(OnGotOwnRank);
             }
             
-            SteamAPICall_t handle = SteamUserStats.DownloadLeaderboardEntriesForUsers( _steamLeaderboard, new CSteamID[]{SteamUser.GetSteamID()}, 1 );
+            SteamAPICall_t handle = SteamUserStats.DownloadLeaderboardEntriesForUsers( _steamLeaderboard, new CSteamID[]{Steamworks.SteamUser.GetSteamID()}, 1 );
             m_LeaderboardOwnScoreDownloaded.Set(handle);
         }
         else
@@ -218,7 +218,7 @@ public class SteamLeaderboard : ILeaderboard
                 {
                     m_LeaderboardOwnScoreDownloaded = new CallResult<LeaderboardScoresDownloaded_t>(OnGotOwnRank);
                 }
-                SteamAPICall_t handle = SteamUserStats.DownloadLeaderboardEntriesForUsers( _steamLeaderboard, new CSteamID[]{SteamUser.GetSteamID()}, 1 );
+                SteamAPICall_t handle = SteamUserStats.DownloadLeaderboardEntriesForUsers( _steamLeaderboard, new CSteamID[]{Steamworks.SteamUser.GetSteamID()}, 1 );
                 m_LeaderboardOwnScoreDownloaded.Set(handle);
             }
             else

@@ -4,7 +4,7 @@ using Steamworks;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
 
-public class SteamScore : IScore, NORRELIAScore
+public class SteamScore : IScore, TGBScore
 {
     public struct LeaderboardEntryWithDetails
     {
@@ -142,7 +142,7 @@ public class SteamScore : IScore, NORRELIAScore
 
             // Kept so that OnRegisteredNewBestScore can pass the uploaded entry, with its new
             // rank, to NewBestScore.
-            leaderboardEntry = new LeaderboardEntryWithDetails(new LeaderboardEntry_t { m_cDetails = scoreDetails.Length, m_nScore = (Int32)value, m_steamIDUser = SteamUser.GetSteamID() }, scoreDetails);
+            leaderboardEntry = new LeaderboardEntryWithDetails(new LeaderboardEntry_t { m_cDetails = scoreDetails.Length, m_nScore = (Int32)value, m_steamIDUser = Steamworks.SteamUser.GetSteamID() }, scoreDetails);
             if (Tweakables.instance.debugSettings.speedrunReportMode == SpeedRunsReportMode.Steam)
             {
                 // KeepBest makes Steam ignore an upload that is no worse than the stored one;

@@ -401,7 +401,7 @@ public class SteamSocial : ISocialPlatform, ISocialPlatformExt
 		{
 			if (scores[i].userID == localScore.userID)
 			{
-				if (localScore.CompareTo(scores[i], boardID) == SteamScore.Compare.Same)
+				if (localScore.CompareTo(scores[i], boardID) == SteamScore.Compare.Equal)
 				{
 					scoreResult = ScoreResultType.PlayerFoundAndUpToDate;
 					return scoreResult;
