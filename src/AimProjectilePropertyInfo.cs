@@ -1,0 +1,4 @@
+public class AimProjectilePropertyInfo : ShootablePropertyInfo
+{
+    public float rotationSpeed;
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Shot data fired by an animation event: the clip it belongs to and its normalized time in it.
+/// </summary>
+public class AnimationEventInfo : ScriptableObject
+{
+    public AnimationClip clip;
+    public float time;
+
+    /// <summary>
+    /// The receiving method of the event: Fire followed by the data name, e.g. FireProjectile for
+    /// ProjectileInfo.
+    /// </summary>
+    public virtual string GetFunctionName()
+    {
+        return "Fire" + GetType().Name.Replace("Info", "");
+    }
+}

@@ -1,0 +1,6 @@
+public class BurstInfo : SpecialShootInfo
+{
+    public float startAngle;
+    public float endAngle;
+    public float ccmRadiusRatio;
+}

@@ -1,0 +1,6 @@
+public class ClusterPropertyInfo : ShootablePropertyInfo
+{
+    public bool relativeRotation;
+    public AkEventReference akEventReference;
+    public bool faceMCAtStart;
+}

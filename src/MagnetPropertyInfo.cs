@@ -1,0 +1,5 @@
+public class MagnetPropertyInfo : ShootablePropertyInfo
+{
+    public float duration;
+    public bool magnetMC;
+}
