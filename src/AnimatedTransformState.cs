@@ -1,0 +1,8 @@
+public enum AnimatedTransformState
+{
+    InitState,
+    PlayingForward,
+    PlayingBackward,
+    DestinationReached,
+    Finish
+}
