@@ -286,7 +286,7 @@ public class RankingsMenu : MonoBehaviour
         {
             for (int i = 0; i < scores.Length; i++)
             {
-                NORRELIAScore p = scores[i] as NORRELIAScore;
+                TGBScore p = scores[i] as TGBScore;
 
                 if (p != null)
                 {
@@ -432,7 +432,7 @@ public class RankingsMenu : MonoBehaviour
         FocusOnEmpty();
     }
 
-    RankView AddScore(NORRELIAScore newScore)
+    RankView AddScore(TGBScore newScore)
     {
         GameObject go = Instantiate(rankViewPrefab);
         RankView result = go.GetComponent<RankView>();
@@ -769,7 +769,7 @@ public class RankingsMenu : MonoBehaviour
         // each frame.
         if (this.enabled && UIMenuGroup._currentGroup.CurrentMenuState == UIMenuGroup.MenuState.Open && !UnitySingleton<UIPopupManager>.Instance.IsPopUpOpen())
         {
-            UnitySingleton<UIPopupManager>.Instance.OpenPopup(title, "TRC_ONLINE_DISCONNECTED_MSG_XBOX", "PU_OK", CloseMenu);
+            UnitySingleton<UIPopupManager>.Instance.OpenPopup(title, "TRC_ONLINE_DISCONNECTED_MSG_XBOX", "PU_OK", CloseMenu, string.Empty, null);
             didOpenDisconnectedPopup = true;
             waitingToOpenDisconnectedPopup = false;
             disconnectedPopUpTitle = title;
