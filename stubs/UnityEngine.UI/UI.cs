@@ -60,7 +60,6 @@ namespace UnityEngine.UI
     public class Image : Graphic
     {
         float m_FillAmount = 1f;
-        public Sprite sprite { get; set; }
         public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
     }
 

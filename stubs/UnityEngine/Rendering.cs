@@ -121,9 +121,3 @@ namespace UnityEngine
         }
     }
 }
-
-namespace UnityEngine
-{
-    // Added for the UI's Image (a sprite is an art asset: a placeholder here).
-    public class Sprite : Object { }
-}
