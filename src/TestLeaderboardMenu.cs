@@ -124,7 +124,7 @@ public class TestLeaderboardMenu : MonoBehaviour
 
     public void PostScore()
     {
-        SocialManager.Instance.ReportScore(_currentScore, _leaderboardID);
+        SocialManager.Instance.AsyncReportScore(_currentScore, _leaderboardID);
     }
 
     public void ResetScore()
