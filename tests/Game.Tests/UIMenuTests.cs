@@ -52,5 +52,34 @@ namespace Game.Tests
             Move(MoveDirection.Right);
             Assert.Equal("On", vsync.CurrentLabel);
         }
+
+        [Fact]
+        public void PlayerLifeBarSpreadsItsValueOverTenBlocks()
+        {
+            var bar = new GameObject("LifeBar");
+            bar.SetActive(false);
+            var material = new Material(Shader.Find("UI/LifeBar"));
+            var blocks = new List<UILifeBlock>();
+            for (int i = 0; i < 10; i++)
+            {
+                var go = new GameObject("Block" + i);
+                go.transform.SetParent(bar.transform);
+                var block = go.AddComponent<UILifeBlock>();
+                block.lifeBarMaterial = material;
+                block.instantBarImage = new GameObject("Instant").AddComponent<Image>();
+                blocks.Add(block);
+            }
+            var player = bar.AddComponent<UILifeBarPlayer>();
+            bar.SetActive(true);
+
+            player.instantBarValue = 0.37f;
+            Engine.Run(2);
+
+            float Progress(int i) => blocks[i].instantBarImage.material.GetFloat("_Progress");
+            Assert.Equal(1f, Progress(2));
+            Assert.Equal(0.7f, Progress(3), 3);
+            Assert.Equal(-0.1f, Progress(4));
+            Assert.Equal(0f, material.GetFloat("_Progress"));
+        }
     }
 }
