@@ -1324,7 +1324,7 @@ public class AIPawnController : PawnController {
 		}
 		if (nonPathMovement || goToContactMovement) {
 			// cancel move on raycast bridges and climable objects so that teleports can't land on them
-			if (Helper.IsPathBlocked(transform.position - moveOffset.normalized * headLookControllerStartAccelerationLength, transform.position + moveOffset + moveOffset.normalized, pawnStateController.currentState.ShouldAvoidEnvironmentCollision(), CanFly(), true, CanWalkOnBreakableGPELayer())) {
+			if (Helper.IsPathBlocked(transform.position - moveOffset.normalized * headLookControllerStartAccelerationLength, transform.position + moveOffset + moveOffset.normalized, pawnStateController.currentState.ShouldAvoidEnvironmentCollision(), CanFly(), true, CanWalkOnBreakableGPELayer(), false)) {
 				moveOffset = Vector3.zero;
 			}
 		}
@@ -1738,7 +1738,7 @@ public class AIPawnController : PawnController {
 	
 	public bool CanIBeSeenByPlayer(float safeDistance = 0f) {
 		if (safeDistance == 0f) {
-			return Helper.CanPositionBeSeen(transform.position, ignoreWayPointsMaxHeigth:0.5f);
+			return Helper.CanPositionBeSeen(transform.position, positionMargin:0.5f);
 		} else {
 			Vector3 playerPos = UnitySingleton<PawnManager>.Instance.GetCurrentPlayerGameObject().transform.position;
 			float distToPlayer = (playerPos - transform.position).magnitude;
@@ -1749,7 +1749,7 @@ public class AIPawnController : PawnController {
 				return true;
 			}
 			Vector3 testPos = playerPos + (transform.position - playerPos) * (distToPlayer - safeDistance) / distToPlayer;
-			return Helper.CanPositionBeSeen(testPos, ignoreWayPointsMaxHeigth:0.5f);
+			return Helper.CanPositionBeSeen(testPos, positionMargin:0.5f);
 		}
 	}
 	
@@ -1809,7 +1809,7 @@ public class AIPawnController : PawnController {
 		}
 		NavMeshHit hit;
 		Vector3 farSidePoint;
-		if (Helper.IsPathBlocked(transform.position, transform.position + toOtherSide * 6, out hit, out farSidePoint, true, CanFly(), true, CanWalkOnBreakableGPELayer())) {
+		if (Helper.IsPathBlocked(transform.position, transform.position + toOtherSide * 6, out hit, out farSidePoint, true, CanFly(), true, CanWalkOnBreakableGPELayer(), false)) {
 			return (transform.position - farSidePoint).magnitude;
 		}
 		return -1;
@@ -1819,7 +1819,7 @@ public class AIPawnController : PawnController {
 		Vector3 toSide = left ? -transform.right : transform.right;
 		NavMeshHit hit;
 		Vector3 farSidePoint;
-		if (Helper.IsPathBlocked(transform.position, transform.position + toSide * 12, out hit, out farSidePoint, true, CanFly(), true, CanWalkOnBreakableGPELayer())) {
+		if (Helper.IsPathBlocked(transform.position, transform.position + toSide * 12, out hit, out farSidePoint, true, CanFly(), true, CanWalkOnBreakableGPELayer(), false)) {
 			return (transform.position - farSidePoint).magnitude;
 		}
 		return -1;
@@ -1829,7 +1829,7 @@ public class AIPawnController : PawnController {
 		Vector3 toFront = front ? transform.forward : -transform.forward;
 		NavMeshHit hit;
 		Vector3 farSidePoint;
-		if (Helper.IsPathBlocked(transform.position, transform.position + toFront * 12, out hit, out farSidePoint, true, CanFly(), true, CanWalkOnBreakableGPELayer())) {
+		if (Helper.IsPathBlocked(transform.position, transform.position + toFront * 12, out hit, out farSidePoint, true, CanFly(), true, CanWalkOnBreakableGPELayer(), false)) {
 			return (transform.position - farSidePoint).magnitude;
 		}
 		return -1;

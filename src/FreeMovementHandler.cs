@@ -35,7 +35,7 @@ public class FreeMovementHandler : MonoBehaviour
         // RemoveAt.
         for (int i = 0; i < _criteria.Count; ++i)
         {
-            if (_criteria[i].GetCriterionType() == FreeMovementCriterion.ECriterionType.AvoidBullets)
+            if (_criteria[i].GetCriterionType() == (int)FreeMovementCriterion.ECriterionType.AvoidBullets)
             {
                 Debug.LogWarning("Warning: free movement criterion AvoidBullets is for pawns only!");
                 _criteria.RemoveAt(i);
@@ -194,7 +194,7 @@ public class FreeMovementHandler : MonoBehaviour
             // Fan search starts from the last successful offset and tries about 12 alternating
             // turns (0, +7, -7, +14...) per frame.
             while (angleValidityAttempts < (int)(90 / rotationOffsetStep) + currentFreeMovementAngleTest &&
-                   Helper.IsPathBlocked(transform.position, testedPosition, true, true, true))
+                   Helper.IsPathBlocked(transform.position, testedPosition, true, true, true, false, false))
             { // The try hit something, we try another direction
                 ++angleValidityAttempts;
                 projectedPosition = Quaternion.AngleAxis(((angleValidityAttempts % 2 == 0) ? 1 : -1) * rotationOffsetStep * ((angleValidityAttempts + 1) / 2), Vector3.up) * direction;

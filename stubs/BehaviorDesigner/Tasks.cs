@@ -36,6 +36,9 @@ namespace BehaviorDesigner.Runtime.Tasks
         internal bool running;
         internal TaskStatus lastStatus;
 
+        /// <summary>How the task last ended (Inactive before it ever ends).</summary>
+        public TaskStatus status => lastStatus;
+
         public virtual void OnAwake() { }
         public virtual void OnStart() { }
         public virtual TaskStatus OnUpdate() => TaskStatus.Success;
