@@ -38,11 +38,23 @@ public class iTween : MonoBehaviour
         Launch(target, "rotate", new Hashtable { { "rotation", Quaternion.Euler(rotation) }, { "time", time } }, () => t.rotation, v => t.rotation = (Quaternion)v);
     }
 
+    /// <summary>Tweens the colour of the object's renderer material (the "NamedColorValue" property, _Color by default) and light.</summary>
+    public static void ColorTo(GameObject target, Hashtable args)
+    {
+        var r = target.GetComponent<Renderer>();
+        var l = target.GetComponent<Light>();
+        var h = new Hashtable(args, StringComparer.OrdinalIgnoreCase);
+        string prop = h["namedcolorvalue"] as string ?? "_Color";
+        h["to"] = h["color"];
+        Launch(target, "color", h, () => r != null ? r.material.GetColor(prop) : l != null ? l.color : Color.white,
+            v => { if (r != null) r.material.SetColor(prop, (Color)v); if (l != null) l.color = (Color)v; });
+    }
+
     static void Launch(GameObject target, string type, Hashtable args, Func<object> read, Action<object> write)
     {
         var tw = target.AddComponent<iTween>();
         tw.type = type;
-        tw.args = (Hashtable)args.Clone();
+        tw.args = args = new Hashtable(args, StringComparer.OrdinalIgnoreCase);
         tw.read = read;
         tw.write = write;
         tw.tweenName = args["name"] as string;
