@@ -587,7 +587,7 @@ public class AIAttackPatternStartCondition
 
             // A hit counts as uncharged below the Triple impulse level. Any one side having such a
             // hit passes, even if another side has a charged one.
-            return ((rightHit.projectile != null && rightHit.GetHitImpulse() < HitState.Impulse.Triple) || (leftHit.projectile != null && leftHit.GetHitImpulse() < HitState.Impulse.Triple) || (rearHit.projectile != null && rearHit.GetHitImpulse() < HitState.Impulse.Triple));
+            return ((rightHit.projectile != null && rightHit.GetHitImpulse() < EImpulse.Medium) || (leftHit.projectile != null && leftHit.GetHitImpulse() < EImpulse.Medium) || (rearHit.projectile != null && rearHit.GetHitImpulse() < EImpulse.Medium));
         }
         else if (conditionType == EConditionType.ChargedBulletIncoming)
         {
@@ -596,7 +596,7 @@ public class AIAttackPatternStartCondition
 
             // Triple impulse or stronger counts as charged; the split point is the same as in the
             // NotChargedBullet check.
-            return ((rightHit.projectile != null && rightHit.GetHitImpulse() >= HitState.Impulse.Triple) || (leftHit.projectile != null && leftHit.GetHitImpulse() >= HitState.Impulse.Triple) || (rearHit.projectile != null && rearHit.GetHitImpulse() >= HitState.Impulse.Triple));
+            return ((rightHit.projectile != null && rightHit.GetHitImpulse() >= EImpulse.Medium) || (leftHit.projectile != null && leftHit.GetHitImpulse() >= EImpulse.Medium) || (rearHit.projectile != null && rearHit.GetHitImpulse() >= EImpulse.Medium));
         }
         else if (conditionType == EConditionType.AnySlashIncoming)
         {

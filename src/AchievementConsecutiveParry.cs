@@ -34,7 +34,7 @@ public class AchievementConsecutiveParry : AchievementEventsInAFight
             if( hitResolution.parried )
             {
                 // Parried hits of other types neither count nor reset the streak.
-                if( hitResolution.hitProperties.type == HitProperties.EType.Hit )
+                if( hitResolution.hitProperties.type == HitProperties.EHitType.Sword )
                 {
                     OnOccurrence();
                 }

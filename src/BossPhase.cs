@@ -36,6 +36,7 @@ using Random = UnityEngine.Random;
 	}
 
 	public enum EPatternType {
+		None = -1,
 		Attack = 0,
 		Defense = 1,
 		GapCloser = 2,

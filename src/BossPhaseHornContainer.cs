@@ -51,14 +51,14 @@ public class BossPhaseHornContainer : BossPhaseContainer
         if(_platformsRunBossPhase == null)
         {
             _platformsRunBossPhase = new HornPhase();
-            _platformsRunBossPhase.phaseType = EBossPhaseType.PlatformRun;
+            _platformsRunBossPhase.phaseType = BossPhase.EBossPhaseType.PlatformRun;
         }
 
         // Assets saved with a different phase type get corrected to PlatformRun every time this is
         // called.
-        if (_platformsRunBossPhase.phaseType != EBossPhaseType.PlatformRun)
+        if (_platformsRunBossPhase.phaseType != BossPhase.EBossPhaseType.PlatformRun)
         {
-            _platformsRunBossPhase.phaseType = EBossPhaseType.PlatformRun;
+            _platformsRunBossPhase.phaseType = BossPhase.EBossPhaseType.PlatformRun;
         }
 
         List<BossPhase> modePhases = new List<BossPhase>();

@@ -63,7 +63,7 @@ public class BulletFeedNemesisPawnState : SpecialPatternPawnState
     public override EDamage ProcessDamageResolution(ref HitResolution hitResolution)
     {
         // Any non-blade hit counts as a parry and does no damage.
-        if (hitResolution.hitProperties.type != HitProperties.EHitType.Blade)
+        if (hitResolution.hitProperties.type != HitProperties.EHitType.Sword)
         {
             GameEventManager.ParrySuccess(pawn.gameObject, hitResolution);
             return EDamage.None;

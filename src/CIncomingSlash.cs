@@ -84,7 +84,7 @@ public class CIncomingSlash : Conditional
             float angle = Vector3.Angle(transform.forward, player.transform.position - transform.position);
             // Any charge makes it ChargedSlash; otherwise under 60 degrees is SlashLeft and
             // everything else SlashRight.
-            BossPhase.EAttackType attackType = _incomingHitCharge > 0 ? BossPhase.EAttackType.ChargedSlash : angle < 60 ? BossPhase.EAttackType.SlashLeft : angle > 90 ? BossPhase.EAttackType.SlashRight : BossPhase.EAttackType.SlashRight;
+            BossPhase.EAttackType attackType = _incomingHitCharge > 0 ? BossPhase.EAttackType.ChargedSlash : angle < 60 ? BossPhase.EAttackType.FrontSlash : angle > 90 ? BossPhase.EAttackType.SideSlash : BossPhase.EAttackType.SideSlash;
             // Short invincibility covers the charged slash only when state and phase would defend
             // it.
             if (_incomingHitCharge > 0 && boss.pawnStateController.currentState.CanDefend(attackType) && boss.aiPawnController.currentPhase.ShouldDefend(attackType))
@@ -102,7 +102,7 @@ public class CIncomingSlash : Conditional
     private void HandleOnHit(HitResolution hitResolution)
     {
         // A landed melee hit on the boss ends the pending slash.
-        if (hitResolution.targetPawnOwner == boss && hitResolution.hitProperties.type == HitProperties.EHitType.Melee)
+        if (hitResolution.targetPawnOwner == boss && hitResolution.hitProperties.type == HitProperties.EHitType.Sword)
         {
             incomingSlash = false;
         }

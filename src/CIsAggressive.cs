@@ -20,7 +20,7 @@ public class CIsAggressive : Conditional
 
     public override TaskStatus OnUpdate()
     {
-        if (boss.aiPawnController.currentPlayedPattern != null && boss.aiPawnController.currentPlayedPattern.patternType == BossPhase.EPatternType.Aggressive)
+        if (boss.aiPawnController.currentPlayedPattern != null && boss.aiPawnController.currentPlayedPattern.patternType == BossPhase.EPatternType.Attack)
         {
             return TaskStatus.Success;
         }

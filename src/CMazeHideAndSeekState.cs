@@ -23,7 +23,7 @@ public class CMazeHideAndSeekState : Conditional
 
 	public override TaskStatus OnUpdate()
 	{
-		if ((!onlyHideAndSeek && controller.currentHideAndSeekState == NPCMazePawnController.EMazeHideAndSeekState.Disabled) || controller.currentHideAndSeekState == wantedState)
+		if ((!onlyHideAndSeek && controller.currentHideAndSeekState == NPCMazePawnController.EMazeHideAndSeekState.None) || controller.currentHideAndSeekState == wantedState)
 		{
 			return TaskStatus.Success;
 		}

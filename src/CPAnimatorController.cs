@@ -1,5 +1,4 @@
 using UnityEngine;
-using SmoothCamera = CameraSystems.SmoothCamera;
 using BansheeGz.BGSpline.Curve;
 
 [RequireComponent(typeof(CameraPathAnimator))]

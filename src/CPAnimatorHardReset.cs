@@ -1,5 +1,4 @@
 using UnityEngine;
-using SmoothCamera = CameraSystems.SmoothCamera;
 using BansheeGz.BGSpline.Curve;
 
 public class CPAnimatorHardReset : MonoBehaviour

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SmoothCamera = CameraSystems.SmoothCamera;
 
 public class CPCameraDepthOfField : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using CameraSystems;
 using BansheeGz.BGSpline.Curve;
 using BansheeGz.BGSpline.Components;
 

@@ -35,7 +35,7 @@ public class CameraManager : UnitySingleton<CameraManager>
     private Dictionary<GameState, Camera> mainCameraDict;
     private CameraPath currentCameraPath;
     private CameraPath saveCameraPath;
-    private TGBCameraPath currentCamera;
+    private NORRELIACameraPath currentCamera;
     private CameraType currentType;
     public CameraType testCameraType;
     private GameObject debugSphere;

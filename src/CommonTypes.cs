@@ -77,6 +77,13 @@ public enum EDamage
 	Max = 1000
 }
 
+public enum ChargeState
+{
+	None = 0,
+	NotFull = 1,
+	Full = 2
+}
+
 public enum DLCState
 {
 	NONE = 0,
@@ -302,7 +309,9 @@ public enum GlobalGameState
 {
 	MainMenu = 0,
 	Level = 1,
-	Pause = 2
+	Pause = 2,
+	Loading = 3,
+	None = 4
 }
 
 public enum GameState
@@ -334,6 +343,7 @@ public enum GameState
 	WingEndingCutscene = 16,
 	EndGameRanking = 17,
 	MothershipCutsceneRebel = 18,
+	Dead = 19,
 }
 public enum GameMode
 {

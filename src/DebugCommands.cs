@@ -202,7 +202,7 @@ public class SkipBossPhaseCommand : DebugCommand
 	public override void Execute ()
 	{
 		// Only acts while playing in the arena.
-		if (UnitySingleton<GameManager>.Instance.gameState == GameState.Arena && UnitySingleton<GameManager>.Instance.gameSubState == GameSubState.Play)
+		if (UnitySingleton<GameManager>.Instance.gameState == GameState.Arena && UnitySingleton<GameManager>.Instance.gameSubState == GameSubState.Normal)
 		{
 			GameEventManager.SkipPhase();
 		}

@@ -86,7 +86,7 @@ public class EndScreen : UnitySingleton<EndScreen> {
                 // Ranking is shown only for an unchanged, non-easy difficulty. The other two cases
                 // show game over without congratulations.
                 if (!GlobalGameManager.Instance.CurrentGameSlot._gameData._difficultyChanged) {
-                    if (GlobalGameManager.Instance.CurrentGameSlot._gameData._gameDifficulty != GameDifficulty.EASY) {
+                    if (GlobalGameManager.Instance.CurrentGameSlot._gameData._gameDifficulty != GameDifficulty.Easy) {
                         _rankingView.InitView(GlobalGameManager.Instance.CurrentGameSlot._gameData._currentStatistics, ending, GlobalGameManager.Instance.CurrentGameSlot._gameData._gameDifficulty);
                         _rankingView.gameObject.SetActive(true);
                     } else {

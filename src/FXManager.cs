@@ -273,7 +273,7 @@ public class FXManager : UnitySingleton<FXManager>
 		{
 			OnParry(hitResolution);
 		}
-		else if(hitResolution.effectiveDamage != 0 && hitResolution.hitProperties.type == HitProperties.EType.Sword && hitResolution.instigatorPawnOwner != null && hitResolution.targetPawnOwner != null)
+		else if(hitResolution.effectiveDamage != 0 && hitResolution.hitProperties.type == HitProperties.EHitType.Sword && hitResolution.instigatorPawnOwner != null && hitResolution.targetPawnOwner != null)
 		{
 			// A charge attack by either pawn routes the hit to charge effects, even when the other
 			// pawn dealt it. This dereferences player without a null check.
@@ -445,7 +445,7 @@ public class FXManager : UnitySingleton<FXManager>
 			{
 				CameraManager.instance.RequestCameraShake(knockdownHitCameraShakeSettings);
 			}
-			else if(hitResolution.hitProperties.type == HitProperties.EType.Sword)
+			else if(hitResolution.hitProperties.type == HitProperties.EHitType.Sword)
 			{
 				CameraManager.instance.RequestCameraShake(swordHitCameraShakeSettings);
 			}

@@ -130,7 +130,7 @@ public abstract class FuriAchievement : IAchievement
 	{
 		if (UnlockInGame())
 		{
-			if (GlobalGameManager.Instance.CurrentGameData == null || GlobalGameManager.Instance.CurrentGameData._gameDifficulty == EGameDifficulty.Normal)
+			if (GlobalGameManager.Instance.CurrentGameData == null || GlobalGameManager.Instance.CurrentGameData._gameDifficulty == GameDifficulty.Easy)
 			{
 				return false;
 			}

@@ -68,7 +68,7 @@ public class FuryManager : UnitySingleton<FuryManager>
 		GameEventManager.OnGameReset += HandleOnGameReset;
 
 		GameState currentOrNextGameState = GameManager.Instance.gameState;
-		if (currentOrNextGameState == GameState.Invalid)
+		if (currentOrNextGameState == GameState.None)
 		{
 			if (GlobalGameManager.Instance.CurrentGameMode == GameMode.Practice || GlobalGameManager.Instance.CurrentGameMode == GameMode.Speedrun)
 			{

@@ -17,7 +17,7 @@ public class GameModeHandler : MonoBehaviour {
 
     public bool IsGameMode() {
         // Rage and Story count as the same mode for each other.
-        if (UnitySingleton<GlobalGameManager>.Instance.CurrentGameMode == GameMode.Rage && _gameMode == GameMode.Story || UnitySingleton<GlobalGameManager>.Instance.CurrentGameMode == GameMode.Story && _gameMode == GameMode.Rage) {
+        if (UnitySingleton<GlobalGameManager>.Instance.CurrentGameMode == GameMode.NewGamePlus && _gameMode == GameMode.Story || UnitySingleton<GlobalGameManager>.Instance.CurrentGameMode == GameMode.Story && _gameMode == GameMode.NewGamePlus) {
             return true;
         }
         return _gameMode == UnitySingleton<GlobalGameManager>.Instance.CurrentGameMode;

@@ -62,7 +62,7 @@ public class GuardHitPawnState : GuardPawnState
                 {
                     pawn.PlaySound(SoundEvent.GuardedShot);
                 }
-                else if (hitResolution.hitProperties.type == HitProperties.EHitType.Blade)
+                else if (hitResolution.hitProperties.type == HitProperties.EHitType.Sword)
                 {
                     pawn.PlaySound(SoundEvent.GuardedSlashed);
                 }

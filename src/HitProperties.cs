@@ -41,6 +41,7 @@ public class HitProperties
    		Toxic					= 1 << 6,
 		AutoGuardImpact			= 1 << 7,
 		MeleeOnParry			= 1 << 8,
+		MortarBullet			= 1 << 9,
 	}
 
 	public HitProperties.EHitType type;

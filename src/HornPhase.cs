@@ -252,7 +252,7 @@ public class HornPhase : BossPhase
 	public override void Clean(AIPawnController pawnController, int stance)
 	{
 		base.Clean(pawnController, stance);
-		if (this.phaseType == BossPhase.EBossPhaseType.NormalMode)
+		if (this.phaseType == BossPhase.EBossPhaseType.Normal)
 		{
 			if (this.platformFleeGapCloserId >= 0)
 			{

@@ -133,7 +133,7 @@ public class IGSPawnController : MonoBehaviour {
         }
 
         if (!hideVFX)
-            GameEventManager.StartVFX(hitProps.type == HitProperties.EHitType.Bullet ? VFXTrigger.VFXTriggerEvent.VFXAttackBulletHit : VFXTrigger.VFXTriggerEvent.VFXAttackHit, enemyIGSPawnController.gameObject);
+            GameEventManager.StartVFX(hitProps.type == HitProperties.EHitType.Bullet ? VFXTrigger.VFXTriggerEvent.ReceiveHitBullet : VFXTrigger.VFXTriggerEvent.ReceiveHitSlash, enemyIGSPawnController.gameObject);
     }
 
     // Shuts down the NPC animation in the middle of the cutscene (as they used to continue walking)

@@ -183,7 +183,7 @@ public class LevelView : UISelectable, ISubmitHandler
     private void UpdateInputLayoutButtonState()
     {
         // The Delete prompt is active only for entries that have stats.
-        GameEventManager.UpdateUILayoutButtonState(UIMenuInputLayout.EInputType.Delete, HasData ? UIMenuInputLayout.EInputState.Active : UIMenuInputLayout.EInputState.Disabled);
+        GameEventManager.UpdateUILayoutButtonState(UIMenuInputLayout.EInputType.Delete, HasData ? UIMenuInputLayout.EInputState.Normal : UIMenuInputLayout.EInputState.Inactive);
     }
 
     private void UpdateInputLayoutButtonText()

@@ -327,7 +327,7 @@ public class MCGlowController : MonoBehaviour
             return;
         }
 
-        if (isPathPawn && InputControlManager.Instance.Action4WasReleased() && GameManager.Instance.gameSubState == GameSubState.Main)
+        if (isPathPawn && InputControlManager.Instance.Action4WasReleased() && GameManager.Instance.gameSubState == GameSubState.Normal)
         {
             // Path pawns cycle glow in steps of 33: 0, 33, 66, 99, then back to 0 on the next
             // press.

@@ -422,7 +422,7 @@ public class MazePhase : BossPhase
     public override void Clean(AIPawnController pawnController, int stance)
     {
         base.Clean(pawnController, stance);
-        if (phaseType == EBossPhaseType.Closed)
+        if (phaseType == EBossPhaseType.Normal)
         {
 			// The check runs first, so an id that points to a removed or off-stance behavior goes
 			// back to -1 and gets refilled below.

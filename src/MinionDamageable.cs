@@ -10,7 +10,7 @@ public class MinionDamageable : DontDestroyOnKillDamageable
     {
         // Check if it's from a player melee hit
         if (hitResolution.instigatorPawnOwner != null 
-            && hitResolution.hitProperties.type == EHitType.Melee
+            && hitResolution.hitProperties.type == HitProperties.EHitType.Sword
             && hitResolution.instigatorPawnOwner.IsPlayer())
         {
             return base.ApplyDamage(ref hitResolution);

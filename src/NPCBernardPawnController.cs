@@ -159,7 +159,7 @@ public class NPCBernardPawnController : AIPawnController
     /// </summary>
     public override MeleeSequenceId meleeSequenceId
     {
-        get { return currentPhaseNumber % 2 == 1 ? MeleeSequenceId.Bernard4 : MeleeSequenceId.Bernard5; }
+        get { return currentPhaseNumber % 2 == 1 ? MeleeSequenceId.Bernard1 : MeleeSequenceId.Bernard2; }
     }
 
     public override PhaseChangeSequenceId phaseChangeSequenceId
@@ -185,7 +185,7 @@ public class NPCBernardPawnController : AIPawnController
     public override GameOverSequenceId gameOverSequenceId
     {
         // Even phases give Goyax_Detonate and odd phases give Goyax_LightSword.
-        get { return currentPhaseNumber % 2 == 0 ? GameOverSequenceId.Goyax_Detonate : GameOverSequenceId.Goyax_LightSword; }
+        get { return currentPhaseNumber % 2 == 0 ? GameOverSequenceId.Bernard1 : GameOverSequenceId.Bernard2; }
     }
 
     MazeOpticCamo mazeOpticCamo;

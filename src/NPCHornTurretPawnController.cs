@@ -129,7 +129,7 @@ public class NPCHornTurretPawnController : AIPawnController
         {
             base.currentPlayedPattern = value;
             // Ids marked to 0 are considered as attack patterns
-            if (turretType == EHornTurretType.Arena && value != null && value.patternType == BossPhase.EAttackType.Attack)
+            if (turretType == EHornTurretType.Arena && value != null && value.patternType == BossPhase.EPatternType.Attack)
             {
                 this.arenaAttackLockDate = Time.time;
                 this.lastAttackDate = Time.time;

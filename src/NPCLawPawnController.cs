@@ -116,9 +116,9 @@ public class NPCLawPawnController : AIPawnController
                 case 1:
                     return PhaseChangeSequenceId.Law1To1;
                 case 2:
-                    return prevStance == 1 ? PhaseChangeSequenceId.Law2From1 : PhaseChangeSequenceId.Law2From3;
+                    return prevStance == 1 ? PhaseChangeSequenceId.Law1To2 : PhaseChangeSequenceId.Law3To2;
                 case 3:
-                    return prevStance == 2 ? PhaseChangeSequenceId.Law3From2 : PhaseChangeSequenceId.Law3From1;
+                    return prevStance == 2 ? PhaseChangeSequenceId.Law2To3 : PhaseChangeSequenceId.Law1To3;
                 default:
                     return PhaseChangeSequenceId.None;
             }

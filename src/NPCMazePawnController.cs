@@ -1186,7 +1186,7 @@ public class NPCMazePawnController : AIPawnController
 	public override EDamage ProcessDamageResolution(ref HitResolution hitResolution)
 	{
 		// Hidden, robot-locked and mock-hidden states take no damage, matching CanBeHit.
-		EDamage eDamage = (this._currentHideAndSeekState != EMazeHideAndSeekState.Hidden && this._currentHideAndSeekState != EMazeHideAndSeekState.LockedWithRobots && this._currentHideAndSeekState != EMazeHideAndSeekState.HiddenMock ? base.ProcessDamageResolution(ref hitResolution) : EDamage.NullDamage);
+		EDamage eDamage = (this._currentHideAndSeekState != EMazeHideAndSeekState.Hidden && this._currentHideAndSeekState != EMazeHideAndSeekState.LockedWithRobots && this._currentHideAndSeekState != EMazeHideAndSeekState.HiddenMock ? base.ProcessDamageResolution(ref hitResolution) : EDamage.None);
 		return eDamage;
 	}
 

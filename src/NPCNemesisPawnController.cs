@@ -412,7 +412,7 @@ public class NPCNemesisPawnController : AIPawnController
 		public override EDamage ProcessDamageResolution(ref HitResolution hitResolution)
 		{
 				// Hits that still get through while hiding deal no damage.
-				return (_currentHideAndSeekState == ENemesisHideAndSeekState.Hide) ? EDamage.NoDamage : base.ProcessDamageResolution(ref hitResolution);
+				return (_currentHideAndSeekState == ENemesisHideAndSeekState.Hide) ? EDamage.None : base.ProcessDamageResolution(ref hitResolution);
 		}
 
 		public override bool ShouldDefendAgainstChainedHits()

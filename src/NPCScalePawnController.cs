@@ -478,7 +478,7 @@ public class NPCScalePawnController : AIPawnController
         // does damage trigger the finishing melee.
         if (currentPhaseNumber == bossFightPhases.phases.Count - 1 &&
             shieldHp <= 0f &&
-            hitResolution.hitProperties.type == HitType.NormalHitAnimation)
+            hitResolution.hitProperties.type == HitProperties.EHitType.Sword)
         {
             PlayEndFightMelee();
         }
@@ -491,7 +491,7 @@ public class NPCScalePawnController : AIPawnController
         if (hitResolution.targetGo == gameObject &&
             currentPhaseNumber == bossFightPhases.phases.Count - 1 &&
             IsWeakened() &&
-            hitResolution.hitProperties.type == HitType.NormalHitAnimation)
+            hitResolution.hitProperties.type == HitProperties.EHitType.Sword)
         {
             PlayEndFightMelee();
         }

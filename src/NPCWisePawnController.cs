@@ -119,7 +119,8 @@ public class NPCWisePawnController : AIPawnController
         Normal,
         Teleport,
         Pillar,
-        TeleportCombo
+        TeleportCombo,
+        TeleportClose
     }
 
     //===============================================
@@ -580,7 +581,7 @@ public class NPCWisePawnController : AIPawnController
     {
         // Starts only when no escape is running, the boss is mid attack pattern doing a special
         // pattern that can defend this attack type, and it is not about to jump off a pillar.
-        if (!this.isTeleporting && this.specialEscapeTimer < 0f && this.currentPlayedPattern != null && this.currentPlayedPattern.patternType == AIBehaviorPattern.EPatternType.ATTACK && this.pawnStateController.currentState.IsDoingSpecialpattern() && this.pawnStateController.currentState.CanDefend(attackType) && !this.shouldJumpOffPillar)
+        if (!this.isTeleporting && this.specialEscapeTimer < 0f && this.currentPlayedPattern != null && this.currentPlayedPattern.patternType == BossPhase.EPatternType.Attack && this.pawnStateController.currentState.IsDoingSpecialpattern() && this.pawnStateController.currentState.CanDefend(attackType) && !this.shouldJumpOffPillar)
         {
             this.specialEscapeTimer = specialEscapeDuration;
             this.specialEscapeDirection = Vector3.zero;
@@ -670,7 +671,7 @@ public class NPCWisePawnController : AIPawnController
     {
         // While weak, only melee hits get through. Any other hit is counted as a parry and does no
         // damage.
-        if (isSpecialWeak && hitResolution.hitProperties.type != HitProperties.EType.Melee)
+        if (isSpecialWeak && hitResolution.hitProperties.type != HitProperties.EHitType.Sword)
         {
             GameEventManager.ParrySuccess(pawn.gameObject, hitResolution);
             return EDamage.None;

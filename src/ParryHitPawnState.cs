@@ -14,10 +14,10 @@ public class ParryHitPawnState : ParryPawnState
         }
     }
     
-    public override DamageUtils.EDamage ProcessDamageResolution(ref HitResolution hitResolution)
+    public override EDamage ProcessDamageResolution(ref HitResolution hitResolution)
     {
         hitResolution.ignore = true;
-        return DamageUtils.EDamage.None;
+        return EDamage.None;
     }
     
     public override void OnEnter(PawnState previousState)

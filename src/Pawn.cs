@@ -407,7 +407,7 @@ public abstract class Pawn : GameplayObjectOwner
             }
            
             // Assumes hitResolution.hitProperties is not null. A null value throws here.
-            if (hitResolution.hitProperties.type == HitType.Contact)
+            if (hitResolution.hitProperties.type == HitProperties.EHitType.Sword)
             {
                 PlayEvent(EventHash.Pawn.ParryContact);
             }
@@ -427,7 +427,7 @@ public abstract class Pawn : GameplayObjectOwner
                 ParrySuccessCounter(hitResolution);
             }
 
-            if (hitResolution.hitProperties.type == HitType.Contact)
+            if (hitResolution.hitProperties.type == HitProperties.EHitType.Sword)
             {
                 PlayEvent(EventHash.Pawn.ParryContact);
             }
@@ -487,7 +487,7 @@ public abstract class Pawn : GameplayObjectOwner
 
         if (go == this.gameObject && properties != null)
         {
-            if (properties.type == HitType.Contact)
+            if (properties.type == HitProperties.EHitType.Sword)
             {
                 PlayEvent(EventHash.Pawn.ParryContact);
             }

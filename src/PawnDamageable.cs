@@ -83,7 +83,7 @@ public class PawnDamageable : Damageable
 		// yellow.
 		if (pawn.IsEnemy() && damage > 0)
 		{
-			GameEventManager.StartVFX((hitResolution.hitProperties.type == HitProperties.EHitType.Bullet) ? VFXTrigger.VFXTriggerEvent.HitCircleRed0 : VFXTrigger.VFXTriggerEvent.HitCircleYellow, pawn.gameObject);
+			GameEventManager.StartVFX((hitResolution.hitProperties.type == HitProperties.EHitType.Bullet) ? VFXTrigger.VFXTriggerEvent.ReceiveHitBullet : VFXTrigger.VFXTriggerEvent.ReceiveHitSlash, pawn.gameObject);
 		}
 
 		// Set even on ignored hits, so a following bullet in the same frame is still skipped.

@@ -24,9 +24,13 @@ public enum PhaseChangeSequenceId
 	Father1To1,
 	Father1To2,
 	Father2To2,
+	Nemesis1To3,
+	Nemesis3To2,
+	Wing1To3,
+	Wing3To2,
 
 	/// <summary>
-	/// Values 15 to 19 are free. More than five entries added above would collide with 20.
+	/// Value 19 is free. More than one entry added above would collide with 20.
 	/// </summary>
 	Wise1To1 = 20,
 	Wise1To2,
@@ -37,6 +41,8 @@ public enum PhaseChangeSequenceId
 	Law2To2,
 	Law2To3,
 	Law3To3,
+	Law1To3,
+	Law3To2,
 
 	Maze1To1 = 40,
 	Maze1To2,
@@ -60,6 +66,7 @@ public enum PhaseChangeSequenceId
 	Avenger1To2,
 	Avenger2To2,
 	Avenger2To3,
+	Avenger3To2,
 
 	Bernard1 = 100,
 	Bernard2,

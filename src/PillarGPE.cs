@@ -449,7 +449,7 @@ public class PillarGPE : GameplayObjectOwner, IPoolable
         base.OnHitAsTarget(hitResolution);
 
         // The flags are a bitmask, so any hit carrying the mortar flag qualifies.
-        if (_shootCloseDuration > 0 && (hitResolution.hitProperties.specialProperty & EProjectileSpecialProperty.MortarBullet) > 0)
+        if (_shootCloseDuration > 0 && (hitResolution.hitProperties.specialProperty & HitProperties.ESpecialProperty.MortarBullet) > 0)
         {
             TempClose(_shootCloseDuration);
         }

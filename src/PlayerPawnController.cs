@@ -914,7 +914,7 @@ public class PlayerPawnController : PawnController
         ReticleControlType reticleControlType = SettingsManager.Instance.Data._inputSettings.ReticleMode;
         if (UnitySingleton<InputControlManager>.Instance.IsUsingMouseOrKeyboard && controlType == ControlType.Normal && TimeManager.timeScale > 0.0f && reticle != null)
         {
-            if (reticleControlType == ReticleControlType.Hybrid)
+            if (reticleControlType == ReticleControlType.Screen)
             {
                 Camera camera = Camera.main;
                 if (camera != null)
@@ -3187,7 +3187,7 @@ public class PlayerPawnController : PawnController
             }
             else if (pawn.damageable.hp > 0.0f && hitResolution.IsPawnInstigator(pawn))
             {
-                if (hitResolution.parried && hitResolution.hitProperties.type == HitProperties.EHitType.Melee)
+                if (hitResolution.parried && hitResolution.hitProperties.type == HitProperties.EHitType.Sword)
                 {
                     SetAnimTrigger(UnitySingleton<HashManager>.Instance.TParriedRecover);
                 }
@@ -3198,7 +3198,7 @@ public class PlayerPawnController : PawnController
                 if ((int)hitResolution.effectiveDamage != 0)
                 {
                     hitStreak++;
-                    if (hitResolution.hitProperties.type == HitProperties.EHitType.Melee)
+                    if (hitResolution.hitProperties.type == HitProperties.EHitType.Sword)
                     {
                         boostActive = false;
                     }
@@ -3525,7 +3525,7 @@ public class PlayerPawnController : PawnController
         {
             // With no hit, this is a generic check. With a hit, only melee hits can start close
             // combat.
-            if (hitResolution == null || hitResolution.hitProperties.type == HitProperties.EHitType.Melee)
+            if (hitResolution == null || hitResolution.hitProperties.type == HitProperties.EHitType.Sword)
             {
                 var inWeakenedState = currentEnemy.pawnController.IsWeakened();
                 if (inWeakenedState && currentEnemy.aiPawn.aiPawnController.HasCCM())
@@ -3579,7 +3579,7 @@ public class PlayerPawnController : PawnController
 
     public override void OnGameSequenceHit(HitProperties hitProperties)
     {
-        if (hitProperties.type == HitProperties.EHitType.Melee)
+        if (hitProperties.type == HitProperties.EHitType.Sword)
         {
             pawn.PlaySound(SoundEvent.SlashCombo);
         }
@@ -3717,7 +3717,7 @@ public class PlayerPawnController : PawnController
         {
             instigatorPos = hitResolution.instigatorGOO.GetHitResolutionHitOrigin ();
         }
-        if (hitResolution.hitProperties.type == HitProperties.EHitType.Melee)
+        if (hitResolution.hitProperties.type == HitProperties.EHitType.Sword)
         {
             instigatorPos = hitResolution.instigatorPawnOwner.transform.position;
         }

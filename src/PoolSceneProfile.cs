@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 
 /// <summary>
-/// Per-scene pool configuration. Indexes match CharacterVariant values, and the None entry is the
+/// Per-scene pool configuration. Indexes match CharacterName values, and the None entry is the
 /// shared fallback for variants left empty.
 /// </summary>
 public class PoolSceneProfile : UnitySingleton<PoolSceneProfile>
@@ -28,7 +28,7 @@ public class PoolSceneProfile : UnitySingleton<PoolSceneProfile>
         // 2 with 0 and None with 20 returns 20.
         if(maxProjectileCount == 0)
         {
-            int emptyCharacterIndex = (int)CharacterVariant.None;
+            int emptyCharacterIndex = (int)CharacterName.None;
             int emptyChacterMaxProjectileCount = data[emptyCharacterIndex].maxProjectileCount;
             if (emptyCharacterIndex != index && emptyChacterMaxProjectileCount > 0)
             {
@@ -51,7 +51,7 @@ public class PoolSceneProfile : UnitySingleton<PoolSceneProfile>
         // poolables. May return an empty array or null.
         if (myPoolables == null || myPoolables.Length == 0)
         {
-            int emptyCharacterIndex = (int)CharacterVariant.None;
+            int emptyCharacterIndex = (int)CharacterName.None;
             PoolablePrefabInfo[] emptyCharacterPoolables = data[emptyCharacterIndex].poolables;
             if(emptyCharacterIndex != index  && emptyCharacterPoolables != null && emptyCharacterPoolables.Length > 0)
             {
@@ -77,7 +77,7 @@ public class PoolSceneProfile : UnitySingleton<PoolSceneProfile>
         BehaviourPoolableInfo[] myBehaviourPoolables = data[index].behaviourPoolables;
         if (myBehaviourPoolables == null || myBehaviourPoolables.Length == 0)
         {
-            int emptyCharacterIndex = (int)CharacterVariant.None;
+            int emptyCharacterIndex = (int)CharacterName.None;
             BehaviourPoolableInfo[] emptyCharacterBehaviourPoolables = data[emptyCharacterIndex].behaviourPoolables;
             if (emptyCharacterIndex != index && emptyCharacterBehaviourPoolables != null && emptyCharacterBehaviourPoolables.Length > 0)
             {

@@ -108,7 +108,7 @@ public class PracticeList : MonoBehaviour
     {
         if (levelID != string.Empty)
         {
-            if (mode == PracticeMenu.ListMode.CLASSIC)
+            if (mode == PracticeMenu.ListMode.Practice)
             {
                 if (levelID == "AVENGER" || levelID == "BERNARD")
                     return false;

@@ -414,7 +414,7 @@ public class Projectile : Shootable, IPoolable
         for (int i = 0; i < properties.Count; i++)
         {
             ProjectileProperty p = properties[i] as ProjectileProperty;
-            if (p.speType == SPEType.ProjectileAim)
+            if (p.speType == SPEType.AimProjectileProperty)
             {
                 hasAimOption = true;
             }

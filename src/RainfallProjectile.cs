@@ -130,7 +130,7 @@ public class RainfallProjectile : GameplayObjectOwner, IPoolable
 				SoftDesactivate();
 				_rainfallOwner.OnProjectileEnd(this);
 			}
-			else if (UnitySingleton<GameManager>.Instance.gameSubState == EGameSubState.INGAME)
+			else if (UnitySingleton<GameManager>.Instance.gameSubState == GameSubState.Normal)
 			{
 				CheckForPlayerHit();
 			}

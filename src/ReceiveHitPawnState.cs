@@ -110,8 +110,8 @@ public class ReceiveHitPawnState : PawnState
         return false;
     }
 
-    public override DamageUtils.EDamage ProcessDamageResolution(ref HitResolution hitResolution)
+    public override EDamage ProcessDamageResolution(ref HitResolution hitResolution)
     {
-        return pawn.IsEnemy() ? base.ProcessDamageResolution(ref hitResolution) : DamageUtils.EDamage.None;
+        return pawn.IsEnemy() ? base.ProcessDamageResolution(ref hitResolution) : EDamage.None;
     }
 }

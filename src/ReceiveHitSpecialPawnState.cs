@@ -52,10 +52,10 @@ public abstract class ReceiveHitSpecialIgnoreHitPawnState : ReceiveHitSpecialPaw
     {
     }
     
-    public override DamageUtils.EDamage ProcessDamageResolution(ref HitResolution hitResolution)
+    public override EDamage ProcessDamageResolution(ref HitResolution hitResolution)
     {
         hitResolution.ignore = true;
-        return DamageUtils.EDamage.None;
+        return EDamage.None;
     }
 }
 

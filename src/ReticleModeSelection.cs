@@ -1,14 +1,14 @@
 using UnityEngine;
 
 /// <summary>
-/// Two-entry selector: index 1 is Shoot, anything else is Maintain.
+/// Two-entry selector: index 1 is Radial, anything else is Screen.
 /// </summary>
 public class ReticleModeSelection : SelectionSettingsHandler
 {
     #region Settings
     protected override void OnSettingsReady()
     {
-        _selectionCounter.CurrentIndex = SettingsManager.Instance.Data._inputSettings.ReticleMode == ReticleControlType.Shoot ? 1 : 0;
+        _selectionCounter.CurrentIndex = SettingsManager.Instance.Data._inputSettings.ReticleMode == ReticleControlType.Radial ? 1 : 0;
         base.OnSettingsReady();
     }
 
@@ -24,10 +24,10 @@ public class ReticleModeSelection : SelectionSettingsHandler
         // With confirmation on, the choice is only stored as pending and applied in
         // OnConfirmModification.
         if (RequireConfirmation)
-            _dataToConfirm = (index == 1 ? ReticleControlType.Shoot : ReticleControlType.Maintain);
+            _dataToConfirm = (index == 1 ? ReticleControlType.Radial : ReticleControlType.Screen);
         else
         { 
-            SettingsManager.Instance.Data._inputSettings.ReticleMode = (index == 1 ? ReticleControlType.Shoot : ReticleControlType.Maintain);
+            SettingsManager.Instance.Data._inputSettings.ReticleMode = (index == 1 ? ReticleControlType.Radial : ReticleControlType.Screen);
             SettingsManager.Instance.NotifyChange();
         }
 
@@ -43,7 +43,7 @@ public class ReticleModeSelection : SelectionSettingsHandler
     protected override void OnRevertModification()
     {
         // Moves the selector back to the stored mode.
-        _selectionCounter.CurrentIndex = SettingsManager.Instance.Data._inputSettings.ReticleMode == ReticleControlType.Shoot ? 1 : 0;
+        _selectionCounter.CurrentIndex = SettingsManager.Instance.Data._inputSettings.ReticleMode == ReticleControlType.Radial ? 1 : 0;
     }
     #endregion Settings
     #endregion Settings

@@ -213,7 +213,7 @@ public class ScaleClone : BossMinion
         {
             // We stop attacking if pattern can't attack
             if(scaleClonePawnController.currentPlayedPattern != null &&
-            scaleClonePawnController.currentPlayedPattern.patternType == AIBehaviorPattern.EnemyPatternType.CHASE)
+            scaleClonePawnController.currentPlayedPattern.patternType == BossPhase.EPatternType.GapCloser)
             {
                 shouldAttack = false;
             }
@@ -232,7 +232,7 @@ public class ScaleClone : BossMinion
     {
         return !isDying && 
             (scaleClonePawnController.currentPlayedPattern == null ||
-             scaleClonePawnController.currentPlayedPattern.patternType != AIBehaviorPattern.EnemyPatternType.CHASE) &&
+             scaleClonePawnController.currentPlayedPattern.patternType != BossPhase.EPatternType.GapCloser) &&
             scaleClonePawnController.currentPhase != null &&
         scaleClonePawnController.currentPhase.CanAttack();
     }

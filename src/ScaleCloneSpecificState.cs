@@ -44,10 +44,10 @@ public class ScaleCloneSpecificState : PawnState
         return true;
     }
     
-    public override DamageUtils.EDamage ProcessDamageResolution(ref HitResolution hitResolution)
+    public override EDamage ProcessDamageResolution(ref HitResolution hitResolution)
     {
         hitResolution.ignore = true;
-        return DamageUtils.EDamage.None;
+        return EDamage.None;
     }
 }
 

@@ -16,7 +16,7 @@ public class SetBossFightPhases : MonoBehaviour
     public BossFightPhases GetBossFightPhases()
     {
         GameDifficulty d = UnitySingleton<GameManager>.Instance.CurrentDifficulty;
-        if (d == GameDifficulty.Casual && walkBossFightPhases != null)
+        if (d == GameDifficulty.Easy && walkBossFightPhases != null)
         {
             return (BossFightPhases)walkBossFightPhases;
         }

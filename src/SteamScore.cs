@@ -143,7 +143,7 @@ public class SteamScore : IScore, NORRELIAScore
             // Kept so that OnRegisteredNewBestScore can pass the uploaded entry, with its new
             // rank, to NewBestScore.
             leaderboardEntry = new LeaderboardEntryWithDetails(new LeaderboardEntry_t { m_cDetails = scoreDetails.Length, m_nScore = (Int32)value, m_steamIDUser = SteamUser.GetSteamID() }, scoreDetails);
-            if (Tweakables.instance.debugSettings.speedrunReportMode == SpeedRunsReportMode.Steam)
+            if (Tweakables.instance.debugSettings.speedrunReportMode == DebugSettings.SpeedrunReportMode.SendScore)
             {
                 // KeepBest makes Steam ignore an upload that is no worse than the stored one;
                 // m_bScoreChanged is then 0 and NewBestScore is not called.

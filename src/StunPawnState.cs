@@ -34,12 +34,12 @@ public class StunPawnState : PawnState
         return false;
     }
 
-    public override DamageUtils.EDamage ProcessDamageResolution(ref HitResolution hitResolution)
+    public override EDamage ProcessDamageResolution(ref HitResolution hitResolution)
     {
-        if (hitResolution.hitProperties.type == HitProperties.EHitType.SwordMelee)
+        if (hitResolution.hitProperties.type == HitProperties.EHitType.Sword)
         {
             hitResolution.ignore = true;
-            return DamageUtils.EDamage.None;
+            return EDamage.None;
         }
         else
         {

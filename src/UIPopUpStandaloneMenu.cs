@@ -44,7 +44,7 @@ public class UIPopUpStandaloneMenu : MonoBehaviour
 	{
 		// With no open group, the helper menu is opened to host the popup, and this menu's event
 		// system takes over input.
-		if (UIMenuGroup._currentGroup == null || UIMenuGroup._currentGroup.CurrentMenuState == UIMenuGroup.MenuState.Closed)
+		if (UIMenuGroup._currentGroup == null || UIMenuGroup._currentGroup.CurrentMenuState == UIMenuGroup.MenuState.Close)
 		{
 			_helperMenu.Open(true, null);
             SetEventSystem();

@@ -176,11 +176,11 @@ public class VFXTimeline : MonoBehaviour
             stopVfx = true;
         }
 
-        if(hitRes.hitProperties.type == HitProperties.EHitType.Slash && !hitRes.hitProperties.charged && stopOnHitProperties.stopOnSlash)
+        if(hitRes.hitProperties.type == HitProperties.EHitType.Sword && !hitRes.hitProperties.charged && stopOnHitProperties.stopOnSlash)
         {
             stopVfx = true;
         }
-        if(hitRes.hitProperties.type == HitProperties.EHitType.Slash && hitRes.hitProperties.charged && stopOnHitProperties.stopOnChargedSlash)
+        if(hitRes.hitProperties.type == HitProperties.EHitType.Sword && hitRes.hitProperties.charged && stopOnHitProperties.stopOnChargedSlash)
         {
             stopVfx = true;
         }

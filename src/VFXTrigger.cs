@@ -357,7 +357,7 @@ public class VFXTrigger : MonoBehaviour {
                 pos = owner.transform.position - projectile.transform.forward;
             }
         }
-        else if (hitResolution.instigatorGo != null && hitResolution.hitProperties.type == HitProperties.EHitType.Melee && gpOwner.isPawn && (gpOwner as Pawn).IsEnemy()) {
+        else if (hitResolution.instigatorGo != null && hitResolution.hitProperties.type == HitProperties.EHitType.Sword && gpOwner.isPawn && (gpOwner as Pawn).IsEnemy()) {
             pos = PawnManager.Instance.GetCurrentPlayerGameObject().transform.position;
         }
 

@@ -53,6 +53,10 @@ public partial class VoicePhase : BossPhase
         GapCloserBasic = 2,
     }
 
+    public enum EVoiceAttackPattern { }
+
+    public enum EVoiceDefensePattern { }
+
     #endregion
 
     #region serialized fields

@@ -26,13 +26,13 @@ public class WeakPawnState : PawnState
         return false;
     }
 
-    public override DamageUtils.EDamage ProcessDamageResolution(ref HitResolution hitResolution)
+    public override EDamage ProcessDamageResolution(ref HitResolution hitResolution)
     {
-        if (hitResolution.hitProperties.type != HitProperties.EHitType.SwordMelee)
+        if (hitResolution.hitProperties.type != HitProperties.EHitType.Sword)
         {
             // Reports a parry success instead of damage.
             GameEventManager.ParrySuccess(pawn.gameObject, hitResolution);
-            return DamageUtils.EDamage.None;
+            return EDamage.None;
         }
         else
         {

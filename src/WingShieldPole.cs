@@ -88,7 +88,7 @@ public class WingShieldPole : DontDestroyOnKillDamageable
 			}
 		}
 
-		if (hitResolution.hitProperties.type == HitProperties.EType.DIRECT)
+		if (hitResolution.hitProperties.type == HitProperties.EHitType.Sword)
 		{
 			return ApplyDamageDirect (hitResolution.hitProperties.hitDamage, Helper.GetFloatDamageModifier(hitResolution), hitResolution);
 		}

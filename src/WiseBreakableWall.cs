@@ -128,7 +128,7 @@ public class WiseBreakableWall : BreakableWall
     {
         Projectile projectile = hitResolution.instigatorGOO as Projectile;
         // Player hits and any laser hit deal damage; everything else is absorbed.
-        if (hitResolution.instigatorPawnOwner != null && hitResolution.instigatorPawnOwner.IsPlayer() || hitResolution.hitProperties.type == EProjectileClass.Laser)
+        if (hitResolution.instigatorPawnOwner != null && hitResolution.instigatorPawnOwner.IsPlayer() || hitResolution.hitProperties.type == HitProperties.EHitType.Laser)
         {
             ApplySpecificDamages(hitResolution);
         }

@@ -228,7 +228,7 @@ public class WisePhase : BossPhase
                 case EAttackType.BackSlash:
                 case EAttackType.ChargedBullet:
                 case EAttackType.ChargedSlash:
-                case EAttackType.Overhead:
+                case EAttackType.FrontSlash:
                 case EAttackType.SideSlash:
                 case EAttackType.SimpleBullet:
                     ((NPCWisePawnController)pawnController).SpecialEscape(attackType);

@@ -19,7 +19,7 @@ namespace CinemaDirector
 			{
 				// A single-mesh setup flashes as a whole. Any other setup flashes each highlight
 				// part.
-				if(guardianRenderer.highlightSetup == GuardianRenderer.HighlightSetup.SingleMesh)
+				if(guardianRenderer.highlightSetup == GuardianRenderer.HighlightSetup.Simple)
 				{
 					guardianRenderer.DoHit();
 				}

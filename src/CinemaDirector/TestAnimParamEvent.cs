@@ -1,5 +1,4 @@
 using UnityEngine;
-using ThirdPersonCamera = CameraSystems.SmoothCamera;
 
 namespace CinemaDirector
 {

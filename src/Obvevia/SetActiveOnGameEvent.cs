@@ -54,12 +54,12 @@ namespace Obvevia
 
         void OnChangeGameState(GameState previousGameState, GameState nextGameState)
         {
-            // dont activate if game state GameState.NONE
-            if (nextGameState == activeOnGameState && activeOnGameState != GameState.NONE)
+            // dont activate if game state GameState.None
+            if (nextGameState == activeOnGameState && activeOnGameState != GameState.None)
                 Activate(true);
             
             // If both states are equal, objects end up hidden because deactivation runs last.
-            if (nextGameState == deactiveOnGameState && deactiveOnGameState != GameState.NONE)
+            if (nextGameState == deactiveOnGameState && deactiveOnGameState != GameState.None)
                 Activate(false);
         }
 

@@ -28,7 +28,7 @@ namespace Obvevia {
                 {
                     // UNAVAILABLE entries are ignored in both lists. The deactivate check runs
                     // second, so a state present in both lists ends with the objects hidden.
-                    if (nextGameState == g && g != GameState.UNAVAILABLE)
+                    if (nextGameState == g && g != GameState.None)
                     {
                         Activate(true);
                         break;
@@ -40,7 +40,7 @@ namespace Obvevia {
             {
                 foreach(var g in deactiveOnGameStates)
                 {
-                    if(nextGameState == g && g != GameState.UNAVAILABLE)
+                    if(nextGameState == g && g != GameState.None)
                     {
                         Activate(false);
                         break;
