@@ -16,7 +16,7 @@ public class AnimationTriggerer : MonoBehaviour
 
 	void OnTriggerEnter(Collider other)
 	{
-		if(!other.CompareTag(TGBStrings.tagPlayer) || _init)
+		if(!other.CompareTag(NORRELIAStrings.tagPlayer) || _init)
 			return;
 
 		// Triggers only once; later entries are ignored and the sequence is never rewound.

@@ -18,7 +18,7 @@ public class AvengerArenaRingBorder : MonoBehaviour
 
     private void Awake()
     {
-        raycastTestLayer = LayerMask.GetMask(TGBStrings.layerPawnOnly);
+        raycastTestLayer = LayerMask.GetMask(NORRELIAStrings.layerPawnOnly);
     }
 
     public void Activate(bool activate, bool immediately = false)

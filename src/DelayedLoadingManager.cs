@@ -39,7 +39,7 @@ public class DelayedLoadingManager : UnitySingleton<DelayedLoadingManager>
 		{
 			if(pendingActions.Count == 0)
 			{
-				GlobalGameManager.instance.CloseLoadingThread("DelayedLoading");
+				GlobalGameManager.Instance.CloseLoadingThread("DelayedLoading");
 				Destroy(gameObject);
 			}
 			else
@@ -74,7 +74,7 @@ public class DelayedLoadingManager : UnitySingleton<DelayedLoadingManager>
 	public void StartLoading(Action action, bool forceDelay = false)
 	{
 		// Once the level is ready and playing, actions run at once and are never queued.
-		if((GlobalGameManager.instance.LoadingState == LoadingState.LevelReady && GlobalGameManager.instance.GlobalGameState == GlobalGameState.Level) 
+		if((GlobalGameManager.Instance.LoadingState == LoadingState.LevelReady && GlobalGameManager.Instance.GlobalGameState == GlobalGameState.Level) 
 			|| (HasRemainingTimeInFrame() && !forceDelay))
 		{
 			action();
@@ -85,7 +85,7 @@ public class DelayedLoadingManager : UnitySingleton<DelayedLoadingManager>
 			{
 				// Register the loading thread only on the first queued action, as the queue goes
 				// from empty to non-empty.
-				GlobalGameManager.instance.AddLoadingThread("DelayedLoading", 10f); 
+				GlobalGameManager.Instance.AddLoadingThread("DelayedLoading", 10f); 
 			}
 			
 			pendingActions.Enqueue(action);
@@ -96,7 +96,7 @@ public class DelayedLoadingManager : UnitySingleton<DelayedLoadingManager>
 	
 	public bool HasRemainingTimeInFrame()
 	{
-		bool b =  Time.realtimeSinceStartup - instance.frameLoadingStartDate < criticalFrameDuration;
+		bool b =  Time.realtimeSinceStartup - Instance.frameLoadingStartDate < criticalFrameDuration;
 		if(!b)
 		{
 			forceRemainingTime--;

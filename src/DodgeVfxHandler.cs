@@ -66,11 +66,11 @@ public class DodgeVfxHandler : MonoBehaviour
 		int num = 0;
 		if (visible)
 		{
-			num = LayerMask.NameToLayer(TGBStrings.layerDefault);
+			num = LayerMask.NameToLayer(NORRELIAStrings.layerDefault);
 		}
 		else
 		{
-			num = LayerMask.NameToLayer(TGBStrings.layerInvisible);
+			num = LayerMask.NameToLayer(NORRELIAStrings.layerInvisible);
 		}
 		for (int j = 0; j < this.visibilityGameObjects.Count; j++)
 		{

@@ -45,7 +45,7 @@ public class EnvironmentAnimTrigger : MonoBehaviour
 		if(triggered)
 			return;
 
-		if(other.CompareTag(TGBStrings.tagPlayer))
+		if(other.CompareTag(NORRELIAStrings.tagPlayer))
 		{
 			triggered = true;
 			StartCoroutine(Play());

@@ -17,7 +17,7 @@ public class FSPlayerPawnController : PlayerPawnController
 	public override void Awake ()
 	{
 		base.Awake ();
-		alternateGunLocator = Helper.FindTransform (playerPawn.model.transform, TGBStrings.locatorGunMuzzleL);
+		alternateGunLocator = Helper.FindTransform (playerPawn.model.transform, NORRELIAStrings.locatorGunMuzzleL);
 	}
 
 	/// <summary>
@@ -69,7 +69,7 @@ public class FSPlayerPawnController : PlayerPawnController
 
 	protected override string GetGunLocatorName ()
 	{
-		return TGBStrings.locatorGunMuzzleR;
+		return NORRELIAStrings.locatorGunMuzzleR;
 	}
 
 	/// <summary>

@@ -202,9 +202,9 @@ public class FXManager : UnitySingleton<FXManager>
 		{
 			StopCoroutine(frozenModeFadeCoroutine);
 		}
-		if(CameraManager.instance.postFxTimeFreeze)
+		if(CameraManager.Instance.postFxTimeFreeze)
 		{
-			CameraManager.instance.postFxTimeFreeze.phase = 0f;
+			CameraManager.Instance.postFxTimeFreeze.phase = 0f;
 		}
 		StopToxicFx();
 	}
@@ -216,7 +216,7 @@ public class FXManager : UnitySingleton<FXManager>
 	
 	void Update()
 	{
-		if (currentState == State.SwordChargeEndPhase && GameManager.instance.gameSubState != GameSubState.Paused&& GameManager.instance.gameSubState != GameSubState.NotFocused)
+		if (currentState == State.SwordChargeEndPhase && GameManager.Instance.gameSubState != GameSubState.Paused&& GameManager.Instance.gameSubState != GameSubState.NotFocused)
 		{
 			// Unscaled time, since time scale is lowered during the charge effect; pauses and lost
 			// focus do not advance the timer.
@@ -228,7 +228,7 @@ public class FXManager : UnitySingleton<FXManager>
 			}
 		}
 
-		if (currentState == State.SwordChargeFreeze && GameManager.instance.gameSubState != GameSubState.Paused && GameManager.instance.gameSubState != GameSubState.NotFocused)
+		if (currentState == State.SwordChargeFreeze && GameManager.Instance.gameSubState != GameSubState.Paused && GameManager.Instance.gameSubState != GameSubState.NotFocused)
 		{
 			timer += Time.unscaledDeltaTime;
 
@@ -237,7 +237,7 @@ public class FXManager : UnitySingleton<FXManager>
 			float ratio = (timer/currentChargeFxSettings.focusPointCameraSettings.freezeTime);
 			ratio = Mathf.Clamp(ratio,0,1);
 			float currentRadialBlurAmount = Mathf.Lerp(currentChargeFxSettings.radialBlurAmount,0,ratio);
-			CameraManager.instance.SetRadialBlur(currentRadialBlurAmount);
+			CameraManager.Instance.SetRadialBlur(currentRadialBlurAmount);
 		}
 
 		if (tensionMode)
@@ -325,7 +325,7 @@ public class FXManager : UnitySingleton<FXManager>
 		{
 			StopCoroutine(currentToxicFx);
 		}
-		CameraManager.instance.toxicIntensity = 0;
+		CameraManager.Instance.toxicIntensity = 0;
 	}
 
 	IEnumerator ToxicFx()
@@ -334,11 +334,11 @@ public class FXManager : UnitySingleton<FXManager>
 		// reaches 1 sooner.
 		for(float t = 0 ; t < toxicFxSettings._fadeIn ; t += Time.deltaTime)
 		{
-			CameraManager.instance.toxicIntensity = Mathf.Clamp(CameraManager.instance.toxicIntensity + (Time.deltaTime/toxicFxSettings._fadeIn),0,1);
+			CameraManager.Instance.toxicIntensity = Mathf.Clamp(CameraManager.Instance.toxicIntensity + (Time.deltaTime/toxicFxSettings._fadeIn),0,1);
 			yield return Yielders.EndOfFrame;
 		}
 
-		CameraManager.instance.toxicIntensity = 1;
+		CameraManager.Instance.toxicIntensity = 1;
 
 		yield return Yielders.WaitForSeconds(toxicFxSettings._duration);
 
@@ -346,11 +346,11 @@ public class FXManager : UnitySingleton<FXManager>
 		{
 			// Fade-out always starts from full intensity, since the intensity was set to 1 before
 			// the hold.
-			CameraManager.instance.toxicIntensity = 1 - t/((float) toxicFxSettings._fadeOut);
+			CameraManager.Instance.toxicIntensity = 1 - t/((float) toxicFxSettings._fadeOut);
 			yield return Yielders.EndOfFrame;
 		}
 
-		CameraManager.instance.toxicIntensity = 0;
+		CameraManager.Instance.toxicIntensity = 0;
 		
 		// Cleared only when the coroutine runs to its end; a coroutine stopped earlier leaves the
 		// field set.
@@ -443,15 +443,15 @@ public class FXManager : UnitySingleton<FXManager>
 		{
 			if(hitResolution.hitProperties.isKnockdown)
 			{
-				CameraManager.instance.RequestCameraShake(knockdownHitCameraShakeSettings);
+				CameraManager.Instance.RequestCameraShake(knockdownHitCameraShakeSettings);
 			}
 			else if(hitResolution.hitProperties.type == HitProperties.EHitType.Sword)
 			{
-				CameraManager.instance.RequestCameraShake(swordHitCameraShakeSettings);
+				CameraManager.Instance.RequestCameraShake(swordHitCameraShakeSettings);
 			}
 			else
 			{
-				CameraManager.instance.RequestCameraShake(projectileHitCameraShakeSettings);
+				CameraManager.Instance.RequestCameraShake(projectileHitCameraShakeSettings);
 			}
 		}
 	}
@@ -472,13 +472,13 @@ public class FXManager : UnitySingleton<FXManager>
 			timer = 0;
 			currentState = State.SwordChargeEndPhase;
 			
-			CameraManager.instance.SetRadialBlur(0);
+			CameraManager.Instance.SetRadialBlur(0);
 		}
 		else if(currentState == State.SwordChargeTransitionZoomIn)
 		{
 			currentState = State.None;
 			
-			CameraManager.instance.SetRadialBlur(0);
+			CameraManager.Instance.SetRadialBlur(0);
 			// When the camera changes before the zoom-in completes, the effect ends and the
 			// indefinite slow motion is undone at once.
 			GameEventManager.RequestTimeScaleChange(1, TimeManager.indefiniteDuration);
@@ -503,8 +503,8 @@ public class FXManager : UnitySingleton<FXManager>
 		// The slow motion is indefinite; the reset to scale 1 shown here is only the early camera
 		// change during zoom-in.
 		GameEventManager.RequestTimeScaleChange(currentChargeFxSettings.timeScale, TimeManager.indefiniteDuration);
-		CameraManager.instance.SetCameraFocusPoint(currentChargeFxSettings.focusPointCameraSettings);
-		CameraManager.instance.SetRadialBlur(currentChargeFxSettings.radialBlurAmount);
+		CameraManager.Instance.SetCameraFocusPoint(currentChargeFxSettings.focusPointCameraSettings);
+		CameraManager.Instance.SetRadialBlur(currentChargeFxSettings.radialBlurAmount);
 		
 		// The state advances to Freeze when the focus point camera reaches its destination.
 		currentState = State.SwordChargeTransitionZoomIn;
@@ -528,15 +528,15 @@ public class FXManager : UnitySingleton<FXManager>
 	{
 		FocusPointCameraSettings settings;
 		// Level settings take priority over this manager's own fury camera settings.
-		if(LevelSettingsManager.instance.currentLevelSettings != null)
+		if(LevelSettingsManager.Instance.currentLevelSettings != null)
 		{
-			settings = LevelSettingsManager.instance.currentLevelSettings.furyFocusPointCameraSettings;
+			settings = LevelSettingsManager.Instance.currentLevelSettings.furyFocusPointCameraSettings;
 		}
 		else
 		{
 			settings = furyFxSettings.focusPointCameraSettings;
 		}
-		CameraManager.instance.SetCameraFocusPoint(settings);
+		CameraManager.Instance.SetCameraFocusPoint(settings);
 	}
 
 	void OnBossFuryEnds()
@@ -552,13 +552,13 @@ public class FXManager : UnitySingleton<FXManager>
 		}
 		// Each fade starts from the current phase, so stopping a fade part-way and reversing it
 		// continues smoothly.
-		if(frozenOn && CameraManager.instance.postFxTimeFreeze.phase != 1f)
+		if(frozenOn && CameraManager.Instance.postFxTimeFreeze.phase != 1f)
 		{
-			frozenModeFadeCoroutine = StartCoroutine(FrozenModeFade(CameraManager.instance.postFxTimeFreeze.phase, 1f, frozenModeSettings.fadeInDuration));
+			frozenModeFadeCoroutine = StartCoroutine(FrozenModeFade(CameraManager.Instance.postFxTimeFreeze.phase, 1f, frozenModeSettings.fadeInDuration));
 		}
-		else if(!frozenOn && CameraManager.instance.postFxTimeFreeze.phase != 0f)
+		else if(!frozenOn && CameraManager.Instance.postFxTimeFreeze.phase != 0f)
 		{
-			frozenModeFadeCoroutine = StartCoroutine(FrozenModeFade(CameraManager.instance.postFxTimeFreeze.phase, 0f, frozenModeSettings.fadeOutDuration));
+			frozenModeFadeCoroutine = StartCoroutine(FrozenModeFade(CameraManager.Instance.postFxTimeFreeze.phase, 0f, frozenModeSettings.fadeOutDuration));
 		}
 	}
 
@@ -573,7 +573,7 @@ public class FXManager : UnitySingleton<FXManager>
 			float ratio = timer / duration;
 			// The last step can overshoot, but Lerp clamps ratio to 1, so the phase ends exactly
 			// at toValue. A zero duration gives an infinite ratio and finishes on the first step.
-			CameraManager.instance.postFxTimeFreeze.phase = Mathf.Lerp(fromValue, toValue, ratio);
+			CameraManager.Instance.postFxTimeFreeze.phase = Mathf.Lerp(fromValue, toValue, ratio);
 			if(ratio >= 1)
 			{
 				break;

@@ -29,11 +29,11 @@ public class FixedArenaCamera : BaseCamera
     {
         if (onActivate)
         {
-            cam.cullingMask &= ~(1 << LayerMask.NameToLayer(TGBStrings.layerRender_ExcludeFromTopView));
+            cam.cullingMask &= ~(1 << LayerMask.NameToLayer(NORRELIAStrings.layerRender_ExcludeFromTopView));
         }
         else        //Revert to the default behaviour of the camera
         {
-            cam.cullingMask |= 1 << LayerMask.NameToLayer(TGBStrings.layerRender_ExcludeFromTopView);
+            cam.cullingMask |= 1 << LayerMask.NameToLayer(NORRELIAStrings.layerRender_ExcludeFromTopView);
         }
 
     }

@@ -356,11 +356,11 @@ public class GameManager : UnitySingleton<GameManager>
         UnitySingleton<GlobalGameManager>.Instance.LoadingStateChanged += OnLoadingStateChanged;
 
         // Retrieve the reference used to initiate combat 2D rotations
-        GameObject combat2DReferenceObject = GameObject.FindGameObjectWithTag(TGBStrings.tagCombat2DReference);
+        GameObject combat2DReferenceObject = GameObject.FindGameObjectWithTag(NORRELIAStrings.tagCombat2DReference);
         if (combat2DReferenceObject)
             combat2dReference = combat2DReferenceObject.transform;
 
-        GameObject cameraArenaReferenceObject = GameObject.FindGameObjectWithTag(TGBStrings.tagCameraArenaReference);
+        GameObject cameraArenaReferenceObject = GameObject.FindGameObjectWithTag(NORRELIAStrings.tagCameraArenaReference);
         if (cameraArenaReferenceObject)
             cameraArenaReference = cameraArenaReferenceObject.transform;
 

@@ -163,7 +163,7 @@ public class GateController : MonoBehaviour
         }
 
         // check if the player is in the gate area
-        int playerLayer = LayerMask.NameToLayer(TGBStrings.layerPlayer);
+        int playerLayer = LayerMask.NameToLayer(NORRELIAStrings.layerPlayer);
         // This is a one-bit mask for the player layer, e.g. layer 8 gives 256.
         int playerLayerMask = 1 << playerLayer;
         // A SphereCollider is required on this object. Its radius is the search radius around the
@@ -182,7 +182,7 @@ public class GateController : MonoBehaviour
         if (!Application.isPlaying)
             return;
 
-        if (!other.CompareTag(TGBStrings.tagPlayer))
+        if (!other.CompareTag(NORRELIAStrings.tagPlayer))
             return;
 
         if (IsArenaState())
@@ -196,7 +196,7 @@ public class GateController : MonoBehaviour
         if (!Application.isPlaying)
             return;
 
-        if (!other.CompareTag(TGBStrings.tagPlayer))
+        if (!other.CompareTag(NORRELIAStrings.tagPlayer))
             return;
 
         if (IsArenaState())

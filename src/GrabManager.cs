@@ -464,7 +464,7 @@ public class GrabManager : UnitySingleton<GrabManager>
 			}
 			else
 			{
-				Debug.LogError("Can't find combat 2d gameobject reference with tag " + TGBStrings.tagCombat2DReference);
+				Debug.LogError("Can't find combat 2d gameobject reference with tag " + NORRELIAStrings.tagCombat2DReference);
 			}
 		}
 	}

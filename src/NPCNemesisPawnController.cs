@@ -266,10 +266,10 @@ public class NPCNemesisPawnController : AIPawnController
 		{
 				base.Awake();
 				// The four hit zones are found once here; BossStanceChanged only toggles them.
-				weaponCollisionHandler = Helper.FindTransform(pawn.model.transform, TGBStrings.pawnWeaponCollider).GetComponent<SwordCollisionsHandler>();
-				headCollisionHandler = Helper.FindTransform(pawn.model.transform, TGBStrings.pawnHeadCollider).GetComponent<SwordCollisionsHandler>();
-				leftHandCollisionHandler = Helper.FindTransform(pawn.model.transform, TGBStrings.pawnLeftHandCollider).GetComponent<SwordCollisionsHandler>();
-				rightHandCollisionHandler = Helper.FindTransform(pawn.model.transform, TGBStrings.pawnRightHandCollider).GetComponent<SwordCollisionsHandler>();
+				weaponCollisionHandler = Helper.FindTransform(pawn.model.transform, NORRELIAStrings.pawnWeaponCollider).GetComponent<SwordCollisionsHandler>();
+				headCollisionHandler = Helper.FindTransform(pawn.model.transform, NORRELIAStrings.pawnHeadCollider).GetComponent<SwordCollisionsHandler>();
+				leftHandCollisionHandler = Helper.FindTransform(pawn.model.transform, NORRELIAStrings.pawnLeftHandCollider).GetComponent<SwordCollisionsHandler>();
+				rightHandCollisionHandler = Helper.FindTransform(pawn.model.transform, NORRELIAStrings.pawnRightHandCollider).GetComponent<SwordCollisionsHandler>();
 				headLaserRenderer = Helper.FindTransform(base.transform, "Nemesis_LaserVFX").GetComponent<VFXLaserRenderer>();
 				headLaserRenderer.SetLaser(false);
 				headLaserRenderer.SetCharge(false);

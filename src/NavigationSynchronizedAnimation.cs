@@ -34,7 +34,7 @@ public class NavigationSynchronizedAnimation : FsmStateAction
 	{
 		base.DoTriggerEnter (other);
 
-		if(other.gameObject.layer == LayerMask.NameToLayer(TGBStrings.layerPlayerCharController))
+		if(other.gameObject.layer == LayerMask.NameToLayer(NORRELIAStrings.layerPlayerCharController))
 			_player = other.transform;
 	}
 

@@ -267,7 +267,7 @@ public abstract class Pawn : GameplayObjectOwner
             }
             else
             {
-                pair.Key.layer = LayerMask.NameToLayer(TGBStrings.layerInvisible);
+                pair.Key.layer = LayerMask.NameToLayer(NORRELIAStrings.layerInvisible);
             }
         }
 

@@ -641,7 +641,7 @@ public abstract class PawnController : MonoBehaviour
         float radius;
         GetPawnCapsule(position, out topPoint, out bottomPoint, out radius);
 
-        var isOverlappingOtherPawn = Physics.CheckCapsule(topPoint, bottomPoint, radius, LayerMask.GetMask(TGBStrings.layerNPC, TGBStrings.layerPlayer));
+        var isOverlappingOtherPawn = Physics.CheckCapsule(topPoint, bottomPoint, radius, LayerMask.GetMask(NORRELIAStrings.layerNPC, NORRELIAStrings.layerPlayer));
 
         return !isOverlappingOtherPawn;
     }

@@ -43,9 +43,9 @@ public class RainfallProjectiles : SpecialShoot
 	private void InitLayerMaskToCast()
 	{
 		List<string> layers = new List<string>();
-		layers.Add(TGBStrings.layerDodgeable);
-		layers.Add(TGBStrings.layerBreakableGPE);
-		layers.Add(TGBStrings.layerFloor);
+		layers.Add(NORRELIAStrings.layerDodgeable);
+		layers.Add(NORRELIAStrings.layerBreakableGPE);
+		layers.Add(NORRELIAStrings.layerFloor);
 		_groundMask.value = LayerMask.GetMask(layers.ToArray());
 		// Adding 1 sets bit 0, the Default layer, as long as that bit was clear; the ground
 		// raycast then also accepts Default geometry.

@@ -436,7 +436,9 @@ public class SerializationHelper
         }
 
         info.AddValue(name + "Keys", keys, typeof(List<T1>));
-        info.AddValue(name + "Values", values, typeof(List<T2>));
+        for (int i = 0; i < values.Count; i++) {
+            info.AddValue(name + "Value" + i, values[i], typeof(T2));
+        }
     }
 
     public static void AddDictionaryKeyCodeValue<T1>(string name, SerializationInfo info, SerializableDictionary<T1, KeyCode> dictionary)
@@ -460,10 +462,9 @@ public class SerializationHelper
         SerializableDictionary<T1, T2> dictionary = new SerializableDictionary<T1, T2>();
 
         List<T1> keys = (List<T1>)info.GetValue(name + "Keys", typeof(List<T1>));
-        List<T2> values = (List<T2>)info.GetValue(name + "Values", typeof(List<T2>));
 
         for (int i = 0; i < keys.Count; i++) {
-            dictionary.Add(keys[i], values[i]);
+            dictionary.Add(keys[i], (T2)info.GetValue(name + "Value" + i, typeof(T2)));
         }
 
         return dictionary;

@@ -23,7 +23,7 @@ public class Spotlight : MonoBehaviour
 		{
 			RaycastHit hit;
 
-			string[] layers = new string[]{TGBStrings.layerPlayerCharController, TGBStrings.layerPlayer, TGBStrings.layerSword};
+			string[] layers = new string[]{NORRELIAStrings.layerPlayerCharController, NORRELIAStrings.layerPlayer, NORRELIAStrings.layerSword};
 
 			// The full spot angle is compared with an angle measured from the centre axis, so the
 			// cone tested is twice as wide as the light's.

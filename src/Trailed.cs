@@ -24,7 +24,7 @@ public class Trailed : MonoBehaviour, IPoolable
         this.lifeTime = lifeTime;
         _timer = 0f;
         _owner = shootableOwner;
-        Helper.SetLayers(gameObject, LayerMask.NameToLayer(TGBStrings.layerTrail));
+        Helper.SetLayers(gameObject, LayerMask.NameToLayer(NORRELIAStrings.layerTrail));
         GetComponent<Collider>().isTrigger = true;
         _inTriggerList.Clear();
         StartCoroutine(WaitAndStopParticles());

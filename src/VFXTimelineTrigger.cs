@@ -26,7 +26,7 @@ public class VFXTimelineTrigger : MonoBehaviour
 
 	void OnTriggerEnter(Collider other)
 	{
-		if (other.CompareTag(TGBStrings.tagPlayer) && vfxTimeline)
+		if (other.CompareTag(NORRELIAStrings.tagPlayer) && vfxTimeline)
 		{
 			vfxTimeline.Play(false);
 		}
