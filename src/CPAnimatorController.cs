@@ -1,5 +1,4 @@
 using UnityEngine;
-using BansheeGz.BGSpline.Curve;
 
 [RequireComponent(typeof(CameraPathAnimator))]
 public class CPAnimatorController : MonoBehaviour

@@ -1,5 +1,4 @@
 using UnityEngine;
-using BansheeGz.BGSpline.Curve;
 
 public class CPAnimatorHardReset : MonoBehaviour
 {

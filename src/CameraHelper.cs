@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using BansheeGz.BGSpline.Curve;
-using BansheeGz.BGSpline.Components;
 
 /// <summary>
 /// A plain lazily created singleton, not a component. MainCamera stays null until Update has run
