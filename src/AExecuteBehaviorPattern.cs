@@ -402,7 +402,7 @@ public class AExecuteBehaviorPattern : Action
                     if (c.targetCyberBait != null)
                     {
                         Damageable damageable = c.targetCyberBait.GetComponent<Damageable>();
-                        damageable.ApplyDamageDirect(damageable.hp);
+                        damageable.ApplyDamageDirect(damageable.hp, null);
                     }
                 }
             }

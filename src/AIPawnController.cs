@@ -1738,7 +1738,7 @@ public class AIPawnController : PawnController {
 	
 	public bool CanIBeSeenByPlayer(float safeDistance = 0f) {
 		if (safeDistance == 0f) {
-			return Helper.CanPositionBeSeen(transform.position, ignoreWayPointsMaxHeigth:0.5f);
+			return Helper.CanPositionBeSeen(transform.position, positionMargin:0.5f);
 		} else {
 			Vector3 playerPos = UnitySingleton<PawnManager>.Instance.GetCurrentPlayerGameObject().transform.position;
 			float distToPlayer = (playerPos - transform.position).magnitude;
@@ -1749,7 +1749,7 @@ public class AIPawnController : PawnController {
 				return true;
 			}
 			Vector3 testPos = playerPos + (transform.position - playerPos) * (distToPlayer - safeDistance) / distToPlayer;
-			return Helper.CanPositionBeSeen(testPos, ignoreWayPointsMaxHeigth:0.5f);
+			return Helper.CanPositionBeSeen(testPos, positionMargin:0.5f);
 		}
 	}
 	

@@ -81,9 +81,9 @@ public class BurningGround : SpecialShoot {
             }
             else
             {
-                // Damage applies only in the burn phase and only while the arena substate is
+                // Damage applies only in the burn phase and only while the arena state is
                 // active.
-                if (UnitySingleton<GameManager>.Instance.gameSubState == GameState.Arena)
+                if (UnitySingleton<GameManager>.Instance.gameState == GameState.Arena)
                 {
                     CheckForPlayer();
                 }

@@ -44,10 +44,10 @@ public class FreeMovementCriterionGoToConfortableDistance : FreeMovementCriterio
 		// criterion.
 		float sqMin = -1.0f;
 		float sqMax = -1.0f;
-		if(boss != null && boss.pawnController.currentPhase != null)
+		if(boss != null && boss.aiPawnController.currentPhase != null)
 		{
-            sqMin = Helper.Square(boss.pawnController.currentPhase.confortableRangeMin);
-			sqMax = Helper.Square(boss.pawnController.currentPhase.confortableRangeMax);
+            sqMin = Helper.Square(boss.aiPawnController.currentPhase.confortableRangeMin);
+			sqMax = Helper.Square(boss.aiPawnController.currentPhase.confortableRangeMax);
 		}
 		else if(minion != null)
 		{

@@ -35,7 +35,7 @@ public class FreeMovementHandler : MonoBehaviour
         // RemoveAt.
         for (int i = 0; i < _criteria.Count; ++i)
         {
-            if (_criteria[i].GetCriterionType() == FreeMovementCriterion.ECriterionType.AvoidBullets)
+            if (_criteria[i].GetCriterionType() == (int)FreeMovementCriterion.ECriterionType.AvoidBullets)
             {
                 Debug.LogWarning("Warning: free movement criterion AvoidBullets is for pawns only!");
                 _criteria.RemoveAt(i);

@@ -2965,6 +2965,11 @@ public partial class HashManager : UnitySingleton<HashManager> {
         }
     }
 
+    public string GetNameForHash(int hash) {
+        string name;
+        return hashDict.TryGetValue(hash, out name) ? name : hash.ToString();
+    }
+
     /// <summary>
     /// Shared lookup from identifier to state name. It is static, so it is shared across all
     /// instances regardless of the singleton. It has no initializer, so it is null until assigned,

@@ -115,7 +115,7 @@ public static class Helper
         return (flatPointA - flatPointB).sqrMagnitude;
     }
 
-    public static float Square(float v)
+    public static float Square(this float v)
     {
         return v * v;
     }
@@ -895,8 +895,8 @@ public static class Helper
         return true;
     }
 
-    public static bool IsPathBlocked(Vector3 pathStart, Vector3 pathEnd, bool checkPhysicCollisions,
-                                     bool includeFly, bool includeEdges, bool includeBreakableGpe, bool includePhysicalBreakableGPE, bool logDebug = false)
+    public static bool IsPathBlocked(Vector3 pathStart, Vector3 pathEnd, bool checkPhysicCollisions = true,
+                                     bool includeFly = false, bool includeEdges = true, bool includeBreakableGpe = false, bool includePhysicalBreakableGPE = false, bool logDebug = false)
     {
         NavMeshHit hit;
         Vector3 collisionPosition;
@@ -947,7 +947,7 @@ public static class Helper
     static int _ignoredPhysicLayersMask = -1;
 
     public static bool IsPathBlocked(Vector3 pathStart, Vector3 pathEnd, out NavMeshHit hit, out Vector3 collisionPosition, bool checkPhysicCollisions,
-                                     bool includeFly, bool includeEdges, bool includeBreakableGpe, bool includePhysicalBreakableGPE, bool logDebug = false)
+                                     bool includeFly, bool includeEdges, bool includeBreakableGpe, bool includePhysicalBreakableGPE = false, bool logDebug = false)
     {
         int layerMask = UnitySingleton<NavMeshManager>.Instance.GetDefaultGroundMask();
 
@@ -1227,7 +1227,7 @@ public static class Helper
     /// <summary>
     /// The answer depends only on whether HashManager is available, and t is not read.
     /// </summary>
-    public static bool IsInGameScene(Transform t)
+    public static bool IsInGameScene(Transform t = null)
     {
         bool isInGameScene = false;
         if (UnitySingleton<HashManager>.IsAvailable())

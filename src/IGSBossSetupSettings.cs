@@ -36,7 +36,7 @@ public class IGSBossSetupSettings : ScriptableObject
     {
         int grabEnumsCount = 0;
         // grabs
-        if (Helper.GetEnumsForTypeAndBoss(bossName, out grabEnums))
+        if (Helper.GetEnumsForTypeAndBoss(bossName, ref grabEnums))
             grabEnumsCount = grabEnums.Count;
 
         if (grabAnimSettings == null)
@@ -63,7 +63,7 @@ public class IGSBossSetupSettings : ScriptableObject
     void RefreshSequence<TEnum>(string _bossName, ref List<TEnum> enums, List<IngameSequenceProperties> propsList) where TEnum : struct, IConvertible
     {
         int enumsCount = 0;
-        if (Helper.GetEnumsForTypeAndBoss(bossName, out enums))
+        if (Helper.GetEnumsForTypeAndBoss(bossName, ref enums))
             enumsCount = enums.Count;
         Resize(propsList, enumsCount);
     }

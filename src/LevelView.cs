@@ -73,7 +73,7 @@ public class LevelView : UISelectable, ISubmitHandler
                         _rankValue.text = ranking.globalRank.ToString();
                         // UI_GAMESLOT_TIME takes the formatted time as {0}. UI_GAMESLOT_STATS
                         // takes the KO count as {0} and hits as {1}.
-                        _statFastestRun.text = string.Format(UnitySingleton<LocalizationManager>.Instance.GetText("UI_GAMESLOT_TIME"), Helper.TimeToString(s._time, _showMilliseconds: false));
+                        _statFastestRun.text = string.Format(UnitySingleton<LocalizationManager>.Instance.GetText("UI_GAMESLOT_TIME"), Helper.TimeToString(s._time, showMilliseconds: false));
                         _statLessHits.text = string.Format(UnitySingleton<LocalizationManager>.Instance.GetText("UI_GAMESLOT_STATS"), s._KO, s._hits);
                         SetDetailsDisplay(_isDisplayingRank);
                         _neverDoneLabel.gameObject.SetActive(false);

@@ -450,7 +450,7 @@ public class NPCBernardPawnController : AIPawnController
         // While weak, only dash hits count. Other hits are rejected here, and in
         // ProcessDamageResolution they are reported as a parry and deal no damage.
         if (isSpecialWeak &&
-            hitResolution.hitProperties.type != HitProperties.EType.Dash)
+            hitResolution.hitProperties.type != HitProperties.EHitType.Sword)
         {
             return false;
         }
@@ -461,7 +461,7 @@ public class NPCBernardPawnController : AIPawnController
     public override EDamage ProcessDamageResolution(ref HitResolution hitResolution)
     {
         if (isSpecialWeak &&
-            hitResolution.hitProperties.type != HitProperties.EType.Dash)
+            hitResolution.hitProperties.type != HitProperties.EHitType.Sword)
         {
             GameEventManager.ParrySuccess(pawn.gameObject, hitResolution);
             return EDamage.None;

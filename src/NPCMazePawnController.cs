@@ -473,7 +473,7 @@ public class NPCMazePawnController : AIPawnController
 		}
 		else if (this.currentHideAndSeekState == EMazeHideAndSeekState.Snipe)
 		{
-			if (!Helper.IsPathPhysicallyBlocked(this.transform.position, UnitySingleton<PawnManager>.Instance.GetCurrentPlayerGameObject().transform.position, out _))
+			if (!Helper.IsPathPhysicallyBlocked(this.transform.position, UnitySingleton<PawnManager>.Instance.GetCurrentPlayerGameObject().transform.position, out Vector3 _))
 			{
 				this.snipeCoverInterruptLastSightDate = Time.time;
 			}

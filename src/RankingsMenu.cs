@@ -445,7 +445,7 @@ public class RankingsMenu : MonoBehaviour
             if (rankType == RankType.TIMES)
             {
                 // Converting the score into human reading format.
-                int correctValue = newScore.value * UnitySingleton<SocialManager>.Instance.GetTimeMultiplierForSeconds();
+                float correctValue = newScore.value * UnitySingleton<SocialManager>.Instance.GetTimeMultiplierForSeconds();
                 baseValue = Helper.TimeToString(correctValue, false, false);
             }
 

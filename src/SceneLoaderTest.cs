@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
-using Debug=Debug.TagLog;
-using DebugFlags = Debug.Flags;
 using InControl;
 
 /// <summary>

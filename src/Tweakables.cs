@@ -226,7 +226,7 @@ public class FurySettings
 		/// </summary>
 		public int GetFuryPhase()
 		{
-			if( UnitySingleton<GameManager>.Instance.CurrentDifficulty == GameManager.DifficultyLevel.VeryEasy && furyOnPhasePromenade >= 0 )
+			if( UnitySingleton<GameManager>.Instance.CurrentDifficulty == GameDifficulty.Easy && furyOnPhasePromenade >= 0 )
 			{
 				return this.furyOnPhasePromenade;
 			}
