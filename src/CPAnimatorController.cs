@@ -1,5 +1,4 @@
 using UnityEngine;
-using SmoothCamera = CameraSystems.SmoothCamera;
 
 [RequireComponent(typeof(CameraPathAnimator))]
 public class CPAnimatorController : MonoBehaviour

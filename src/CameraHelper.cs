@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using CameraSystems;
 
 /// <summary>
 /// A plain lazily created singleton, not a component. MainCamera stays null until Update has run
