@@ -47,13 +47,10 @@ public static partial class PawnStateFactory
 
     static Dictionary<string, object> LoadData(string fileName)
     {
-        TextAsset file = Resources.Load<TextAsset>(actionsFileFolder + fileName);
-        if (file == null)
-        {
+        Dictionary<string, object> data = Helper.LoadDictionaryFromFile(actionsFileFolder + fileName);
+        if (data == null)
             Debug.LogError("Missing data file " + actionsFileFolder + fileName);
-            return null;
-        }
-        return MiniJSON.Json.Deserialize(file.text) as Dictionary<string, object>;
+        return data;
     }
 
     static void AddMoves(string characterName, List<object> moves)
