@@ -52,6 +52,8 @@ namespace HutongGames.PlayMaker
         public virtual void OnUpdate() { }
         public virtual void OnFixedUpdate() { }
         public virtual void OnExit() { }
+        public virtual void DoTriggerEnter(Collider other) { }
+        public virtual void DoTriggerExit(Collider other) { }
 
         /// <summary>No more OnUpdate in this state; once every action of the state is finished the FSM sends FINISHED.</summary>
         public void Finish() => Finished = true;
