@@ -295,7 +295,14 @@ namespace UnityEngine
                 if (go) { Enter(index, t.to, 0f); break; }
             }
             var info = Info(ly.current, ly.time);
-            foreach (var b in ly.current.behaviours.ToArray()) b.OnStateUpdate(this, info, index);
+            foreach (var b in ly.current.behaviours.ToArray()) Safe(() => b.OnStateUpdate(this, info, index));
+        }
+
+        // As in Unity, an exception in a behaviour's callback is logged and the animator goes on.
+        void Safe(System.Action call)
+        {
+            try { call(); }
+            catch (Exception e) { Debug.LogException(e, this); }
         }
 
         void Enter(int index, State next, float time)
@@ -305,13 +312,13 @@ namespace UnityEngine
             if (old != null)
             {
                 var oldInfo = Info(old, ly.time);
-                foreach (var b in old.behaviours.ToArray()) b.OnStateExit(this, oldInfo, index);
+                foreach (var b in old.behaviours.ToArray()) Safe(() => b.OnStateExit(this, oldInfo, index));
             }
             ly.current = next;
             ly.time = time;
             ly.entered = true;
             var info = Info(next, time);
-            foreach (var b in next.behaviours.ToArray()) b.OnStateEnter(this, info, index);
+            foreach (var b in next.behaviours.ToArray()) Safe(() => b.OnStateEnter(this, info, index));
         }
     }
 

@@ -47,6 +47,8 @@ namespace UnityEngine
             pendingAwake = null;
             CreatingAssets = 0;
             QuitRequested = false;
+            SceneContents.Clear();
+            BuildScenes.Clear();
             Time.ResetClock();
             SceneManager.ResetScenes();
             Resources.ClearCache();
@@ -123,10 +125,11 @@ namespace UnityEngine
             }
         }
 
-        static List<Behaviour> ActiveBehaviours()
+        // The scripts that get the frame's messages: enabled MonoBehaviours of active objects.
+        static List<MonoBehaviour> ActiveBehaviours()
         {
             behaviours.RemoveAll(b => b.destroyed);
-            return behaviours.Where(b => b.enabledFlag && b.awoken && b.go.activeInHierarchy).ToList();
+            return behaviours.OfType<MonoBehaviour>().Where(b => b.enabledFlag && b.awoken && b.go.activeInHierarchy).ToList();
         }
 
         // ---------- components and activation ----------
@@ -268,7 +271,7 @@ namespace UnityEngine
         {
             for (int pass = 0; pass < 8; pass++)
             {
-                var todo = ActiveBehaviours().OfType<MonoBehaviour>().Where(b => !b.started).ToList();
+                var todo = ActiveBehaviours().Where(b => !b.started).ToList();
                 if (todo.Count == 0) return;
                 foreach (var b in todo)
                 {
