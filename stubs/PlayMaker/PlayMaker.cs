@@ -52,6 +52,8 @@ namespace HutongGames.PlayMaker
         public virtual void OnUpdate() { }
         public virtual void OnFixedUpdate() { }
         public virtual void OnExit() { }
+        public virtual void DoTriggerEnter(Collider other) { }
+        public virtual void DoTriggerExit(Collider other) { }
 
         /// <summary>No more OnUpdate in this state; once every action of the state is finished the FSM sends FINISHED.</summary>
         public void Finish() => Finished = true;
@@ -117,6 +119,10 @@ namespace HutongGames.PlayMaker
 
         internal void FixedUpdate() => Run(a => a.OnFixedUpdate());
 
+        internal void TriggerEnter(Collider other) => Run(a => a.DoTriggerEnter(other));
+
+        internal void TriggerExit(Collider other) => Run(a => a.DoTriggerExit(other));
+
         // Calls the active actions, then switches states while an event asks to; an event sent from inside a call
         // stops the remaining actions of the state being left.
         void Run(Action<FsmStateAction> call)
@@ -177,6 +183,8 @@ public class PlayMakerFSM : MonoBehaviour
     void Start() { Fsm.Start(); }
     void Update() { Fsm.Update(); }
     void FixedUpdate() { if (Fsm.HandleFixedUpdate) Fsm.FixedUpdate(); }
+    void OnTriggerEnter(Collider other) { if (Fsm.HandleTriggerEnter) Fsm.TriggerEnter(other); }
+    void OnTriggerExit(Collider other) { if (Fsm.HandleTriggerExit) Fsm.TriggerExit(other); }
     void OnDestroy() { fsmList.Remove(this); }
 }
 
