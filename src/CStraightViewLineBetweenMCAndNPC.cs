@@ -18,7 +18,7 @@ public class CStraightViewLineBetweenMCAndNPC : Conditional
 
 	public override TaskStatus OnUpdate()
 	{
-		bool num = Helper.IsPathPhysicallyBlocked(controller.transform.position, UnitySingleton<PawnManager>.Instance.GetCurrentPlayerGameObject().transform.position, out Vector3 _);
+		bool num = Helper.IsPathPhysicallyBlocked(controller.transform.position, UnitySingleton<PawnManager>.Instance.GetCurrentPlayerGameObject().transform.position, out UnityEngine.Vector3 _);
 		TaskStatus result = ((!num) ? TaskStatus.Success : TaskStatus.Failure);
 		return result;
 	}
