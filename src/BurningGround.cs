@@ -81,9 +81,9 @@ public class BurningGround : SpecialShoot {
             }
             else
             {
-                // Damage applies only in the burn phase and only while the arena substate is
-                // active.
-                if (UnitySingleton<GameManager>.Instance.gameSubState == GameState.Arena)
+                // Damage applies only in the burn phase and only while the game is in the
+                // arena.
+                if (UnitySingleton<GameManager>.Instance.gameState == GameState.Arena)
                 {
                     CheckForPlayer();
                 }

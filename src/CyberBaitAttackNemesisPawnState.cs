@@ -32,7 +32,7 @@ public class CyberBaitAttackNemesisPawnState : SpecialPatternPawnState
             Damageable targetDamageable = target.GetComponent<Damageable>();
             if (targetDamageable.hp > 0f)
             {
-                targetDamageable.ApplyDamageDirect(targetDamageable.hp);
+                targetDamageable.ApplyDamageDirect(targetDamageable.hp, null);
             }
         }
     }

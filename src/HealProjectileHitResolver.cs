@@ -28,7 +28,7 @@ public class HealProjectileHitResolver : HitResolver
 				// Pawns at 0 HP or below get no heal, and the projectile stays active.
 				if (damageable.hp > 0)
 				{
-					GameEventManager.HealProjectilePickedup(Helper.GetGameplayObjectOwner(other));
+					GameEventManager.HealProjectilePickedup(Helper.GetGameplayObjectOwner(other), hitProperties);
 			 		
 					damageable.GiveHP(healPickupHpRegen);
 					_projectile.Desactivate();

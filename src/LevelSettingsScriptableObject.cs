@@ -36,4 +36,6 @@ public class LevelSettingsScriptableObject : ScriptableObject
 
     public bool wwiseIncludeMiniFury;
     public bool wwiseUseFuryState;
+
+    public FocusPointCameraSettings furyFocusPointCameraSettings;
 }

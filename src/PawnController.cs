@@ -209,7 +209,7 @@ public abstract class PawnController : MonoBehaviour
     {
         get
         {
-            if (pawnStateController.currentState.IsOnGround(background: false))
+            if (pawnStateController.currentState.IsOnGround(successOnlyIfIdle: false))
             {
                 return Time.time - groundStateLastStartDate;
             }

@@ -11,8 +11,6 @@ public static partial class PawnStateFactory
     /// </summary>
     static readonly string[][] classNameAliases = { new[] { "ReceiveHitGrilled", "ReceiveHitSpecial" }, new[] { "ReceiveHitStun", "ReceiveHitSpecialStun" } };
 
-    static Dictionary<int, string> stateNames;
-
     /// <summary>
     /// Loads the moves of Data/actions (shared by every character) and of Data/characters (per
     /// character) into infoDict, keyed by their animator state name: S, the character, the move's
@@ -90,20 +88,14 @@ public static partial class PawnStateFactory
         return (PawnState)Activator.CreateInstance(type, stateHash, pawn);
     }
 
+    /// <summary>
+    /// The name of the HashManager field holding the hash, null if none does.
+    /// </summary>
     static string GetStateName(int stateHash)
     {
-        string name;
-        if (stateNames == null || !stateNames.TryGetValue(stateHash, out name))
-        {
-            stateNames = new Dictionary<int, string>();
-            HashManager hashes = UnitySingleton<HashManager>.Instance;
-            foreach (FieldInfo field in typeof(HashManager).GetFields(BindingFlags.Public | BindingFlags.Instance))
-            {
-                if (field.FieldType == typeof(int))
-                    stateNames[(int)field.GetValue(hashes)] = field.Name;
-            }
-            stateNames.TryGetValue(stateHash, out name);
-        }
+        string name = null;
+        if (UnitySingleton<HashManager>.Instance != null && HashManager.hashDict != null)
+            HashManager.hashDict.TryGetValue(stateHash, out name);
         return name;
     }
 
