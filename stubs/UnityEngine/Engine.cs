@@ -436,6 +436,7 @@ namespace UnityEngine
                 return copy;
             }
             GameObject src = original as GameObject ?? (original as Component)?.gameObject;
+            if (original is Material mat) return new Material(mat) { name = mat.name + "(Clone)" };
             if (src == null)
             {
                 var o = (Object)SerializedCopy.NewInstance(original.GetType());

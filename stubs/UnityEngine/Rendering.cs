@@ -31,6 +31,7 @@ namespace UnityEngine
         readonly Dictionary<int, object> props = new Dictionary<int, object>();
         readonly HashSet<string> keywords = new HashSet<string>();
 
+        Material() { }
         public Material(Shader shader) { this.shader = shader; }
         public Material(Material source)
         {
