@@ -71,6 +71,7 @@ namespace UnityEngine
 
     public class AnimationEvent
     {
+        public string functionName { get; set; } = "";
         public float time { get; set; }
         public float floatParameter { get; set; }
         public int intParameter { get; set; }

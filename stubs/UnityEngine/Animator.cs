@@ -97,6 +97,8 @@ namespace UnityEngine
             public int hash, fullPathHash, tagHash, layer;
             public float length = 1f;
             public bool loop;
+            /// <summary>The clip the state plays: its events are sent to the animator's object as the state's time passes them.</summary>
+            public AnimationClip clip;
             public readonly List<StateMachineBehaviour> behaviours = new List<StateMachineBehaviour>();
             internal readonly List<Transition> transitions = new List<Transition>();
         }
@@ -264,7 +266,8 @@ namespace UnityEngine
         public AnimatorStateInfo GetNextAnimatorStateInfo(int layer) => new AnimatorStateInfo();
         public AnimatorTransitionInfo GetAnimatorTransitionInfo(int layer) => new AnimatorTransitionInfo();
         public bool IsInTransition(int layer) => false;
-        public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layer) => new AnimatorClipInfo[0];
+        public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layer)
+            => layer < layers.Count && layers[layer].current?.clip != null ? new[] { new AnimatorClipInfo { m_Clip = layers[layer].current.clip, m_Weight = 1f } } : new AnimatorClipInfo[0];
         public AnimatorClipInfo[] GetNextAnimatorClipInfo(int layer) => new AnimatorClipInfo[0];
 
         public T GetBehaviour<T>() where T : StateMachineBehaviour => states.SelectMany(s => s.behaviours).OfType<T>().FirstOrDefault();
@@ -288,7 +291,9 @@ namespace UnityEngine
             else if (ly.current == null && ly.defaultState != null && !ly.entered)
                 Enter(index, ly.defaultState, 0f);
             if (ly.current == null) return;
+            float before = ly.time;
             ly.time += deltaTime * speed / Math.Max(0.0001f, ly.current.length);
+            FireClipEvents(index, ly.current, before, ly.time);
             foreach (var t in ly.current.transitions)
             {
                 bool go = t.trigger != 0 ? triggers.Remove(t.trigger) : (t.exitTime >= 0f && ly.time >= t.exitTime);
@@ -296,6 +301,41 @@ namespace UnityEngine
             }
             var info = Info(ly.current, ly.time);
             foreach (var b in ly.current.behaviours.ToArray()) Safe(() => b.OnStateUpdate(this, info, index));
+        }
+
+        // The events of the state's clip whose (normalized) time lies in (from, to], each loop of a looping state;
+        // an event at time 0 also fires when the state starts.
+        void FireClipEvents(int layer, State s, float from, float to)
+        {
+            if (s.clip == null || !fireEvents || to <= from) return;
+            float len = Math.Max(0.0001f, s.clip.length);
+            var clipInfo = new AnimatorClipInfo { m_Clip = s.clip, m_Weight = 1f };
+            for (int cycle = (int)Math.Floor(from); cycle <= (s.loop ? (int)Math.Floor(to) : 0); cycle++)
+                foreach (var e in s.clip.events)
+                {
+                    float at = cycle + e.time / len;
+                    if ((at > from || (from == 0f && at == 0f)) && at <= to)
+                    {
+                        e.animatorStateInfo = Info(s, at);
+                        e.animatorClipInfo = clipInfo;
+                        SendEvent(e);
+                    }
+                }
+        }
+
+        // Calls the event's function on every script of the object, with the argument its signature asks for.
+        void SendEvent(AnimationEvent e)
+        {
+            foreach (var mb in GetComponents<MonoBehaviour>())
+            {
+                var m = Engine.FindMethod(mb.GetType(), e.functionName);
+                if (m == null) continue;
+                var ps = m.GetParameters();
+                Type pt = ps.Length == 1 ? ps[0].ParameterType : null;
+                object arg = pt == null ? null : pt == typeof(AnimationEvent) ? e : pt == typeof(float) ? e.floatParameter
+                    : pt == typeof(int) ? e.intParameter : pt == typeof(string) ? (object)e.stringParameter : e.objectReferenceParameter;
+                Engine.CallMessage(mb, e.functionName, arg);
+            }
         }
 
         // As in Unity, an exception in a behaviour's callback is logged and the animator goes on.
@@ -324,7 +364,9 @@ namespace UnityEngine
 
     public struct AnimatorClipInfo
     {
-        public AnimationClip clip => null;
-        public float weight => 0f;
+        internal AnimationClip m_Clip;
+        internal float m_Weight;
+        public AnimationClip clip => m_Clip;
+        public float weight => m_Weight;
     }
 }

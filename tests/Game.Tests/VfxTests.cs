@@ -51,5 +51,27 @@ namespace Game.Tests
             Engine.Step();
             Assert.False(animator.m_renderer.enabled);
         }
+
+        [Fact]
+        public void ClipEventOfTheBossAnimationStartsTheEmissionListeningForIt()
+        {
+            var fx = new GameObject("Charge fx");
+            var emission = fx.AddComponent<ParticleSystem>().emission;
+            emission.enabled = false;
+            var onCharge = fx.AddComponent<SetParticleEmissionOnVFXTriggerEvent>();
+            onCharge.enableEmission = true;
+            onCharge.onVfxTriggerEvent = VFXTrigger.VFXTriggerEvent.SwordCharge;
+
+            var boss = new GameObject("Boss");
+            boss.AddComponent<AnimationEventHandler>();
+            var clip = new AnimationClip { name = "Charge", length = 1f };
+            clip.events = new[] { new AnimationEvent { functionName = "OnStartVFX", stringParameter = "SwordCharge", time = 0.5f } };
+            boss.AddComponent<Animator>().AddState("Charge").clip = clip;
+
+            Engine.RunFor(0.4f);
+            Assert.False(emission.enabled);
+            Engine.RunFor(0.2f);
+            Assert.True(emission.enabled);
+        }
     }
 }
