@@ -129,7 +129,8 @@ namespace UnityEngine
 
         public static bool isPlaying => true;
         public static bool isEditor => false;
-        public static bool isFocused => true;
+        internal static bool focused = true;
+        public static bool isFocused => focused;
         public static bool isMobilePlatform => false;
         public static bool isConsolePlatform => false;
         public static RuntimePlatform platform => RuntimePlatform.WindowsPlayer;
