@@ -11,7 +11,7 @@ namespace UnityEngine.AI
 
 namespace UnityEngine
 {
-    public enum NavMeshPathStatus { PathComplete = 0, PathPartial = 1, PathInvalid = 2 }
+    public enum NavMeshPathStatus { PathComplete = 0, PathInvalid = 2 }
 
     public static class NavMesh
     {

@@ -56,7 +56,7 @@ namespace UnityEngine
         public static bool anyKeyDown { get { foreach (var id in down.Keys) if (Down(id)) return true; return false; } }
     }
 
-    public enum EventType { MouseDown = 0, MouseUp = 1, KeyDown = 4, KeyUp = 5, Ignore = 11 }
+    public enum EventType { KeyDown = 4, KeyUp = 5, Ignore = 11 }
 
     public class Event
     {

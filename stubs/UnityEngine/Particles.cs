@@ -35,7 +35,6 @@ namespace UnityEngine
         {
             public float constant { get; set; }
             public MinMaxCurve(float constant) { this.constant = constant; }
-            public static implicit operator MinMaxCurve(float constant) => new MinMaxCurve(constant);
         }
 
         public struct Burst

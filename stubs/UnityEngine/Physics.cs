@@ -4,8 +4,8 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum QueryTriggerInteraction { UseGlobal = 0, Ignore = 1, Collide = 2 }
-    public enum CollisionDetectionMode { Discrete = 0, Continuous = 1, ContinuousDynamic = 2 }
+    public enum QueryTriggerInteraction { UseGlobal = 0, Collide = 2 }
+    public enum CollisionDetectionMode { Discrete = 0, ContinuousDynamic = 2 }
 
     public static class Physics
     {
@@ -88,7 +88,7 @@ namespace UnityEngine
         }
     }
 
-    [Flags] public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
+    [Flags] public enum CollisionFlags { None = 0 }
 
     public class Rigidbody : Component
     {

@@ -150,7 +150,7 @@ namespace UnityEngine
         }
     }
 
-    public enum PrimitiveType { Sphere = 0, Capsule = 1, Cylinder = 2, Cube = 3, Plane = 4, Quad = 5 }
+    public enum PrimitiveType { Sphere = 0, Capsule = 1, Cylinder = 2, Cube = 3, Plane = 4 }
 
     public class Sprite : Object
     {
@@ -258,8 +258,8 @@ namespace UnityEngine
         }
     }
 
-    public enum LightType { Spot = 0, Directional = 1, Point = 2, Area = 3 }
-    public enum LightRenderMode { Auto = 0, ForcePixel = 1, ForceVertex = 2 }
+    public enum LightType { Spot = 0, Point = 2 }
+    public enum LightRenderMode { Auto = 0, ForceVertex = 2 }
 
     public class Light : Behaviour
     {
@@ -319,8 +319,8 @@ namespace UnityEngine
 
 namespace UnityEngine.Rendering
 {
-    public enum AmbientMode { Skybox = 0, Trilight = 1, Flat = 3, Custom = 4 }
-    public enum ShadowCastingMode { Off = 0, On = 1, TwoSided = 2, ShadowsOnly = 3 }
+    public enum AmbientMode { Skybox = 0, Trilight = 1 }
+    public enum ShadowCastingMode { Off = 0, On = 1 }
     public enum LightProbeUsage { Off = 0, BlendProbes = 1 }
     public enum ReflectionProbeUsage { Off = 0, BlendProbes = 1 }
     public enum CameraEvent { BeforeLighting = 6 }
