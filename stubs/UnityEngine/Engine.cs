@@ -152,10 +152,11 @@ namespace UnityEngine
             }
             foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
                 foreach (var req in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                    if (req != null && !req.IsAbstract && g.GetComponent(req) == null) AddComponent(g, req);
+                    if (req != null && !req.IsAbstract && !req.IsAssignableFrom(type) && g.GetComponent(req) == null) AddComponent(g, req);
             if (type == typeof(Transform)) return g.transform;
             if (type == typeof(RectTransform) && g.transform is RectTransform) return g.transform;
             var c = (Component)SerializedCopy.NewInstance(type);
+            SerializedCopy.FillDefaults(c);
             c.gameObject = g;
             if (c is RectTransform rt) { rt.TakePlaceOf(g.transform); return rt; }
             g.components.Add(c);

@@ -126,6 +126,27 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>As Unity's serializer leaves them: no serialized string, array, list or plain serializable class is null.</summary>
+        internal static void FillDefaults(object o, int depth = 0)
+        {
+            if (o == null || depth > 7 || o.GetType().Assembly == typeof(Object).Assembly) return;
+            foreach (var f in Fields(o.GetType()))
+            {
+                Type t = f.FieldType;
+                if (!Serializable(t) || typeof(Object).IsAssignableFrom(t) || t.IsValueType) continue;
+                object v = f.GetValue(o);
+                if (v == null)
+                {
+                    if (t == typeof(string)) v = "";
+                    else if (t.IsArray) v = Array.CreateInstance(t.GetElementType(), 0);
+                    else v = NewInstance(t);
+                    f.SetValue(o, v);
+                }
+                if (v is IList items) { foreach (var e in items) if (e != null && !(e is Object) && !e.GetType().IsValueType) FillDefaults(e, depth + 1); }
+                else if (!(v is string)) FillDefaults(v, depth + 1);
+            }
+        }
+
         static bool Serializable(Type t)
         {
             if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) return true;

@@ -162,6 +162,7 @@ namespace UnityEngine
         {
             var so = (ScriptableObject)SerializedCopy.NewInstance(type);
             Fill(so, new Parser(json).Parse() as Dictionary<string, object>);
+            SerializedCopy.FillDefaults(so);
             Engine.CallMessage(so, "Awake", null);
             Engine.CallMessage(so, "OnEnable", null);
             return so;
