@@ -1,23 +1,71 @@
 // The host's part: Unity would load the first scene of the build and run the player loop. Scenes are not
-// assets here, so the scene builders below create the objects the game's code reads, then frames run.
+// assets here, so the scene builders (Scenes.cs) create the objects the game's code reads, then frames run.
+// Options: --frames N (how many frames to run, 1200 by default); --press CONTROL@FRAME (the gamepad presses
+// that button, an InControl InputControlType such as Action1, on that frame; may be repeated).
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using InControl;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 
 static class Program
 {
     static int Main(string[] args)
     {
-        int frames = 600;
+        int frames = 1200;
+        var presses = new List<KeyValuePair<int, InputControlType>>();
         for (int i = 0; i < args.Length; i++)
+        {
             if (args[i] == "--frames" && i + 1 < args.Length) frames = int.Parse(args[++i]);
+            else if (args[i] == "--press" && i + 1 < args.Length)
+            {
+                string[] p = args[++i].Split('@');
+                presses.Add(new KeyValuePair<int, InputControlType>(int.Parse(p[1]), (InputControlType)Enum.Parse(typeof(InputControlType), p[0], true)));
+            }
+        }
 
         Engine.Reset();
         Scenes.Register();
-        SceneManager.sceneLoaded += (scene, mode) => Console.WriteLine("[host] scene " + scene.name + " loaded (" + mode + ")");
+        var pad = new InputDevice("Gamepad");
+        InputManager.AttachDevice(pad);
+        // What the log follows of the game's own boot chain, once the menu scene's objects are up.
+        var watches = new List<KeyValuePair<string, Func<bool>>>();
+        SceneManager.sceneLoaded += (scene, mode) =>
+        {
+            Console.WriteLine("[host] scene " + scene.name + " loaded (" + mode + ")");
+            if (scene.name != "ScenesMenu") return;
+            UnitySingleton<GlobalGameManager>.Instance.GlobalGameManagerReady(() => Console.WriteLine("[host] frame " + Time.frameCount + ": global save loaded, " + UnitySingleton<GlobalGameManager>.Instance.GlobalGameData.AllGameSlot.Length + " game slot(s)"));
+            watches.Add(new KeyValuePair<string, Func<bool>>("settings ready", () => SettingsManager.Instance.IsReady));
+            watches.Add(new KeyValuePair<string, Func<bool>>("localisation loaded", () => UnitySingleton<LocalizationManager>.IsAvailable()));
+            watches.Add(new KeyValuePair<string, Func<bool>>("pawn state data prepared", () => PawnStateFactory.prepareDictInfoDone));
+            watches.Add(new KeyValuePair<string, Func<bool>>("social manager up (Steam stand-in)", () => UnitySingleton<SocialManager>.IsAvailable() && SteamManager.Initialized));
+        };
 
         SceneManager.LoadScene("SplashScreens");
-        for (int f = 0; f < frames && !Engine.QuitRequested; f++) Engine.Step();
+        UIMenuGroup shown = null;
+        for (int f = 1; f <= frames && !Engine.QuitRequested; f++)
+        {
+            foreach (var p in presses)
+            {
+                if (p.Key == f) pad.SetControl(p.Value, true);
+                if (p.Key + 1 == f) pad.SetControl(p.Value, false);
+            }
+            Engine.Step();
+            foreach (var w in watches.Where(w => w.Value()).ToList())
+            {
+                Console.WriteLine("[host] frame " + f + ": " + w.Key);
+                watches.Remove(w);
+            }
+            var current = UIMenuGroup._currentGroup;
+            if (current != null && current != shown && current.CurrentMenuState == UIMenuGroup.MenuState.Open)
+            {
+                shown = current;
+                var buttons = current.GetComponentsInChildren<Button>().Select(b => b.name).ToArray();
+                Console.WriteLine("[host] frame " + f + ": menu " + current.name + " open" + (buttons.Length > 0 ? ", buttons: " + string.Join(", ", buttons) : ""));
+            }
+        }
         Console.WriteLine("[host] stopped after " + Time.frameCount + " frames" + (Engine.QuitRequested ? " (quit)" : ""));
         return 0;
     }
