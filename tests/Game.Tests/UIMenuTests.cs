@@ -10,6 +10,15 @@ namespace Game.Tests
     {
         static GameObject EventSystemObject() => new GameObject("EventSystem", typeof(EventSystem));
 
+        // Presses a key for a frame, as a player would; the input module turns it into the menu's events.
+        static void Press(InControl.Key key)
+        {
+            InControl.InputManager.SetKey(key, true);
+            Engine.Run(2);
+            InControl.InputManager.SetKey(key, false);
+            Engine.Run(1);
+        }
+
         static SelectionCounter Counter(string name, Vector3 position, bool loop, params string[] values)
         {
             var go = new GameObject(name);
@@ -80,6 +89,67 @@ namespace Game.Tests
             Assert.Equal(0.7f, Progress(3), 3);
             Assert.Equal(-0.1f, Progress(4));
             Assert.Equal(0f, material.GetFloat("_Progress"));
+        }
+
+        static UIAutoMenuGroup Menu(string name, out Button first)
+        {
+            var go = new GameObject(name);
+            go.SetActive(false);
+            var menu = go.AddComponent<UIAutoMenuGroup>();
+            var button = new GameObject(name + "Button");
+            button.transform.SetParent(go.transform);
+            first = button.AddComponent<Button>();
+            menu._firstSelectable = first;
+            return menu;
+        }
+
+        [Fact]
+        public void MenuOpensAndItsButtonOpensTheNextMenuOnSubmit()
+        {
+            var events = new GameObject("EventSystem", typeof(EventSystem), typeof(TGBInputModule), typeof(GUIInputModuleActionAdapter));
+            var main = Menu("MainMenu", out var newGame);
+            var difficulty = Menu("DifficultyMenu", out var normal);
+            newGame.onClick.AddListener(() => main.CloseAndOpen(difficulty));
+
+            main.Open();
+            Engine.Run(2);
+            Assert.Equal(UIMenuGroup.MenuState.Open, main.CurrentMenuState);
+            Assert.Same(main, UIMenuGroup._currentGroup);
+            Assert.Same(newGame.gameObject, EventSystem.current.currentSelectedGameObject);
+
+            Press(InControl.Key.Return);
+            Engine.Run(2);
+
+            Assert.False(main.gameObject.activeSelf);
+            Assert.Equal(UIMenuGroup.MenuState.Open, difficulty.CurrentMenuState);
+            Assert.Same(difficulty.LastGroup, main);
+            Assert.Same(normal.gameObject, EventSystem.current.currentSelectedGameObject);
+        }
+
+        [Fact]
+        public void TimeSelectionWidgetChangesTheHudTimeSetting()
+        {
+            new GameObject("EventSystem", typeof(EventSystem), typeof(TGBInputModule), typeof(GUIInputModuleActionAdapter));
+            var go = new GameObject("TimeSelection");
+            go.SetActive(false);
+            var counter = go.AddComponent<SelectionCounter>();
+            counter._values = new[] { "UI_NO", "UI_WALKTHROUGH", "UI_SESSION" };
+            counter._leftArrow = counter._rightArrow = new GameObject("Arrow").AddComponent<Text>();
+            counter.OnIndexChanged = new SelectionCounter.SelectionCounterIndex();
+            counter.OnLabelChanged = new SelectionCounter.SelectionCounterLabel();
+            go.AddComponent<TimeSelection>();
+            var graphics = SettingsManager.Instance.Data._graphicsSettings;
+            graphics.DisplayTime = SettingsManager.GraphicDuelsSettings.TimeMode.No;
+            go.SetActive(true);
+            EventSystem.current.SetSelectedGameObject(go);
+            Engine.Run(1);
+
+            Press(InControl.Key.RightArrow);
+            Assert.Equal(SettingsManager.GraphicDuelsSettings.TimeMode.Walkthrough, graphics.DisplayTime);
+            Assert.True(graphics.DisplayHits);
+            Press(InControl.Key.LeftArrow);
+            Assert.Equal(SettingsManager.GraphicDuelsSettings.TimeMode.No, graphics.DisplayTime);
+            Assert.False(graphics.DisplayHits);
         }
     }
 }
