@@ -151,5 +151,55 @@ namespace Game.Tests
             Assert.Equal(SettingsManager.GraphicDuelsSettings.TimeMode.No, graphics.DisplayTime);
             Assert.False(graphics.DisplayHits);
         }
+
+        static T Part<T>(GameObject parent) where T : Component
+        {
+            var go = new GameObject(typeof(T).Name);
+            go.transform.SetParent(parent.transform);
+            return go.AddComponent<T>();
+        }
+
+        [Fact]
+        public void DebugMenuOpensOnItsFirstCommandAndWrapsUpToTheLastRow()
+        {
+            var events = new GameObject("EventSystem", typeof(EventSystem), typeof(TGBInputModule), typeof(GUIInputModuleActionAdapter));
+            var dpad = events.AddComponent<DebugDPadMapInput>();
+            dpad.enabled = false;
+            var assets = new GameObject("Assets");
+            assets.SetActive(false);
+            var row = new GameObject("DebugCommand", typeof(RectTransform));
+            row.transform.SetParent(assets.transform);
+            var prefab = row.AddComponent<DebugCommandGUI>();
+            prefab.commandNameText = Part<Text>(row);
+            prefab.activableText = Part<Text>(row);
+            prefab.keyboardShortcutText = Part<Text>(row);
+            prefab.focusImage = Part<Image>(row);
+            prefab.bindableImage = Part<Image>(row);
+
+            var menu = new GameObject("DebugMenu");
+            menu.SetActive(false);
+            menu.AddComponent<UIAutoMenuGroup>();
+            var debugMenu = menu.AddComponent<DebugMenuGUI>();
+            var canvas = Part<Canvas>(menu);
+            debugMenu.debugCommandParent = Part<RectTransform>(canvas.gameObject);
+            debugMenu.debugCommandPrefab = row;
+            debugMenu.eventSystem = events.GetComponent<EventSystem>();
+            debugMenu.currentDPadModule = dpad;
+            debugMenu.scrollBar = Part<Scrollbar>(menu);
+            menu.SetActive(true);
+            Engine.Run(1);
+
+            debugMenu.Open();
+            Engine.Run(2);
+            var first = EventSystem.current.currentSelectedGameObject.GetComponent<DebugCommandGUI>();
+            Assert.Equal(0, first.index);
+            Assert.Equal(0f, TimeManager.timeScale);
+
+            Press(InControl.Key.UpArrow);
+            var last = EventSystem.current.currentSelectedGameObject.GetComponent<DebugCommandGUI>();
+            Assert.Equal(debugMenu.debugCommandParent.childCount - 1, last.index);
+            Assert.True(last.show);
+            Assert.Equal("", string.Join("\n", Log));
+        }
     }
 }
