@@ -341,7 +341,7 @@ public class AExecuteGapCloserPattern : AExecuteBehaviorPattern
 
                 first = false;
             }
-            while (i < (int)(maxAngle / angleStep) && Helper.IsPathBlocked(controller.transform.position, outHit.position, controller.pawnStateController.currentState.ShouldAvoidEnvironmentCollision(), controller.CanFly(), true, controller.CanWalkOnBreakableGPELayer(), false));
+            while (i < (int)(maxAngle / angleStep) && Helper.IsPathBlocked(controller.transform.position, outHit.position, controller.pawnStateController.currentState.ShouldAvoidEnvironmentCollision(), controller.CanFly(), true, controller.CanWalkOnBreakableGPELayer()));
 
             if (i < (int)(maxAngle / angleStep))
             {

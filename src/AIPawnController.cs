@@ -1324,7 +1324,7 @@ public class AIPawnController : PawnController {
 		}
 		if (nonPathMovement || goToContactMovement) {
 			// cancel move on raycast bridges and climable objects so that teleports can't land on them
-			if (Helper.IsPathBlocked(transform.position - moveOffset.normalized * headLookControllerStartAccelerationLength, transform.position + moveOffset + moveOffset.normalized, pawnStateController.currentState.ShouldAvoidEnvironmentCollision(), CanFly(), true, CanWalkOnBreakableGPELayer(), false)) {
+			if (Helper.IsPathBlocked(transform.position - moveOffset.normalized * headLookControllerStartAccelerationLength, transform.position + moveOffset + moveOffset.normalized, pawnStateController.currentState.ShouldAvoidEnvironmentCollision(), CanFly(), true, CanWalkOnBreakableGPELayer())) {
 				moveOffset = Vector3.zero;
 			}
 		}
@@ -1809,7 +1809,7 @@ public class AIPawnController : PawnController {
 		}
 		NavMeshHit hit;
 		Vector3 farSidePoint;
-		if (Helper.IsPathBlocked(transform.position, transform.position + toOtherSide * 6, out hit, out farSidePoint, true, CanFly(), true, CanWalkOnBreakableGPELayer(), false)) {
+		if (Helper.IsPathBlocked(transform.position, transform.position + toOtherSide * 6, out hit, out farSidePoint, true, CanFly(), true, CanWalkOnBreakableGPELayer())) {
 			return (transform.position - farSidePoint).magnitude;
 		}
 		return -1;
@@ -1819,7 +1819,7 @@ public class AIPawnController : PawnController {
 		Vector3 toSide = left ? -transform.right : transform.right;
 		NavMeshHit hit;
 		Vector3 farSidePoint;
-		if (Helper.IsPathBlocked(transform.position, transform.position + toSide * 12, out hit, out farSidePoint, true, CanFly(), true, CanWalkOnBreakableGPELayer(), false)) {
+		if (Helper.IsPathBlocked(transform.position, transform.position + toSide * 12, out hit, out farSidePoint, true, CanFly(), true, CanWalkOnBreakableGPELayer())) {
 			return (transform.position - farSidePoint).magnitude;
 		}
 		return -1;
@@ -1829,7 +1829,7 @@ public class AIPawnController : PawnController {
 		Vector3 toFront = front ? transform.forward : -transform.forward;
 		NavMeshHit hit;
 		Vector3 farSidePoint;
-		if (Helper.IsPathBlocked(transform.position, transform.position + toFront * 12, out hit, out farSidePoint, true, CanFly(), true, CanWalkOnBreakableGPELayer(), false)) {
+		if (Helper.IsPathBlocked(transform.position, transform.position + toFront * 12, out hit, out farSidePoint, true, CanFly(), true, CanWalkOnBreakableGPELayer())) {
 			return (transform.position - farSidePoint).magnitude;
 		}
 		return -1;

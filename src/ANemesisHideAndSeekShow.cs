@@ -80,7 +80,7 @@ public class ANemesisHideAndSeekShow : Action
 			}
 
 			first = false;
-		} while (iterations < (int)(limit / factor) && (Helper.IsPathBlocked(playerMinotaurTransform.position, myNavHit.position, false, false, false, false, false) || !Helper.IsPositionInFieldOfView(myNavHit.position)));
+		} while (iterations < (int)(limit / factor) && (Helper.IsPathBlocked(playerMinotaurTransform.position, myNavHit.position) || !Helper.IsPositionInFieldOfView(myNavHit.position)));
 
 		if (iterations < (int)(limit / factor))
 		{

@@ -194,7 +194,7 @@ public class FreeMovementHandler : MonoBehaviour
             // Fan search starts from the last successful offset and tries about 12 alternating
             // turns (0, +7, -7, +14...) per frame.
             while (angleValidityAttempts < (int)(90 / rotationOffsetStep) + currentFreeMovementAngleTest &&
-                   Helper.IsPathBlocked(transform.position, testedPosition, true, true, true, false, false))
+                   Helper.IsPathBlocked(transform.position, testedPosition, true, true, true))
             { // The try hit something, we try another direction
                 ++angleValidityAttempts;
                 projectedPosition = Quaternion.AngleAxis(((angleValidityAttempts % 2 == 0) ? 1 : -1) * rotationOffsetStep * ((angleValidityAttempts + 1) / 2), Vector3.up) * direction;

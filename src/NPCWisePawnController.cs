@@ -589,7 +589,7 @@ public class NPCWisePawnController : AIPawnController
             Vector3 fromPlayerToMeNormalized = (this.transform.position - playerTransform.position).normalized;
             // Slashes are escaped straight away from the player if a 10-unit path is clear. Other
             // attacks, or a blocked path, use the sideways option below.
-            if (BossPhase.IsSlash(attackType) && !Helper.IsPathBlocked(this.transform.position, this.transform.position + fromPlayerToMeNormalized * 10f, true, false, false, false, false))
+            if (BossPhase.IsSlash(attackType) && !Helper.IsPathBlocked(this.transform.position, this.transform.position + fromPlayerToMeNormalized * 10f, true, false))
             {
                 this.specialEscapeDirection = fromPlayerToMeNormalized;
             }
@@ -598,7 +598,7 @@ public class NPCWisePawnController : AIPawnController
                 // Tries a 90 degree turn first, then -90 degrees if that path is blocked. The
                 // second direction is not tested.
                 this.specialEscapeDirection = Quaternion.AngleAxis(90f, Vector3.up) * fromPlayerToMeNormalized;
-                if (Helper.IsPathBlocked(this.transform.position, this.transform.position + this.specialEscapeDirection * 10f, true, false, false, false, false))
+                if (Helper.IsPathBlocked(this.transform.position, this.transform.position + this.specialEscapeDirection * 10f, true, false))
                 {
                     this.specialEscapeDirection = Quaternion.AngleAxis(-90f, Vector3.up) * fromPlayerToMeNormalized;
                 }
