@@ -101,6 +101,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AnUnreadableGameDataStartsAFreshSave()
+        {
+            GlobalGameManager ggm = NewGlobalGameManager();
+            ggm.NewGame(GameMode.Story, GameDifficulty.Medium);
+            File.WriteAllText(Path.Combine(Application.persistentDataPath, "Game.data"), "not a save");
+
+            ggm.Reload();
+
+            Assert.NotNull(ggm.GlobalGameData);
+            Assert.Empty(ggm.GlobalGameData.AllGameSlot);
+            Assert.Equal(-1, ggm.GlobalGameData._currentGameSlot);
+        }
+
+        [Fact]
         public void FightStatisticsAreRankedAgainstTheRankingsData()
         {
             NewGlobalGameManager();
