@@ -1,4 +1,4 @@
-// Stand-in for InControl: the UI input module that drives menus with player actions.
+// Stand-in for InControl: the UI input module that drives the event system's selection with player actions.
 using UnityEngine;
 using UnityEngine.EventSystems;
 
@@ -10,25 +10,39 @@ namespace InControl
         public PlayerTwoAxisAction MoveAction;
         public bool allowMouseInput = true;
         public float analogMoveThreshold = 0.5f;
-        public bool IsModuleActive { get; private set; } = true;
-        MoveDirection lastMove = MoveDirection.None;
 
-        public override void ActivateModule() => IsModuleActive = true;
-        public override void DeactivateModule() => IsModuleActive = false;
+        /// <summary>Selects the event system's first selected object when nothing is selected.</summary>
+        public override void ActivateModule()
+        {
+            base.ActivateModule();
+            var es = eventSystem;
+            if (es != null && es.currentSelectedGameObject == null && es.firstSelectedGameObject != null)
+                es.SetSelectedGameObject(es.firstSelectedGameObject, GetBaseEventData());
+        }
 
-        /// <summary>Sends move (once per new direction), submit and cancel to the selected object.</summary>
+        public override void DeactivateModule()
+        {
+            base.DeactivateModule();
+            ClearSelection();
+        }
+
+        /// <summary>A move as the stick or d-pad passes the threshold, then submit and cancel on their press.</summary>
         public override void Process()
         {
-            GameObject selected = eventSystem != null ? eventSystem.currentSelectedGameObject : null;
-            if (selected == null) return;
-            if (MoveAction != null)
+            var es = eventSystem;
+            if (es == null || es.currentSelectedGameObject == null) return;
+            if (MoveAction != null && es.sendNavigationEvents)
             {
-                AxisEventData axis = GetAxisEventData(MoveAction.X, MoveAction.Y, analogMoveThreshold);
-                if (axis.moveDir != MoveDirection.None && axis.moveDir != lastMove) ExecuteEvents.Execute(selected, axis, ExecuteEvents.moveHandler);
-                lastMove = axis.moveDir;
+                if (MoveAction.Up.WasPressed || MoveAction.Down.WasPressed || MoveAction.Left.WasPressed || MoveAction.Right.WasPressed)
+                {
+                    var axis = GetAxisEventData(MoveAction.X, MoveAction.Y, analogMoveThreshold);
+                    if (axis.moveDir != MoveDirection.None) ExecuteEvents.Execute(es.currentSelectedGameObject, axis, ExecuteEvents.moveHandler);
+                }
             }
-            if (SubmitAction != null && SubmitAction.WasPressed) ExecuteEvents.Execute(selected, GetBaseEventData(), ExecuteEvents.submitHandler);
-            if (CancelAction != null && CancelAction.WasPressed) ExecuteEvents.Execute(selected, GetBaseEventData(), ExecuteEvents.cancelHandler);
+            if (SubmitAction != null && SubmitAction.WasPressed)
+                ExecuteEvents.ExecuteHierarchy(es.currentSelectedGameObject, GetBaseEventData(), ExecuteEvents.submitHandler);
+            if (CancelAction != null && CancelAction.WasPressed && es.currentSelectedGameObject != null)
+                ExecuteEvents.ExecuteHierarchy(es.currentSelectedGameObject, GetBaseEventData(), ExecuteEvents.cancelHandler);
         }
     }
 }
