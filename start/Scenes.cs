@@ -1,4 +1,6 @@
 // The objects of the scenes the start loads, as the scene assets held them.
+using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -8,7 +10,7 @@ public static class Scenes
     /// <summary>The build's scene list, and the builders of the scenes the host creates.</summary>
     public static void Register()
     {
-        Engine.BuildScenes.AddRange(new[] { "SplashScreens", "ScenesMenu", "EngagementScreen", "LoadingScene", "InGameUI", "EndSpeedrunMenu" });
+        Engine.BuildScenes.AddRange(BuildVersion.GetInstance().scenesList.Select(Path.GetFileNameWithoutExtension));
         Engine.SceneContents["SplashScreens"] = SplashScreens;
         Engine.SceneContents["ScenesMenu"] = ScenesMenu;
         Engine.SceneContents["DioramaScene"] = () => new GameObject("Diorama").tag = "Diorama";

@@ -73,7 +73,14 @@ namespace UnityEngine
         }
 
         public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
-        public static Object[] FindObjectsOfType(Type type) => Engine.FindAll(type).ToArray();
+        // As in Unity, the array is of the asked type, so `as T[]` on it works.
+        public static Object[] FindObjectsOfType(Type type)
+        {
+            var found = Engine.FindAll(type).ToArray();
+            var typed = (Object[])Array.CreateInstance(type, found.Length);
+            Array.Copy(found, typed, found.Length);
+            return typed;
+        }
         public static T[] FindObjectsOfType<T>() where T : Object => Engine.FindAll(typeof(T)).Cast<T>().ToArray();
 
         public static Object Instantiate(Object original) => Engine.Clone(original, null, false, null, null);
