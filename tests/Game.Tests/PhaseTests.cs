@@ -6,11 +6,6 @@ namespace Game.Tests
 {
     public class PhaseTests : World
     {
-        public PhaseTests()
-        {
-            SaveTests.UseBuiltResources();
-        }
-
         static NPCLawPawnController LawWithStances(params int[] stances)
         {
             var phases = ScriptableObject.CreateInstance<BossFightPhases>();

@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
@@ -8,23 +7,6 @@ namespace Game.Tests
 {
     public class SaveTests : World
     {
-        /// <summary>
-        /// The build copies src/Resources beside the tests as src/Resources (LinkBase keeps the
-        /// folder's own path); the stand-in Resources then reads from there.
-        /// </summary>
-        internal static void UseBuiltResources()
-        {
-            if (!Directory.Exists(Resources.Root))
-            {
-                Resources.Root = Path.Combine(AppContext.BaseDirectory, "src", "Resources");
-            }
-        }
-
-        public SaveTests()
-        {
-            UseBuiltResources();
-        }
-
         static SettingsManager NewSettingsManager()
         {
             var field = typeof(SettingsManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static);
