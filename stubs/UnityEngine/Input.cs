@@ -52,8 +52,9 @@ namespace UnityEngine
         public static bool GetButtonUp(string buttonName) => Up("button:" + buttonName);
         public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out var v) ? v : 0f;
 
-        public static bool anyKey { get { foreach (var id in down.Keys) if (Held(id)) return true; return false; } }
-        public static bool anyKeyDown { get { foreach (var id in down.Keys) if (Down(id)) return true; return false; } }
+        // Keys and mouse buttons only, as Unity counts them (not the virtual buttons).
+        public static bool anyKey { get { foreach (var id in down.Keys) if (id.StartsWith("key:") && Held(id)) return true; return false; } }
+        public static bool anyKeyDown { get { foreach (var id in down.Keys) if (id.StartsWith("key:") && Down(id)) return true; return false; } }
     }
 
     public enum EventType { KeyDown = 4, KeyUp = 5, Ignore = 11 }
