@@ -14,7 +14,9 @@ namespace UnityEngine
         static float fixedAccumulated;
         internal static bool inFixedStep;
 
-        public static float time { get; private set; }
+        /// <summary>The frame's time; inside FixedUpdate, the fixed step's time (as in Unity).</summary>
+        public static float time => inFixedStep ? fixedTime : frameTime;
+        static float frameTime;
         public static float deltaTime => inFixedStep ? fixedDeltaTime : scaledDelta;
         static float scaledDelta;
         public static float unscaledDeltaTime { get; private set; }
@@ -42,7 +44,7 @@ namespace UnityEngine
 
         internal static void ResetClock()
         {
-            scale = 1f; time = 0f; scaledDelta = 0f; unscaledDeltaTime = 0f; unscaledTime = 0f;
+            scale = 1f; frameTime = 0f; scaledDelta = 0f; unscaledDeltaTime = 0f; unscaledTime = 0f;
             fixedTime = 0f; fixedAccumulated = 0f; frameCount = 0; levelLoadTime = 0f; inFixedStep = false;
             fixedDeltaTime = 1f / 60f;
         }
@@ -53,18 +55,18 @@ namespace UnityEngine
             unscaledDeltaTime = step;
             unscaledTime += step;
             scaledDelta = step * scale;
-            time += scaledDelta;
+            frameTime += scaledDelta;
         }
 
         internal static bool NextFixedStep()
         {
-            if (fixedTime + fixedDeltaTime > time + 1e-6f) { inFixedStep = false; return false; }
+            if (fixedTime + fixedDeltaTime > frameTime + 1e-6f) { inFixedStep = false; return false; }
             fixedTime += fixedDeltaTime;
             inFixedStep = true;
             return true;
         }
 
-        internal static void LevelLoaded() { levelLoadTime = time; }
+        internal static void LevelLoaded() { levelLoadTime = frameTime; }
     }
 
     public enum LogType { Error = 0, Assert = 1, Warning = 2, Log = 3, Exception = 4 }
