@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine: Animator (parameters kept, states entered by Play/CrossFade or by their transitions,
-// StateMachineBehaviour calls), AnimatorStateInfo, StateMachineBehaviour, RuntimeAnimatorController.
+// StateMachineBehaviour calls, the events of a state's clip), AnimatorStateInfo, StateMachineBehaviour, RuntimeAnimatorController.
 // No animation is sampled. The states stand in for the animator controller asset: AddState/AddTransition are the host's part.
 using System;
 using System.Collections.Generic;
