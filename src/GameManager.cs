@@ -1245,7 +1245,7 @@ public class GameManager : UnitySingleton<GameManager>
 
         // CutsceneEnd is raised, and the fade unlocked, only while still in a game scene.
         // Otherwise the fade lock stays set.
-        if(Helper.IsInGameScene())
+        if(Helper.IsInGameScene(transform))
         {
             GameEventManager.CutsceneEnd();
             UnitySingleton<CameraFade>.Instance.LockAnimFade = false;
