@@ -393,7 +393,7 @@ public class AIAttackPatternStartCondition
             float sqrDistanceToMC = (UnitySingleton<PawnManager>.Instance.GetPlayerPawn(GameState.Arena).transform.position - npcTransform.position).sqrMagnitude;
             // Both sides are squared to avoid a square root; with emptyDistance 5, a distance of 4
             // gives 16 <= 25, which passes CloserThan.
-            float sqrWantedDistance = emptyDistance.Square();
+            float sqrWantedDistance = Helper.Square(emptyDistance);
 
             // The two tests overlap at exactly the wanted distance, so that distance satisfies
             // both CloserThan and FurtherThan.
@@ -587,7 +587,7 @@ public class AIAttackPatternStartCondition
 
             // A hit counts as uncharged below the Triple impulse level. Any one side having such a
             // hit passes, even if another side has a charged one.
-            return ((rightHit.projectile != null && rightHit.GetHitImpulse() < HitState.Impulse.Triple) || (leftHit.projectile != null && leftHit.GetHitImpulse() < HitState.Impulse.Triple) || (rearHit.projectile != null && rearHit.GetHitImpulse() < HitState.Impulse.Triple));
+            return ((rightHit.projectile != null && rightHit.GetHitImpulse() < EImpulse.Medium) || (leftHit.projectile != null && leftHit.GetHitImpulse() < EImpulse.Medium) || (rearHit.projectile != null && rearHit.GetHitImpulse() < EImpulse.Medium));
         }
         else if (conditionType == EConditionType.ChargedBulletIncoming)
         {
@@ -596,7 +596,7 @@ public class AIAttackPatternStartCondition
 
             // Triple impulse or stronger counts as charged; the split point is the same as in the
             // NotChargedBullet check.
-            return ((rightHit.projectile != null && rightHit.GetHitImpulse() >= HitState.Impulse.Triple) || (leftHit.projectile != null && leftHit.GetHitImpulse() >= HitState.Impulse.Triple) || (rearHit.projectile != null && rearHit.GetHitImpulse() >= HitState.Impulse.Triple));
+            return ((rightHit.projectile != null && rightHit.GetHitImpulse() >= EImpulse.Medium) || (leftHit.projectile != null && leftHit.GetHitImpulse() >= EImpulse.Medium) || (rearHit.projectile != null && rearHit.GetHitImpulse() >= EImpulse.Medium));
         }
         else if (conditionType == EConditionType.AnySlashIncoming)
         {
@@ -646,7 +646,7 @@ public class AIAttackPatternStartCondition
                 Vector3 pawnPos = (conditionType == EConditionType.MCDistanceFromWaypoint) ? UnitySingleton<PawnManager>.Instance.GetCurrentPlayerGameObject().transform.position : aiPawnController.transform.position;
 
                 float sqrDistance = (pawnPos - waypoint.transform.position).sqrMagnitude;
-                float sqrWantedDistance = emptyDistance.Square();
+                float sqrWantedDistance = Helper.Square(emptyDistance);
 
                 // Waypoint checks reuse the distance type and treat the boundary the same way as
                 // DistanceFromMC.

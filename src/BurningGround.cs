@@ -81,8 +81,8 @@ public class BurningGround : SpecialShoot {
             }
             else
             {
-                // Damage applies only in the burn phase and only while the game is in the
-                // arena.
+                // Damage applies only in the burn phase and only while the arena state is
+                // active.
                 if (UnitySingleton<GameManager>.Instance.gameState == GameState.Arena)
                 {
                     CheckForPlayer();

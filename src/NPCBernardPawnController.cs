@@ -159,7 +159,7 @@ public class NPCBernardPawnController : AIPawnController
     /// </summary>
     public override MeleeSequenceId meleeSequenceId
     {
-        get { return currentPhaseNumber % 2 == 1 ? MeleeSequenceId.Bernard4 : MeleeSequenceId.Bernard5; }
+        get { return currentPhaseNumber % 2 == 1 ? MeleeSequenceId.Bernard1 : MeleeSequenceId.Bernard2; }
     }
 
     public override PhaseChangeSequenceId phaseChangeSequenceId
@@ -185,7 +185,7 @@ public class NPCBernardPawnController : AIPawnController
     public override GameOverSequenceId gameOverSequenceId
     {
         // Even phases give Goyax_Detonate and odd phases give Goyax_LightSword.
-        get { return currentPhaseNumber % 2 == 0 ? GameOverSequenceId.Goyax_Detonate : GameOverSequenceId.Goyax_LightSword; }
+        get { return currentPhaseNumber % 2 == 0 ? GameOverSequenceId.Bernard1 : GameOverSequenceId.Bernard2; }
     }
 
     MazeOpticCamo mazeOpticCamo;
@@ -450,7 +450,7 @@ public class NPCBernardPawnController : AIPawnController
         // While weak, only dash hits count. Other hits are rejected here, and in
         // ProcessDamageResolution they are reported as a parry and deal no damage.
         if (isSpecialWeak &&
-            hitResolution.hitProperties.type != HitProperties.EType.Dash)
+            hitResolution.hitProperties.type != HitProperties.EHitType.Sword)
         {
             return false;
         }
@@ -461,7 +461,7 @@ public class NPCBernardPawnController : AIPawnController
     public override EDamage ProcessDamageResolution(ref HitResolution hitResolution)
     {
         if (isSpecialWeak &&
-            hitResolution.hitProperties.type != HitProperties.EType.Dash)
+            hitResolution.hitProperties.type != HitProperties.EHitType.Sword)
         {
             GameEventManager.ParrySuccess(pawn.gameObject, hitResolution);
             return EDamage.None;

@@ -265,10 +265,10 @@ public class NPCNemesisPawnController : AIPawnController
 		{
 				base.Awake();
 				// The four hit zones are found once here; BossStanceChanged only toggles them.
-				weaponCollisionHandler = Helper.FindTransform(pawn.model.transform, TGBStrings.pawnWeaponCollider).GetComponent<SwordCollisionsHandler>();
-				headCollisionHandler = Helper.FindTransform(pawn.model.transform, TGBStrings.pawnHeadCollider).GetComponent<SwordCollisionsHandler>();
-				leftHandCollisionHandler = Helper.FindTransform(pawn.model.transform, TGBStrings.pawnLeftHandCollider).GetComponent<SwordCollisionsHandler>();
-				rightHandCollisionHandler = Helper.FindTransform(pawn.model.transform, TGBStrings.pawnRightHandCollider).GetComponent<SwordCollisionsHandler>();
+				weaponCollisionHandler = Helper.FindTransform(pawn.model.transform, NORRELIAStrings.pawnWeaponCollider).GetComponent<SwordCollisionsHandler>();
+				headCollisionHandler = Helper.FindTransform(pawn.model.transform, NORRELIAStrings.pawnHeadCollider).GetComponent<SwordCollisionsHandler>();
+				leftHandCollisionHandler = Helper.FindTransform(pawn.model.transform, NORRELIAStrings.pawnLeftHandCollider).GetComponent<SwordCollisionsHandler>();
+				rightHandCollisionHandler = Helper.FindTransform(pawn.model.transform, NORRELIAStrings.pawnRightHandCollider).GetComponent<SwordCollisionsHandler>();
 				headLaserRenderer = Helper.FindTransform(base.transform, "Nemesis_LaserVFX").GetComponent<VFXLaserRenderer>();
 				headLaserRenderer.SetLaser(false);
 				headLaserRenderer.SetCharge(false);
@@ -411,7 +411,7 @@ public class NPCNemesisPawnController : AIPawnController
 		public override EDamage ProcessDamageResolution(ref HitResolution hitResolution)
 		{
 				// Hits that still get through while hiding deal no damage.
-				return (_currentHideAndSeekState == ENemesisHideAndSeekState.Hide) ? EDamage.NoDamage : base.ProcessDamageResolution(ref hitResolution);
+				return (_currentHideAndSeekState == ENemesisHideAndSeekState.Hide) ? EDamage.None : base.ProcessDamageResolution(ref hitResolution);
 		}
 
 		public override bool ShouldDefendAgainstChainedHits()

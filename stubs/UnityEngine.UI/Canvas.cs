@@ -11,6 +11,7 @@ namespace UnityEngine
     public sealed class Canvas : Behaviour
     {
         public bool pixelPerfect { get; set; }
+        public Camera worldCamera { get; set; }
         public static void ForceUpdateCanvases() { }
     }
 
