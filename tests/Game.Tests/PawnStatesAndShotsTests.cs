@@ -5,6 +5,99 @@ namespace Game.Tests
 {
     public class PawnStatesAndShotsTests : World
     {
+        static PlayerPawnStateController MakePlayer(params string[] states)
+        {
+            var player = new GameObject("Player");
+            player.tag = NORRELIAStrings.tagPlayer;
+            player.SetActive(false);
+            var model = new GameObject("Model");
+            model.transform.parent = player.transform;
+            var animator = model.AddComponent<Animator>();
+            model.AddComponent<PawnAnimEventHandler>();
+            foreach (string state in states)
+            {
+                Animator.State s = animator.AddState(state);
+                s.fullPathHash = s.hash;
+            }
+            var controller = player.AddComponent<PlayerPawnStateController>();
+            player.AddComponent<PlayerPawnController>();
+            player.AddComponent<PawnDamageable>();
+            player.AddComponent<PlayerPawn>();
+            player.SetActive(true);
+            return controller;
+        }
+
+        /// <summary>A projectile prefab, kept out of the scene under an inactive parent.</summary>
+        static GameObject MakeBullet()
+        {
+            var prefabs = new GameObject("Prefabs");
+            prefabs.SetActive(false);
+            var bullet = new GameObject("Bullet", typeof(Rigidbody), typeof(Projectile));
+            bullet.transform.parent = prefabs.transform;
+            return bullet;
+        }
+
+        [Fact]
+        public void ShotPatternSpawnsPooledProjectilesThatMoveAndEnd()
+        {
+            MakePlayer("Default");
+            UnitySingleton<GameManager>.Instance.gameState = GameState.Arena;
+            new GameObject("Projectiles").AddComponent<ActiveProjectilesManager>();
+            GameObject bullet = MakeBullet();
+            var shot = ScriptableObject.CreateInstance<ProjectileInfo>();
+            shot.prefab = bullet;
+            shot.speed = 10;
+            shot.lifeTime = 0.5f;
+            var pattern = ScriptableObject.CreateInstance<ShootPatternInfo>();
+            pattern.shootables = new ShootableInfo[] { shot, shot };
+            pattern.specials = new SpecialShootInfo[0];
+            var turret = new GameObject("Turret").AddComponent<GameplayObjectOwner>();
+            Engine.Step();
+
+            ShootPatternHelper.PlayShootPatternAsSimpleProjectileWave(pattern, Vector3.zero, Vector3.forward, turret);
+            Projectile[] fired = Object.FindObjectsOfType<Projectile>();
+            Assert.Equal(2, fired.Length);
+            Engine.RunFor(0.25f);
+            Assert.All(fired, p => Assert.True(p.GetComponent<Rigidbody>().velocity == Vector3.forward * 10 && !p.readyToUse));
+            Engine.RunFor(1f);
+            Assert.All(fired, p => Assert.True(p.readyToUse));
+
+            ShootPatternHelper.PlayShootPatternAsSimpleProjectileWave(pattern, Vector3.zero, Vector3.forward, turret);
+            Assert.Equal(fired, Object.FindObjectsOfType<Projectile>());
+            Assert.All(fired, p => Assert.False(p.readyToUse));
+        }
+
+        [Fact]
+        public void ProjectileHitLowersThePawnsHP()
+        {
+            Pawn player = MakePlayer("Default").pawn;
+            GameObject bullet = MakeBullet();
+            bullet.AddComponent<HitResolver>().hitProperties = new HitProperties { type = HitProperties.EHitType.Bullet, hitDamage = EDamage.Medium };
+            var turret = new GameObject("Turret").AddComponent<GameplayObjectOwner>();
+            Projectile shot = UnitySingleton<PoolManager>.Instance.GetNewGameObject<Projectile>(bullet);
+            shot.Init(turret, Vector3.zero, Vector3.zero, 10, 1, true);
+            shot.Trigger();
+            float hp = player.damageable.hp;
+
+            shot.hitResolver.ProcessGameObject(player.gameObject);
+
+            Assert.True(player.damageable.hp < hp);
+        }
+
+        [Fact]
+        public void PlayerPawnEnteringAnAnimatorStateGetsThatStatesPawnState()
+        {
+            PlayerPawnStateController controller = MakePlayer("Default", "NormalIdle", "SReceiveHit", "SGrab1");
+            Engine.Step();
+
+            controller.animator.Play("SReceiveHit");
+            Engine.Run(2);
+            Assert.IsType<ReceiveHitPawnState>(controller.currentState);
+            controller.animator.Play("SGrab1");
+            Engine.Run(2);
+            Assert.IsType<GrabPawnState>(controller.currentState);
+        }
+
         [Fact]
         public void PillarSegmentCrossesNeighbouringCellsFromStartToEnd()
         {
