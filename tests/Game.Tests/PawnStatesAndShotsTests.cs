@@ -85,6 +85,38 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void LaserHitsThePawnInItsBeamAndStopsAtTheEndOfItsLife()
+        {
+            Pawn player = MakePlayer("Default").pawn;
+            player.transform.position = new Vector3(3, 0, 5);
+            var prefabs = new GameObject("Prefabs");
+            prefabs.SetActive(false);
+            var beam = new GameObject("Beam", typeof(Laser));
+            beam.transform.parent = prefabs.transform;
+            beam.AddComponent<HitResolver>().hitProperties = new HitProperties { type = HitProperties.EHitType.Laser, hitDamage = EDamage.Medium };
+            var info = ScriptableObject.CreateInstance<LaserInfo>();
+            info.prefab = beam;
+            info.length = 20;
+            info.lifeTime = 1;
+            Engine.Step();
+
+            ShootPatternHelper.FireLaser(info, Vector3.zero, Vector3.forward, new GameObject("Turret").AddComponent<GameplayObjectOwner>());
+            Laser laser = Object.FindObjectOfType<Laser>();
+            float hp = player.damageable.hp;
+            Engine.Run(3);
+            Assert.Equal(hp, player.damageable.hp);
+            player.transform.position = new Vector3(0.4f, 0, 25);
+            Engine.Run(3);
+            Assert.Equal(hp, player.damageable.hp);
+            player.transform.position = new Vector3(0.4f, 0, 15);
+            Engine.Run(3);
+            Assert.True(player.damageable.hp < hp);
+
+            Engine.RunFor(1f);
+            Assert.False(laser.enabled);
+        }
+
+        [Fact]
         public void PlayerPawnEnteringAnAnimatorStateGetsThatStatesPawnState()
         {
             PlayerPawnStateController controller = MakePlayer("Default", "NormalIdle", "SReceiveHit", "SGrab1");
