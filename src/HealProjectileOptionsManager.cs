@@ -7,11 +7,6 @@ public class HealProjectileOptionsManager : UnitySingleton<HealProjectileOptions
 {
     readonly Dictionary<HealProjectileOption, int> shotCounts = new Dictionary<HealProjectileOption, int>();
 
-    public override bool IsDontDestroyOnLoad()
-    {
-        return false;
-    }
-
     /// <summary>
     /// Counts a shot for the option; true when this shot is the one to become a heal projectile.
     /// </summary>

@@ -12,11 +12,6 @@ public class PawnsCollisionManager : UnitySingleton<PawnsCollisionManager>
     float avoidBulletTimer;
     bool ignoring;
 
-    public override bool IsDontDestroyOnLoad()
-    {
-        return false;
-    }
-
     public void OnMCDodge(bool dodging) { mcDodging = dodging; Refresh(); }
     public void OnNPCTeleport(bool teleporting) { npcTeleporting = teleporting; Refresh(); }
     public void OnNPCInvisible(bool invisible) { npcInvisible = invisible; Refresh(); }
