@@ -147,6 +147,26 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void PillarsOpenOnFreeCellsOfASegmentAndFreeThemWhenPooledBack()
+        {
+            GridManager arena = new GameObject("Arena").AddComponent<GridManager>();
+            var prefabs = new GameObject("Prefabs");
+            prefabs.SetActive(false);
+            var prefab = new GameObject("Pillar", typeof(HexagonPillar));
+            prefab.transform.parent = prefabs.transform;
+            Vector3 start = arena.Grid.GridToWorldPosition(new CellPosition(0, 2));
+            Vector3 end = arena.Grid.GridToWorldPosition(new CellPosition(5, 2));
+
+            Assert.True(HexagonPillar.OpenSegment(prefab, start, end));
+            HexagonPillar[] pillars = Object.FindObjectsOfType<HexagonPillar>();
+            Assert.Equal(6, pillars.Length);
+            Assert.False(HexagonPillar.OpenPillar(prefab, start));
+            pillars[0].Desactivate();
+            Assert.True(HexagonPillar.OpenPillar(prefab, pillars[0].transform.position));
+            Assert.Equal(6, Object.FindObjectsOfType<HexagonPillar>().Length);
+        }
+
+        [Fact]
         public void PillarSegmentCrossesNeighbouringCellsFromStartToEnd()
         {
             var grid = new HexaGrid<NORRELIACell>();
