@@ -68,6 +68,31 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void EveryThirdShotOfAHealOptionIsAHealProjectile()
+        {
+            MakePlayer("Default");
+            UnitySingleton<GameManager>.Instance.gameState = GameState.Arena;
+            new GameObject("Projectiles").AddComponent<ActiveProjectilesManager>();
+            var heal = ScriptableObject.CreateInstance<HealProjectileOption>();
+            heal.healProjectilePrefab = MakeBullet();
+            heal.healProjectilePrefab.name = "Heal";
+            heal.shotsPerHealProjectile = 3;
+            var shot = ScriptableObject.CreateInstance<ProjectileInfo>();
+            shot.prefab = MakeBullet();
+            shot.lifeTime = 5;
+            shot.healProjectileOptions = new[] { heal };
+            shot.properties = new ShootablePropertyInfo[0];
+            var turret = new GameObject("Turret").AddComponent<GameplayObjectOwner>();
+
+            for (int i = 0; i < 7; i++)
+                ShootPatternHelper.FireProjectile(shot, Vector3.zero, Vector3.forward, turret, 0);
+
+            Projectile[] fired = Object.FindObjectsOfType<Projectile>();
+            Assert.Equal(2, System.Array.FindAll(fired, p => p.replacedByHealOption && p.name == "Heal").Length);
+            Assert.Equal(5, System.Array.FindAll(fired, p => !p.replacedByHealOption && p.name == "Bullet").Length);
+        }
+
+        [Fact]
         public void ProjectileHitLowersThePawnsHP()
         {
             Pawn player = MakePlayer("Default").pawn;
