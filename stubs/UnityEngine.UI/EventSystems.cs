@@ -30,19 +30,10 @@ namespace UnityEngine.EventSystems
         public bool IsDestroyed() => this == null;
     }
 
-    public abstract class AbstractEventData
-    {
-        protected bool m_Used;
-        public virtual bool used => m_Used;
-        public virtual void Use() { m_Used = true; }
-        public virtual void Reset() { m_Used = false; }
-    }
-
-    public class BaseEventData : AbstractEventData
+    public class BaseEventData
     {
         readonly EventSystem m_EventSystem;
         public BaseEventData(EventSystem eventSystem) { m_EventSystem = eventSystem; }
-        public BaseInputModule currentInputModule => m_EventSystem != null ? m_EventSystem.currentInputModule : null;
         public GameObject selectedObject
         {
             get { return m_EventSystem != null ? m_EventSystem.currentSelectedGameObject : null; }
@@ -52,14 +43,12 @@ namespace UnityEngine.EventSystems
 
     public class AxisEventData : BaseEventData
     {
-        public Vector2 moveVector { get; set; }
-        public MoveDirection moveDir { get; set; }
-        public AxisEventData(EventSystem eventSystem) : base(eventSystem) { moveVector = Vector2.zero; moveDir = MoveDirection.None; }
+        public MoveDirection moveDir { get; set; } = MoveDirection.None;
+        public AxisEventData(EventSystem eventSystem) : base(eventSystem) { }
     }
 
     public class PointerEventData : BaseEventData
     {
-        public Vector2 position { get; set; }
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
     }
 
@@ -247,17 +236,13 @@ namespace UnityEngine.EventSystems
         protected virtual AxisEventData GetAxisEventData(float x, float y, float moveDeadZone)
         {
             if (m_AxisEventData == null) m_AxisEventData = new AxisEventData(eventSystem);
-            m_AxisEventData.Reset();
-            m_AxisEventData.moveVector = new Vector2(x, y);
             m_AxisEventData.moveDir = DetermineMoveDirection(x, y, moveDeadZone);
             return m_AxisEventData;
         }
 
         protected virtual BaseEventData GetBaseEventData()
         {
-            if (m_BaseEventData == null) m_BaseEventData = new BaseEventData(eventSystem);
-            m_BaseEventData.Reset();
-            return m_BaseEventData;
+            return m_BaseEventData ?? (m_BaseEventData = new BaseEventData(eventSystem));
         }
     }
 
