@@ -108,20 +108,10 @@ namespace UnityEngine.EventSystems
     public class EventSystem : UIBehaviour
     {
         static readonly List<EventSystem> systems = new List<EventSystem>();
-        static EventSystem()
-        {
-            Engine.ResetHooks += () => systems.Clear();
-        }
+        static EventSystem() { Engine.ResetHooks += () => systems.Clear(); }
 
-        public static EventSystem current
-        {
-            get { return systems.Count > 0 ? systems[0] : null; }
-            set
-            {
-                int i = systems.IndexOf(value);
-                if (i > 0) { systems.RemoveAt(i); systems.Insert(0, value); }
-            }
-        }
+        /// <summary>The first enabled event system.</summary>
+        public static EventSystem current => systems.Count > 0 ? systems[0] : null;
 
         [SerializeField] GameObject m_FirstSelected;
         [SerializeField] bool m_sendNavigationEvents = true;
@@ -251,8 +241,7 @@ namespace UnityEngine.EventSystems
     {
         protected void ClearSelection()
         {
-            var data = GetBaseEventData();
-            eventSystem?.SetSelectedGameObject(null, data);
+            eventSystem?.SetSelectedGameObject(null, GetBaseEventData());
         }
     }
 }

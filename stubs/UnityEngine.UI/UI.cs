@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.UI: graphics (colour, sprite, text kept, nothing drawn), selectables with navigation, button, toggle, slider, scroll and layout settings.
+// Stand-in for UnityEngine.UI: graphics (colour, material, sprite and text kept; nothing drawn), selectables with navigation, button, toggle, slider, scrollbar and layout settings.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
