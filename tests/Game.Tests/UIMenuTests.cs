@@ -201,5 +201,34 @@ namespace Game.Tests
             Assert.True(last.show);
             Assert.Equal("", string.Join("\n", Log));
         }
+
+        [Fact]
+        public void BackKeyReturnsToThePreviousMenuAndItsSelectionUnlessTheMenuIsUnbackable()
+        {
+            new GameObject("EventSystem", typeof(EventSystem), typeof(TGBInputModule), typeof(GUIInputModuleActionAdapter));
+            var main = Menu("MainMenu", out var newGame);
+            var options = new GameObject("Options").AddComponent<Button>();
+            options.transform.SetParent(main.transform);
+            options.transform.position = Vector3.down * 50f;
+            var sub = Menu("OptionsMenu", out var firstOption);
+            main.Open();
+            Engine.Run(2);
+            Press(InControl.Key.DownArrow);
+            Assert.Same(options.gameObject, EventSystem.current.currentSelectedGameObject);
+            main.CloseAndOpen(sub);
+            Engine.Run(3);
+            Assert.Same(sub, UIMenuGroup._currentGroup);
+
+            sub._unbackable = true;
+            Press(InControl.Key.Backspace);
+            Assert.Equal(UIMenuGroup.MenuState.Open, sub.CurrentMenuState);
+
+            sub._unbackable = false;
+            Press(InControl.Key.Backspace);
+            Engine.Run(2);
+            Assert.False(sub.gameObject.activeSelf);
+            Assert.Equal(UIMenuGroup.MenuState.Open, main.CurrentMenuState);
+            Assert.Same(options.gameObject, EventSystem.current.currentSelectedGameObject);
+        }
     }
 }
