@@ -230,5 +230,51 @@ namespace Game.Tests
             Assert.Equal(UIMenuGroup.MenuState.Open, main.CurrentMenuState);
             Assert.Same(options.gameObject, EventSystem.current.currentSelectedGameObject);
         }
+
+        static UIMenuInputElement InputElement(GameObject option)
+        {
+            var element = option.AddComponent<UIMenuInputElement>();
+            element.buttonImage = Part<Image>(option);
+            element.text = Part<Text>(option);
+            return element;
+        }
+
+        [Fact]
+        public void PopupRunsItsOkCallbackOnSubmitButNotOnBack()
+        {
+            new GameObject("EventSystem", typeof(EventSystem), typeof(TGBInputModule), typeof(GUIInputModuleActionAdapter));
+            var main = Menu("MainMenu", out var quit);
+            var go = new GameObject("PopUp");
+            go.SetActive(false);
+            var group = go.AddComponent<UIAutoMenuGroup>();
+            var popup = go.AddComponent<UIPopup>();
+            group._firstSelectable = popup;
+            popup._titleText = Part<Text>(go);
+            popup._messageText = Part<Text>(go);
+            popup._option1 = Part<RectTransform>(go).gameObject;
+            popup._option2 = Part<RectTransform>(go).gameObject;
+            popup._okInput = InputElement(popup._option1);
+            popup._cancelInput = InputElement(popup._option2);
+            UnitySingleton<UIPopupManager>.Instance._popUp = popup;
+            int confirmed = 0;
+            main.Open();
+            Engine.Run(2);
+
+            UnitySingleton<UIPopupManager>.Instance.OpenPopup("UI_MAINMENU", "PU_QUIT_DESC", "PU_OK", () => confirmed++, "PU_CANCEL", null);
+            Engine.Run(2);
+            Assert.Same(popup.gameObject, EventSystem.current.currentSelectedGameObject);
+            Press(InControl.Key.Backspace);
+            Engine.Run(2);
+            Assert.Equal(0, confirmed);
+            Assert.Same(main, UIMenuGroup._currentGroup);
+
+            UnitySingleton<UIPopupManager>.Instance.OpenPopup("UI_MAINMENU", "PU_QUIT_DESC", "PU_OK", () => confirmed++, "PU_CANCEL", null);
+            Engine.Run(2);
+            Press(InControl.Key.Return);
+            Engine.Run(2);
+            Assert.Equal(1, confirmed);
+            Assert.False(go.activeSelf);
+            Assert.Same(quit.gameObject, EventSystem.current.currentSelectedGameObject);
+        }
     }
 }
