@@ -8,7 +8,8 @@ namespace Game.Tests
 {
     public class UIMenuTests : World
     {
-        static GameObject EventSystemObject() => new GameObject("EventSystem", typeof(EventSystem));
+        // The event system with the game's input module, as the menu scenes hold it.
+        static GameObject EventSystemObject() => new GameObject("EventSystem", typeof(EventSystem), typeof(TGBInputModule), typeof(GUIInputModuleActionAdapter));
 
         // Presses a key for a frame, as a player would; the input module turns it into the menu's events.
         static void Press(InControl.Key key)
@@ -19,7 +20,7 @@ namespace Game.Tests
             Engine.Run(1);
         }
 
-        static SelectionCounter Counter(string name, Vector3 position, bool loop, params string[] values)
+        static SelectionCounter Counter(string name, Vector3 position, bool loop, string[] values, System.Type settingsHandler = null)
         {
             var go = new GameObject(name);
             go.SetActive(false);
@@ -31,34 +32,29 @@ namespace Game.Tests
             counter._leftArrow = counter._rightArrow = arrow;
             counter.OnIndexChanged = new SelectionCounter.SelectionCounterIndex();
             counter.OnLabelChanged = new SelectionCounter.SelectionCounterLabel();
+            if (settingsHandler != null) go.AddComponent(settingsHandler);
             go.SetActive(true);
             return counter;
-        }
-
-        static void Move(MoveDirection dir)
-        {
-            var data = new AxisEventData(EventSystem.current) { moveDir = dir };
-            ExecuteEvents.Execute(EventSystem.current.currentSelectedGameObject, data, ExecuteEvents.moveHandler);
         }
 
         [Fact]
         public void SelectionCounterPicksValuesSidewaysAndNavigatesUpAndDown()
         {
             EventSystemObject();
-            var quality = Counter("Quality", Vector3.zero, true, "Low", "Medium", "High");
-            var vsync = Counter("VSync", new Vector3(0f, -50f, 0f), false, "Off", "On");
+            var quality = Counter("Quality", Vector3.zero, true, new[] { "Low", "Medium", "High" });
+            var vsync = Counter("VSync", new Vector3(0f, -50f, 0f), false, new[] { "Off", "On" });
             var labels = new List<string>();
             quality.OnLabelChanged.AddListener(labels.Add);
             EventSystem.current.SetSelectedGameObject(quality.gameObject);
 
-            Move(MoveDirection.Left);
-            Move(MoveDirection.Right);
+            Press(InControl.Key.LeftArrow);
+            Press(InControl.Key.RightArrow);
             Assert.Equal(new[] { "High", "Low" }, labels);
 
-            Move(MoveDirection.Down);
+            Press(InControl.Key.DownArrow);
             Assert.Same(vsync.gameObject, EventSystem.current.currentSelectedGameObject);
-            Move(MoveDirection.Right);
-            Move(MoveDirection.Right);
+            Press(InControl.Key.RightArrow);
+            Press(InControl.Key.RightArrow);
             Assert.Equal("On", vsync.CurrentLabel);
         }
 
@@ -106,7 +102,7 @@ namespace Game.Tests
         [Fact]
         public void MenuOpensAndItsButtonOpensTheNextMenuOnSubmit()
         {
-            var events = new GameObject("EventSystem", typeof(EventSystem), typeof(TGBInputModule), typeof(GUIInputModuleActionAdapter));
+            EventSystemObject();
             var main = Menu("MainMenu", out var newGame);
             var difficulty = Menu("DifficultyMenu", out var normal);
             newGame.onClick.AddListener(() => main.CloseAndOpen(difficulty));
@@ -122,27 +118,18 @@ namespace Game.Tests
 
             Assert.False(main.gameObject.activeSelf);
             Assert.Equal(UIMenuGroup.MenuState.Open, difficulty.CurrentMenuState);
-            Assert.Same(difficulty.LastGroup, main);
+            Assert.Same(main, difficulty.LastGroup);
             Assert.Same(normal.gameObject, EventSystem.current.currentSelectedGameObject);
         }
 
         [Fact]
         public void TimeSelectionWidgetChangesTheHudTimeSetting()
         {
-            new GameObject("EventSystem", typeof(EventSystem), typeof(TGBInputModule), typeof(GUIInputModuleActionAdapter));
-            var go = new GameObject("TimeSelection");
-            go.SetActive(false);
-            var counter = go.AddComponent<SelectionCounter>();
-            counter._values = new[] { "UI_NO", "UI_WALKTHROUGH", "UI_SESSION" };
-            counter._leftArrow = counter._rightArrow = new GameObject("Arrow").AddComponent<Text>();
-            counter.OnIndexChanged = new SelectionCounter.SelectionCounterIndex();
-            counter.OnLabelChanged = new SelectionCounter.SelectionCounterLabel();
-            go.AddComponent<TimeSelection>();
+            EventSystemObject();
             var graphics = SettingsManager.Instance.Data._graphicsSettings;
             graphics.DisplayTime = SettingsManager.GraphicDuelsSettings.TimeMode.No;
-            go.SetActive(true);
-            EventSystem.current.SetSelectedGameObject(go);
-            Engine.Run(1);
+            var time = Counter("TimeSelection", Vector3.zero, false, new[] { "UI_NO", "UI_WALKTHROUGH", "UI_SESSION" }, typeof(TimeSelection));
+            EventSystem.current.SetSelectedGameObject(time.gameObject);
 
             Press(InControl.Key.RightArrow);
             Assert.Equal(SettingsManager.GraphicDuelsSettings.TimeMode.Walkthrough, graphics.DisplayTime);
@@ -162,7 +149,7 @@ namespace Game.Tests
         [Fact]
         public void DebugMenuOpensOnItsFirstCommandAndWrapsUpToTheLastRow()
         {
-            var events = new GameObject("EventSystem", typeof(EventSystem), typeof(TGBInputModule), typeof(GUIInputModuleActionAdapter));
+            var events = EventSystemObject();
             var dpad = events.AddComponent<DebugDPadMapInput>();
             dpad.enabled = false;
             var assets = new GameObject("Assets");
@@ -205,7 +192,7 @@ namespace Game.Tests
         [Fact]
         public void BackKeyReturnsToThePreviousMenuAndItsSelectionUnlessTheMenuIsUnbackable()
         {
-            new GameObject("EventSystem", typeof(EventSystem), typeof(TGBInputModule), typeof(GUIInputModuleActionAdapter));
+            EventSystemObject();
             var main = Menu("MainMenu", out var newGame);
             var options = new GameObject("Options").AddComponent<Button>();
             options.transform.SetParent(main.transform);
@@ -242,7 +229,7 @@ namespace Game.Tests
         [Fact]
         public void PopupRunsItsOkCallbackOnSubmitButNotOnBack()
         {
-            new GameObject("EventSystem", typeof(EventSystem), typeof(TGBInputModule), typeof(GUIInputModuleActionAdapter));
+            EventSystemObject();
             var main = Menu("MainMenu", out var quit);
             var go = new GameObject("PopUp");
             go.SetActive(false);
