@@ -263,5 +263,24 @@ namespace Game.Tests
             Assert.False(go.activeSelf);
             Assert.Same(quit.gameObject, EventSystem.current.currentSelectedGameObject);
         }
+
+        [Fact]
+        public void BossGaugeDropsAtOnceAndItsSecondBarTrailsDown()
+        {
+            var go = new GameObject("BossHealthGauge");
+            go.SetActive(false);
+            var gauge = go.AddComponent<DoubleGauge>();
+            gauge.main = Part<Image>(go);
+            gauge.second = Part<Image>(go);
+            go.SetActive(true);
+            Engine.Run(1);
+
+            gauge.AnimateGauge(0.4f, 1f);
+            Assert.Equal(0.4f, gauge.main.rectTransform.localScale.x);
+            Engine.Run(6);
+            Assert.InRange(gauge.second.rectTransform.localScale.x, 0.41f, 0.99f);
+            Engine.RunFor(1f);
+            Assert.Equal(0.4f, gauge.second.rectTransform.localScale.x);
+        }
     }
 }
