@@ -165,12 +165,6 @@ namespace UnityEngine.EventSystems
             base.OnDisable();
         }
 
-        protected override void Start()
-        {
-            base.Start();
-            if (m_CurrentSelected == null && m_FirstSelected != null) SetSelectedGameObject(m_FirstSelected);
-        }
-
         void ChangeEventModule(BaseInputModule module)
         {
             if (m_CurrentInputModule == module) return;
