@@ -174,6 +174,7 @@ namespace BehaviorDesigner.Runtime
     public class BehaviorManager : MonoBehaviour
     {
         internal static BehaviorManager current;
+        static BehaviorManager() { Engine.ResetHooks += () => current = null; }
         readonly List<BehaviorTree> trees = new List<BehaviorTree>();
 
         public static BehaviorManager instance

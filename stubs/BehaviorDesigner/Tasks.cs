@@ -87,3 +87,30 @@ namespace BehaviorDesigner.Runtime.Tasks
         public override void OnEnd() { childStatus = TaskStatus.Inactive; }
     }
 }
+
+namespace BehaviorDesigner.Runtime.Tasks
+{
+    /// <summary>The package's own composites that tree assets are made of: runs children in order until one fails.</summary>
+    public class Sequence : Composite
+    {
+        int index;
+        TaskStatus last;
+        public override int CurrentChildIndex() => index;
+        public override bool CanExecute() => index < children.Count && last != TaskStatus.Failure;
+        public override void OnChildExecuted(TaskStatus s) { index++; last = s; }
+        public override void OnConditionalAbort(int i) { index = i; last = TaskStatus.Inactive; }
+        public override void OnStart() { index = 0; last = TaskStatus.Inactive; }
+    }
+
+    /// <summary>Runs children in order until one succeeds.</summary>
+    public class Selector : Composite
+    {
+        int index;
+        TaskStatus last;
+        public override int CurrentChildIndex() => index;
+        public override bool CanExecute() => index < children.Count && last != TaskStatus.Success;
+        public override void OnChildExecuted(TaskStatus s) { index++; last = s; }
+        public override void OnConditionalAbort(int i) { index = i; last = TaskStatus.Inactive; }
+        public override void OnStart() { index = 0; last = TaskStatus.Inactive; }
+    }
+}

@@ -73,7 +73,7 @@ namespace UnityEngine
         }
 
         public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
-        public static Object[] FindObjectsOfType(Type type) => Engine.FindAll(type).ToArray();
+        public static Object[] FindObjectsOfType(Type type) { var all = Engine.FindAll(type).ToArray(); var a = (Object[])Array.CreateInstance(type, all.Length); all.CopyTo(a, 0); return a; }
         public static T[] FindObjectsOfType<T>() where T : Object => Engine.FindAll(typeof(T)).Cast<T>().ToArray();
 
         public static Object Instantiate(Object original) => Engine.Clone(original, null, false, null, null);

@@ -1,17 +1,92 @@
+using System.Collections.Generic;
 using BehaviorDesigner.Runtime;
+using BehaviorDesigner.Runtime.Tasks;
 using UnityEngine;
+using UnityEngine.AI;
 using Xunit;
 
 namespace Game.Tests
 {
     public class BossAITests : World
     {
-        static DPatternWeight Weighted(int weight, BehaviorDesigner.Runtime.Tasks.Task child)
+        static DPatternWeight Weighted(int weight, Task child)
         {
             var d = new DPatternWeight();
             d.SetWeight(weight);
             d.children.Add(child);
             return d;
+        }
+
+        /// <summary>A pawn as the arena scene holds it: the pawn, its controllers and a model child with the animator.</summary>
+        static GameObject Pawn<TPawn, TController, TStates>(string name, string tag)
+            where TPawn : Pawn where TController : PawnController where TStates : PawnStateController
+        {
+            var go = new GameObject(name) { tag = tag };
+            go.SetActive(false);
+            go.AddComponent<CharacterController>();
+            go.AddComponent<NavMeshAgent>();
+            go.AddComponent<TStates>();
+            var pawn = go.AddComponent<TPawn>();
+            pawn.pawnName = name;
+            go.AddComponent<TController>();
+            if (go.GetComponent<Damageable>() == null) go.AddComponent<PawnDamageable>();
+            var model = Child<Animator>(go, "Model").gameObject;
+            pawn.model = model;
+            model.AddComponent<PawnAnimEventHandler>();
+            model.AddComponent<PawnRootMotionController>();
+            return go;
+        }
+
+        static T Child<T>(GameObject parent, string name) where T : Component
+        {
+            var child = new GameObject(name);
+            child.transform.SetParent(parent.transform, false);
+            return child.AddComponent<T>();
+        }
+
+        [Fact]
+        public void BossStartsAnAttackPatternOfItsPhase()
+        {
+            var player = Pawn<PlayerPawn, PlayerPawnController, PlayerPawnStateController>("MC", NORRELIAStrings.tagPlayer);
+            player.transform.position = new Vector3(0, 0, 3);
+            var boss = Pawn<AIPawn, NPCLawPawnController, NPCLawPawnStateController>("Law", NORRELIAStrings.tagBoss);
+            Child<HeadLookController>(boss, "LeftHandLookController");
+            Child<VFXWeaponCharge>(boss, "VFX_Law_WeaponCharge_Gun");
+            Child<VFXWeaponCharge>(boss, "VFX_Law_WeaponCharge_Stick");
+            Child<VFXLawStick>(boss, "VFX_Law_Stick");
+            Child<GuardianRenderer>(boss, "Renderer");
+            foreach (var charge in boss.GetComponentsInChildren<VFXWeaponCharge>(true))
+            {
+                charge.innerGlowParticles = Child<ParticleSystem>(charge.gameObject, "Inner");
+                charge.outerGlowParticles = Child<ParticleSystem>(charge.gameObject, "Outer");
+                charge.collapsingParticles = Child<ParticleSystem>(charge.gameObject, "Collapsing");
+            }
+
+            var phase = new LawPhase { attackPatternsWeight = new List<PatternWeight> { new PatternWeight((int)LawPhase.ELawAttackPattern.ComboPatternEasy1, 10) } };
+            var container = ScriptableObject.CreateInstance<BossPhaseLawContainer>();
+            container._normalBossPhase = phase;
+            container._closeModeBossPhase = phase;
+            var phases = ScriptableObject.CreateInstance<BossFightPhases>();
+            phases.phases = new List<BossFightPhase> { new BossFightPhase(container) };
+            new GameObject("Fight").AddComponent<SetBossFightPhases>().bossFightPhases = phases;
+
+            var tree = boss.AddComponent<BehaviorTree>();
+            tree.RestartWhenComplete = true;
+            var pattern = new SharedString { Name = "attackPattern" };
+            tree.RootTask = new Sequence { children = {
+                new ACheckBossFightPhase(),
+                new OPhaseChooseAttackPattern { currentAttackPattern = pattern, children = {
+                    new CPhaseCanAttack(),
+                    new OAttackPatternSelectTask { attackPatternName = pattern, children = { new AExecuteAttackPattern { attackPatternName = pattern } } } } } } };
+            player.SetActive(true);
+            boss.SetActive(true);
+            var controller = boss.GetComponent<NPCLawPawnController>();
+            foreach (var p in new[] { "ComboPatternEasy1\",\"type\":0", "DefenseBullet1\",\"type\":1" })
+                controller.behaviorPatternsDict[p.Substring(0, p.IndexOf('"'))] = new AIBehaviorPattern("{\"name\":\"" + p + ",\"minD\":0,\"maxD\":50,\"possibilities\":[\"{\\\"umoves\\\":[{\\\"mt\\\":0,\\\"mn\\\":\\\"BasicIdle\\\"}]}\"]}");
+
+            Assert.True(Engine.RunUntil(() => controller.currentPlayedPattern != null, 120), string.Join("\n", Log));
+            Assert.Same(phase, controller.currentPhase);
+            Assert.Equal("ComboPatternEasy1", controller.currentPlayedPattern.patternName);
         }
 
         [Fact]
