@@ -44,8 +44,8 @@ namespace Game.Tests
             return child.AddComponent<T>();
         }
 
-        [Fact]
-        public void BossStartsAnAttackPatternOfItsPhase()
+        /// <summary>The arena as its scene holds it: the player, Law with its phase and the tree given by the test, then activated.</summary>
+        NPCLawPawnController Arena(LawPhase phase, Task root)
         {
             var player = Pawn<PlayerPawn, PlayerPawnController, PlayerPawnStateController>("MC", NORRELIAStrings.tagPlayer);
             player.transform.position = new Vector3(0, 0, 3);
@@ -62,7 +62,6 @@ namespace Game.Tests
                 charge.collapsingParticles = Child<ParticleSystem>(charge.gameObject, "Collapsing");
             }
 
-            var phase = new LawPhase { attackPatternsWeight = new List<PatternWeight> { new PatternWeight((int)LawPhase.ELawAttackPattern.ComboPatternEasy1, 10) } };
             var container = ScriptableObject.CreateInstance<BossPhaseLawContainer>();
             container._normalBossPhase = phase;
             container._closeModeBossPhase = phase;
@@ -72,21 +71,54 @@ namespace Game.Tests
 
             var tree = boss.AddComponent<BehaviorTree>();
             tree.RestartWhenComplete = true;
-            var pattern = new SharedString { Name = "attackPattern" };
-            tree.RootTask = new Sequence { children = {
-                new ACheckBossFightPhase(),
-                new OPhaseChooseAttackPattern { currentAttackPattern = pattern, children = {
-                    new CPhaseCanAttack(),
-                    new OAttackPatternSelectTask { attackPatternName = pattern, children = { new AExecuteAttackPattern { attackPatternName = pattern } } } } } } };
+            tree.RootTask = root;
             player.SetActive(true);
             boss.SetActive(true);
             var controller = boss.GetComponent<NPCLawPawnController>();
             foreach (var p in new[] { "ComboPatternEasy1\",\"type\":0", "DefenseBullet1\",\"type\":1" })
                 controller.behaviorPatternsDict[p.Substring(0, p.IndexOf('"'))] = new AIBehaviorPattern("{\"name\":\"" + p + ",\"minD\":0,\"maxD\":50,\"possibilities\":[\"{\\\"umoves\\\":[{\\\"mt\\\":0,\\\"mn\\\":\\\"BasicIdle\\\"}]}\"]}");
+            return controller;
+        }
+
+        static LawPhase ComboPhase() => new LawPhase { attackPatternsWeight = new List<PatternWeight> { new PatternWeight((int)LawPhase.ELawAttackPattern.ComboPatternEasy1, 10) } };
+
+        /// <summary>The fight branch: the phase check, then the phase choosing an attack pattern behind its can-attack condition.</summary>
+        static Sequence Fight()
+        {
+            var pattern = new SharedString { Name = "attackPattern" };
+            return new Sequence { children = {
+                new ACheckBossFightPhase(),
+                new OPhaseChooseAttackPattern { currentAttackPattern = pattern, children = {
+                    new CPhaseCanAttack(),
+                    new OAttackPatternSelectTask { attackPatternName = pattern, children = { new AExecuteAttackPattern { attackPatternName = pattern } } } } } } };
+        }
+
+        [Fact]
+        public void BossStartsAnAttackPatternOfItsPhase()
+        {
+            var phase = ComboPhase();
+            var controller = Arena(phase, Fight());
 
             Assert.True(Engine.RunUntil(() => controller.currentPlayedPattern != null, 120), string.Join("\n", Log));
             Assert.Same(phase, controller.currentPhase);
             Assert.Equal("ComboPatternEasy1", controller.currentPlayedPattern.patternName);
+        }
+
+        [Fact]
+        public void HitOnTheBossInterruptsItsAttackPatternAndPlaysTheHit()
+        {
+            var hit = new SharedObject { Name = "hit" };
+            var root = new Selector { children = {
+                new Sequence { abortType = AbortType.LowerPriority, children = { new CIsHit { hitInfoRef = hit }, new APlayHit { hitInfo = hit } } },
+                Fight() } };
+            var controller = Arena(ComboPhase(), root);
+            Assert.True(Engine.RunUntil(() => controller.currentPlayedPattern != null, 120));
+
+            GameEventManager.Hit(new HitResolution { targetGo = controller.gameObject });
+            Engine.Step();
+
+            Assert.Null(controller.currentPlayedPattern);
+            Assert.True(controller.pawn.animator.IsTriggerSet("ReceiveHit"), string.Join("\n", Log));
         }
 
         [Fact]
