@@ -86,10 +86,7 @@ namespace BehaviorDesigner.Runtime.Tasks
         public override void OnStart() { childStatus = TaskStatus.Inactive; }
         public override void OnEnd() { childStatus = TaskStatus.Inactive; }
     }
-}
 
-namespace BehaviorDesigner.Runtime.Tasks
-{
     /// <summary>The package's own composites that tree assets are made of: runs children in order until one fails.</summary>
     public class Sequence : Composite
     {
