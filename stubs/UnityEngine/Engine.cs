@@ -38,7 +38,11 @@ namespace UnityEngine
         /// <summary>Starts a fresh world: no objects, time at zero, no scene loaded.</summary>
         public static void Reset(string persistentDataPath = null)
         {
-            foreach (var g in objects.ToArray()) if (!g.destroyed) g.destroyed = true;
+            // The old world ends as at the player's quit: OnDisable/OnDestroy run (the game's objects leave the static
+            // events they joined), then everything left, components too, compares equal to null.
+            foreach (var g in objects.ToArray())
+                if (!g.destroyed && g.transform.parent == null) { try { DestroyGameObject(g); } catch (Exception) { } }
+            foreach (var g in objects.ToArray()) { g.destroyed = true; foreach (var c in g.components) c.destroyed = true; }
             objects = new List<GameObject>();
             behaviours = new List<Behaviour>();
             coroutines = new List<Coroutine>();

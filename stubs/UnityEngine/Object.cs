@@ -73,7 +73,15 @@ namespace UnityEngine
         }
 
         public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
-        public static Object[] FindObjectsOfType(Type type) => Engine.FindAll(type).ToArray();
+        // The array is of the asked type, as Unity's, so callers may cast it (FindObjectsOfType(typeof(T)) as T[]).
+        public static Object[] FindObjectsOfType(Type type)
+        {
+            Object[] found = Engine.FindAll(type).ToArray();
+            if (!typeof(Object).IsAssignableFrom(type)) return found;
+            var typed = (Object[])Array.CreateInstance(type, found.Length);
+            Array.Copy(found, typed, found.Length);
+            return typed;
+        }
         public static T[] FindObjectsOfType<T>() where T : Object => Engine.FindAll(typeof(T)).Cast<T>().ToArray();
 
         public static Object Instantiate(Object original) => Engine.Clone(original, null, false, null, null);

@@ -29,6 +29,57 @@ namespace Game.Tests
             return item;
         }
 
+        static GameObject Child(GameObject parent, string name)
+        {
+            var g = new GameObject(name);
+            g.transform.SetParent(parent.transform);
+            return g;
+        }
+
+        [Fact]
+        public void IntroCutscenePlaysItsEventsInOrderAndItsEndLeadsTheGameToTheNextState()
+        {
+            new GameObject("HashManager").AddComponent<HashManager>();
+            var gm = UnitySingleton<GameManager>.Instance;
+            var door = new GameObject("Door");
+            door.AddComponent<SetActiveExternalObjectReceiver>().stringReference = "intro-door";
+            var intro = new GameObject("GameIntro");
+            intro.SetActive(false);
+            intro.AddComponent<GameStateHandler>().activeGameState = GameState.GameIntro;
+            var director = Child(intro, "Director");
+            var cutscene = director.AddComponent<Cutscene>();
+            cutscene.Duration = 4f;
+            var group = Child(director, "Global");
+            group.AddComponent<DirectorGroup>();
+            var track = Child(group, "Track");
+            track.AddComponent<TimelineTrack>();
+            foreach (var (time, on) in new[] { (2f, true), (1f, false) })
+            {
+                var e = Child(track, "Door").AddComponent<SetActiveExternalObjectEvent>();
+                e.Firetime = time; e.stringRef = "intro-door"; e.activate = on;
+            }
+            Child(intro, "Handler").AddComponent<CutsceneHandler>().Cutscene = cutscene;
+            var camera = Child(intro, "CutsceneCamera").AddComponent<Animator>();
+            camera.AddState("Shot").length = 3f;
+            camera.AddState("Last", ScriptableObject.CreateInstance<CutsceneLastAnimStateSMB>()).length = 5f;
+            camera.AddTransition("Shot", "Last");
+            new GameObject("Path").AddComponent<GameStateHandler>().activeGameState = GameState.Path;
+            intro.SetActive(true);
+            float start = -1f;
+            GameEventManager.OnCutsceneStart += () => start = Time.time;
+            Engine.Run(2);
+
+            GameEventManager.RequestChangeGameState(GameState.GameIntro);
+            Assert.True(Engine.RunUntil(() => start >= 0f, 300));
+            Assert.True(Engine.RunUntil(() => !door.activeSelf, 300));
+            Assert.InRange(Time.time - start, 0.99f, 1.05f);
+            Assert.True(Engine.RunUntil(() => door.activeSelf, 300));
+            Assert.InRange(Time.time - start, 1.99f, 2.05f);
+            Assert.Equal(GameState.GameIntro, gm.gameState);
+
+            Assert.True(Engine.RunUntil(() => gm.gameState == GameState.Path, 1000));
+        }
+
         [Fact]
         public void CutsceneFiresItsEventsInTimeOrder()
         {

@@ -1,4 +1,5 @@
 using HutongGames.PlayMaker;
+using HutongGames.PlayMaker.Actions;
 using UnityEngine;
 using Xunit;
 
@@ -6,6 +7,22 @@ namespace Game.Tests
 {
     public class FsmTests : World
     {
+        [Fact]
+        public void OnGameStateActionLeadsItsFsmOnWhenTheGameReachesTheState()
+        {
+            var gm = UnitySingleton<GameManager>.Instance;
+            new GameObject("Path").AddComponent<GameStateHandler>().activeGameState = GameState.Path;
+            var fsm = new GameObject("Level Logic").AddComponent<PlayMakerFSM>();
+            fsm.Fsm.AddState("Wait", new PMOnGameState { gameState = GameState.Path, sendEvent = new FsmEvent("InPath") }).On("InPath", "Open");
+            fsm.Fsm.AddState("Open");
+            Engine.Run(2);
+            Assert.Equal("Wait", fsm.Fsm.ActiveStateName);
+
+            GameEventManager.RequestChangeGameState(GameState.Path);
+            Assert.True(Engine.RunUntil(() => gm.gameState == GameState.Path, 300));
+            Assert.Equal("Open", fsm.Fsm.ActiveStateName);
+        }
+
         [Fact]
         public void NextFixedUpdateActionSendsItsEventOnlyAfterAFixedStep()
         {
