@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using CinemaDirector;
 using UnityEngine;
 using Xunit;
@@ -81,24 +82,38 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void CutsceneFiresItsEventsInTimeOrder()
+        public void PhaseChangeSequencePlaysOnlyTheVfxTrackOfItsIdUntilItsLastAnimEnds()
         {
-            var door = new GameObject("Door");
-            door.AddComponent<SetActiveExternalObjectReceiver>().stringReference = "cutscene-door";
-            var cutscene = NewCutscene(3f, out var track);
-            var open = AddItem<SetActiveExternalObjectEvent>(track, 2f);
-            open.stringRef = "cutscene-door"; open.activate = true;
-            var close = AddItem<SetActiveExternalObjectEvent>(track, 1f);
-            close.stringRef = "cutscene-door"; close.activate = false;
-            Engine.Step();
+            new GameObject("HashManager").AddComponent<HashManager>();
+            var vfx = new Dictionary<string, GameObject>();
+            var igs = new GameObject("PhaseChange IGS");
+            igs.SetActive(false);
+            igs.AddComponent<IGSCutsceneHandler>().sequenceType = GameSequenceType.PhaseChange;
+            var cutscene = Child(igs, "Cutscene").AddComponent<Cutscene>();
+            var group = Child(cutscene.gameObject, "VFX Specific IGS Tracks");
+            group.AddComponent<DirectorGroup>();
+            foreach (var id in new[] { "Wing1To1", "Wing1To2" })
+            {
+                var track = Child(group, id + " VFX");
+                track.AddComponent<TimelineTrack>();
+                var e = Child(track, "Hide").AddComponent<SetActiveExternalObjectEvent>();
+                e.Firetime = 0.5f; e.stringRef = "igs-" + id; e.activate = false;
+                vfx[id] = new GameObject(id);
+                vfx[id].AddComponent<SetActiveExternalObjectReceiver>().stringReference = "igs-" + id;
+            }
+            igs.SetActive(true);
+            Engine.Run(5);
+            Assert.False(cutscene.gameObject.activeSelf);
 
-            cutscene.Play();
-            Engine.RunFor(1.5f);
-            Assert.False(door.activeSelf);
+            GameEventManager.TriggerIGS(GameSequenceType.PhaseChange, (int)PhaseChangeSequenceId.Wing1To2, null);
             Engine.RunFor(1f);
-            Assert.True(door.activeSelf);
-            Engine.RunFor(1f);
+            Assert.Equal(CutsceneState.Playing, cutscene.State);
+            Assert.True(vfx["Wing1To1"].activeSelf);
+            Assert.False(vfx["Wing1To2"].activeSelf);
+
+            GameEventManager.IGSLastAnimEnd();
             Assert.Equal(CutsceneState.Inactive, cutscene.State);
+            Assert.False(cutscene.gameObject.activeSelf);
         }
 
         [Fact]
