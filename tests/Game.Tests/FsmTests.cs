@@ -24,6 +24,23 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void SaveStateActionKeepsWhatAGameResetPutsBack()
+        {
+            var gate = new GameObject("Gate");
+            gate.transform.position = new Vector3(1f, 0f, 0f);
+            var fsm = new GameObject("Level Logic").AddComponent<PlayMakerFSM>();
+            fsm.Fsm.AddState("Save", new PMSaveSate { target = gate, saveGameObject = true, saveTransform = true });
+            Engine.Run(2);
+            gate.transform.position = new Vector3(5f, 0f, 0f);
+            gate.SetActive(false);
+
+            GameEventManager.GameReset();
+
+            Assert.True(gate.activeSelf);
+            Assert.Equal(new Vector3(1f, 0f, 0f), gate.transform.position);
+        }
+
+        [Fact]
         public void NextFixedUpdateActionSendsItsEventOnlyAfterAFixedStep()
         {
             Time.fixedDeltaTime = 0.1f;
