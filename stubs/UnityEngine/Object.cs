@@ -73,11 +73,10 @@ namespace UnityEngine
         }
 
         public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
-        // The array is of the asked type, as Unity's, so callers may cast it (FindObjectsOfType(typeof(T)) as T[]).
+        // As in Unity, the array is of the asked type, so `as T[]` on it works.
         public static Object[] FindObjectsOfType(Type type)
         {
-            Object[] found = Engine.FindAll(type).ToArray();
-            if (!typeof(Object).IsAssignableFrom(type)) return found;
+            var found = Engine.FindAll(type).ToArray();
             var typed = (Object[])Array.CreateInstance(type, found.Length);
             Array.Copy(found, typed, found.Length);
             return typed;
