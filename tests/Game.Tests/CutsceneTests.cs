@@ -81,6 +81,43 @@ namespace Game.Tests
             Assert.True(Engine.RunUntil(() => gm.gameState == GameState.Path, 1000));
         }
 
+        static void PressReturn()
+        {
+            Input.SetKey(KeyCode.Return, true);
+            InControl.InputManager.SetKey(InControl.Key.Return, true);
+            Engine.Run(2);
+            Input.SetKey(KeyCode.Return, false);
+            InControl.InputManager.SetKey(InControl.Key.Return, false);
+            Engine.Run(1);
+        }
+
+        [Fact]
+        public void CutsceneSkipPromptShowsOnAKeyAndASecondPressSkipsToTheNextState()
+        {
+            new GameObject("HashManager").AddComponent<HashManager>();
+            var gm = UnitySingleton<GameManager>.Instance;
+            new GameObject("GameIntro").AddComponent<GameStateHandler>().activeGameState = GameState.GameIntro;
+            new GameObject("Path").AddComponent<GameStateHandler>().activeGameState = GameState.Path;
+            var gui = new GameObject("CutsceneGUI");
+            var view = new GameObject("Skip prompt");
+            gui.SetActive(false);
+            gui.AddComponent<CutsceneGUI>()._view = view;
+            gui.SetActive(true);
+            Engine.Run(2);
+            GameEventManager.RequestChangeGameState(GameState.GameIntro);
+            Assert.True(Engine.RunUntil(() => gm.gameState == GameState.GameIntro && gm.gameSubState == GameSubState.Normal, 600));
+            Assert.False(view.activeSelf);
+
+            PressReturn();
+            Assert.True(view.activeSelf);
+            Assert.Equal(GameState.GameIntro, gm.gameState);
+            Engine.RunFor(0.2f);
+
+            PressReturn();
+            Assert.False(view.activeSelf);
+            Assert.True(Engine.RunUntil(() => gm.gameState == GameState.Path, 600));
+        }
+
         [Fact]
         public void PhaseChangeSequencePlaysOnlyTheVfxTrackOfItsIdUntilItsLastAnimEnds()
         {
