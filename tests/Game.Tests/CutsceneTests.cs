@@ -154,6 +154,35 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void MeleeSequenceFiresOnlyTheEventsOfTheTrackNamedAfterTheActorsMeleeId()
+        {
+            new GameObject("HashManager").AddComponent<HashManager>();
+            var actor = new GameObject("Boss");
+            var animator = actor.AddComponent<Animator>();
+            animator.SetFloat("PMeleeId", (float)MeleeSequenceId.NemesisStance2);
+            var igs = new GameObject("Melee IGS");
+            igs.SetActive(false);
+            igs.AddComponent<IGSCutsceneHandler>().sequenceType = GameSequenceType.MeleeAttack;
+            var cutscene = Child(igs, "Cutscene").AddComponent<Cutscene>();
+            var group = Child(cutscene.gameObject, "Boss");
+            group.AddComponent<ActorTrackGroup>().Actor = actor.transform;
+            foreach (var (id, x) in new[] { ("NemesisStance2", 2f), ("NemesisStance1", 1f) })
+            {
+                var track = Child(group, id);
+                track.AddComponent<TimelineTrack>();
+                var e = Child(track, "Place").AddComponent<SetLocalTransformAnimStateEvent>();
+                e.Firetime = 0.1f; e.checkParamValue = true; e.Position = new Vector3(x, 0f, 0f);
+            }
+            igs.SetActive(true);
+            Engine.Run(5);
+
+            GameEventManager.TriggerIGS(GameSequenceType.MeleeAttack, (int)MeleeSequenceId.NemesisStance2, null);
+            Engine.RunFor(0.5f);
+
+            Assert.Equal(new Vector3(2f, 0f, 0f), actor.transform.position);
+        }
+
+        [Fact]
         public void FollowTransformActionMovesItsActorUntilItEnds()
         {
             var actor = new GameObject("Actor");
