@@ -146,6 +146,7 @@ namespace HutongGames.PlayMaker
                     pending = null;
                     if (next == null) break;
                     if (ActiveState != null) foreach (var a in ActiveState.Actions) a.Exit();
+                    pending = null;
                     ActiveState = next;
                     foreach (var a in next.Actions)
                     {
