@@ -38,7 +38,7 @@ namespace UnityEngine
         /// <summary>Starts a fresh world: no objects, time at zero, no scene loaded.</summary>
         public static void Reset(string persistentDataPath = null)
         {
-            foreach (var g in objects.ToArray()) if (!g.destroyed) g.destroyed = true;
+            foreach (var g in objects.ToArray()) { g.destroyed = true; foreach (var c in g.components) c.destroyed = true; }
             objects = new List<GameObject>();
             behaviours = new List<Behaviour>();
             coroutines = new List<Coroutine>();

@@ -1,0 +1,82 @@
+using InControl;
+using UnityEngine;
+using Xunit;
+using Action = InputControlManager.EBindableMCAction;
+
+namespace Game.Tests
+{
+    public class InputTests : World
+    {
+        [Fact]
+        public void PressedGamepadButtonReachesTheGameAction()
+        {
+            var pad = new XInputDevice();
+            InputManager.AttachDevice(pad);
+            var input = InputControlManager.Instance;
+            Engine.Step();
+            Assert.Equal(InputControlManager.EControlInputDeviceType.Gamepad, input.currentInputDeviceType);
+
+            pad.SetControl(InputControlType.Action3, true);
+            Engine.Step();
+            Assert.True(input.SwordWasPressed());
+            Engine.Step();
+            Assert.True(input.SwordIsPressed());
+            Assert.False(input.SwordWasPressed());
+            pad.SetControl(InputControlType.Action3, false);
+            Engine.Step();
+            Assert.True(input.SwordWasReleased());
+        }
+
+        static void Tap(Key key)
+        {
+            InputManager.SetKey(key, true);
+            Engine.Step();
+            InputManager.SetKey(key, false);
+            Engine.Step();
+        }
+
+        [Fact]
+        public void RemappedKeyIsSavedAndReadBackAfterARestart()
+        {
+            var input = InputControlManager.Instance;
+            var dodge = input.GetKeyboardMcAction(Action.Dodge);
+            dodge.ListenForBinding();
+            Engine.Step();
+            Tap(Key.G);
+            Assert.False(dodge.IsListeningForBinding);
+            Assert.Equal("G", input.GetKeyboardMcActionInputBindingDescription(dodge));
+
+            Engine.Reset(DataPath);
+            input = InputControlManager.Instance;
+            Assert.Equal("G", input.GetKeyboardMcActionInputBindingDescription(input.GetKeyboardMcAction(Action.Dodge)));
+            InputManager.SetKey(Key.G, true);
+            Engine.Step();
+            Assert.True(input.DodgeWasPressed());
+        }
+    
+        [Fact]
+        public void KeyTakenFromAnotherActionSwapsTheTwoBindings()
+        {
+            var input = InputControlManager.Instance;
+            var dodge = input.GetKeyboardMcAction(Action.Dodge);
+            var parry = input.GetKeyboardMcAction(Action.Parry);
+            dodge.ListenForBinding();
+            Engine.Step();
+            Tap(Key.F);
+            Assert.Equal("F", input.GetKeyboardMcActionInputBindingDescription(dodge));
+            Assert.Equal("Space", input.GetKeyboardMcActionInputBindingDescription(parry));
+        }
+
+        [Fact]
+        public void EscapeIsRefusedAndListeningGoesOn()
+        {
+            var input = InputControlManager.Instance;
+            var dodge = input.GetKeyboardMcAction(Action.Dodge);
+            dodge.ListenForBinding();
+            Engine.Step();
+            Tap(Key.Escape);
+            Assert.True(dodge.IsListeningForBinding);
+            Assert.Equal("Space", input.GetKeyboardMcActionInputBindingDescription(dodge));
+        }
+    }
+}
