@@ -1,0 +1,65 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class AudioTests : World
+    {
+        [Fact]
+        public void ArenaStartPostsTheLevelMusicAndItsMarkerNamesTheTitle()
+        {
+            var sound = SoundManager.Instance;
+            var music = new AkEventReference { name = "Play_Music_Arena", ID = AkSoundEngine.GetIDFromString("Play_Music_Arena") };
+            LevelSettingsManager.Instance.currentLevelSettings.arenaStartSoundEvent = music;
+
+            GameEventManager.ChangeGameState(GameState.Path, GameState.Arena);
+
+            var playing = AkSoundEngine.PlayingEvents.Single(e => e.eventID == music.ID && e.gameObject == sound.gameObject);
+            Assert.Same(sound.gameObject, playing.gameObject);
+            AkSoundEngine.PassMarker(playing.playingID, "TRACK_ARENA");
+            Engine.Step();
+            Assert.Equal("TRACK_ARENA", sound.MusicTitleID);
+        }
+
+        [Fact]
+        public void BusVolumeSettingReachesItsRtpc()
+        {
+            var sound = SoundManager.Instance;
+            Assert.True(Engine.RunUntil(() => sound.IsReady && SettingsManager.Instance.IsReady, 120));
+            Engine.Step();
+            Assert.Equal(100f, sound.GetRTPC(AK.GAME_PARAMETERS.MUSIC_VOLUME));
+
+            SettingsManager.Instance.Data._audioSettings.SetBusVolume(AK.GAME_PARAMETERS.MUSIC_VOLUME, 40f);
+
+            Assert.Equal(40f, sound.GetRTPC(AK.GAME_PARAMETERS.MUSIC_VOLUME));
+        }
+
+        [Fact]
+        public void SubtitleMarkerShowsItsLineUntilTheEventEnds()
+        {
+            var go = new GameObject("Subtitles");
+            var text = new GameObject("Line").AddComponent<Text>();
+            text.transform.SetParent(go.transform);
+            var subtitles = go.AddComponent<SubtitlesManager>();
+            bool shown = false;
+            subtitles.SubtitlesShowOn += () => shown = true;
+            subtitles.SubtitlesShowOff += () => shown = false;
+            var speaker = new GameObject("Speaker");
+            SettingsManager.Instance.Data._audioSettings.Subtitles = true;
+
+            uint id = SoundManager.Instance.PostSubtitleEvent("Play_Voice_Line", speaker);
+            AkSoundEngine.PassMarker(id, "UI_BACK");
+            Engine.Step();
+            Assert.True(shown);
+            Assert.Equal("Back", text.text);
+            Assert.True(SoundManager.Instance.isSubtitlesOn);
+
+            AkSoundEngine.EndEvent(id);
+            Engine.Step();
+            Assert.False(SoundManager.Instance.isSubtitlesOn);
+            Assert.True(Engine.RunUntil(() => !shown, 4 * 60));
+        }
+    }
+}
