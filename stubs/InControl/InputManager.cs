@@ -31,8 +31,10 @@ namespace InControl
     public class OneAxisInputControl
     {
         public float StateThreshold = 0.5f;
-        public float Value { get; private set; }
-        public float LastValue { get; private set; }
+        float value, lastValue;
+        /// <summary>Reading a control samples the devices first, once a frame.</summary>
+        public float Value { get { InputManager.Update(); return value; } }
+        public float LastValue { get { InputManager.Update(); return lastValue; } }
         public bool IsPressed => State(Value);
         public bool LastState => State(LastValue);
         public bool WasPressed => IsPressed && !LastState;
@@ -40,7 +42,7 @@ namespace InControl
         bool State(float v) => Math.Abs(v) > StateThreshold;
 
         /// <summary>Moves the current value to LastValue and takes the new one; tells whether it changed.</summary>
-        internal bool Commit(float value) { LastValue = Value; Value = value; return value != LastValue; }
+        internal bool Commit(float v) { lastValue = value; value = v; return v != lastValue; }
 
         public static implicit operator bool(OneAxisInputControl c) => c != null && c.IsPressed;
         public static implicit operator float(OneAxisInputControl c) => c == null ? 0f : c.Value;
@@ -57,8 +59,9 @@ namespace InControl
     public class TwoAxisInputControl
     {
         public float StateThreshold = 0.5f;
-        public float X { get; private set; }
-        public float Y { get; private set; }
+        float x, y;
+        public float X { get { InputManager.Update(); return x; } }
+        public float Y { get { InputManager.Update(); return y; } }
         public Vector2 Vector => new Vector2(X, Y);
         public Vector2 Value => Vector;
         public readonly OneAxisInputControl Up = new OneAxisInputControl(), Down = new OneAxisInputControl(),
@@ -67,7 +70,7 @@ namespace InControl
 
         internal void Set(float x, float y)
         {
-            X = x; Y = y;
+            this.x = x; this.y = y;
             Up.Commit(Math.Max(0f, y)); Down.Commit(Math.Max(0f, -y));
             Left.Commit(Math.Max(0f, -x)); Right.Commit(Math.Max(0f, x));
         }

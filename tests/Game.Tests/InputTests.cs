@@ -1,5 +1,7 @@
 using InControl;
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
 using Xunit;
 using Action = InputControlManager.EBindableMCAction;
 
@@ -77,6 +79,47 @@ namespace Game.Tests
             Tap(Key.Escape);
             Assert.True(dodge.IsListeningForBinding);
             Assert.Equal("Space", input.GetKeyboardMcActionInputBindingDescription(dodge));
+        }
+    
+        [Fact]
+        public void PadMovesTheMenuSelectionAndSubmitsTheSelectedButton()
+        {
+            var pad = new XInputDevice();
+            InputManager.AttachDevice(pad);
+            var system = new GameObject("EventSystem");
+            system.AddComponent<EventSystem>();
+            system.AddComponent<TGBInputModule>();
+            system.AddComponent<GUIInputModuleActionAdapter>();
+            var first = new GameObject("Continue").AddComponent<Button>();
+            var second = new GameObject("Quit").AddComponent<Button>();
+            first.navigation = new Navigation { mode = Navigation.Mode.Explicit, selectOnDown = second };
+            bool quit = false;
+            second.onClick.AddListener(() => quit = true);
+            EventSystem.current.SetSelectedGameObject(first.gameObject);
+            Engine.Step();
+
+            pad.SetControl(InputControlType.DPadDown, true);
+            Engine.Step();
+            Assert.Same(second.gameObject, EventSystem.current.currentSelectedGameObject);
+            pad.SetControl(InputControlType.Action1, true);
+            Engine.Step();
+            Assert.True(quit);
+        }
+
+        [Fact]
+        public void VibrationRumblesTheActivePadUntilRemoved()
+        {
+            var pad = new XInputDevice();
+            InputManager.AttachDevice(pad);
+            var vibration = VibrationManager.Instance;
+            Assert.True(Engine.RunUntil(() => SettingsManager.Instance.IsReady, 120));
+
+            vibration.AddVibration(0.4f);
+            Engine.Step();
+            Assert.Equal(0.4f, pad.LeftMotor, 3);
+            vibration.RemoveVibration(0.4f);
+            Engine.Step();
+            Assert.Equal(0f, pad.RightMotor, 3);
         }
     }
 }
