@@ -108,8 +108,9 @@ namespace InControl
         {
             Name = name;
             if (!gamepad) return;
+            // The buttons and the stick and d-pad directions; the axes are read through LeftStick, RightStick and DPad.
             foreach (InputControlType t in Enum.GetValues(typeof(InputControlType)))
-                if (t != InputControlType.None && t != InputControlType.TouchPadXAxis && t != InputControlType.TouchPadYAxis)
+                if (t != InputControlType.None && t < InputControlType.LeftStickX)
                 {
                     var c = new InputControl(t);
                     controls[t] = c;
@@ -140,31 +141,24 @@ namespace InControl
 
         float Raw(InputControlType t) => controls.TryGetValue(t, out var c) ? c.raw : 0f;
 
-        /// <summary>Takes the values the host set; the axes follow their directions. Tells whether any control changed.</summary>
+        /// <summary>Takes the values the host set. Tells whether any control changed.</summary>
         internal bool Update(ulong tick)
         {
             if (controls.Count == 0) return false;
-            SetAxis(InputControlType.LeftStickX, InputControlType.LeftStickRight, InputControlType.LeftStickLeft);
-            SetAxis(InputControlType.LeftStickY, InputControlType.LeftStickUp, InputControlType.LeftStickDown);
-            SetAxis(InputControlType.RightStickX, InputControlType.RightStickRight, InputControlType.RightStickLeft);
-            SetAxis(InputControlType.RightStickY, InputControlType.RightStickUp, InputControlType.RightStickDown);
-            SetAxis(InputControlType.DPadX, InputControlType.DPadRight, InputControlType.DPadLeft);
-            SetAxis(InputControlType.DPadY, InputControlType.DPadUp, InputControlType.DPadDown);
             bool changed = false;
             foreach (var c in controlList) changed |= c.Commit(c.raw);
             bool any = false;
             foreach (var t in buttons) any |= GetControl(t).IsPressed;
             AnyButton.Commit(any ? 1f : 0f);
-            LeftStick.Set(Raw(InputControlType.LeftStickX), Raw(InputControlType.LeftStickY));
-            RightStick.Set(Raw(InputControlType.RightStickX), Raw(InputControlType.RightStickY));
-            DPad.Set(Raw(InputControlType.DPadX), Raw(InputControlType.DPadY));
+            LeftStick.Set(Axis(InputControlType.LeftStickRight, InputControlType.LeftStickLeft), Axis(InputControlType.LeftStickUp, InputControlType.LeftStickDown));
+            RightStick.Set(Axis(InputControlType.RightStickRight, InputControlType.RightStickLeft), Axis(InputControlType.RightStickUp, InputControlType.RightStickDown));
+            DPad.Set(Axis(InputControlType.DPadRight, InputControlType.DPadLeft), Axis(InputControlType.DPadUp, InputControlType.DPadDown));
             Direction.Set(Larger(DPad.X, LeftStick.X), Larger(DPad.Y, LeftStick.Y));
             if (changed) LastChangeTick = tick;
             return changed;
         }
 
-        void SetAxis(InputControlType axis, InputControlType positive, InputControlType negative) =>
-            controls[axis].raw = Raw(positive) - Raw(negative);
+        float Axis(InputControlType positive, InputControlType negative) => Raw(positive) - Raw(negative);
 
         internal static float Larger(float a, float b) => Math.Abs(a) >= Math.Abs(b) ? a : b;
     }

@@ -169,7 +169,7 @@ namespace InControl
                 foreach (var m in InputManager.MouseButtonsDown) return new MouseBindingSource(m);
             if (options.IncludeControllers && device != null)
                 foreach (var c in device.Controls)
-                    if (c.IsPressed && c.Target < InputControlType.LeftStickX) return new DeviceBindingSource(c.Target);
+                    if (c.IsPressed) return new DeviceBindingSource(c.Target);
             return null;
         }
     }

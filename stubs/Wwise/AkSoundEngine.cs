@@ -56,15 +56,12 @@ public static class AkSoundEngine
     static uint nextPlayingID;
     static string language = "English(US)";
 
-    /// <summary>Every event posted since the world started, in order (event id, game object).</summary>
-    public static readonly List<KeyValuePair<uint, GameObject>> Posted = new List<KeyValuePair<uint, GameObject>>();
-
     static AkSoundEngine()
     {
         Engine.ResetHooks += () =>
         {
             playing.Clear(); pendingCallbacks.Clear(); states.Clear(); switches.Clear(); rtpcs.Clear();
-            busVolumes.Clear(); banks.Clear(); Posted.Clear(); nextPlayingID = 0; language = "English(US)";
+            busVolumes.Clear(); banks.Clear(); nextPlayingID = 0; language = "English(US)";
             AkBankManager.Reset();
         };
         Engine.FrameHooks += PostCallbacks;
@@ -96,7 +93,6 @@ public static class AkSoundEngine
         if (in_eventID == 0) return 0;
         var p = new Playing { playingID = ++nextPlayingID, eventID = in_eventID, gameObject = in_gameObjectID, flags = in_uFlags, callback = in_pfnCallback, cookie = in_pCookie };
         playing.Add(p);
-        Posted.Add(new KeyValuePair<uint, GameObject>(in_eventID, in_gameObjectID));
         return p.playingID;
     }
 
