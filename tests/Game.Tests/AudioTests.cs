@@ -61,5 +61,28 @@ namespace Game.Tests
             Assert.False(SoundManager.Instance.isSubtitlesOn);
             Assert.True(Engine.RunUntil(() => !shown, 4 * 60));
         }
+    
+        [Fact]
+        public void DialogQueuePlaysItsLinesOneAfterTheOther()
+        {
+            var first = new GameObject("LineA").AddComponent<AkSubtitlesEvent>();
+            first.stEvent = new AkEventReference { name = "Play_VO_A", ID = 11 };
+            var second = new GameObject("LineB").AddComponent<AkSubtitlesEvent>();
+            second.stEvent = new AkEventReference { name = "Play_VO_B", ID = 12 };
+            var speaker = new GameObject("Speaker");
+            var queue = PMDialogsQueue.Instance;
+
+            queue.Play(first, speaker);
+            queue.Play(second, speaker);
+            var playing = AkSoundEngine.PlayingEvents.Single();
+            Assert.Equal(11u, playing.eventID);
+
+            AkSoundEngine.EndEvent(playing.playingID);
+            Engine.Step();
+            Assert.Equal(12u, AkSoundEngine.PlayingEvents.Single().eventID);
+            AkSoundEngine.EndEvent(AkSoundEngine.PlayingEvents.Single().playingID);
+            Engine.Step();
+            Assert.False(queue.IsDialogQueueBusy());
+        }
     }
 }
