@@ -39,24 +39,39 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void RemappedKeyIsSavedAndReadBackAfterARestart()
+        public void KeyRemappedInTheControlsMenuIsSavedAndReadBackAfterARestart()
         {
-            var input = InputControlManager.Instance;
-            var dodge = input.GetKeyboardMcAction(Action.Dodge);
-            dodge.ListenForBinding();
+            var menu = new GameObject("ControlsKeyboard");
+            menu.SetActive(false);
+            var group = menu.AddComponent<UIControlKeyboardMenuGroup>();
+            group.bindingSelectionInputBlocker = new GameObject("Blocker");
+            var row = new GameObject("Dodge");
+            row.transform.SetParent(menu.transform);
+            var label = new GameObject("Key");
+            label.transform.SetParent(row.transform);
+            var text = label.AddComponent<Text>();
+            var pcInput = row.AddComponent<UIPcInput>();
+            pcInput.actionType = Action.Dodge;
+            pcInput.inputLabel = label.AddComponent<UILocalizeText>();
+            menu.SetActive(true);
+            Engine.Step();
+            Assert.Equal("Space", text.text);
+
+            pcInput.OnClick();
+            Assert.True(group.bindingSelectionInputBlocker.activeSelf);
             Engine.Step();
             Tap(Key.G);
-            Assert.False(dodge.IsListeningForBinding);
-            Assert.Equal("G", input.GetKeyboardMcActionInputBindingDescription(dodge));
+            Assert.Equal("G", text.text);
+            Assert.False(group.bindingSelectionInputBlocker.activeSelf);
 
             Engine.Reset(DataPath);
-            input = InputControlManager.Instance;
+            var input = InputControlManager.Instance;
             Assert.Equal("G", input.GetKeyboardMcActionInputBindingDescription(input.GetKeyboardMcAction(Action.Dodge)));
             InputManager.SetKey(Key.G, true);
             Engine.Step();
             Assert.True(input.DodgeWasPressed());
         }
-    
+
         [Fact]
         public void KeyTakenFromAnotherActionSwapsTheTwoBindings()
         {
