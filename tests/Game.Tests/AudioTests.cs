@@ -84,5 +84,40 @@ namespace Game.Tests
             Engine.Step();
             Assert.False(queue.IsDialogQueueBusy());
         }
+    
+        static AkSwitchReference Surface(string name) =>
+            new AkSwitchReference { name = name, GroupID = AkSoundEngine.GetIDFromString("Surface"), ID = AkSoundEngine.GetIDFromString(name) };
+
+        static GameObject Area(string surface)
+        {
+            var go = new GameObject(surface);
+            go.AddComponent<SfxFootstepArea>()._surface = Surface(surface);
+            return go;
+        }
+
+        [Fact]
+        public void FootstepSurfaceFollowsTheLastAreaEnteredThenTheLevelDefault()
+        {
+            LevelSettingsManager.Instance.currentLevelSettings.defaultFootStep = Surface("Concrete");
+            var player = new GameObject("Player");
+            player.AddComponent<GameplayObjectOwner>();
+            var body = player.AddComponent<BoxCollider>();
+            var feet = new GameObject("Feet");
+            feet.transform.SetParent(player.transform);
+            feet.AddComponent<SfxFootstep>();
+            GameObject grass = Area("Grass"), metal = Area("Metal");
+            Engine.Step();
+            uint group = AkSoundEngine.GetIDFromString("Surface");
+            System.Func<uint> surface = () => SoundManager.Instance.GetSwitch(group, feet);
+            Assert.Equal(Surface("Concrete").ID, surface());
+
+            grass.SendMessage("OnTriggerEnter", body);
+            metal.SendMessage("OnTriggerEnter", body);
+            Assert.Equal(Surface("Metal").ID, surface());
+            metal.SendMessage("OnTriggerExit", body);
+            Assert.Equal(Surface("Grass").ID, surface());
+            grass.SendMessage("OnTriggerExit", body);
+            Assert.Equal(Surface("Concrete").ID, surface());
+        }
     }
 }
