@@ -119,5 +119,24 @@ namespace Game.Tests
             grass.SendMessage("OnTriggerExit", body);
             Assert.Equal(Surface("Concrete").ID, surface());
         }
+    
+        [Fact]
+        public void OneShotEmitterIsReusedOnceItsEventEnds()
+        {
+            var prefab = new GameObject("AkOneShot");
+            prefab.AddComponent<AkSpawnEvent>();
+            SoundManager.Instance.AkOneShotPrefab = prefab;
+
+            var shot = SoundManager.Instance.PostSpawnEvent(42, new Vector3(1, 2, 3));
+            var playing = AkSoundEngine.PlayingEvents.Single(e => e.eventID == 42);
+            Assert.Same(shot.gameObject, playing.gameObject);
+            Assert.Equal(new Vector3(1, 2, 3), shot.transform.position);
+            Assert.NotSame(shot, SoundManager.Instance.PostSpawnEvent(43, Vector3.zero));
+
+            AkSoundEngine.EndEvent(playing.playingID);
+            Engine.Step();
+            Assert.False(shot.gameObject.activeSelf);
+            Assert.Same(shot, SoundManager.Instance.PostSpawnEvent(44, Vector3.zero));
+        }
     }
 }
