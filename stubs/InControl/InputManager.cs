@@ -36,7 +36,7 @@ namespace InControl
         public float Value { get { InputManager.Update(); return value; } }
         public float LastValue { get { InputManager.Update(); return lastValue; } }
         public bool IsPressed => State(Value);
-        public bool LastState => State(LastValue);
+        bool LastState => State(LastValue);
         public bool WasPressed => IsPressed && !LastState;
         public bool WasReleased => !IsPressed && LastState;
         bool State(float v) => Math.Abs(v) > StateThreshold;
@@ -95,7 +95,8 @@ namespace InControl
 
         public string Name { get; }
         public ReadOnlyCollection<InputControl> Controls => controlList.AsReadOnly();
-        public ulong LastChangeTick { get; private set; }
+        ulong lastChangeTick;
+        public ulong LastChangeTick { get { InputManager.Update(); return lastChangeTick; } }
         public readonly OneAxisInputControl AnyButton = new OneAxisInputControl();
         public bool AnyButtonWasPressed => AnyButton.WasPressed;
         public readonly TwoAxisInputControl LeftStick = new TwoAxisInputControl(), RightStick = new TwoAxisInputControl(),
@@ -154,7 +155,7 @@ namespace InControl
             RightStick.Set(Axis(InputControlType.RightStickRight, InputControlType.RightStickLeft), Axis(InputControlType.RightStickUp, InputControlType.RightStickDown));
             DPad.Set(Axis(InputControlType.DPadRight, InputControlType.DPadLeft), Axis(InputControlType.DPadUp, InputControlType.DPadDown));
             Direction.Set(Larger(DPad.X, LeftStick.X), Larger(DPad.Y, LeftStick.Y));
-            if (changed) LastChangeTick = tick;
+            if (changed) lastChangeTick = tick;
             return changed;
         }
 
@@ -239,7 +240,7 @@ namespace InControl
         }
 
         /// <summary>Samples the devices and updates the action sets, once a frame (on the frame's first read).</summary>
-        public static void Update()
+        internal static void Update()
         {
             if (lastFrame == Time.frameCount) return;
             lastFrame = Time.frameCount;

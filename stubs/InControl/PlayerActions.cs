@@ -112,8 +112,8 @@ namespace InControl
 
         public bool RemoveBinding(BindingSource binding) => bindings.Remove(binding);
         public void ClearBindings() => bindings.Clear();
-        public void ResetBindings() { bindings.Clear(); bindings.AddRange(defaults); }
-        public bool HasBinding(BindingSource binding) => bindings.Contains(binding);
+        internal void ResetBindings() { bindings.Clear(); bindings.AddRange(defaults); }
+        internal bool HasBinding(BindingSource binding) => bindings.Contains(binding);
 
         public void ListenForBinding()
         {
