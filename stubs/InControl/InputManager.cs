@@ -31,16 +31,18 @@ namespace InControl
     public class OneAxisInputControl
     {
         public float StateThreshold = 0.5f;
-        public float Value { get; private set; }
-        public float LastValue { get; private set; }
+        float value, lastValue;
+        /// <summary>Reading a control samples the devices first, once a frame.</summary>
+        public float Value { get { InputManager.Update(); return value; } }
+        public float LastValue { get { InputManager.Update(); return lastValue; } }
         public bool IsPressed => State(Value);
-        public bool LastState => State(LastValue);
+        bool LastState => State(LastValue);
         public bool WasPressed => IsPressed && !LastState;
         public bool WasReleased => !IsPressed && LastState;
         bool State(float v) => Math.Abs(v) > StateThreshold;
 
         /// <summary>Moves the current value to LastValue and takes the new one; tells whether it changed.</summary>
-        internal bool Commit(float value) { LastValue = Value; Value = value; return value != LastValue; }
+        internal bool Commit(float v) { lastValue = value; value = v; return v != lastValue; }
 
         public static implicit operator bool(OneAxisInputControl c) => c != null && c.IsPressed;
         public static implicit operator float(OneAxisInputControl c) => c == null ? 0f : c.Value;
@@ -57,8 +59,9 @@ namespace InControl
     public class TwoAxisInputControl
     {
         public float StateThreshold = 0.5f;
-        public float X { get; private set; }
-        public float Y { get; private set; }
+        float x, y;
+        public float X { get { InputManager.Update(); return x; } }
+        public float Y { get { InputManager.Update(); return y; } }
         public Vector2 Vector => new Vector2(X, Y);
         public Vector2 Value => Vector;
         public readonly OneAxisInputControl Up = new OneAxisInputControl(), Down = new OneAxisInputControl(),
@@ -67,7 +70,7 @@ namespace InControl
 
         internal void Set(float x, float y)
         {
-            X = x; Y = y;
+            this.x = x; this.y = y;
             Up.Commit(Math.Max(0f, y)); Down.Commit(Math.Max(0f, -y));
             Left.Commit(Math.Max(0f, -x)); Right.Commit(Math.Max(0f, x));
         }
@@ -92,7 +95,8 @@ namespace InControl
 
         public string Name { get; }
         public ReadOnlyCollection<InputControl> Controls => controlList.AsReadOnly();
-        public ulong LastChangeTick { get; private set; }
+        ulong lastChangeTick;
+        public ulong LastChangeTick { get { InputManager.Update(); return lastChangeTick; } }
         public readonly OneAxisInputControl AnyButton = new OneAxisInputControl();
         public bool AnyButtonWasPressed => AnyButton.WasPressed;
         public readonly TwoAxisInputControl LeftStick = new TwoAxisInputControl(), RightStick = new TwoAxisInputControl(),
@@ -105,8 +109,9 @@ namespace InControl
         {
             Name = name;
             if (!gamepad) return;
+            // The buttons and the stick and d-pad directions; the axes are read through LeftStick, RightStick and DPad.
             foreach (InputControlType t in Enum.GetValues(typeof(InputControlType)))
-                if (t != InputControlType.None && t != InputControlType.TouchPadXAxis && t != InputControlType.TouchPadYAxis)
+                if (t != InputControlType.None && t < InputControlType.LeftStickX)
                 {
                     var c = new InputControl(t);
                     controls[t] = c;
@@ -137,31 +142,24 @@ namespace InControl
 
         float Raw(InputControlType t) => controls.TryGetValue(t, out var c) ? c.raw : 0f;
 
-        /// <summary>Takes the values the host set; the axes follow their directions. Tells whether any control changed.</summary>
+        /// <summary>Takes the values the host set. Tells whether any control changed.</summary>
         internal bool Update(ulong tick)
         {
             if (controls.Count == 0) return false;
-            SetAxis(InputControlType.LeftStickX, InputControlType.LeftStickRight, InputControlType.LeftStickLeft);
-            SetAxis(InputControlType.LeftStickY, InputControlType.LeftStickUp, InputControlType.LeftStickDown);
-            SetAxis(InputControlType.RightStickX, InputControlType.RightStickRight, InputControlType.RightStickLeft);
-            SetAxis(InputControlType.RightStickY, InputControlType.RightStickUp, InputControlType.RightStickDown);
-            SetAxis(InputControlType.DPadX, InputControlType.DPadRight, InputControlType.DPadLeft);
-            SetAxis(InputControlType.DPadY, InputControlType.DPadUp, InputControlType.DPadDown);
             bool changed = false;
             foreach (var c in controlList) changed |= c.Commit(c.raw);
             bool any = false;
             foreach (var t in buttons) any |= GetControl(t).IsPressed;
             AnyButton.Commit(any ? 1f : 0f);
-            LeftStick.Set(Raw(InputControlType.LeftStickX), Raw(InputControlType.LeftStickY));
-            RightStick.Set(Raw(InputControlType.RightStickX), Raw(InputControlType.RightStickY));
-            DPad.Set(Raw(InputControlType.DPadX), Raw(InputControlType.DPadY));
+            LeftStick.Set(Axis(InputControlType.LeftStickRight, InputControlType.LeftStickLeft), Axis(InputControlType.LeftStickUp, InputControlType.LeftStickDown));
+            RightStick.Set(Axis(InputControlType.RightStickRight, InputControlType.RightStickLeft), Axis(InputControlType.RightStickUp, InputControlType.RightStickDown));
+            DPad.Set(Axis(InputControlType.DPadRight, InputControlType.DPadLeft), Axis(InputControlType.DPadUp, InputControlType.DPadDown));
             Direction.Set(Larger(DPad.X, LeftStick.X), Larger(DPad.Y, LeftStick.Y));
-            if (changed) LastChangeTick = tick;
+            if (changed) lastChangeTick = tick;
             return changed;
         }
 
-        void SetAxis(InputControlType axis, InputControlType positive, InputControlType negative) =>
-            controls[axis].raw = Raw(positive) - Raw(negative);
+        float Axis(InputControlType positive, InputControlType negative) => Raw(positive) - Raw(negative);
 
         internal static float Larger(float a, float b) => Math.Abs(a) >= Math.Abs(b) ? a : b;
     }
@@ -242,7 +240,7 @@ namespace InControl
         }
 
         /// <summary>Samples the devices and updates the action sets, once a frame (on the frame's first read).</summary>
-        public static void Update()
+        internal static void Update()
         {
             if (lastFrame == Time.frameCount) return;
             lastFrame = Time.frameCount;
