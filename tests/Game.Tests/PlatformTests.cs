@@ -1,0 +1,58 @@
+using System.Collections.Generic;
+using Steamworks;
+using UnityEngine;
+using UnityEngine.SocialPlatforms;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class PlatformTests : World
+    {
+        public PlatformTests()
+        {
+            SaveTests.UseBuiltResources();
+        }
+
+        [Fact]
+        public void CameraFadeReachesFullOpacityOverItsTimeEvenWhenTimeIsFrozen()
+        {
+            var fade = new GameObject("Fade").AddComponent<CameraFade>();
+            var image = fade.GetComponent<Image>();
+            bool done = false;
+            fade.OnFadeOutComplete += () => done = true;
+            Time.timeScale = 0f;
+            fade.FadeOutIn(1f, 1f, 1f, Color.black);
+            Engine.RunFor(0.5f);
+            Assert.InRange(image.color.a, 0.01f, 0.999f);
+            Assert.False(done);
+            Engine.RunFor(0.6f);
+            Assert.Equal(1f, image.color.a, 3);
+            Assert.True(done);
+            Engine.RunFor(2.5f);
+            Assert.Equal(0f, image.color.a, 3);
+        }
+
+        static SocialManager SteamSocialManager()
+        {
+            Tweakables.instance.debugSettings.disableSteam = false;
+            var social = SocialManager.Instance;
+            Engine.Run(3);
+            return social;
+        }
+
+        static bool Unlocked(string id) => SteamUserStats.GetAchievement(id, out bool achieved) && achieved;
+
+        [Fact]
+        public void AGameEventUnlocksItsAchievementOnSteam()
+        {
+            SteamSocialManager();
+            Assert.False(Unlocked("CODE"));
+            GameEventManager.AchievementEvent(AchievementEvent.EAchievementEvent.NORRELIACode);
+            Assert.True(Unlocked("CODE"));
+            // An ending unlocks only within a game played above Normal: with no game running it stays locked.
+            GameEventManager.AchievementEvent(AchievementEvent.EAchievementEvent.EndingWing);
+            Assert.False(Unlocked("ENDING_WING"));
+        }
+    }
+}
