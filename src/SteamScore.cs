@@ -54,7 +54,7 @@ public class SteamScore : IScore, TGBScore
         // replaces it.
         _userID = SteamFriends.GetFriendPersonaName(steamID);
         // An entry with no detail slots has null data.
-        _data = (entry.details.Length > 0) ? SerializationHelper.DeserializeInt32<ScoreData>(entry.details) : null;
+        _data = (entry.leaderboardEntry.m_cDetails > 0) ? SerializationHelper.DeserializeInt32<ScoreData>(entry.details) : null;
     }
 
     public SteamScore(LeaderboardEntryWithDetails entry, string userID) : this(entry)

@@ -19,6 +19,7 @@ public class Decal : MonoBehaviour
 public class DeferredDecalSystem
 {
     static DeferredDecalSystem system;
+    static DeferredDecalSystem() { Engine.ResetHooks += () => system = null; }
     public static DeferredDecalSystem instance => system ?? (system = new DeferredDecalSystem());
 
     public readonly HashSet<Decal> m_DecalsDiffuse = new HashSet<Decal>();

@@ -353,6 +353,8 @@ public class SteamManager : MonoBehaviour
 {
     static SteamManager instance;
 
+    static SteamManager() { Engine.ResetHooks += () => instance = null; }
+
     public static bool Initialized
     {
         get

@@ -54,5 +54,39 @@ namespace Game.Tests
             GameEventManager.AchievementEvent(AchievementEvent.EAchievementEvent.EndingWing);
             Assert.False(Unlocked("ENDING_WING"));
         }
+
+        [Fact]
+        public void ASpeedrunScoreIsUploadedAndReadBackAsARanking()
+        {
+            var levels = ScriptableObject.CreateInstance<LevelsData>();
+            var law = ScriptableObject.CreateInstance<LevelDescription>();
+            law.ID = "LAW";
+            law._sceneName = "Law";
+            levels._levels = new[] { law };
+            var go = new GameObject("GlobalGameManager");
+            go.SetActive(false);
+            go.AddComponent<GlobalGameManager>()._levels = levels;
+            go.SetActive(true);
+            var game = GlobalGameManager.Instance;
+            var social = SteamSocialManager();
+            string timesBoard = RankingsMenu.GetLeaderboardID(RankType.TIMES);
+            Assert.False(string.IsNullOrEmpty(timesBoard));
+
+            game.StartSpeedrun(GameDifficulty.Medium);
+            Assert.True(Engine.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "Law", 100));
+            game.CurrentGameData._currentSpeedrunData.data["LAW"] = new Statistics { _time = 61.5f, _hits = 3 };
+            bool reported = false;
+            GameEventManager.OnReportScoreSuccess += () => reported = true;
+            game.FinishSpeedrun();
+            Assert.True(Engine.RunUntil(() => reported, 20));
+
+            IScore[] ranking = null;
+            social.LoadScores(timesBoard, scores => ranking = scores, UserScope.Global, new Range(SocialManager.MinRange, SocialManager.GlobalRankingPageSize), false);
+            Assert.True(Engine.RunUntil(() => ranking != null, 20));
+            var best = Assert.Single(ranking);
+            Assert.Equal((long)(61.5f / social.GetTimeMultiplierForSeconds()), best.value);
+            Assert.Equal(1, best.rank);
+            Assert.Equal(SteamFriends.GetPersonaName(), best.userID);
+        }
     }
 }
