@@ -42,6 +42,7 @@ namespace Game.Tests
         {
             MakePlayer("Default");
             UnitySingleton<GameManager>.Instance.gameState = GameState.Arena;
+            new GameObject("PoolSceneProfile").AddComponent<PoolSceneProfile>().data = new PoolSceneProfileData[3];
             new GameObject("Projectiles").AddComponent<ActiveProjectilesManager>();
             GameObject bullet = MakeBullet();
             var shot = ScriptableObject.CreateInstance<ProjectileInfo>();
