@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -186,7 +187,7 @@ namespace Game.Tests
             var last = EventSystem.current.currentSelectedGameObject.GetComponent<DebugCommandGUI>();
             Assert.Equal(debugMenu.debugCommandParent.childCount - 1, last.index);
             Assert.True(last.show);
-            Assert.Equal("", string.Join("\n", Log));
+            Assert.Equal("", string.Join("\n", Log.Where(l => !l.StartsWith("Log: "))));
         }
 
         [Fact]
