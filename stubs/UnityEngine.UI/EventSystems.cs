@@ -30,19 +30,10 @@ namespace UnityEngine.EventSystems
         public bool IsDestroyed() => this == null;
     }
 
-    public abstract class AbstractEventData
-    {
-        protected bool m_Used;
-        public virtual bool used => m_Used;
-        public virtual void Use() { m_Used = true; }
-        public virtual void Reset() { m_Used = false; }
-    }
-
-    public class BaseEventData : AbstractEventData
+    public class BaseEventData
     {
         readonly EventSystem m_EventSystem;
         public BaseEventData(EventSystem eventSystem) { m_EventSystem = eventSystem; }
-        public BaseInputModule currentInputModule => m_EventSystem != null ? m_EventSystem.currentInputModule : null;
         public GameObject selectedObject
         {
             get { return m_EventSystem != null ? m_EventSystem.currentSelectedGameObject : null; }
@@ -52,14 +43,12 @@ namespace UnityEngine.EventSystems
 
     public class AxisEventData : BaseEventData
     {
-        public Vector2 moveVector { get; set; }
-        public MoveDirection moveDir { get; set; }
-        public AxisEventData(EventSystem eventSystem) : base(eventSystem) { moveVector = Vector2.zero; moveDir = MoveDirection.None; }
+        public MoveDirection moveDir { get; set; } = MoveDirection.None;
+        public AxisEventData(EventSystem eventSystem) : base(eventSystem) { }
     }
 
     public class PointerEventData : BaseEventData
     {
-        public Vector2 position { get; set; }
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
     }
 
@@ -119,20 +108,10 @@ namespace UnityEngine.EventSystems
     public class EventSystem : UIBehaviour
     {
         static readonly List<EventSystem> systems = new List<EventSystem>();
-        static EventSystem()
-        {
-            Engine.ResetHooks += () => systems.Clear();
-        }
+        static EventSystem() { Engine.ResetHooks += () => systems.Clear(); }
 
-        public static EventSystem current
-        {
-            get { return systems.Count > 0 ? systems[0] : null; }
-            set
-            {
-                int i = systems.IndexOf(value);
-                if (i > 0) { systems.RemoveAt(i); systems.Insert(0, value); }
-            }
-        }
+        /// <summary>The first enabled event system.</summary>
+        public static EventSystem current => systems.Count > 0 ? systems[0] : null;
 
         [SerializeField] GameObject m_FirstSelected;
         [SerializeField] bool m_sendNavigationEvents = true;
@@ -184,12 +163,6 @@ namespace UnityEngine.EventSystems
             if (m_CurrentInputModule != null) { m_CurrentInputModule.DeactivateModule(); m_CurrentInputModule = null; }
             systems.Remove(this);
             base.OnDisable();
-        }
-
-        protected override void Start()
-        {
-            base.Start();
-            if (m_CurrentSelected == null && m_FirstSelected != null) SetSelectedGameObject(m_FirstSelected);
         }
 
         void ChangeEventModule(BaseInputModule module)
@@ -247,17 +220,13 @@ namespace UnityEngine.EventSystems
         protected virtual AxisEventData GetAxisEventData(float x, float y, float moveDeadZone)
         {
             if (m_AxisEventData == null) m_AxisEventData = new AxisEventData(eventSystem);
-            m_AxisEventData.Reset();
-            m_AxisEventData.moveVector = new Vector2(x, y);
             m_AxisEventData.moveDir = DetermineMoveDirection(x, y, moveDeadZone);
             return m_AxisEventData;
         }
 
         protected virtual BaseEventData GetBaseEventData()
         {
-            if (m_BaseEventData == null) m_BaseEventData = new BaseEventData(eventSystem);
-            m_BaseEventData.Reset();
-            return m_BaseEventData;
+            return m_BaseEventData ?? (m_BaseEventData = new BaseEventData(eventSystem));
         }
     }
 
@@ -266,8 +235,7 @@ namespace UnityEngine.EventSystems
     {
         protected void ClearSelection()
         {
-            var data = GetBaseEventData();
-            eventSystem?.SetSelectedGameObject(null, data);
+            eventSystem?.SetSelectedGameObject(null, GetBaseEventData());
         }
     }
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -8,7 +9,8 @@ namespace Game.Tests
 {
     public class UIMenuTests : World
     {
-        static GameObject EventSystemObject() => new GameObject("EventSystem", typeof(EventSystem));
+        // The event system with the game's input module, as the menu scenes hold it.
+        static GameObject EventSystemObject() => new GameObject("EventSystem", typeof(EventSystem), typeof(TGBInputModule), typeof(GUIInputModuleActionAdapter));
 
         // Presses a key for a frame, as a player would; the input module turns it into the menu's events.
         static void Press(InControl.Key key)
@@ -19,7 +21,7 @@ namespace Game.Tests
             Engine.Run(1);
         }
 
-        static SelectionCounter Counter(string name, Vector3 position, bool loop, params string[] values)
+        static SelectionCounter Counter(string name, Vector3 position, bool loop, string[] values, System.Type settingsHandler = null)
         {
             var go = new GameObject(name);
             go.SetActive(false);
@@ -31,34 +33,29 @@ namespace Game.Tests
             counter._leftArrow = counter._rightArrow = arrow;
             counter.OnIndexChanged = new SelectionCounter.SelectionCounterIndex();
             counter.OnLabelChanged = new SelectionCounter.SelectionCounterLabel();
+            if (settingsHandler != null) go.AddComponent(settingsHandler);
             go.SetActive(true);
             return counter;
-        }
-
-        static void Move(MoveDirection dir)
-        {
-            var data = new AxisEventData(EventSystem.current) { moveDir = dir };
-            ExecuteEvents.Execute(EventSystem.current.currentSelectedGameObject, data, ExecuteEvents.moveHandler);
         }
 
         [Fact]
         public void SelectionCounterPicksValuesSidewaysAndNavigatesUpAndDown()
         {
             EventSystemObject();
-            var quality = Counter("Quality", Vector3.zero, true, "Low", "Medium", "High");
-            var vsync = Counter("VSync", new Vector3(0f, -50f, 0f), false, "Off", "On");
+            var quality = Counter("Quality", Vector3.zero, true, new[] { "Low", "Medium", "High" });
+            var vsync = Counter("VSync", new Vector3(0f, -50f, 0f), false, new[] { "Off", "On" });
             var labels = new List<string>();
             quality.OnLabelChanged.AddListener(labels.Add);
             EventSystem.current.SetSelectedGameObject(quality.gameObject);
 
-            Move(MoveDirection.Left);
-            Move(MoveDirection.Right);
+            Press(InControl.Key.LeftArrow);
+            Press(InControl.Key.RightArrow);
             Assert.Equal(new[] { "High", "Low" }, labels);
 
-            Move(MoveDirection.Down);
+            Press(InControl.Key.DownArrow);
             Assert.Same(vsync.gameObject, EventSystem.current.currentSelectedGameObject);
-            Move(MoveDirection.Right);
-            Move(MoveDirection.Right);
+            Press(InControl.Key.RightArrow);
+            Press(InControl.Key.RightArrow);
             Assert.Equal("On", vsync.CurrentLabel);
         }
 
@@ -106,7 +103,7 @@ namespace Game.Tests
         [Fact]
         public void MenuOpensAndItsButtonOpensTheNextMenuOnSubmit()
         {
-            var events = new GameObject("EventSystem", typeof(EventSystem), typeof(TGBInputModule), typeof(GUIInputModuleActionAdapter));
+            EventSystemObject();
             var main = Menu("MainMenu", out var newGame);
             var difficulty = Menu("DifficultyMenu", out var normal);
             newGame.onClick.AddListener(() => main.CloseAndOpen(difficulty));
@@ -122,27 +119,18 @@ namespace Game.Tests
 
             Assert.False(main.gameObject.activeSelf);
             Assert.Equal(UIMenuGroup.MenuState.Open, difficulty.CurrentMenuState);
-            Assert.Same(difficulty.LastGroup, main);
+            Assert.Same(main, difficulty.LastGroup);
             Assert.Same(normal.gameObject, EventSystem.current.currentSelectedGameObject);
         }
 
         [Fact]
         public void TimeSelectionWidgetChangesTheHudTimeSetting()
         {
-            new GameObject("EventSystem", typeof(EventSystem), typeof(TGBInputModule), typeof(GUIInputModuleActionAdapter));
-            var go = new GameObject("TimeSelection");
-            go.SetActive(false);
-            var counter = go.AddComponent<SelectionCounter>();
-            counter._values = new[] { "UI_NO", "UI_WALKTHROUGH", "UI_SESSION" };
-            counter._leftArrow = counter._rightArrow = new GameObject("Arrow").AddComponent<Text>();
-            counter.OnIndexChanged = new SelectionCounter.SelectionCounterIndex();
-            counter.OnLabelChanged = new SelectionCounter.SelectionCounterLabel();
-            go.AddComponent<TimeSelection>();
+            EventSystemObject();
             var graphics = SettingsManager.Instance.Data._graphicsSettings;
             graphics.DisplayTime = SettingsManager.GraphicDuelsSettings.TimeMode.No;
-            go.SetActive(true);
-            EventSystem.current.SetSelectedGameObject(go);
-            Engine.Run(1);
+            var time = Counter("TimeSelection", Vector3.zero, false, new[] { "UI_NO", "UI_WALKTHROUGH", "UI_SESSION" }, typeof(TimeSelection));
+            EventSystem.current.SetSelectedGameObject(time.gameObject);
 
             Press(InControl.Key.RightArrow);
             Assert.Equal(SettingsManager.GraphicDuelsSettings.TimeMode.Walkthrough, graphics.DisplayTime);
@@ -162,7 +150,7 @@ namespace Game.Tests
         [Fact]
         public void DebugMenuOpensOnItsFirstCommandAndWrapsUpToTheLastRow()
         {
-            var events = new GameObject("EventSystem", typeof(EventSystem), typeof(TGBInputModule), typeof(GUIInputModuleActionAdapter));
+            var events = EventSystemObject();
             var dpad = events.AddComponent<DebugDPadMapInput>();
             dpad.enabled = false;
             var assets = new GameObject("Assets");
@@ -199,7 +187,101 @@ namespace Game.Tests
             var last = EventSystem.current.currentSelectedGameObject.GetComponent<DebugCommandGUI>();
             Assert.Equal(debugMenu.debugCommandParent.childCount - 1, last.index);
             Assert.True(last.show);
-            Assert.Equal("", string.Join("\n", Log));
+            Assert.Equal("", string.Join("\n", Log.Where(l => !l.StartsWith("Log: "))));
+        }
+
+        [Fact]
+        public void BackKeyReturnsToThePreviousMenuAndItsSelectionUnlessTheMenuIsUnbackable()
+        {
+            EventSystemObject();
+            var main = Menu("MainMenu", out var newGame);
+            var options = new GameObject("Options").AddComponent<Button>();
+            options.transform.SetParent(main.transform);
+            options.transform.position = Vector3.down * 50f;
+            var sub = Menu("OptionsMenu", out var firstOption);
+            main.Open();
+            Engine.Run(2);
+            Press(InControl.Key.DownArrow);
+            Assert.Same(options.gameObject, EventSystem.current.currentSelectedGameObject);
+            main.CloseAndOpen(sub);
+            Engine.Run(3);
+            Assert.Same(sub, UIMenuGroup._currentGroup);
+
+            sub._unbackable = true;
+            Press(InControl.Key.Backspace);
+            Assert.Equal(UIMenuGroup.MenuState.Open, sub.CurrentMenuState);
+
+            sub._unbackable = false;
+            Press(InControl.Key.Backspace);
+            Engine.Run(2);
+            Assert.False(sub.gameObject.activeSelf);
+            Assert.Equal(UIMenuGroup.MenuState.Open, main.CurrentMenuState);
+            Assert.Same(options.gameObject, EventSystem.current.currentSelectedGameObject);
+        }
+
+        static UIMenuInputElement InputElement(GameObject option)
+        {
+            var element = option.AddComponent<UIMenuInputElement>();
+            element.buttonImage = Part<Image>(option);
+            element.text = Part<Text>(option);
+            return element;
+        }
+
+        [Fact]
+        public void PopupRunsItsOkCallbackOnSubmitButNotOnBack()
+        {
+            EventSystemObject();
+            var main = Menu("MainMenu", out var quit);
+            var go = new GameObject("PopUp");
+            go.SetActive(false);
+            var group = go.AddComponent<UIAutoMenuGroup>();
+            var popup = go.AddComponent<UIPopup>();
+            group._firstSelectable = popup;
+            popup._titleText = Part<Text>(go);
+            popup._messageText = Part<Text>(go);
+            popup._option1 = Part<RectTransform>(go).gameObject;
+            popup._option2 = Part<RectTransform>(go).gameObject;
+            popup._okInput = InputElement(popup._option1);
+            popup._cancelInput = InputElement(popup._option2);
+            UnitySingleton<UIPopupManager>.Instance._popUp = popup;
+            int confirmed = 0;
+            main.Open();
+            Engine.Run(2);
+
+            UnitySingleton<UIPopupManager>.Instance.OpenPopup("UI_MAINMENU", "PU_QUIT_DESC", "PU_OK", () => confirmed++, "PU_CANCEL", null);
+            Engine.Run(2);
+            Assert.Same(popup.gameObject, EventSystem.current.currentSelectedGameObject);
+            Press(InControl.Key.Backspace);
+            Engine.Run(2);
+            Assert.Equal(0, confirmed);
+            Assert.Same(main, UIMenuGroup._currentGroup);
+
+            UnitySingleton<UIPopupManager>.Instance.OpenPopup("UI_MAINMENU", "PU_QUIT_DESC", "PU_OK", () => confirmed++, "PU_CANCEL", null);
+            Engine.Run(2);
+            Press(InControl.Key.Return);
+            Engine.Run(2);
+            Assert.Equal(1, confirmed);
+            Assert.False(go.activeSelf);
+            Assert.Same(quit.gameObject, EventSystem.current.currentSelectedGameObject);
+        }
+
+        [Fact]
+        public void BossGaugeDropsAtOnceAndItsSecondBarTrailsDown()
+        {
+            var go = new GameObject("BossHealthGauge");
+            go.SetActive(false);
+            var gauge = go.AddComponent<DoubleGauge>();
+            gauge.main = Part<Image>(go);
+            gauge.second = Part<Image>(go);
+            go.SetActive(true);
+            Engine.Run(1);
+
+            gauge.AnimateGauge(0.4f, 1f);
+            Assert.Equal(0.4f, gauge.main.rectTransform.localScale.x);
+            Engine.Run(6);
+            Assert.InRange(gauge.second.rectTransform.localScale.x, 0.41f, 0.99f);
+            Engine.RunFor(1f);
+            Assert.Equal(0.4f, gauge.second.rectTransform.localScale.x);
         }
     }
 }

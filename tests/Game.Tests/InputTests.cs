@@ -1,0 +1,172 @@
+using System.Linq;
+using InControl;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+using Action = InputControlManager.EBindableMCAction;
+
+namespace Game.Tests
+{
+    public class InputTests : World
+    {
+        [Fact]
+        public void PressedGamepadButtonReachesTheGameAction()
+        {
+            var pad = new XInputDevice();
+            InputManager.AttachDevice(pad);
+            var input = InputControlManager.Instance;
+            Engine.Step();
+            Assert.Equal(InputControlManager.EControlInputDeviceType.Gamepad, input.currentInputDeviceType);
+
+            pad.SetControl(InputControlType.Action3, true);
+            Engine.Step();
+            Assert.True(input.SwordWasPressed());
+            Engine.Step();
+            Assert.True(input.SwordIsPressed());
+            Assert.False(input.SwordWasPressed());
+            pad.SetControl(InputControlType.Action3, false);
+            Engine.Step();
+            Assert.True(input.SwordWasReleased());
+        }
+
+        static void Tap(Key key)
+        {
+            InputManager.SetKey(key, true);
+            Engine.Step();
+            InputManager.SetKey(key, false);
+            Engine.Step();
+        }
+
+        [Fact]
+        public void KeyRemappedInTheControlsMenuIsSavedAndReadBackAfterARestart()
+        {
+            var menu = new GameObject("ControlsKeyboard");
+            menu.SetActive(false);
+            var group = menu.AddComponent<UIControlKeyboardMenuGroup>();
+            group.bindingSelectionInputBlocker = new GameObject("Blocker");
+            var row = new GameObject("Dodge");
+            row.transform.SetParent(menu.transform);
+            var label = new GameObject("Key");
+            label.transform.SetParent(row.transform);
+            var text = label.AddComponent<Text>();
+            var pcInput = row.AddComponent<UIPcInput>();
+            pcInput.actionType = Action.Dodge;
+            pcInput.inputLabel = label.AddComponent<UILocalizeText>();
+            menu.SetActive(true);
+            Engine.Step();
+            Assert.Equal("Space", text.text);
+
+            pcInput.OnClick();
+            Assert.True(group.bindingSelectionInputBlocker.activeSelf);
+            Engine.Step();
+            Tap(Key.G);
+            Assert.Equal("G", text.text);
+            Assert.False(group.bindingSelectionInputBlocker.activeSelf);
+
+            Engine.Reset(DataPath);
+            var input = InputControlManager.Instance;
+            Assert.Equal("G", input.GetKeyboardMcActionInputBindingDescription(input.GetKeyboardMcAction(Action.Dodge)));
+            InputManager.SetKey(Key.G, true);
+            Engine.Step();
+            Assert.True(input.DodgeWasPressed());
+        }
+
+        [Fact]
+        public void KeyTakenFromAnotherActionSwapsTheTwoBindings()
+        {
+            var input = InputControlManager.Instance;
+            var dodge = input.GetKeyboardMcAction(Action.Dodge);
+            var parry = input.GetKeyboardMcAction(Action.Parry);
+            dodge.ListenForBinding();
+            Engine.Step();
+            Tap(Key.F);
+            Assert.Equal("F", input.GetKeyboardMcActionInputBindingDescription(dodge));
+            Assert.Equal("Space", input.GetKeyboardMcActionInputBindingDescription(parry));
+        }
+
+        [Fact]
+        public void EscapeIsRefusedAndListeningGoesOn()
+        {
+            var input = InputControlManager.Instance;
+            var dodge = input.GetKeyboardMcAction(Action.Dodge);
+            dodge.ListenForBinding();
+            Engine.Step();
+            Tap(Key.Escape);
+            Assert.True(dodge.IsListeningForBinding);
+            Assert.Equal("Space", input.GetKeyboardMcActionInputBindingDescription(dodge));
+        }
+    
+        [Fact]
+        public void PadMovesTheMenuSelectionAndSubmitsTheSelectedButton()
+        {
+            var pad = new XInputDevice();
+            InputManager.AttachDevice(pad);
+            var system = new GameObject("EventSystem");
+            system.AddComponent<EventSystem>();
+            system.AddComponent<TGBInputModule>();
+            system.AddComponent<GUIInputModuleActionAdapter>();
+            var first = new GameObject("Continue").AddComponent<Button>();
+            var second = new GameObject("Quit").AddComponent<Button>();
+            first.navigation = new Navigation { mode = Navigation.Mode.Explicit, selectOnDown = second };
+            bool quit = false;
+            second.onClick.AddListener(() => quit = true);
+            EventSystem.current.SetSelectedGameObject(first.gameObject);
+            Engine.Step();
+
+            pad.SetControl(InputControlType.DPadDown, true);
+            Engine.Step();
+            Assert.Same(second.gameObject, EventSystem.current.currentSelectedGameObject);
+            pad.SetControl(InputControlType.Action1, true);
+            Engine.Step();
+            Assert.True(quit);
+        }
+
+        [Fact]
+        public void VibrationRumblesTheActivePadUntilRemoved()
+        {
+            var pad = new XInputDevice();
+            InputManager.AttachDevice(pad);
+            var vibration = VibrationManager.Instance;
+            Assert.True(Engine.RunUntil(() => SettingsManager.Instance.IsReady, 120));
+
+            vibration.AddVibration(0.4f);
+            Engine.Step();
+            Assert.Equal(0.4f, pad.LeftMotor, 3);
+            vibration.RemoveVibration(0.4f);
+            Engine.Step();
+            Assert.Equal(0f, pad.RightMotor, 3);
+        }
+    
+        static void Press(InputDevice pad, params InputControlType[] buttons)
+        {
+            foreach (var b in buttons)
+            {
+                pad.SetControl(b, true);
+                Engine.Step();
+                pad.SetControl(b, false);
+                Engine.Step();
+            }
+        }
+
+        [Fact]
+        public void PadCodeInTheMainMenuUnlocksSpeedrunOnlyWhenEnteredWithoutSlip()
+        {
+            var pad = new XInputDevice();
+            InputManager.AttachDevice(pad);
+            var menu = new GameObject("EventSystem");
+            menu.AddComponent<EventSystem>();
+            menu.AddComponent<InControlInputModule>();
+            menu.AddComponent<MainMenuNORRELIACode>();
+            Engine.Run(2);
+            var code = new[] { InputControlType.DPadUp, InputControlType.DPadDown, InputControlType.DPadLeft, InputControlType.DPadRight,
+                InputControlType.LeftTrigger, InputControlType.RightTrigger, InputControlType.LeftBumper, InputControlType.RightBumper };
+
+            Press(pad, InputControlType.DPadUp, InputControlType.Action1);
+            Press(pad, code.Skip(1).ToArray());
+            Assert.False(GlobalGameManager.Instance.GlobalGameData._speedrunUnlocked);
+            Press(pad, code);
+            Assert.True(GlobalGameManager.Instance.GlobalGameData._speedrunUnlocked);
+        }
+    }
+}
