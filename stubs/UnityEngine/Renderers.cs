@@ -68,7 +68,11 @@ namespace UnityEngine
         public float endWidth { get; set; } = 1f;
         public int positionCount { get { return points.Length; } set { Array.Resize(ref points, Math.Max(0, value)); } }
         public void SetVertexCount(int count) => positionCount = count;
-        public void SetPosition(int index, Vector3 position) => points[index] = position;
+        public void SetPosition(int index, Vector3 position)
+        {
+            if (index < 0 || index >= points.Length) { Debug.LogError("LineRenderer.SetPosition index out of bounds!"); return; }
+            points[index] = position;
+        }
         public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
         public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
     }
