@@ -183,6 +183,28 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void GrabQteCountsKeyPressesOnlyWhenSpacedAndSucceedsAtItsInputCount()
+        {
+            var qte = new GrabQTEInfo();
+            qte.SetActive(ScriptableObject.CreateInstance<GrabQTEProperties>());
+            Engine.Run(10);
+            bool Mash(int framesApart)
+            {
+                Input.SetKey(KeyCode.Return, true);
+                Engine.Step();
+                bool success = qte.CheckQTESuccess();
+                Input.SetKey(KeyCode.Return, false);
+                Engine.Run(framesApart);
+                return success;
+            }
+
+            Assert.False(Mash(1));
+            Assert.False(Mash(1));
+            Assert.False(Mash(5));
+            Assert.True(Mash(5));
+        }
+
+        [Fact]
         public void FollowTransformActionMovesItsActorUntilItEnds()
         {
             var actor = new GameObject("Actor");
