@@ -84,7 +84,7 @@ namespace HutongGames.PlayMaker
 
         public PlayMakerFSM Owner { get; }
         public GameObject GameObject => Owner != null ? Owner.gameObject : null;
-        public FsmState ActiveState { get; private set; }
+        FsmState ActiveState { get; set; }
         public string ActiveStateName => ActiveState?.Name;
         public bool HandleFixedUpdate { get; set; }
         public bool HandleTriggerEnter { get; set; }
