@@ -10,6 +10,7 @@ namespace InControl
         public PlayerTwoAxisAction MoveAction;
         public bool allowMouseInput = true;
         public float analogMoveThreshold = 0.5f;
+        MoveDirection lastMove = MoveDirection.None;
 
         /// <summary>Selects the event system's first selected object when nothing is selected.</summary>
         public override void ActivateModule()
@@ -26,18 +27,17 @@ namespace InControl
             ClearSelection();
         }
 
-        /// <summary>A move as the stick or d-pad passes the threshold, then submit and cancel on their press.</summary>
+        /// <summary>A move when the stick or d-pad takes a new direction past the threshold, then submit and cancel on their press.</summary>
         public override void Process()
         {
             var es = eventSystem;
             if (es == null || es.currentSelectedGameObject == null) return;
             if (MoveAction != null && es.sendNavigationEvents)
             {
-                if (MoveAction.Up.WasPressed || MoveAction.Down.WasPressed || MoveAction.Left.WasPressed || MoveAction.Right.WasPressed)
-                {
-                    var axis = GetAxisEventData(MoveAction.X, MoveAction.Y, analogMoveThreshold);
-                    if (axis.moveDir != MoveDirection.None) ExecuteEvents.Execute(es.currentSelectedGameObject, axis, ExecuteEvents.moveHandler);
-                }
+                var axis = GetAxisEventData(MoveAction.X, MoveAction.Y, analogMoveThreshold);
+                var last = lastMove;
+                lastMove = axis.moveDir;
+                if (axis.moveDir != MoveDirection.None && axis.moveDir != last) ExecuteEvents.Execute(es.currentSelectedGameObject, axis, ExecuteEvents.moveHandler);
             }
             if (SubmitAction != null && SubmitAction.WasPressed)
                 ExecuteEvents.ExecuteHierarchy(es.currentSelectedGameObject, GetBaseEventData(), ExecuteEvents.submitHandler);

@@ -30,6 +30,21 @@ namespace Game.Tests
             Assert.True(input.SwordWasReleased());
         }
 
+        [Fact]
+        public void GamepadLayoutSetInTheSettingsRebindsTheRightBumper()
+        {
+            var pad = new XInputDevice();
+            InputManager.AttachDevice(pad);
+            Assert.True(Engine.RunUntil(() => SettingsManager.Instance.IsReady, 120));
+            var input = InputControlManager.Instance;
+
+            SettingsManager.Instance.Data._inputSettings.GamepadLayout = GamepadLayout.B;
+            pad.SetControl(InputControlType.RightBumper, true);
+            Engine.Step();
+            Assert.True(input.SwordWasPressed());
+            Assert.False(input.ShootTriggerIsPressed());
+        }
+
         static void Tap(Key key)
         {
             InputManager.SetKey(key, true);
