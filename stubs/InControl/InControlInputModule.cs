@@ -27,7 +27,7 @@ namespace InControl
             ClearSelection();
         }
 
-        /// <summary>A move when the stick or d-pad takes a new direction past the threshold, then submit and cancel on their press.</summary>
+        /// <summary>A move each time the stick or d-pad takes a new direction past the threshold, then submit and cancel on their press.</summary>
         public override void Process()
         {
             var es = eventSystem;
@@ -35,9 +35,8 @@ namespace InControl
             if (MoveAction != null && es.sendNavigationEvents)
             {
                 var axis = GetAxisEventData(MoveAction.X, MoveAction.Y, analogMoveThreshold);
-                var last = lastMove;
+                if (axis.moveDir != MoveDirection.None && axis.moveDir != lastMove) ExecuteEvents.Execute(es.currentSelectedGameObject, axis, ExecuteEvents.moveHandler);
                 lastMove = axis.moveDir;
-                if (axis.moveDir != MoveDirection.None && axis.moveDir != last) ExecuteEvents.Execute(es.currentSelectedGameObject, axis, ExecuteEvents.moveHandler);
             }
             if (SubmitAction != null && SubmitAction.WasPressed)
                 ExecuteEvents.ExecuteHierarchy(es.currentSelectedGameObject, GetBaseEventData(), ExecuteEvents.submitHandler);
