@@ -219,9 +219,19 @@ namespace InControl
             OnActiveDeviceChanged?.Invoke(device);
         }
 
-        /// <summary>Host: keyboard and mouse state, read by the bindings from the next input update.</summary>
-        public static void SetKey(Key key, bool down) { if (down) keys.Add(key); else keys.Remove(key); }
-        public static void SetMouseButton(Mouse button, bool down) { if (down) mouseButtons.Add(button); else mouseButtons.Remove(button); }
+        /// <summary>Host: keyboard and mouse state, read by the bindings from the next input update. The same
+        /// keyboard and mouse report to UnityEngine.Input too (for the keys it names).</summary>
+        public static void SetKey(Key key, bool down)
+        {
+            if (down) keys.Add(key); else keys.Remove(key);
+            if (Enum.TryParse(key.ToString(), out KeyCode code)) Input.SetKey(code, down);
+        }
+
+        public static void SetMouseButton(Mouse button, bool down)
+        {
+            if (down) mouseButtons.Add(button); else mouseButtons.Remove(button);
+            if (button <= Mouse.MiddleButton && button != Mouse.None) Input.SetKey(KeyCode.Mouse0 + (button - Mouse.LeftButton), down);
+        }
         public static void SetMouseMotion(float dx, float dy) => mouseMotion = new Vector2(dx, dy);
 
         internal static bool KeyDown(Key key) => keys.Contains(key);
