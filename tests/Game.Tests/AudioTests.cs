@@ -138,5 +138,31 @@ namespace Game.Tests
             Assert.False(shot.gameObject.activeSelf);
             Assert.Same(shot, SoundManager.Instance.PostSpawnEvent(44, Vector3.zero));
         }
+    
+        [Fact]
+        public void VoiceLanguagePickedInTheOptionsReloadsTheDialogBanksInIt()
+        {
+            var sound = SoundManager.Instance;
+            Assert.True(Engine.RunUntil(() => sound.IsReady && SettingsManager.Instance.IsReady, 120));
+            sound.LoadDialogBank(new AkBankReference { name = "Dialogs_Menu", ID = 7 });
+            new GameObject("EventSystem", typeof(UnityEngine.EventSystems.EventSystem), typeof(TGBInputModule), typeof(GUIInputModuleActionAdapter));
+            var widget = new GameObject("VoiceLanguage");
+            widget.SetActive(false);
+            var counter = widget.AddComponent<SelectionCounter>();
+            counter._values = new[] { "UI_ENGLISH", "UI_FRENCH" };
+            counter._leftArrow = counter._rightArrow = new GameObject("Arrow").AddComponent<Text>();
+            counter.OnIndexChanged = new SelectionCounter.SelectionCounterIndex();
+            counter.OnLabelChanged = new SelectionCounter.SelectionCounterLabel();
+            widget.AddComponent<VoicesLanguageHandler>()._languagesID = new[] { "English(US)", "French(France)" };
+            widget.SetActive(true);
+            UnityEngine.EventSystems.EventSystem.current.SetSelectedGameObject(widget);
+
+            InControl.InputManager.SetKey(InControl.Key.RightArrow, true);
+            Engine.Run(2);
+
+            Assert.Equal("French(France)", SettingsManager.Instance.Data._audioSettings.VoiceLanguage);
+            Assert.Equal("French(France)", AkSoundEngine.GetCurrentLanguage());
+            Assert.True(AkSoundEngine.IsBankLoaded("Dialogs_Menu"));
+        }
     }
 }
