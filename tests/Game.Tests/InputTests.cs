@@ -183,5 +183,20 @@ namespace Game.Tests
             Press(pad, code);
             Assert.True(GlobalGameManager.Instance.GlobalGameData._speedrunUnlocked);
         }
+    
+        [Fact]
+        public void FrenchKeyboardMovesUpWithZ()
+        {
+            var culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("fr-FR");
+            try
+            {
+                var input = InputControlManager.Instance;
+                InputManager.SetKey(Key.Z, true);
+                Engine.Step();
+                Assert.Equal(1f, input.MoveY());
+            }
+            finally { System.Globalization.CultureInfo.CurrentCulture = culture; }
+        }
     }
 }
