@@ -68,7 +68,7 @@ namespace InControl
         public bool AllowDuplicateBindingsPerSet;
         /// <summary>0 means no limit; at the limit the oldest binding gives way to the new one.</summary>
         public uint MaxAllowedBindings;
-        /// <summary>Returning false ignores the input found, and listening goes on.</summary>
+        /// <summary>Returning false ignores the input found, and listening goes on once it is released.</summary>
         public Func<PlayerAction, BindingSource, bool> OnBindingFound;
         public Action<PlayerAction, BindingSource> OnBindingAdded;
         public Action<PlayerAction, BindingSource, BindingSourceRejectionType> OnBindingRejected;
@@ -139,7 +139,7 @@ namespace InControl
             if (!held) { listenArmed = true; return; }
             BindingSource found = listenArmed ? Find(options, device) : null;
             if (found == null) return;
-            if (options.OnBindingFound != null && !options.OnBindingFound(this, found)) return;
+            if (options.OnBindingFound != null && !options.OnBindingFound(this, found)) { listenArmed = false; return; }
             var rejection = HasBinding(found) ? BindingSourceRejectionType.DuplicateBindingOnAction
                 : !options.AllowDuplicateBindingsPerSet && Owner.actions.Any(a => a.HasBinding(found)) ? BindingSourceRejectionType.DuplicateBindingOnActionSet
                 : BindingSourceRejectionType.None;
