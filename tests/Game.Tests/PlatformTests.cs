@@ -41,6 +41,20 @@ namespace Game.Tests
             return social;
         }
 
+        static GlobalGameManager Game()
+        {
+            var levels = ScriptableObject.CreateInstance<LevelsData>();
+            var law = ScriptableObject.CreateInstance<LevelDescription>();
+            law.ID = "LAW";
+            law._sceneName = "Law";
+            levels._levels = new[] { law };
+            var go = new GameObject("GlobalGameManager");
+            go.SetActive(false);
+            go.AddComponent<GlobalGameManager>()._levels = levels;
+            go.SetActive(true);
+            return GlobalGameManager.Instance;
+        }
+
         static bool Unlocked(string id) => SteamUserStats.GetAchievement(id, out bool achieved) && achieved;
 
         [Fact]
@@ -58,16 +72,7 @@ namespace Game.Tests
         [Fact]
         public void ASpeedrunScoreIsUploadedAndReadBackAsARanking()
         {
-            var levels = ScriptableObject.CreateInstance<LevelsData>();
-            var law = ScriptableObject.CreateInstance<LevelDescription>();
-            law.ID = "LAW";
-            law._sceneName = "Law";
-            levels._levels = new[] { law };
-            var go = new GameObject("GlobalGameManager");
-            go.SetActive(false);
-            go.AddComponent<GlobalGameManager>()._levels = levels;
-            go.SetActive(true);
-            var game = GlobalGameManager.Instance;
+            var game = Game();
             var social = SteamSocialManager();
             string timesBoard = RankingsMenu.GetLeaderboardID(RankType.TIMES);
             Assert.False(string.IsNullOrEmpty(timesBoard));
@@ -87,6 +92,28 @@ namespace Game.Tests
             Assert.Equal((long)(61.5f / social.GetTimeMultiplierForSeconds()), best.value);
             Assert.Equal(1, best.rank);
             Assert.Equal(SteamFriends.GetPersonaName(), best.userID);
+        }
+
+        [Fact]
+        public void TheDlcBossLevelsStayLockedWhileTheDlcIsNotOwned()
+        {
+            var dlc = new AppId_t(567810);
+            SteamStandIn.Dlc.Add(new KeyValuePair<AppId_t, string>(dlc, "DLC"));
+            var game = Game();
+            var social = SteamSocialManager();
+            var levels = game.GlobalGameData._unlockedLevels;
+
+            Assert.Equal(DLCState.AVAILABLE, social.GetBernardDLCState());
+            game.CheckDLCBossStates(social.GetBernardDLCState());
+            Assert.False(levels.ContainsKey("AVENGER"));
+            Assert.False(levels.ContainsKey("BERNARD"));
+
+            SteamStandIn.SetDlcOwned(dlc, true);
+            Assert.Equal(DLCState.INSTALLED, social.GetBernardDLCState());
+            game.CheckDLCBossStates(social.GetBernardDLCState());
+            Assert.True(levels.ContainsKey("AVENGER"));
+            // The second boss waits for the first to be beaten.
+            Assert.False(levels.ContainsKey("BERNARD"));
         }
     }
 }
