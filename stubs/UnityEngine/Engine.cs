@@ -38,7 +38,11 @@ namespace UnityEngine
         /// <summary>Starts a fresh world: no objects, time at zero, no scene loaded.</summary>
         public static void Reset(string persistentDataPath = null)
         {
-            foreach (var g in objects.ToArray()) if (!g.destroyed) g.destroyed = true;
+            foreach (var g in objects.ToArray())
+            {
+                foreach (var c in g.components) c.destroyed = true;
+                g.destroyed = true;
+            }
             objects = new List<GameObject>();
             behaviours = new List<Behaviour>();
             coroutines = new List<Coroutine>();
@@ -47,6 +51,7 @@ namespace UnityEngine
             pendingAwake = null;
             CreatingAssets = 0;
             QuitRequested = false;
+            Application.focused = true;
             SceneContents.Clear();
             BuildScenes.Clear();
             Time.ResetClock();
@@ -55,6 +60,14 @@ namespace UnityEngine
             ResetHooks?.Invoke();
             if (persistentDataPath != null) Application.persistentDataPath = persistentDataPath;
             PlayerPrefs.Reload();
+        }
+
+        /// <summary>The window gains or loses the focus: Application.isFocused follows and every script gets OnApplicationFocus.</summary>
+        public static void SetFocus(bool focused)
+        {
+            if (Application.focused == focused) return;
+            Application.focused = focused;
+            Broadcast("OnApplicationFocus", focused);
         }
 
         /// <summary>Called by Reset, for the other stand-ins that keep static state.</summary>
@@ -143,10 +156,11 @@ namespace UnityEngine
             }
             foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
                 foreach (var req in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                    if (req != null && !req.IsAbstract && g.GetComponent(req) == null) AddComponent(g, req);
+                    if (req != null && !req.IsAbstract && !req.IsAssignableFrom(type) && g.GetComponent(req) == null) AddComponent(g, req);
             if (type == typeof(Transform)) return g.transform;
             if (type == typeof(RectTransform) && g.transform is RectTransform) return g.transform;
             var c = (Component)SerializedCopy.NewInstance(type);
+            SerializedCopy.FillDefaults(c);
             c.gameObject = g;
             if (c is RectTransform rt) { rt.TakePlaceOf(g.transform); return rt; }
             g.components.Add(c);
@@ -436,6 +450,7 @@ namespace UnityEngine
                 return copy;
             }
             GameObject src = original as GameObject ?? (original as Component)?.gameObject;
+            if (original is Material mat) return new Material(mat) { name = mat.name + "(Clone)" };
             if (src == null)
             {
                 var o = (Object)SerializedCopy.NewInstance(original.GetType());

@@ -73,7 +73,14 @@ namespace UnityEngine
         }
 
         public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
-        public static Object[] FindObjectsOfType(Type type) => Engine.FindAll(type).ToArray();
+        // As in Unity, the array is of the asked type, so `as T[]` on it works.
+        public static Object[] FindObjectsOfType(Type type)
+        {
+            var found = Engine.FindAll(type).ToArray();
+            var typed = (Object[])Array.CreateInstance(type, found.Length);
+            Array.Copy(found, typed, found.Length);
+            return typed;
+        }
         public static T[] FindObjectsOfType<T>() where T : Object => Engine.FindAll(typeof(T)).Cast<T>().ToArray();
 
         public static Object Instantiate(Object original) => Engine.Clone(original, null, false, null, null);
@@ -123,6 +130,27 @@ namespace UnityEngine
             {
                 if (!Serializable(f.FieldType)) continue;
                 f.SetValue(to, Copy(f.GetValue(from), f.FieldType, remap, 0));
+            }
+        }
+
+        /// <summary>As Unity's serializer leaves them: no serialized string, array, list or plain serializable class is null.</summary>
+        internal static void FillDefaults(object o, int depth = 0)
+        {
+            if (o == null || depth > 7 || o.GetType().Assembly == typeof(Object).Assembly) return;
+            foreach (var f in Fields(o.GetType()))
+            {
+                Type t = f.FieldType;
+                if (!Serializable(t) || typeof(Object).IsAssignableFrom(t) || t.IsValueType) continue;
+                object v = f.GetValue(o);
+                if (v == null)
+                {
+                    if (t == typeof(string)) v = "";
+                    else if (t.IsArray) v = Array.CreateInstance(t.GetElementType(), 0);
+                    else v = NewInstance(t);
+                    f.SetValue(o, v);
+                }
+                if (v is IList items) { foreach (var e in items) if (e != null && !(e is Object) && !e.GetType().IsValueType) FillDefaults(e, depth + 1); }
+                else if (!(v is string)) FillDefaults(v, depth + 1);
             }
         }
 

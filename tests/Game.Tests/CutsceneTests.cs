@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using CinemaDirector;
 using UnityEngine;
 using Xunit;
@@ -29,25 +30,156 @@ namespace Game.Tests
             return item;
         }
 
-        [Fact]
-        public void CutsceneFiresItsEventsInTimeOrder()
+        static GameObject Child(GameObject parent, string name)
         {
-            var door = new GameObject("Door");
-            door.AddComponent<SetActiveExternalObjectReceiver>().stringReference = "cutscene-door";
-            var cutscene = NewCutscene(3f, out var track);
-            var open = AddItem<SetActiveExternalObjectEvent>(track, 2f);
-            open.stringRef = "cutscene-door"; open.activate = true;
-            var close = AddItem<SetActiveExternalObjectEvent>(track, 1f);
-            close.stringRef = "cutscene-door"; close.activate = false;
-            Engine.Step();
+            var g = new GameObject(name);
+            g.transform.SetParent(parent.transform);
+            return g;
+        }
 
-            cutscene.Play();
-            Engine.RunFor(1.5f);
-            Assert.False(door.activeSelf);
+        [Fact]
+        public void IntroCutscenePlaysItsEventsInOrderAndItsEndLeadsTheGameToTheNextState()
+        {
+            new GameObject("HashManager").AddComponent<HashManager>();
+            var gm = UnitySingleton<GameManager>.Instance;
+            var door = new GameObject("Door");
+            door.AddComponent<SetActiveExternalObjectReceiver>().stringReference = "intro-door";
+            var intro = new GameObject("GameIntro");
+            intro.SetActive(false);
+            intro.AddComponent<GameStateHandler>().activeGameState = GameState.GameIntro;
+            var director = Child(intro, "Director");
+            var cutscene = director.AddComponent<Cutscene>();
+            cutscene.Duration = 4f;
+            var group = Child(director, "Global");
+            group.AddComponent<DirectorGroup>();
+            var track = Child(group, "Track");
+            track.AddComponent<TimelineTrack>();
+            foreach (var (time, on) in new[] { (2f, true), (1f, false) })
+            {
+                var e = Child(track, "Door").AddComponent<SetActiveExternalObjectEvent>();
+                e.Firetime = time; e.stringRef = "intro-door"; e.activate = on;
+            }
+            Child(intro, "Handler").AddComponent<CutsceneHandler>().Cutscene = cutscene;
+            var camera = Child(intro, "CutsceneCamera").AddComponent<Animator>();
+            camera.AddState("Shot").length = 3f;
+            camera.AddState("Last", ScriptableObject.CreateInstance<CutsceneLastAnimStateSMB>()).length = 5f;
+            camera.AddTransition("Shot", "Last");
+            new GameObject("Path").AddComponent<GameStateHandler>().activeGameState = GameState.Path;
+            intro.SetActive(true);
+            float start = -1f;
+            GameEventManager.OnCutsceneStart += () => start = Time.time;
+            Engine.Run(2);
+
+            GameEventManager.RequestChangeGameState(GameState.GameIntro);
+            Assert.True(Engine.RunUntil(() => start >= 0f, 300));
+            Assert.True(Engine.RunUntil(() => !door.activeSelf, 300));
+            Assert.InRange(Time.time - start, 0.99f, 1.05f);
+            Assert.True(Engine.RunUntil(() => door.activeSelf, 300));
+            Assert.InRange(Time.time - start, 1.99f, 2.05f);
+            Assert.Equal(GameState.GameIntro, gm.gameState);
+
+            Assert.True(Engine.RunUntil(() => gm.gameState == GameState.Path, 1000));
+        }
+
+        static void PressReturn()
+        {
+            Input.SetKey(KeyCode.Return, true);
+            InControl.InputManager.SetKey(InControl.Key.Return, true);
+            Engine.Run(2);
+            Input.SetKey(KeyCode.Return, false);
+            InControl.InputManager.SetKey(InControl.Key.Return, false);
+            Engine.Run(1);
+        }
+
+        [Fact]
+        public void CutsceneSkipPromptShowsOnAKeyAndASecondPressSkipsToTheNextState()
+        {
+            new GameObject("HashManager").AddComponent<HashManager>();
+            var gm = UnitySingleton<GameManager>.Instance;
+            new GameObject("GameIntro").AddComponent<GameStateHandler>().activeGameState = GameState.GameIntro;
+            new GameObject("Path").AddComponent<GameStateHandler>().activeGameState = GameState.Path;
+            var gui = new GameObject("CutsceneGUI");
+            var view = new GameObject("Skip prompt");
+            gui.SetActive(false);
+            gui.AddComponent<CutsceneGUI>()._view = view;
+            gui.SetActive(true);
+            Engine.Run(2);
+            GameEventManager.RequestChangeGameState(GameState.GameIntro);
+            Assert.True(Engine.RunUntil(() => gm.gameState == GameState.GameIntro && gm.gameSubState == GameSubState.Normal, 600));
+            Assert.False(view.activeSelf);
+
+            PressReturn();
+            Assert.True(view.activeSelf);
+            Assert.Equal(GameState.GameIntro, gm.gameState);
+            Engine.RunFor(0.2f);
+
+            PressReturn();
+            Assert.False(view.activeSelf);
+            Assert.True(Engine.RunUntil(() => gm.gameState == GameState.Path, 600));
+        }
+
+        [Fact]
+        public void PhaseChangeSequencePlaysOnlyTheVfxTrackOfItsIdUntilItsLastAnimEnds()
+        {
+            new GameObject("HashManager").AddComponent<HashManager>();
+            var vfx = new Dictionary<string, GameObject>();
+            var igs = new GameObject("PhaseChange IGS");
+            igs.SetActive(false);
+            igs.AddComponent<IGSCutsceneHandler>().sequenceType = GameSequenceType.PhaseChange;
+            var cutscene = Child(igs, "Cutscene").AddComponent<Cutscene>();
+            var group = Child(cutscene.gameObject, "VFX Specific IGS Tracks");
+            group.AddComponent<DirectorGroup>();
+            foreach (var id in new[] { "Wing1To1", "Wing1To2" })
+            {
+                var track = Child(group, id + " VFX");
+                track.AddComponent<TimelineTrack>();
+                var e = Child(track, "Hide").AddComponent<SetActiveExternalObjectEvent>();
+                e.Firetime = 0.5f; e.stringRef = "igs-" + id; e.activate = false;
+                vfx[id] = new GameObject(id);
+                vfx[id].AddComponent<SetActiveExternalObjectReceiver>().stringReference = "igs-" + id;
+            }
+            igs.SetActive(true);
+            Engine.Run(5);
+            Assert.False(cutscene.gameObject.activeSelf);
+
+            GameEventManager.TriggerIGS(GameSequenceType.PhaseChange, (int)PhaseChangeSequenceId.Wing1To2, null);
             Engine.RunFor(1f);
-            Assert.True(door.activeSelf);
-            Engine.RunFor(1f);
+            Assert.Equal(CutsceneState.Playing, cutscene.State);
+            Assert.True(vfx["Wing1To1"].activeSelf);
+            Assert.False(vfx["Wing1To2"].activeSelf);
+
+            GameEventManager.IGSLastAnimEnd();
             Assert.Equal(CutsceneState.Inactive, cutscene.State);
+            Assert.False(cutscene.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void MeleeSequenceFiresOnlyTheEventsOfTheTrackNamedAfterTheActorsMeleeId()
+        {
+            new GameObject("HashManager").AddComponent<HashManager>();
+            var actor = new GameObject("Boss");
+            var animator = actor.AddComponent<Animator>();
+            animator.SetFloat("PMeleeId", (float)MeleeSequenceId.NemesisStance2);
+            var igs = new GameObject("Melee IGS");
+            igs.SetActive(false);
+            igs.AddComponent<IGSCutsceneHandler>().sequenceType = GameSequenceType.MeleeAttack;
+            var cutscene = Child(igs, "Cutscene").AddComponent<Cutscene>();
+            var group = Child(cutscene.gameObject, "Boss");
+            group.AddComponent<ActorTrackGroup>().Actor = actor.transform;
+            foreach (var (id, x) in new[] { ("NemesisStance2", 2f), ("NemesisStance1", 1f) })
+            {
+                var track = Child(group, id);
+                track.AddComponent<TimelineTrack>();
+                var e = Child(track, "Place").AddComponent<SetLocalTransformAnimStateEvent>();
+                e.Firetime = 0.1f; e.checkParamValue = true; e.Position = new Vector3(x, 0f, 0f);
+            }
+            igs.SetActive(true);
+            Engine.Run(5);
+
+            GameEventManager.TriggerIGS(GameSequenceType.MeleeAttack, (int)MeleeSequenceId.NemesisStance2, null);
+            Engine.RunFor(0.5f);
+
+            Assert.Equal(new Vector3(2f, 0f, 0f), actor.transform.position);
         }
 
         [Fact]
