@@ -9,11 +9,6 @@ namespace Game.Tests
 {
     public class PlatformTests : World
     {
-        public PlatformTests()
-        {
-            SaveTests.UseBuiltResources();
-        }
-
         [Fact]
         public void CameraFadeReachesFullOpacityOverItsTimeEvenWhenTimeIsFrozen()
         {
