@@ -21,8 +21,6 @@ namespace FullSerializer
         string error;
         public static readonly fsResult Success = new fsResult();
         public static fsResult Fail(string message) => new fsResult { error = message };
-        public bool Failed => error != null;
-        public bool Succeeded => error == null;
         public fsResult AssertSuccessWithoutWarnings()
         {
             if (error != null) throw new Exception(error);
@@ -42,20 +40,16 @@ namespace FullSerializer
 
     public class fsSerializer
     {
-        public fsResult TrySerialize(object instance, out fsData data) => TrySerialize(typeof(object), instance, out data);
-
-        public fsResult TrySerialize(Type storageType, object instance, out fsData data)
+        public fsResult TrySerialize(object instance, out fsData data)
         {
             data = null;
-            try { data = new fsData(Write(instance, storageType)); return fsResult.Success; }
+            try { data = new fsData(Write(instance, typeof(object))); return fsResult.Success; }
             catch (Exception e) { return fsResult.Fail(e.Message); }
         }
 
-        public fsResult TryDeserialize(fsData data, ref object result) => TryDeserialize(data, typeof(object), ref result);
-
-        public fsResult TryDeserialize(fsData data, Type storageType, ref object result)
+        public fsResult TryDeserialize(fsData data, ref object result)
         {
-            try { result = Read(data.Value, storageType); return fsResult.Success; }
+            try { result = Read(data.Value, typeof(object)); return fsResult.Success; }
             catch (Exception e) { return fsResult.Fail(e.Message); }
         }
 

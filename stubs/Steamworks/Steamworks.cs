@@ -9,9 +9,9 @@ using UnityEngine;
 
 namespace Steamworks
 {
-    public enum EResult { k_EResultOK = 1, k_EResultFail = 2, k_EResultInvalidParam = 8 }
-    public enum ELeaderboardDataRequest { k_ELeaderboardDataRequestGlobal = 0, k_ELeaderboardDataRequestGlobalAroundUser = 1, k_ELeaderboardDataRequestFriends = 2, k_ELeaderboardDataRequestUsers = 3 }
-    public enum ELeaderboardUploadScoreMethod { k_ELeaderboardUploadScoreMethodNone = 0, k_ELeaderboardUploadScoreMethodKeepBest = 1, k_ELeaderboardUploadScoreMethodForceUpdate = 2 }
+    public enum EResult { k_EResultOK = 1, k_EResultInvalidParam = 8 }
+    public enum ELeaderboardDataRequest { k_ELeaderboardDataRequestGlobal = 0, k_ELeaderboardDataRequestFriends = 2 }
+    public enum ELeaderboardUploadScoreMethod { k_ELeaderboardUploadScoreMethodKeepBest = 1 }
     public enum EOverlayToStoreFlag { k_EOverlayToStoreFlag_None = 0, k_EOverlayToStoreFlag_AddToCart = 1, k_EOverlayToStoreFlag_AddToCartAndShow = 2 }
 
     public struct AppId_t : IEquatable<AppId_t>
@@ -21,7 +21,6 @@ namespace Steamworks
         public bool Equals(AppId_t other) => m_AppId == other.m_AppId;
         public override bool Equals(object obj) => obj is AppId_t o && Equals(o);
         public override int GetHashCode() => m_AppId.GetHashCode();
-        public override string ToString() => m_AppId.ToString();
         public static bool operator ==(AppId_t a, AppId_t b) => a.m_AppId == b.m_AppId;
         public static bool operator !=(AppId_t a, AppId_t b) => a.m_AppId != b.m_AppId;
     }
@@ -40,7 +39,6 @@ namespace Steamworks
         public bool Equals(CSteamID other) => m_SteamID == other.m_SteamID;
         public override bool Equals(object obj) => obj is CSteamID o && Equals(o);
         public override int GetHashCode() => m_SteamID.GetHashCode();
-        public override string ToString() => m_SteamID.ToString();
         public static bool operator ==(CSteamID a, CSteamID b) => a.m_SteamID == b.m_SteamID;
         public static bool operator !=(CSteamID a, CSteamID b) => a.m_SteamID != b.m_SteamID;
     }
@@ -58,7 +56,6 @@ namespace Steamworks
         public bool Equals(SteamLeaderboard_t other) => m_SteamLeaderboard == other.m_SteamLeaderboard;
         public override bool Equals(object obj) => obj is SteamLeaderboard_t o && Equals(o);
         public override int GetHashCode() => m_SteamLeaderboard.GetHashCode();
-        public override string ToString() => m_SteamLeaderboard.ToString();
         public static bool operator ==(SteamLeaderboard_t a, SteamLeaderboard_t b) => a.m_SteamLeaderboard == b.m_SteamLeaderboard;
         public static bool operator !=(SteamLeaderboard_t a, SteamLeaderboard_t b) => a.m_SteamLeaderboard != b.m_SteamLeaderboard;
     }
@@ -86,19 +83,10 @@ namespace Steamworks
         public int m_cEntryCount;
     }
 
-    public struct LeaderboardScoreUploaded_t
-    {
-        public byte m_bSuccess;
-        public SteamLeaderboard_t m_hSteamLeaderboard;
-        public int m_nScore;
-        public byte m_bScoreChanged;
-        public int m_nGlobalRankNew;
-        public int m_nGlobalRankPrevious;
-    }
-
-    public struct UserStatsReceived_t { public ulong m_nGameID; public EResult m_eResult; public CSteamID m_steamIDUser; }
+    public struct LeaderboardScoreUploaded_t { public byte m_bSuccess; public byte m_bScoreChanged; public int m_nGlobalRankNew; }
+    public struct UserStatsReceived_t { public ulong m_nGameID; public EResult m_eResult; }
     public struct UserStatsStored_t { public ulong m_nGameID; public EResult m_eResult; }
-    public struct UserAchievementStored_t { public ulong m_nGameID; public string m_rgchAchievementName; }
+    public struct UserAchievementStored_t { public ulong m_nGameID; }
 
     /// <summary>Settings of the stand-in (not a Steam API): who the user is and what the app has.</summary>
     public static class SteamStandIn
@@ -257,7 +245,7 @@ namespace Steamworks
     {
         public static bool RequestCurrentStats()
         {
-            SteamStandIn.posted.Add(new UserStatsReceived_t { m_nGameID = SteamStandIn.AppId.m_AppId, m_eResult = EResult.k_EResultOK, m_steamIDUser = SteamStandIn.UserId });
+            SteamStandIn.posted.Add(new UserStatsReceived_t { m_nGameID = SteamStandIn.AppId.m_AppId, m_eResult = EResult.k_EResultOK });
             return true;
         }
 
@@ -276,7 +264,7 @@ namespace Steamworks
         public static bool SetAchievement(string pchName)
         {
             if (SteamStandIn.achieved.Add(pchName))
-                SteamStandIn.posted.Add(new UserAchievementStored_t { m_nGameID = SteamStandIn.AppId.m_AppId, m_rgchAchievementName = pchName });
+                SteamStandIn.posted.Add(new UserAchievementStored_t { m_nGameID = SteamStandIn.AppId.m_AppId });
             return true;
         }
 
@@ -298,13 +286,13 @@ namespace Steamworks
 
         public static int GetLeaderboardEntryCount(SteamLeaderboard_t hSteamLeaderboard) => SteamStandIn.Board(hSteamLeaderboard).Count;
 
-        /// <summary>Keeps the score (the best one with KeepBest: the lowest) and answers with the user's new rank.</summary>
+        /// <summary>Keeps the user's best (lowest) score and answers with the user's rank.</summary>
         public static SteamAPICall_t UploadLeaderboardScore(SteamLeaderboard_t hSteamLeaderboard, ELeaderboardUploadScoreMethod eLeaderboardUploadScoreMethod, int nScore, int[] pScoreDetails, int cScoreDetailsCount)
         {
             if (!SteamStandIn.boards.TryGetValue(hSteamLeaderboard, out var list)) SteamStandIn.boards[hSteamLeaderboard] = list = new List<SteamStandIn.Entry>();
             var user = SteamStandIn.UserId;
             int previous = list.FindIndex(e => e.user == user);
-            bool changed = previous < 0 || eLeaderboardUploadScoreMethod != ELeaderboardUploadScoreMethod.k_ELeaderboardUploadScoreMethodKeepBest || nScore < list[previous].score;
+            bool changed = previous < 0 || nScore < list[previous].score;
             if (changed)
             {
                 if (previous >= 0) list.RemoveAt(previous);
@@ -312,11 +300,7 @@ namespace Steamworks
                 int at = list.FindIndex(e => e.score > nScore);
                 list.Insert(at < 0 ? list.Count : at, new SteamStandIn.Entry { user = user, score = nScore, details = details });
             }
-            return SteamStandIn.Answer(new LeaderboardScoreUploaded_t
-            {
-                m_bSuccess = 1, m_hSteamLeaderboard = hSteamLeaderboard, m_nScore = nScore, m_bScoreChanged = (byte)(changed ? 1 : 0),
-                m_nGlobalRankNew = list.FindIndex(e => e.user == user) + 1, m_nGlobalRankPrevious = previous + 1
-            });
+            return SteamStandIn.Answer(new LeaderboardScoreUploaded_t { m_bSuccess = 1, m_bScoreChanged = (byte)(changed ? 1 : 0), m_nGlobalRankNew = list.FindIndex(e => e.user == user) + 1 });
         }
 
         /// <summary>Global: the entries ranked nRangeStart to nRangeEnd (from 1); friends: the user's own entry.</summary>
