@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Steamworks;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
@@ -30,6 +31,7 @@ namespace Game.Tests
 
         static SocialManager SteamSocialManager()
         {
+            // As in the desktop Steam build: Steam is not disabled.
             Tweakables.instance.debugSettings.disableSteam = false;
             var social = SocialManager.Instance;
             Engine.Run(3);
@@ -109,6 +111,20 @@ namespace Game.Tests
             Assert.True(levels.ContainsKey("AVENGER"));
             // The second boss waits for the first to be beaten.
             Assert.False(levels.ContainsKey("BERNARD"));
+        }
+
+        [Fact]
+        public void ACachedBestNotYetOnTheServerIsInsertedInItsPlaceAndTheRowsBelowMoveDown()
+        {
+            var steam = new SteamSocial();
+            var mine = new LeaderboardEntry_t { m_steamIDUser = Steamworks.SteamUser.GetSteamID(), m_nScore = 150 };
+            steam.NewBestScore("1", new SteamScore.LeaderboardEntryWithDetails(mine, new int[0]));
+            var page = new[] { SteamScore.GetDummyScore("a", 1, 100), SteamScore.GetDummyScore("b", 2, 200), SteamScore.GetDummyScore("c", 3, 300) };
+
+            Assert.True(steam.ValidateScores("1", ref page, true, true, true, UserScope.Global, out SteamScore local, false));
+            Assert.Equal(new[] { "a", SteamFriends.GetPersonaName(), "b", "c" }, page.Select(p => p.userID));
+            Assert.Equal(new[] { 1, 2, 3, 4 }, page.Select(p => p.rank));
+            Assert.Equal(2, steam.bestScores["1"].leaderboardEntry.m_nGlobalRank);
         }
     }
 }
