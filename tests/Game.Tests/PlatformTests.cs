@@ -29,6 +29,28 @@ namespace Game.Tests
             Assert.Equal(0f, image.color.a, 3);
         }
 
+        [Fact]
+        public void AFadeFreezesWhileTheGameIsNotFocusedAndGoesOnAfter()
+        {
+            var fade = new GameObject("Fade").AddComponent<CameraFade>();
+            var image = fade.GetComponent<Image>();
+            bool done = false;
+            fade.OnFadeInComplete += () => done = true;
+            fade.FadeIn(1f, Color.black);
+            Engine.RunFor(0.3f);
+            GameEventManager.ChangeGameSubState(GameSubState.NotFocused);
+            Engine.Step();
+            float frozen = image.color.a;
+            Assert.InRange(frozen, 0.01f, 0.999f);
+            Engine.RunFor(2f);
+            Assert.Equal(frozen, image.color.a, 3);
+            Assert.False(done);
+            GameEventManager.ChangeGameSubState(GameSubState.Normal);
+            Engine.RunFor(0.8f);
+            Assert.Equal(0f, image.color.a, 3);
+            Assert.True(done);
+        }
+
         static SocialManager SteamSocialManager()
         {
             // As in the desktop Steam build: Steam is not disabled.
