@@ -1,6 +1,7 @@
 // Stand-in for DOTween (DG.Tweening): transform move tweens with eases, delay, speed-based duration and completion.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace DG.Tweening
@@ -116,21 +117,14 @@ namespace DG.Tweening
             return tw;
         }
 
-        /// <summary>Kills the tweens of the target; with complete, they first jump to their end.</summary>
-        public static int DOKill(this Component target, bool complete = false)
+        /// <summary>Kills the tweens of the target where they are, without completing them; tells how many.</summary>
+        public static int DOKill(this Component target)
         {
             var runner = target.GetComponent<TweenRunner>();
             if (runner == null) return 0;
-            int n = 0;
-            foreach (var tw in runner.tweens.ToArray())
-            {
-                if (tw.target != (object)target) continue;
-                if (complete) tw.Advance(float.MaxValue);
-                tw.killed = true;
-                runner.tweens.Remove(tw);
-                n++;
-            }
-            return n;
+            var killed = runner.tweens.Where(tw => tw.target == (object)target).ToList();
+            foreach (var tw in killed) { tw.killed = true; runner.tweens.Remove(tw); }
+            return killed.Count;
         }
 
         static TweenRunner Runner(Component target) => target.GetComponent<TweenRunner>() ?? target.gameObject.AddComponent<TweenRunner>();
