@@ -91,11 +91,9 @@ namespace Steamworks
     /// <summary>Settings of the stand-in (not a Steam API): who the user is and what the app has.</summary>
     public static class SteamStandIn
     {
-        public static AppId_t AppId = new AppId_t(480);
-        public static CSteamID UserId = new CSteamID(76561197960265729UL);
-        public static string PersonaName = "Player";
-        public static string GameLanguage = "english";
-        public static string IPCountry = "US";
+        public static AppId_t AppId;
+        public static CSteamID UserId;
+        public static string PersonaName, GameLanguage, IPCountry;
         /// <summary>The DLC of the app, all released.</summary>
         public static readonly List<KeyValuePair<AppId_t, string>> Dlc = new List<KeyValuePair<AppId_t, string>>();
 
@@ -112,7 +110,7 @@ namespace Steamworks
 
         internal class Entry { public CSteamID user; public int score, rank; public int[] details; }
 
-        static SteamStandIn() { Engine.ResetHooks += Reset; }
+        static SteamStandIn() { Engine.ResetHooks += Reset; Reset(); }
 
         /// <summary>For tests only: the user now owns (and has installed) the DLC, or no longer does.</summary>
         public static void SetDlcOwned(AppId_t dlc, bool owned)
@@ -124,7 +122,7 @@ namespace Steamworks
         {
             ownedDlc.Clear(); achieved.Clear(); boardsByName.Clear(); boards.Clear(); downloads.Clear();
             results.Clear(); posted.Clear(); listeners.Clear(); callResults.Clear(); Dlc.Clear();
-            PersonaName = "Player"; GameLanguage = "english"; IPCountry = "US";
+            AppId = new AppId_t(480); UserId = new CSteamID(76561197960265729UL); PersonaName = "Player"; GameLanguage = "english"; IPCountry = "US";
         }
 
         internal static SteamAPICall_t Answer(object result)
