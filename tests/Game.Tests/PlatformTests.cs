@@ -174,5 +174,15 @@ namespace Game.Tests
             Assert.Equal(new[] { 1, 2, 3, 4 }, page.Select(p => p.rank));
             Assert.Equal(2, steam.bestScores["1"].leaderboardEntry.m_nGlobalRank);
         }
+
+        [Fact]
+        public void OnAFirstRunTheTextAndVoiceLanguagesFollowTheSteamClient()
+        {
+            SteamStandIn.GameLanguage = "french";
+            var settings = SettingsManager.Instance;
+            Assert.True(settings.Data._firstTime);
+            Assert.Equal("FR", settings.Data._graphicsSettings.Language);
+            Assert.Equal("French (France)", settings.Data._audioSettings.VoiceLanguage);
+        }
     }
 }
