@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Steamworks;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
@@ -28,12 +29,75 @@ namespace Game.Tests
             Assert.Equal(0f, image.color.a, 3);
         }
 
+        [Fact]
+        public void AFadeFreezesWhileTheGameIsNotFocusedAndGoesOnAfter()
+        {
+            var fade = new GameObject("Fade").AddComponent<CameraFade>();
+            var image = fade.GetComponent<Image>();
+            bool done = false;
+            fade.OnFadeInComplete += () => done = true;
+            fade.FadeIn(1f, Color.black);
+            Engine.RunFor(0.3f);
+            GameEventManager.ChangeGameSubState(GameSubState.NotFocused);
+            Engine.Step();
+            float frozen = image.color.a;
+            Assert.InRange(frozen, 0.01f, 0.999f);
+            Engine.RunFor(2f);
+            Assert.Equal(frozen, image.color.a, 3);
+            Assert.False(done);
+            GameEventManager.ChangeGameSubState(GameSubState.Normal);
+            Engine.RunFor(0.8f);
+            Assert.Equal(0f, image.color.a, 3);
+            Assert.True(done);
+        }
+
+        [Fact]
+        public void APillarRisesAtItsSpeedWithItsEaseThenSinksBackWhenClosed()
+        {
+            var go = new GameObject("Pillar");
+            go.SetActive(false);
+            var pillar = go.AddComponent<PillarGPE>();
+            pillar._minSize = pillar._maxSize = 4f;
+            pillar._minTime = pillar._maxTime = 2f;
+            pillar.isPoolable = false;
+            go.SetActive(true);
+            Engine.Step();
+
+            pillar.Open();
+            Engine.RunFor(1f);
+            Assert.Equal(PillarGPE.State.Opening, pillar.CurrentState);
+            Assert.InRange(go.transform.position.y, 1.5f, 2.5f);
+            Engine.RunFor(1.1f);
+            Assert.Equal(PillarGPE.State.Opened, pillar.CurrentState);
+            Assert.Equal(4f, go.transform.position.y, 3);
+
+            pillar.Close();
+            Engine.RunFor(2.1f);
+            Assert.Equal(PillarGPE.State.Closed, pillar.CurrentState);
+            Assert.Equal(0f, go.transform.position.y, 3);
+        }
+
         static SocialManager SteamSocialManager()
         {
+            // As in the desktop Steam build: Steam is not disabled.
             Tweakables.instance.debugSettings.disableSteam = false;
             var social = SocialManager.Instance;
             Engine.Run(3);
             return social;
+        }
+
+        static GlobalGameManager Game()
+        {
+            var levels = ScriptableObject.CreateInstance<LevelsData>();
+            var law = ScriptableObject.CreateInstance<LevelDescription>();
+            law.ID = "LAW";
+            law._sceneName = "Law";
+            levels._levels = new[] { law };
+            var go = new GameObject("GlobalGameManager");
+            go.SetActive(false);
+            go.AddComponent<GlobalGameManager>()._levels = levels;
+            go.SetActive(true);
+            return GlobalGameManager.Instance;
         }
 
         static bool Unlocked(string id) => SteamUserStats.GetAchievement(id, out bool achieved) && achieved;
@@ -53,16 +117,7 @@ namespace Game.Tests
         [Fact]
         public void ASpeedrunScoreIsUploadedAndReadBackAsARanking()
         {
-            var levels = ScriptableObject.CreateInstance<LevelsData>();
-            var law = ScriptableObject.CreateInstance<LevelDescription>();
-            law.ID = "LAW";
-            law._sceneName = "Law";
-            levels._levels = new[] { law };
-            var go = new GameObject("GlobalGameManager");
-            go.SetActive(false);
-            go.AddComponent<GlobalGameManager>()._levels = levels;
-            go.SetActive(true);
-            var game = GlobalGameManager.Instance;
+            var game = Game();
             var social = SteamSocialManager();
             string timesBoard = RankingsMenu.GetLeaderboardID(RankType.TIMES);
             Assert.False(string.IsNullOrEmpty(timesBoard));
@@ -82,6 +137,52 @@ namespace Game.Tests
             Assert.Equal((long)(61.5f / social.GetTimeMultiplierForSeconds()), best.value);
             Assert.Equal(1, best.rank);
             Assert.Equal(SteamFriends.GetPersonaName(), best.userID);
+        }
+
+        [Fact]
+        public void TheDlcBossLevelsStayLockedWhileTheDlcIsNotOwned()
+        {
+            var dlc = new AppId_t(567810);
+            SteamStandIn.Dlc.Add(new KeyValuePair<AppId_t, string>(dlc, "DLC"));
+            var game = Game();
+            var social = SteamSocialManager();
+            var levels = game.GlobalGameData._unlockedLevels;
+
+            Assert.Equal(DLCState.AVAILABLE, social.GetBernardDLCState());
+            game.CheckDLCBossStates(social.GetBernardDLCState());
+            Assert.False(levels.ContainsKey("AVENGER"));
+            Assert.False(levels.ContainsKey("BERNARD"));
+
+            SteamStandIn.SetDlcOwned(dlc, true);
+            Assert.Equal(DLCState.INSTALLED, social.GetBernardDLCState());
+            game.CheckDLCBossStates(social.GetBernardDLCState());
+            Assert.True(levels.ContainsKey("AVENGER"));
+            // The second boss waits for the first to be beaten.
+            Assert.False(levels.ContainsKey("BERNARD"));
+        }
+
+        [Fact]
+        public void ACachedBestNotYetOnTheServerIsInsertedInItsPlaceAndTheRowsBelowMoveDown()
+        {
+            var steam = new SteamSocial();
+            var mine = new LeaderboardEntry_t { m_steamIDUser = Steamworks.SteamUser.GetSteamID(), m_nScore = 150 };
+            steam.NewBestScore("1", new SteamScore.LeaderboardEntryWithDetails(mine, new int[0]));
+            var page = new[] { SteamScore.GetDummyScore("a", 1, 100), SteamScore.GetDummyScore("b", 2, 200), SteamScore.GetDummyScore("c", 3, 300) };
+
+            Assert.True(steam.ValidateScores("1", ref page, true, true, true, UserScope.Global, out SteamScore local, false));
+            Assert.Equal(new[] { "a", SteamFriends.GetPersonaName(), "b", "c" }, page.Select(p => p.userID));
+            Assert.Equal(new[] { 1, 2, 3, 4 }, page.Select(p => p.rank));
+            Assert.Equal(2, steam.bestScores["1"].leaderboardEntry.m_nGlobalRank);
+        }
+
+        [Fact]
+        public void OnAFirstRunTheTextAndVoiceLanguagesFollowTheSteamClient()
+        {
+            SteamStandIn.GameLanguage = "french";
+            var settings = SettingsManager.Instance;
+            Assert.True(settings.Data._firstTime);
+            Assert.Equal("FR", settings.Data._graphicsSettings.Language);
+            Assert.Equal("French (France)", settings.Data._audioSettings.VoiceLanguage);
         }
     }
 }
