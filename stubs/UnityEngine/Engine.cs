@@ -81,6 +81,7 @@ namespace UnityEngine
             ResumeCoroutines(c => !(c.waitingOn is WaitForEndOfFrame) && !(c.waitingOn is WaitForFixedUpdate));
             FrameHooks?.Invoke();
             foreach (var b in ActiveBehaviours()) CallMessage(b, "LateUpdate", null);
+            foreach (var b in ActiveBehaviours()) CallMessage(b, "OnGUI", null);
             SceneManager.ProgressAsyncLoads();
             inEndOfFrame = true;
             ResumeCoroutines(c => c.waitingOn is WaitForEndOfFrame && c.resumeFrame <= Time.frameCount);
