@@ -15,19 +15,22 @@ namespace Game.Tests
         /// <summary>Loads the level scene with the player's sword dealing swordDamage and the boss going through phases of these HP.</summary>
         internal static void Load(EDamage swordDamage, params int[] phaseHps)
         {
-            Engine.SceneContents["Law"] = () =>
-            {
-                new GameObject("GameManager").AddComponent<GameManager>();
-                BuildPlayer(swordDamage);
-                BuildBoss(phaseHps);
-                extra?.Invoke();
-            };
+            Scene(swordDamage, phaseHps);
             SceneManager.LoadScene("Law");
             Engine.Step();
         }
 
-        /// <summary>More objects of the scene, built with it by the next Load.</summary>
-        internal static System.Action extra;
+        /// <summary>Gives the level scene its objects, for whoever loads it.</summary>
+        internal static void Scene(EDamage swordDamage, params int[] phaseHps)
+        {
+            Engine.SceneContents["Law"] = () =>
+            {
+                new GameObject("GameManager").AddComponent<GameManager>();
+                new GameObject("Arena").AddComponent<GameStateHandler>().activeGameState = GameState.Arena;
+                BuildPlayer(swordDamage);
+                BuildBoss(phaseHps);
+            };
+        }
 
         /// <summary>Starts the fight as the level does once ready, in close combat when asked.</summary>
         internal static void Fight(bool closeCombat)

@@ -20,5 +20,31 @@ namespace Game.Tests
             Assert.Equal(30f, boss.damageable.hp);
             Assert.True(boss.isAlive);
         }
+
+        [Fact]
+        public void SkipPhaseDebugKeyDownsTheBossInItsLastPhaseSoItDiesAndThePracticeFightIsRecorded()
+        {
+            Arena.Scene(EDamage.Medium, 5);
+            var menu = new GameObject("GlobalGameManager");
+            menu.SetActive(false);
+            var ggm = menu.AddComponent<GlobalGameManager>();
+            ggm._levels = Resources.Load<LevelsData>("Levels/LevelsData");
+            menu.SetActive(true);
+            Engine.Run(3);
+            ggm.StartPractice("LAW", GameDifficulty.Medium);
+            Assert.True(Engine.RunUntil(() => GameManager.IsAvailable() && GameManager.Instance.gameState == GameState.Arena && Time.timeScale > 0, 600));
+            new GameObject("DebugManager").AddComponent<DebugManager>();
+            SettingsManager.Instance.Data._debugSettings.EnableDebug = true;
+            Engine.Run(5);
+
+            Input.SetKey(KeyCode.P, true);
+            Engine.Step();
+            Input.SetKey(KeyCode.P, false);
+
+            Assert.True(Engine.RunUntil(() => !Arena.Boss.isAlive, 200));
+            Assert.False(ggm.GlobalGameData._unlockedLevels.TryGetValue("LAW", out var law) && law._statistics.ContainsKey(GameDifficulty.Medium));
+            Assert.True(Engine.RunUntil(() => GameManager.Instance.gameSubState == GameSubState.EndScreen, 600));
+            Assert.True(ggm.GlobalGameData._unlockedLevels["LAW"]._statistics.ContainsKey(GameDifficulty.Medium));
+        }
     }
 }
