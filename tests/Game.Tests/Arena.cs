@@ -13,9 +13,13 @@ namespace Game.Tests
         internal static AIPawn Boss => PawnManager.Instance.GetBossPawn(GameState.Arena);
 
         /// <summary>Loads the level scene with the player's sword dealing swordDamage and the boss going through phases of these HP.</summary>
-        internal static void Load(EDamage swordDamage, params int[] phaseHps)
+        internal static void Load(EDamage swordDamage, params int[] phaseHps) => Load(null, swordDamage, phaseHps);
+
+        internal static void Load(System.Action more, EDamage swordDamage, params int[] phaseHps)
         {
             Scene(swordDamage, phaseHps);
+            var build = Engine.SceneContents["Law"];
+            if (more != null) Engine.SceneContents["Law"] = () => { build(); more(); };
             SceneManager.LoadScene("Law");
             Engine.Step();
         }

@@ -1,0 +1,58 @@
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class CameraTests : World
+    {
+        // A game state's main camera, under its state's handler, with the cameras its container holds.
+        static BaseCamera[] StateCamera(GameState state)
+        {
+            var handler = new GameObject(state + "Cameras").AddComponent<GameStateHandler>();
+            handler.activeGameState = state;
+            var main = new GameObject(state + "MainCamera") { tag = "MainCamera" };
+            main.transform.SetParent(handler.transform);
+            main.AddComponent<Camera>();
+            var container = main.AddComponent<CameraContainer>();
+            BaseCamera Cam<T>(string name) where T : BaseCamera
+            {
+                var go = new GameObject(state + name);
+                go.transform.SetParent(main.transform);
+                var cam = go.AddComponent<T>();
+                // The camera's tuning curves, as the scene set them.
+                foreach (var f in typeof(T).GetFields())
+                    if (f.FieldType == typeof(AnimationCurve)) f.SetValue(cam, AnimationCurve.Linear(0f, 1f, 10f, 1f));
+                return cam;
+            }
+            container.arenaCamera = Cam<ArenaCamera>("Arena");
+            container.attachedCamera = Cam<AttachedCamera>("Attached");
+            container.closeCombatCamera = container.gameSequenceCamera = container.focusPointCamera = container.thirdPersonCamera = container.fixedArenaCamera
+                = container.residentEvilCamera = container.combag2dCamera = container.wiseTimeFreezeCamera = container.scaleFuryCamera = Cam<FocusPointCamera>("Other");
+            return new[] { container.arenaCamera, container.attachedCamera };
+        }
+
+        [Fact]
+        public void EnteringTheArenaStateSwitchesFromThePathCameraToTheArenaCamera()
+        {
+            BaseCamera[] path = null, arena = null;
+            Arena.Load(() =>
+            {
+                path = StateCamera(GameState.Path);
+                arena = StateCamera(GameState.Arena);
+                new GameObject("CameraManager").AddComponent<CameraManager>();
+            }, EDamage.Medium, 10);
+
+            GameManager.Instance.gameState = GameState.Path;
+            Engine.Run(3);
+            Assert.True(path[1].gameObject.activeInHierarchy);
+            Assert.False(arena[0].gameObject.activeInHierarchy);
+
+            GameManager.Instance.gameState = GameState.Arena;
+            Engine.Run(3);
+
+            Assert.True(arena[0].gameObject.activeInHierarchy);
+            Assert.False(path[1].gameObject.activeInHierarchy);
+            Assert.Same(arena[0].transform.parent.GetComponent<Camera>(), Camera.main);
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class TimeTests : World
+    {
+        [Fact]
+        public void SlowMotionRequestHoldsThroughAPauseAndEndsAfterItsDuration()
+        {
+            UnitySingleton<TimeManager>.Instance.enabled = true;
+            Engine.Step();
+
+            GameEventManager.RequestTimeScaleChange(0.5f, 1f);
+            Assert.Equal(0.5f, Time.timeScale);
+            GameEventManager.GamePause(true);
+            Engine.Run(120);
+            Assert.Equal(0f, Time.timeScale);
+            GameEventManager.GamePause(false);
+            Assert.Equal(0.5f, Time.timeScale);
+
+            Engine.Run(50);
+            Assert.Equal(0.5f, Time.timeScale);
+            Engine.Run(15);
+            Assert.Equal(1f, Time.timeScale);
+        }
+    }
+}
