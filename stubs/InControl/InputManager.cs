@@ -91,7 +91,8 @@ namespace InControl
         readonly List<InputControl> controlList = new List<InputControl>();
 
         public string Name { get; }
-        public ReadOnlyCollection<InputControl> Controls => controlList.AsReadOnly();
+        // A pad's controls are its buttons and stick directions: the X/Y axes are worked out from the directions.
+        public ReadOnlyCollection<InputControl> Controls => controlList.FindAll(c => c.Target < InputControlType.LeftStickX || c.Target > InputControlType.DPadY).AsReadOnly();
         public ulong LastChangeTick { get; private set; }
         public readonly OneAxisInputControl AnyButton = new OneAxisInputControl();
         public bool AnyButtonWasPressed => AnyButton.WasPressed;

@@ -36,6 +36,23 @@ namespace Game.Tests
             };
         }
 
+        /// <summary>Starts a practice run of Law from the menu scene's global manager, up to the arena's fight.</summary>
+        internal static GlobalGameManager Practice(System.Action more, EDamage swordDamage, params int[] phaseHps)
+        {
+            Scene(swordDamage, phaseHps);
+            var build = Engine.SceneContents["Law"];
+            if (more != null) Engine.SceneContents["Law"] = () => { build(); more(); };
+            var menu = new GameObject("GlobalGameManager");
+            menu.SetActive(false);
+            var ggm = menu.AddComponent<GlobalGameManager>();
+            ggm._levels = Resources.Load<LevelsData>("Levels/LevelsData");
+            menu.SetActive(true);
+            Engine.Run(3);
+            ggm.StartPractice("LAW", GameDifficulty.Medium);
+            Engine.RunUntil(() => GameManager.IsAvailable() && GameManager.Instance.gameState == GameState.Arena && Time.timeScale > 0, 600);
+            return ggm;
+        }
+
         /// <summary>Starts the fight as the level does once ready, in close combat when asked.</summary>
         internal static void Fight(bool closeCombat)
         {

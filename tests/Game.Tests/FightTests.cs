@@ -24,15 +24,7 @@ namespace Game.Tests
         [Fact]
         public void SkipPhaseDebugKeyDownsTheBossInItsLastPhaseSoItDiesAndThePracticeFightIsRecorded()
         {
-            Arena.Scene(EDamage.Medium, 5);
-            var menu = new GameObject("GlobalGameManager");
-            menu.SetActive(false);
-            var ggm = menu.AddComponent<GlobalGameManager>();
-            ggm._levels = Resources.Load<LevelsData>("Levels/LevelsData");
-            menu.SetActive(true);
-            Engine.Run(3);
-            ggm.StartPractice("LAW", GameDifficulty.Medium);
-            Assert.True(Engine.RunUntil(() => GameManager.IsAvailable() && GameManager.Instance.gameState == GameState.Arena && Time.timeScale > 0, 600));
+            var ggm = Arena.Practice(null, EDamage.Medium, 5);
             new GameObject("DebugManager").AddComponent<DebugManager>();
             SettingsManager.Instance.Data._debugSettings.EnableDebug = true;
             Engine.Run(5);
