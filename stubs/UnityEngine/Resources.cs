@@ -174,7 +174,12 @@ namespace UnityEngine
             if (data == null) return;
             foreach (var f in SerializedCopy.Fields(target.GetType()))
                 if (data.TryGetValue(f.Name, out var v)) f.SetValue(target, Convert(v, f.FieldType));
+                else if (f.GetValue(target) == null && IsSerializableClass(f.FieldType)) f.SetValue(target, SerializedCopy.NewInstance(f.FieldType));
         }
+
+        // As Unity's loader does, a serialized field of a [Serializable] class the asset leaves out holds a new instance, never null.
+        static bool IsSerializableClass(Type t) => t.IsClass && t.IsSerializable && !t.IsAbstract && !t.IsArray && t != typeof(string)
+            && !typeof(Object).IsAssignableFrom(t) && (!t.IsGenericType || t.GetGenericTypeDefinition() == typeof(List<>));
 
         static object Convert(object v, Type t)
         {
