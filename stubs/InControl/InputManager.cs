@@ -225,7 +225,8 @@ namespace InControl
         public static void SetKey(Key key, bool down)
         {
             if (down) keys.Add(key); else keys.Remove(key);
-            if (Enum.TryParse(key.ToString(), out KeyCode code)) Input.SetKey(code, down);
+            string name = key == Key.PadEnter ? "KeypadEnter" : key >= Key.Key0 && key <= Key.Key9 ? "Alpha" + (key - Key.Key0) : key.ToString();
+            if (Enum.TryParse(name, out KeyCode code)) Input.SetKey(code, down);
         }
 
         public static void SetMouseButton(Mouse button, bool down)

@@ -5,11 +5,16 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
+    // Every key the stand-in keyboard has (the host presses them), with Unity's values.
     public enum KeyCode
     {
-        None = 0, Return = 13, A = 97, B = 98, H = 104, I = 105, J = 106, K = 107, L = 108, M = 109, N = 110, O = 111, P = 112, R = 114,
-        Keypad0 = 256, Keypad1 = 257, Keypad2 = 258, Keypad5 = 261, Keypad7 = 263,
-        UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, F5 = 286, RightShift = 303,
+        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
+        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
+        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+        Keypad0 = 256, Keypad1 = 257, Keypad2 = 258, Keypad5 = 261, Keypad7 = 263, KeypadEnter = 271,
+        UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, F5 = 286,
+        RightShift = 303, LeftShift = 304, RightControl = 305, LeftControl = 306, RightAlt = 307, LeftAlt = 308,
+        RightCommand = 309, LeftCommand = 310,
         Mouse0 = 323, Mouse1 = 324, Mouse2 = 325
     }
 

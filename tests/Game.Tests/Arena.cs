@@ -30,6 +30,7 @@ namespace Game.Tests
             Engine.SceneContents["Law"] = () =>
             {
                 new GameObject("GameManager").AddComponent<GameManager>();
+                new GameObject("PoolSceneProfile").AddComponent<PoolSceneProfile>().data = new PoolSceneProfileData[3];
                 new GameObject("Arena").AddComponent<GameStateHandler>().activeGameState = GameState.Arena;
                 BuildPlayer(swordDamage);
                 BuildBoss(phaseHps);
