@@ -257,7 +257,7 @@ public class AnimationEventHandler : MonoBehaviour
 
         if (vfxTriggerEvent != VFXTrigger.VFXTriggerEvent.None)
         {
-            GameEventManager.StartVFX(vfxTriggerEvent, this.gameObject);
+            GameEventManager.StartVFX(vfxTriggerEvent, target);
         }
         else 
 	    {
@@ -274,7 +274,7 @@ public class AnimationEventHandler : MonoBehaviour
 
         if (vfxTriggerEvent != VFXTrigger.VFXTriggerEvent.None)
         {
-            GameEventManager.SkipVFXLoop(vfxTriggerEvent, this.gameObject);
+            GameEventManager.SkipVFXLoop(vfxTriggerEvent, target);
         }
         else
         {
@@ -291,7 +291,7 @@ public class AnimationEventHandler : MonoBehaviour
 
         if (vfxTriggerEvent != VFXTrigger.VFXTriggerEvent.None)
         {
-            GameEventManager.EndVFX(vfxTriggerEvent, this.gameObject);
+            GameEventManager.EndVFX(vfxTriggerEvent, target);
         }
         else
         {

@@ -1,0 +1,92 @@
+using CinemaDirector;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class GrabTests : World
+    {
+        static GameObject Child(GameObject parent, string name)
+        {
+            var g = new GameObject(name);
+            g.transform.SetParent(parent.transform);
+            return g;
+        }
+
+        // The level's grab machinery: the grab manager with its camera, and the grab's in-game sequence:
+        // its cutscene (a QTE window from 0.2 s to 1.2 s) and its actor, whose grab animation lasts 2 s
+        // or breaks into a short escape on success, then plays its last state.
+        static void GrabScene()
+        {
+            var manager = new GameObject("GrabManager");
+            var grab = manager.AddComponent<GrabManager>();
+            Child(manager, "GrabCamera").AddComponent<Animator>();
+            grab.freeSpaceCylinder = new GameObject("FreeSpace");
+            grab.igsRuntimeSettings = ScriptableObject.CreateInstance<IGSRuntimeSettings>();
+
+            var igs = new GameObject("IGS Grab AlainHit");
+            var handler = igs.AddComponent<IGSCutsceneHandler>();
+            handler.sequenceType = GameSequenceType.Grab;
+            handler.grabSequenceId = GrabSequenceId.AlainHit;
+            igs.AddComponent<IGSActorHandler>();
+            var actor = Child(igs, "LawIGS");
+            actor.AddComponent<IGSActorController>();
+            var animator = Child(actor, "Model").AddComponent<Animator>();
+            animator.AddState("Grab").length = 2f;
+            animator.AddState("Escape").length = 0.5f;
+            animator.AddState("Last", ScriptableObject.CreateInstance<IGSLastAnimStateSMB>()).length = 0.2f;
+            animator.AddState("Done");
+            animator.AddTransition("Grab", "Escape", "TGrabSuccess");
+            animator.AddTransition("Grab", "Last");
+            animator.AddTransition("Escape", "Last");
+            animator.AddTransition("Last", "Done");
+
+            var cutscene = Child(igs, "Cutscene").AddComponent<Cutscene>();
+            cutscene.Duration = 3f;
+            var group = Child(cutscene.gameObject, "Law");
+            group.AddComponent<ActorTrackGroup>().Actor = actor.transform;
+            var track = Child(group, "Track");
+            track.AddComponent<TimelineTrack>();
+            var qte = Child(track, "QTE").AddComponent<GrabQTE>();
+            qte.Firetime = 0.2f;
+            qte.Duration = 1f;
+            qte.grabQTEProperties = ScriptableObject.CreateInstance<GrabQTEProperties>();
+        }
+
+        static void Press()
+        {
+            Input.SetKey(KeyCode.Return, true);
+            Engine.Step();
+            Input.SetKey(KeyCode.Return, false);
+            Engine.Run(5);
+        }
+
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void GrabPlaysItsSequenceAndEndsWithThePlayerUpOnlyIfTheQteWasMashed(bool mash)
+        {
+            Arena.Load(GrabScene, EDamage.Medium, 10);
+            Arena.Fight(true);
+            var grab = UnitySingleton<GrabManager>.Instance;
+            var player = Arena.Player.animator;
+            int success = 0, fail = 0, ended = 0;
+            GameEventManager.OnGrabQTESuccess += () => success++;
+            GameEventManager.OnGrabQTEFail += () => fail++;
+            GameEventManager.OnInGameSequenceEnd += type => ended++;
+
+            Press(); // the player plays on the keyboard
+            GameEventManager.TriggerGrab(GrabSequenceId.AlainHit);
+            Assert.True(grab.sequenceInProcess);
+            Engine.RunFor(0.5f);
+            for (int i = 0; mash && i < 3; i++) Press();
+
+            Assert.True(Engine.RunUntil(() => ended > 0, 600));
+            Assert.False(grab.sequenceInProcess);
+            Assert.Equal(mash ? 1 : 0, success);
+            Assert.Equal(mash ? 0 : 1, fail);
+            Engine.Step();
+            Assert.Equal(!mash, player.GetCurrentAnimatorStateInfo(0).IsName("SGroundIdle"));
+        }
+    }
+}

@@ -1,0 +1,41 @@
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class VfxTriggerTests : World
+    {
+        // A pawn's effect: a VFXTrigger on the pawn, its effect an inactive child.
+        static GameObject Effect(Pawn pawn, VFXTrigger.VFXTriggerEvent e)
+        {
+            var trigger = new GameObject("VFX " + e);
+            trigger.transform.SetParent(pawn.transform);
+            trigger.AddComponent<VFXTrigger>().vfxTriggerEvent = e;
+            var fx = new GameObject("fx");
+            fx.transform.SetParent(trigger.transform);
+            fx.SetActive(false);
+            return fx;
+        }
+
+        [Fact]
+        public void ClipEventOfTheBossModelPlaysTheBossEffectOnlyNotThePlayersOfTheSameEvent()
+        {
+            Arena.Load(EDamage.Medium, 10);
+            var e = VFXTrigger.VFXTriggerEvent.Law_WideSlash_Warning;
+            var bossFx = Effect(Arena.Boss, e);
+            var playerFx = Effect(Arena.Player, e);
+            var clip = new AnimationClip { name = "WideSlash", length = 1f };
+            clip.events = new[] { new AnimationEvent { functionName = "OnStartVFX", stringParameter = e.ToString(), time = 0.5f } };
+            var animator = Arena.Boss.model.GetComponent<Animator>();
+            animator.AddState("WideSlash").clip = clip;
+            Engine.Run(2);
+
+            animator.Play("WideSlash");
+            Engine.RunFor(0.4f);
+            Assert.False(bossFx.activeSelf);
+            Engine.RunFor(0.2f);
+            Assert.True(bossFx.activeSelf);
+            Assert.False(playerFx.activeSelf);
+        }
+    }
+}
