@@ -13,16 +13,21 @@ namespace Game.Tests
             return g;
         }
 
-        // The level's grab machinery: the grab manager with its camera, and the grab's in-game sequence:
-        // its cutscene (a QTE window from 0.2 s to 1.2 s) and its actor, whose grab animation lasts 2 s
-        // or breaks into a short escape on success, then plays its last state.
-        static void GrabScene()
+        static void GrabManager()
         {
             var manager = new GameObject("GrabManager");
             var grab = manager.AddComponent<GrabManager>();
             Child(manager, "GrabCamera").AddComponent<Animator>();
             grab.freeSpaceCylinder = new GameObject("FreeSpace");
             grab.igsRuntimeSettings = ScriptableObject.CreateInstance<IGSRuntimeSettings>();
+        }
+
+        // The level's grab machinery: the grab manager with its camera, and the grab's in-game sequence:
+        // its cutscene (a QTE window from 0.2 s to 1.2 s) and its actor, whose grab animation lasts 2 s
+        // or breaks into a short escape on success, then plays its last state.
+        static void GrabScene()
+        {
+            GrabManager();
 
             var igs = new GameObject("IGS Grab AlainHit");
             var handler = igs.AddComponent<IGSCutsceneHandler>();
@@ -87,6 +92,45 @@ namespace Game.Tests
             Assert.Equal(mash ? 0 : 1, fail);
             Engine.Step();
             Assert.Equal(!mash, player.GetCurrentAnimatorStateInfo(0).IsName("SGroundIdle"));
+        }
+
+        [Fact]
+        public void GrabWithoutSequenceActorsRunsOnThePlayersAnimationAndItsEventsUpToTheEscape()
+        {
+            Arena.Load(GrabManager, EDamage.Medium, 10);
+            // The player's grab: the QTE window from 0.2 s to 1.2 s of a 3 s grab, or a short escape once won.
+            var animator = Arena.Player.animator;
+            var grab = new AnimationClip { name = "Grab1", length = 3f };
+            grab.events = new[]
+            {
+                new AnimationEvent { functionName = "OnGrabQTEStart", time = 0.2f, objectReferenceParameter = ScriptableObject.CreateInstance<GrabQTEProperties>() },
+                new AnimationEvent { functionName = "OnGrabQTEEnd", time = 1.2f },
+                new AnimationEvent { functionName = "OnGrabEnd", time = 2.9f },
+            };
+            var grabbed = animator.AddState("SGrab1");
+            grabbed.clip = grab;
+            grabbed.length = 3f;
+            var escape = animator.AddState("SGrab1Success");
+            escape.clip = new AnimationClip { name = "Escape", length = 0.5f, events = new[] { new AnimationEvent { functionName = "OnGrabEnd", time = 0.4f } } };
+            escape.length = 0.5f;
+            foreach (var state in new[] { "NormalIdle", "GunUnsheathe", "GunIdle", "SwordAttackPrepare" })
+                animator.AddTransition(state, "SGrab1", "TGrabStart");
+            animator.AddTransition("SGrab1", "SGrab1Success", "TGrabSuccess");
+            Arena.Fight(true);
+            var manager = UnitySingleton<GrabManager>.Instance;
+            int fail = 0;
+            GameEventManager.OnGrabQTEFail += () => fail++;
+
+            Press();
+            GameEventManager.TriggerGrab(GrabSequenceId.AlainHit);
+            Engine.RunFor(0.5f);
+            Assert.True(animator.GetCurrentAnimatorStateInfo(0).IsName("SGrab1"));
+            Assert.Equal((int)GrabSequenceId.AlainHit, animator.GetInteger("PGrabId"));
+            for (int i = 0; i < 3; i++) Press();
+
+            Assert.True(animator.GetCurrentAnimatorStateInfo(0).IsName("SGrab1Success"));
+            Assert.True(Engine.RunUntil(() => !manager.sequenceInProcess, 60));
+            Assert.Equal(0, fail);
         }
     }
 }
