@@ -76,22 +76,25 @@ public static class Scenes
         mainMenu._firstMenu = firstMenu;
         mainMenu._eventSystem = events.GetComponent<EventSystem>();
         mainMenu._grid = main.gameObject.AddComponent<GridLayoutGroup>();
-        mainMenu._continueButton = Button(main, "Continue");
-        mainMenu._newGameButton = Button(main, "NewGame");
-        mainMenu._loadGameButton = Button(main, "LoadGame").GetComponent<Button>();
-        mainMenu._practiceButton = Button(main, "Practice");
-        mainMenu._speedrunButton = Button(main, "Speedrun");
-        mainMenu._rankingButton = Button(main, "Ranking");
-        mainMenu._creditsButton = Button(main, "Credits");
-        mainMenu._extraDLC = Button(main, "ExtraDLC");
-        Button(main, "Options");
-        Button(main, "Quit");
         var difficulty = Menu(first, "Difficulty");
         difficulty.gameObject.AddComponent<DifficultyMenu>();
         mainMenu._difficultyMenu = difficulty;
         mainMenu._simpleDifficultyMenu = Menu(first, "SimpleDifficulty");
         mainMenu._speedrunMenu = Menu(first, "Speedrun");
         mainMenu._buyDLCMenu = Menu(first, "BuyDLC");
+        mainMenu._continueButton = Button(main, "Continue", mainMenu.Continue);
+        mainMenu._newGameButton = Button(main, "NewGame", mainMenu.NewGame);
+        mainMenu._loadGameButton = Button(main, "LoadGame", () => main.CloseAndOpen(loadGame)).GetComponent<Button>();
+        mainMenu._practiceButton = Button(main, "Practice");
+        mainMenu._speedrunButton = Button(main, "Speedrun", mainMenu.OpenSpeedrunMenu);
+        mainMenu._rankingButton = Button(main, "Ranking", () => main.CloseAndOpen(firstMenu._rankingMenu));
+        mainMenu._creditsButton = Button(main, "Credits");
+        mainMenu._extraDLC = Button(main, "ExtraDLC", mainMenu.OpenDLCMenu);
+        Button(main, "Options");
+        Button(main, "Quit", mainMenu.ExitGame);
+        Button(difficulty, "Walk", mainMenu.OnWalkSelected);
+        difficulty._firstSelectable = Button(difficulty, "Fury", mainMenu.OnFurySelected).GetComponent<Button>();
+        difficulty.GetComponent<DifficultyMenu>()._furier = Button(difficulty, "Furier", mainMenu.OnFurierSelected).GetComponent<Button>();
         first.SetActive(true);
     }
 
@@ -119,10 +122,12 @@ public static class Scenes
         return go.AddComponent<UIAnimatorMenuGroup>();
     }
 
-    static GameObject Button(UIMenuGroup menu, string name)
+    // A button of a menu, with the call its click makes, as the scene set its On Click list.
+    static GameObject Button(UIMenuGroup menu, string name, UnityEngine.Events.UnityAction onClick = null)
     {
         var go = Child(menu.gameObject, name);
-        go.AddComponent<Button>();
+        var button = go.AddComponent<Button>();
+        if (onClick != null) button.onClick.AddListener(onClick);
         return go;
     }
 }
