@@ -5,7 +5,7 @@ namespace Game.Tests
 {
     public class EnvironmentTests : World
     {
-        // An arena wall: its module (with its collider) and the fragments shown once broken.
+        // An arena wall: its module (its collider, its look) and the fragments shown once broken.
         static BreakableWall Wall(float delay, float timeToRegenerate)
         {
             var go = new GameObject("BreakableWall");
@@ -14,6 +14,8 @@ namespace Game.Tests
             wall.module = new GameObject("Module");
             wall.module.transform.SetParent(go.transform);
             wall.module.AddComponent<BoxCollider>();
+            wall.module.AddComponent<MeshRenderer>();
+            wall.module.AddComponent<BreakableWallAspect>();
             wall.moduleFrag = new GameObject("Fragments");
             wall.moduleFrag.transform.SetParent(go.transform);
             wall._useFragment = true;
@@ -23,11 +25,18 @@ namespace Game.Tests
             return wall;
         }
 
+        static float Degradation(BreakableWall wall)
+        {
+            var block = new MaterialPropertyBlock();
+            wall.module.GetComponent<Renderer>().GetPropertyBlock(block);
+            return block.GetFloat(Shader.PropertyToID("_Degradation"));
+        }
+
         [Fact]
         public void ArenaWallsBreakOnRequestThenRebuildAfterTheirDelayAndRegenTime()
         {
             BreakableWall wall = null;
-            Arena.Load(() => wall = Wall(1f, 2f), EDamage.Medium, 10);
+            Arena.Load(() => wall = Wall(2f, 2f), EDamage.Medium, 10);
             Arena.Fight(false);
             var collider = wall.module.GetComponent<Collider>();
 
@@ -37,11 +46,35 @@ namespace Game.Tests
             Assert.False(collider.enabled);
             Assert.True(wall.moduleFrag.activeSelf);
 
-            Engine.RunFor(2.9f);
+            // The wall's look degrades to broken, then back to whole over its regen time.
+            Engine.RunFor(1.5f);
+            Assert.Equal(1f, Degradation(wall));
+            Engine.RunFor(1.5f);
+            Assert.Equal(0.5f, Degradation(wall), 1);
+            Engine.RunFor(0.9f);
             Assert.False(collider.enabled);
             Engine.RunFor(0.2f);
             Assert.True(collider.enabled);
             Assert.False(wall.moduleFrag.activeSelf);
+            Assert.Equal(wall.maxHP, wall.hp);
+            Assert.Equal(0f, Degradation(wall));
+        }
+
+        [Fact]
+        public void WallBrokenInCloseCombatStaysBrokenUntilCloseCombatEnds()
+        {
+            BreakableWall wall = null;
+            Arena.Load(() => wall = Wall(1f, 1f), EDamage.Medium, 10);
+            Arena.Fight(true);
+
+            GameEventManager.RequestDestroyAllWalls();
+            Engine.RunFor(5f);
+            Assert.Equal(0f, wall.hp);
+
+            GameManager.Instance.closeCombatModeOn = false;
+            Engine.RunFor(1.9f);
+            Assert.Equal(0f, wall.hp);
+            Engine.RunFor(0.2f);
             Assert.Equal(wall.maxHP, wall.hp);
         }
     }

@@ -37,5 +37,29 @@ namespace Game.Tests
             Assert.True(bossFx.activeSelf);
             Assert.False(playerFx.activeSelf);
         }
+
+        [Fact]
+        public void SwordChargeHoldsThePlayersChargeEffectInItsLoopForTheChargeTimeThenItsEndStopsIt()
+        {
+            Arena.Load(EDamage.Medium, 10);
+            var player = Arena.Player.gameObject;
+            var fx = new GameObject("VFX SwordCharge");
+            fx.transform.SetParent(player.transform);
+            var timeline = fx.AddComponent<VFXTimeline>();
+            timeline.duration = 2f;
+            timeline.vfxLoops = new[] { new VFXTimeline.VFXLoop { startTime = 0.2f } };
+            fx.AddComponent<VFXTrigger>().vfxTriggerEvent = VFXTrigger.VFXTriggerEvent.SwordCharge;
+            Engine.Run(2);
+
+            GameEventManager.SwordChargeStart(player, 0.6f);
+            Engine.RunFor(0.5f);
+            Assert.True(timeline.isPlaying);
+            Assert.Equal(0.2f, timeline.timer, 2);
+            Engine.RunFor(0.3f);
+            Assert.InRange(timeline.timer, 0.25f, 0.5f);
+
+            GameEventManager.SwordChargeEnd(player);
+            Assert.False(timeline.isPlaying);
+        }
     }
 }
