@@ -108,6 +108,7 @@ namespace Game.Tests
                 new AnimationEvent { functionName = "OnGrabEnd", time = 2.9f },
             };
             var grabbed = animator.AddState("SGrab1");
+            grabbed.fullPathHash = Animator.StringToHash("SGrab1");
             grabbed.clip = grab;
             grabbed.length = 3f;
             var escape = animator.AddState("SGrab1Success");
@@ -131,6 +132,32 @@ namespace Game.Tests
             Assert.True(animator.GetCurrentAnimatorStateInfo(0).IsName("SGrab1Success"));
             Assert.True(Engine.RunUntil(() => !manager.sequenceInProcess, 60));
             Assert.Equal(0, fail);
+        }
+
+        [Fact]
+        public void LosingACreditInCloseCombatPlaysTheGameOverSequenceWhichEndsCloseCombat()
+        {
+            Arena.Load(GrabManager, EDamage.Medium, 10);
+            var animator = Arena.Player.animator;
+            var gameOver = animator.AddState("SGameOver");
+            gameOver.fullPathHash = Animator.StringToHash("SGameOver");
+            gameOver.length = 1f;
+            foreach (var state in new[] { "NormalIdle", "GunUnsheathe", "GunIdle", "SwordAttackPrepare" })
+                animator.AddTransition(state, "SGameOver", "TGameOverStart");
+            animator.AddTransition("SGameOver", "NormalIdle");
+            Arena.Fight(true);
+            var player = Arena.Player;
+            player.CurrentCredits = player.maxCredits;
+            var manager = UnitySingleton<GrabManager>.Instance;
+
+            player.CurrentCredits--;
+            Assert.True(manager.sequenceInProcess);
+            Engine.RunFor(0.5f);
+            Assert.IsType<GameOverPawnState>(player.pawnStateController.currentState);
+            Assert.True(GameManager.Instance.closeCombatModeOn);
+
+            Assert.True(Engine.RunUntil(() => !manager.sequenceInProcess, 60));
+            Assert.False(GameManager.Instance.closeCombatModeOn);
         }
     }
 }
