@@ -77,5 +77,27 @@ namespace Game.Tests
             Engine.RunFor(0.2f);
             Assert.Equal(wall.maxHP, wall.hp);
         }
+
+        [Fact]
+        public void WallRebuildingWhenAGrabStartsFallsBackBrokenAndRebuildsOnlyAfterTheGrab()
+        {
+            BreakableWall wall = null;
+            Arena.Load(() => { GrabTests.GrabManager(); wall = Wall(1f, 2f); }, EDamage.Medium, 10);
+            Arena.Fight(false);
+            var collider = wall.module.GetComponent<Collider>();
+            GameEventManager.RequestDestroyAllWalls();
+            Engine.RunFor(2f);
+
+            GameEventManager.TriggerGrab(GrabSequenceId.AlainHit);
+            Engine.RunFor(5f);
+            Assert.Equal(0f, wall.hp);
+            Assert.False(collider.enabled);
+
+            GameEventManager.GrabEnd();
+            Engine.RunFor(1.9f);
+            Assert.False(collider.enabled);
+            Engine.RunFor(0.2f);
+            Assert.True(collider.enabled);
+        }
     }
 }

@@ -13,7 +13,7 @@ namespace Game.Tests
             return g;
         }
 
-        static void GrabManager()
+        internal static void GrabManager()
         {
             var manager = new GameObject("GrabManager");
             var grab = manager.AddComponent<GrabManager>();
