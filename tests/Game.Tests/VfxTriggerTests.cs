@@ -61,5 +61,29 @@ namespace Game.Tests
             GameEventManager.SwordChargeEnd(player);
             Assert.False(timeline.isPlaying);
         }
+
+        [Fact]
+        public void EnvironmentEffectPlaysOnItsEventFromAnySenderAndAGameResetStopsIt()
+        {
+            Arena.Load(EDamage.Medium, 10);
+            var fx = new GameObject("VFX Splash");
+            var timeline = fx.AddComponent<VFXTimeline>();
+            timeline.duration = 5f;
+            var trigger = fx.AddComponent<VFXTrigger>();
+            trigger.vfxTriggerEvent = VFXTrigger.VFXTriggerEvent.MC_Water_Splash;
+            trigger.ignorePawn = true;
+            Engine.Run(2);
+
+            GameEventManager.StartVFX(VFXTrigger.VFXTriggerEvent.Repel, Arena.Player.gameObject);
+            Engine.Step();
+            Assert.False(timeline.isPlaying);
+            GameEventManager.StartVFX(VFXTrigger.VFXTriggerEvent.MC_Water_Splash, Arena.Player.gameObject);
+            Engine.RunFor(1f);
+            Assert.True(timeline.isPlaying);
+
+            GameEventManager.GameReset();
+            Engine.Run(2);
+            Assert.False(timeline.isPlaying);
+        }
     }
 }
