@@ -99,5 +99,39 @@ namespace Game.Tests
             Engine.RunFor(0.2f);
             Assert.True(collider.enabled);
         }
+
+        [Fact]
+        public void PillarRisesToItsHeightAndAMortarHitLowersItForAWhileThenItRisesAgain()
+        {
+            PillarGPE pillar = null;
+            Arena.Load(() =>
+            {
+                var go = new GameObject("Pillar");
+                go.SetActive(false);
+                pillar = go.AddComponent<PillarGPE>();
+                pillar.isPoolable = false;
+                pillar._minSize = pillar._maxSize = 4f;
+                pillar._minTime = pillar._maxTime = 1f;
+                pillar._shootCloseDuration = 2f;
+                go.SetActive(true);
+            }, EDamage.Medium, 10);
+            int opened = 0;
+            GameEventManager.OnOpenPillar += p => opened++;
+
+            pillar.Open();
+            Engine.RunFor(1.1f);
+            Assert.Equal(4f, pillar.transform.position.y, 3);
+            Assert.Equal(PillarGPE.State.Opened, pillar.CurrentState);
+            Assert.Equal(1, opened);
+
+            var mortar = new HitProperties { type = HitProperties.EHitType.Bullet, specialProperty = HitProperties.ESpecialProperty.MortarBullet };
+            pillar.OnHitAsTarget(new HitResolution { hitProperties = mortar, targetGOO = pillar });
+            Engine.RunFor(1.1f);
+            Assert.Equal(0f, pillar.transform.position.y, 3);
+            Assert.Equal(PillarGPE.State.Closed, pillar.CurrentState);
+            Engine.RunFor(2f);
+            Assert.Equal(4f, pillar.transform.position.y, 3);
+            Assert.Equal(2, opened);
+        }
     }
 }
