@@ -161,7 +161,6 @@ namespace UnityEngine
             if (type == typeof(Transform)) return g.transform;
             if (type == typeof(RectTransform) && g.transform is RectTransform) return g.transform;
             var c = (Component)SerializedCopy.NewInstance(type);
-            SerializedCopy.FillDefaults(c);
             c.gameObject = g;
             if (c is RectTransform rt) { rt.TakePlaceOf(g.transform); return rt; }
             g.components.Add(c);

@@ -52,7 +52,6 @@ namespace UnityEngine
         public static ScriptableObject CreateInstance(Type type)
         {
             var so = (ScriptableObject)SerializedCopy.NewInstance(type);
-            SerializedCopy.FillDefaults(so);
             so.name = "";
             Engine.CallMessage(so, "Awake", null);
             Engine.CallMessage(so, "OnEnable", null);

@@ -133,7 +133,7 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>As Unity's serializer leaves them: no serialized string, array, list or plain serializable class is null.</summary>
+        /// <summary>As Unity's serializer leaves a loaded asset: no serialized string, array, list or plain serializable class is null.</summary>
         internal static void FillDefaults(object o, int depth = 0)
         {
             if (o == null || depth > 7 || o.GetType().Assembly == typeof(Object).Assembly) return;
