@@ -24,6 +24,23 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void RetryFreezesTheLevelFsmsSoTheyDoNotMoveOnBeforeTheReset()
+        {
+            var gm = UnitySingleton<GameManager>.Instance;
+            gm.closeCombatModeOn = true;
+            var fsm = new GameObject("Arena Logic").AddComponent<PlayMakerFSM>();
+            fsm.Fsm.AddState("Close", new PMOnCloseCombatModeChange { validInCloseMode = false, sendEvent = new FsmEvent("Left") }).On("Left", "Away");
+            fsm.Fsm.AddState("Away");
+            Engine.Run(2);
+
+            gm.Reset();
+            Assert.False(gm.closeCombatModeOn);
+            Assert.False(fsm.enabled);
+            Assert.True(Engine.RunUntil(() => fsm.enabled, 600));
+            Assert.Equal("Close", fsm.Fsm.ActiveStateName);
+        }
+
+        [Fact]
         public void SaveStateActionKeepsWhatAGameResetPutsBack()
         {
             var gate = new GameObject("Gate");
