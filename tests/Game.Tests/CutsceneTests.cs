@@ -205,6 +205,31 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void HashEventActionHoldsItsSwitchOnFromItsTriggerToItsEnd()
+        {
+            var owner = new GameObject("Gate").AddComponent<GameplayObjectOwner>();
+            var latch = new GameObject("Latch");
+            latch.SetActive(false);
+            var hashSwitch = latch.AddComponent<HashEventInterruptor>();
+            hashSwitch.owner = owner;
+            hashSwitch.startEventID = 7;
+            latch.SetActive(true);
+            var cutscene = NewCutscene(3f, out var track, new GameObject("Actor").transform);
+            var hash = AddItem<CineDirHashEvent>(track, 1f);
+            hash.Duration = 1f;
+            hash.eventID = 7;
+            hash.owner = owner;
+
+            cutscene.Play();
+            Engine.RunFor(0.9f);
+            Assert.False(hashSwitch.State);
+            Engine.RunFor(0.2f);
+            Assert.True(hashSwitch.State);
+            Engine.RunFor(1f);
+            Assert.False(hashSwitch.State);
+        }
+
+        [Fact]
         public void FollowTransformActionMovesItsActorUntilItEnds()
         {
             var actor = new GameObject("Actor");
