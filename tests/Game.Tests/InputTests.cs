@@ -30,6 +30,21 @@ namespace Game.Tests
             Assert.True(input.SwordWasReleased());
         }
 
+        [Fact]
+        public void GamepadLayoutSetInTheSettingsRebindsTheRightBumper()
+        {
+            var pad = new XInputDevice();
+            InputManager.AttachDevice(pad);
+            Assert.True(Engine.RunUntil(() => SettingsManager.Instance.IsReady, 120));
+            var input = InputControlManager.Instance;
+
+            SettingsManager.Instance.Data._inputSettings.GamepadLayout = GamepadLayout.B;
+            pad.SetControl(InputControlType.RightBumper, true);
+            Engine.Step();
+            Assert.True(input.SwordWasPressed());
+            Assert.False(input.ShootTriggerIsPressed());
+        }
+
         static void Tap(Key key)
         {
             InputManager.SetKey(key, true);
@@ -167,6 +182,21 @@ namespace Game.Tests
             Assert.False(GlobalGameManager.Instance.GlobalGameData._speedrunUnlocked);
             Press(pad, code);
             Assert.True(GlobalGameManager.Instance.GlobalGameData._speedrunUnlocked);
+        }
+    
+        [Fact]
+        public void FrenchKeyboardMovesUpWithZ()
+        {
+            var culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("fr-FR");
+            try
+            {
+                var input = InputControlManager.Instance;
+                InputManager.SetKey(Key.Z, true);
+                Engine.Step();
+                Assert.Equal(1f, input.MoveY());
+            }
+            finally { System.Globalization.CultureInfo.CurrentCulture = culture; }
         }
     }
 }
