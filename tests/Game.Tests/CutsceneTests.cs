@@ -83,10 +83,8 @@ namespace Game.Tests
 
         static void PressReturn()
         {
-            Input.SetKey(KeyCode.Return, true);
             InControl.InputManager.SetKey(InControl.Key.Return, true);
             Engine.Run(2);
-            Input.SetKey(KeyCode.Return, false);
             InControl.InputManager.SetKey(InControl.Key.Return, false);
             Engine.Run(1);
         }
@@ -190,10 +188,10 @@ namespace Game.Tests
             Engine.Run(10);
             bool Mash(int framesApart)
             {
-                Input.SetKey(KeyCode.Return, true);
+                InControl.InputManager.SetKey(InControl.Key.Return, true);
                 Engine.Step();
                 bool success = qte.CheckQTESuccess();
-                Input.SetKey(KeyCode.Return, false);
+                InControl.InputManager.SetKey(InControl.Key.Return, false);
                 Engine.Run(framesApart);
                 return success;
             }

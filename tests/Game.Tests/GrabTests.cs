@@ -36,9 +36,9 @@ namespace Game.Tests
 
         static void Mash()
         {
-            Input.SetKey(KeyCode.Return, true);
+            InControl.InputManager.SetKey(InControl.Key.Return, true);
             Engine.Step();
-            Input.SetKey(KeyCode.Return, false);
+            InControl.InputManager.SetKey(InControl.Key.Return, false);
             Engine.Run(5);
         }
 
@@ -85,6 +85,7 @@ namespace Game.Tests
             arena.SetActive(true);
             Engine.Run(5);
             manager.useNewIGSSystem = true;
+            Mash();
             int successes = 0, fails = 0;
             GameEventManager.OnGrabQTESuccess += () => successes++;
             GameEventManager.OnGrabQTEFail += () => fails++;
