@@ -79,8 +79,6 @@ namespace Game.Tests
 
         static SocialManager SteamSocialManager()
         {
-            // As in the desktop Steam build: Steam is not disabled.
-            Tweakables.instance.debugSettings.disableSteam = false;
             var social = SocialManager.Instance;
             Engine.Run(3);
             return social;
