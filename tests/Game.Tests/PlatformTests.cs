@@ -77,6 +77,32 @@ namespace Game.Tests
             Assert.Equal(0f, go.transform.position.y, 3);
         }
 
+        [Fact]
+        public void AColourReceiverTweensItsMaterialColourWhenSwitchedOnAndOff()
+        {
+            var go = new GameObject("Lamp", typeof(MeshRenderer));
+            go.SetActive(false);
+            var receiver = go.AddComponent<ColorReceiver>();
+            receiver.interruptor = go.AddComponent<Interruptor>();
+            receiver.colorName = "_EmissionColor";
+            receiver.colorOn = Color.red;
+            receiver.useColorOff = true;
+            receiver.colorOff = Color.blue;
+            receiver.switchTime = 1f;
+            go.SetActive(true);
+            var material = go.GetComponent<MeshRenderer>().material;
+            material.SetColor("_EmissionColor", Color.black);
+
+            receiver.interruptor.TurnOn();
+            Engine.RunFor(0.5f);
+            Assert.InRange(material.GetColor("_EmissionColor").r, 0.3f, 0.7f);
+            Engine.RunFor(0.6f);
+            Assert.Equal(Color.red, material.GetColor("_EmissionColor"));
+            receiver.interruptor.TurnOff();
+            Engine.RunFor(1.1f);
+            Assert.Equal(Color.blue, material.GetColor("_EmissionColor"));
+        }
+
         static SocialManager SteamSocialManager()
         {
             var social = SocialManager.Instance;
