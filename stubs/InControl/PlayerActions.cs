@@ -112,8 +112,8 @@ namespace InControl
 
         public bool RemoveBinding(BindingSource binding) => bindings.Remove(binding);
         public void ClearBindings() => bindings.Clear();
-        public void ResetBindings() { bindings.Clear(); bindings.AddRange(defaults); }
-        public bool HasBinding(BindingSource binding) => bindings.Contains(binding);
+        internal void ResetBindings() { bindings.Clear(); bindings.AddRange(defaults); }
+        internal bool HasBinding(BindingSource binding) => bindings.Contains(binding);
 
         public void ListenForBinding()
         {
@@ -169,7 +169,7 @@ namespace InControl
                 foreach (var m in InputManager.MouseButtonsDown) return new MouseBindingSource(m);
             if (options.IncludeControllers && device != null)
                 foreach (var c in device.Controls)
-                    if (c.IsPressed && c.Target < InputControlType.LeftStickX) return new DeviceBindingSource(c.Target);
+                    if (c.IsPressed) return new DeviceBindingSource(c.Target);
             return null;
         }
     }

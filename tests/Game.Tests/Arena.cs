@@ -31,6 +31,7 @@ namespace Game.Tests
             {
                 new GameObject("GameManager").AddComponent<GameManager>();
                 new GameObject("Arena").AddComponent<GameStateHandler>().activeGameState = GameState.Arena;
+                new GameObject("PoolSceneProfile").AddComponent<PoolSceneProfile>().data = new PoolSceneProfileData[System.Enum.GetValues(typeof(CharacterName)).Length];
                 BuildPlayer(swordDamage);
                 BuildBoss(phaseHps);
             };

@@ -5,6 +5,193 @@ namespace Game.Tests
 {
     public class PawnStatesAndShotsTests : World
     {
+        static PlayerPawnStateController MakePlayer(params string[] states)
+        {
+            var player = new GameObject("Player");
+            player.tag = NORRELIAStrings.tagPlayer;
+            player.SetActive(false);
+            var model = new GameObject("Model");
+            model.transform.parent = player.transform;
+            var animator = model.AddComponent<Animator>();
+            model.AddComponent<PawnAnimEventHandler>();
+            foreach (string state in states)
+            {
+                Animator.State s = animator.AddState(state);
+                s.fullPathHash = s.hash;
+            }
+            var controller = player.AddComponent<PlayerPawnStateController>();
+            player.AddComponent<PlayerPawnController>();
+            player.AddComponent<PawnDamageable>();
+            player.AddComponent<PlayerPawn>();
+            player.SetActive(true);
+            return controller;
+        }
+
+        /// <summary>A projectile prefab, kept out of the scene under an inactive parent.</summary>
+        static GameObject MakeBullet()
+        {
+            var prefabs = new GameObject("Prefabs");
+            prefabs.SetActive(false);
+            var bullet = new GameObject("Bullet", typeof(Rigidbody), typeof(Projectile));
+            bullet.transform.parent = prefabs.transform;
+            return bullet;
+        }
+
+        [Fact]
+        public void ShotPatternSpawnsPooledProjectilesThatMoveAndEnd()
+        {
+            MakePlayer("Default");
+            UnitySingleton<GameManager>.Instance.gameState = GameState.Arena;
+            new GameObject("PoolSceneProfile").AddComponent<PoolSceneProfile>().data = new PoolSceneProfileData[3];
+            new GameObject("Projectiles").AddComponent<ActiveProjectilesManager>();
+            GameObject bullet = MakeBullet();
+            var shot = ScriptableObject.CreateInstance<ProjectileInfo>();
+            shot.prefab = bullet;
+            shot.speed = 10;
+            shot.lifeTime = 0.5f;
+            var pattern = ScriptableObject.CreateInstance<ShootPatternInfo>();
+            pattern.shootables = new ShootableInfo[] { shot, shot };
+            pattern.specials = new SpecialShootInfo[0];
+            var turret = new GameObject("Turret").AddComponent<GameplayObjectOwner>();
+            Engine.Step();
+
+            ShootPatternHelper.PlayShootPatternAsSimpleProjectileWave(pattern, Vector3.zero, Vector3.forward, turret);
+            Projectile[] fired = Object.FindObjectsOfType<Projectile>();
+            Assert.Equal(2, fired.Length);
+            Engine.RunFor(0.25f);
+            Assert.All(fired, p => Assert.True(p.GetComponent<Rigidbody>().velocity == Vector3.forward * 10 && !p.readyToUse));
+            Engine.RunFor(1f);
+            Assert.All(fired, p => Assert.True(p.readyToUse));
+
+            ShootPatternHelper.PlayShootPatternAsSimpleProjectileWave(pattern, Vector3.zero, Vector3.forward, turret);
+            Assert.Equal(fired, Object.FindObjectsOfType<Projectile>());
+            Assert.All(fired, p => Assert.False(p.readyToUse));
+        }
+
+        [Fact]
+        public void EveryThirdShotOfAHealOptionIsAHealProjectile()
+        {
+            MakePlayer("Default");
+            UnitySingleton<GameManager>.Instance.gameState = GameState.Arena;
+            new GameObject("Projectiles").AddComponent<ActiveProjectilesManager>();
+            var heal = ScriptableObject.CreateInstance<HealProjectileOption>();
+            heal.healProjectilePrefab = MakeBullet();
+            heal.healProjectilePrefab.name = "Heal";
+            heal.shotsPerHealProjectile = 3;
+            var shot = ScriptableObject.CreateInstance<ProjectileInfo>();
+            shot.prefab = MakeBullet();
+            shot.lifeTime = 5;
+            shot.healProjectileOptions = new[] { heal };
+            shot.properties = new ShootablePropertyInfo[0];
+            var turret = new GameObject("Turret").AddComponent<GameplayObjectOwner>();
+
+            for (int i = 0; i < 7; i++)
+                ShootPatternHelper.FireProjectile(shot, Vector3.zero, Vector3.forward, turret, 0);
+
+            Projectile[] fired = Object.FindObjectsOfType<Projectile>();
+            Assert.Equal(2, System.Array.FindAll(fired, p => p.replacedByHealOption && p.name == "Heal").Length);
+            Assert.Equal(5, System.Array.FindAll(fired, p => !p.replacedByHealOption && p.name == "Bullet").Length);
+        }
+
+        [Fact]
+        public void ProjectileHitLowersThePawnsHP()
+        {
+            Pawn player = MakePlayer("Default").pawn;
+            GameObject bullet = MakeBullet();
+            bullet.AddComponent<HitResolver>().hitProperties = new HitProperties { type = HitProperties.EHitType.Bullet, hitDamage = EDamage.Medium };
+            var turret = new GameObject("Turret").AddComponent<GameplayObjectOwner>();
+            Projectile shot = UnitySingleton<PoolManager>.Instance.GetNewGameObject<Projectile>(bullet);
+            shot.Init(turret, Vector3.zero, Vector3.zero, 10, 1, true);
+            shot.Trigger();
+            float hp = player.damageable.hp;
+
+            shot.hitResolver.ProcessGameObject(player.gameObject);
+
+            Assert.True(player.damageable.hp < hp);
+        }
+
+        [Fact]
+        public void LaserHitsThePawnInItsBeamAndStopsAtTheEndOfItsLife()
+        {
+            Pawn player = MakePlayer("Default").pawn;
+            player.transform.position = new Vector3(3, 0, 5);
+            var prefabs = new GameObject("Prefabs");
+            prefabs.SetActive(false);
+            var beam = new GameObject("Beam", typeof(Laser));
+            beam.transform.parent = prefabs.transform;
+            beam.AddComponent<HitResolver>().hitProperties = new HitProperties { type = HitProperties.EHitType.Laser, hitDamage = EDamage.Medium };
+            var info = ScriptableObject.CreateInstance<LaserInfo>();
+            info.prefab = beam;
+            info.length = 20;
+            info.lifeTime = 1;
+            Engine.Step();
+
+            ShootPatternHelper.FireLaser(info, Vector3.zero, Vector3.forward, new GameObject("Turret").AddComponent<GameplayObjectOwner>());
+            Laser laser = Object.FindObjectOfType<Laser>();
+            float hp = player.damageable.hp;
+            Engine.Run(3);
+            Assert.Equal(hp, player.damageable.hp);
+            player.transform.position = new Vector3(0.4f, 0, 25);
+            Engine.Run(3);
+            Assert.Equal(hp, player.damageable.hp);
+            player.transform.position = new Vector3(0.4f, 0, 15);
+            Engine.Run(3);
+            Assert.True(player.damageable.hp < hp);
+
+            Engine.RunFor(1f);
+            Assert.False(laser.enabled);
+        }
+
+        [Fact]
+        public void PlayerPawnEnteringAnAnimatorStateGetsThatStatesPawnState()
+        {
+            PlayerPawnStateController controller = MakePlayer("Default", "NormalIdle", "SReceiveHit", "SGrab1");
+            Engine.Step();
+
+            controller.animator.Play("SReceiveHit");
+            Engine.Run(2);
+            Assert.IsType<ReceiveHitPawnState>(controller.currentState);
+            controller.animator.Play("SGrab1");
+            Engine.Run(2);
+            Assert.IsType<GrabPawnState>(controller.currentState);
+        }
+
+        [Fact]
+        public void BossStatesTakeTheClassAndMoveTheirDataNames()
+        {
+            Pawn pawn = MakePlayer("Default").pawn;
+            UnitySingleton<GlobalGameManager>.Instance.IsInit();
+            Assert.True(Engine.RunUntil(() => PawnStateFactory.prepareDictInfoDone, 10));
+            HashManager hashes = UnitySingleton<HashManager>.Instance;
+
+            Assert.IsType<GuardPawnState>(PawnStateFactory.CreateState(hashes.SGuardStart, pawn));
+            Assert.IsType<WeakIdlePawnState>(PawnStateFactory.CreateState(hashes.Sweakened2Idle, pawn));
+            PawnState idle = PawnStateFactory.CreateState(hashes.SLawBasicIdlestance1_idle, pawn);
+            Assert.IsType<AutoGeneratedPawnState>(idle);
+            Assert.True(idle.IsDoingMove("BasicIdle"));
+            Assert.False(idle.IsDoingMove("Guard"));
+        }
+
+        [Fact]
+        public void PillarsOpenOnFreeCellsOfASegmentAndFreeThemWhenPooledBack()
+        {
+            GridManager arena = new GameObject("Arena").AddComponent<GridManager>();
+            var prefabs = new GameObject("Prefabs");
+            prefabs.SetActive(false);
+            var prefab = new GameObject("Pillar", typeof(HexagonPillar));
+            prefab.transform.parent = prefabs.transform;
+            Vector3 start = arena.Grid.GridToWorldPosition(new CellPosition(0, 2));
+            Vector3 end = arena.Grid.GridToWorldPosition(new CellPosition(5, 2));
+
+            Assert.True(HexagonPillar.OpenSegment(prefab, start, end));
+            HexagonPillar[] pillars = Object.FindObjectsOfType<HexagonPillar>();
+            Assert.Equal(6, pillars.Length);
+            Assert.False(HexagonPillar.OpenPillar(prefab, start));
+            pillars[0].Desactivate();
+            Assert.True(HexagonPillar.OpenPillar(prefab, pillars[0].transform.position));
+            Assert.Equal(6, Object.FindObjectsOfType<HexagonPillar>().Length);
+        }
+
         [Fact]
         public void PillarSegmentCrossesNeighbouringCellsFromStartToEnd()
         {
