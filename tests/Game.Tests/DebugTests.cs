@@ -42,5 +42,18 @@ namespace Game.Tests
 
             Assert.True(ggm.GlobalGameData._speedrunUnlocked);
         }
+
+        [Fact]
+        public void WrongButtonInTheCheatCodeStartsItOver()
+        {
+            var ggm = MainMenu(out var pad);
+
+            Press(pad, Code[0], Code[1], Code[2], InputControlType.Action1);
+            Press(pad, Code[3], Code[4], Code[5], Code[6], Code[7]);
+            Assert.False(ggm.GlobalGameData._speedrunUnlocked);
+
+            Press(pad, Code);
+            Assert.True(ggm.GlobalGameData._speedrunUnlocked);
+        }
     }
 }

@@ -34,5 +34,19 @@ namespace Game.Tests
 
             Assert.Equal(9f, Arena.Boss.damageable.hp);
         }
+
+        [Fact]
+        public void SwordHitOutsideCloseCombatWearsTheBossShieldNotItsHP()
+        {
+            Arena.Load(EDamage.Medium, 10);
+            Arena.Fight(false);
+            var boss = Arena.Boss.aiPawnController;
+            float shield = boss.shieldHp;
+
+            Arena.SwordHit();
+
+            Assert.Equal(shield - 1f, boss.shieldHp);
+            Assert.Equal(10f, Arena.Boss.damageable.hp);
+        }
     }
 }

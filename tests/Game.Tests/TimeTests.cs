@@ -24,5 +24,21 @@ namespace Game.Tests
             Engine.Run(15);
             Assert.Equal(1f, Time.timeScale);
         }
+
+        [Fact]
+        public void ShorterRequestOnALongerOneGivesItBackItsScaleUntilItsOwnEnd()
+        {
+            UnitySingleton<TimeManager>.Instance.enabled = true;
+            Engine.Step();
+
+            GameEventManager.RequestTimeScaleChange(0.5f, 1f);
+            GameEventManager.RequestTimeScaleChange(0.2f, 0.5f);
+            Assert.Equal(0.2f, Time.timeScale);
+
+            Engine.Run(32);
+            Assert.Equal(0.5f, Time.timeScale);
+            Engine.Run(32);
+            Assert.Equal(1f, Time.timeScale);
+        }
     }
 }

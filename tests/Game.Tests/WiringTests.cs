@@ -26,5 +26,29 @@ namespace Game.Tests
 
             Assert.False(door.activeSelf);
         }
+
+        [Fact]
+        public void AndSwitchNeedsAllItsInputsOnWhileAnOrSwitchStaysOnWhileAnyIs()
+        {
+            var a = new GameObject("A").AddComponent<Interruptor>();
+            var b = new GameObject("B").AddComponent<Interruptor>();
+            var gates = new GameObject("Gates");
+            gates.SetActive(false);
+            var and = gates.AddComponent<AndInterruptor>();
+            var or = gates.AddComponent<OrInterruptor>();
+            and._interruptors = or._interruptors = new[] { a, b };
+            gates.SetActive(true);
+
+            a.TurnOn();
+            Assert.False(and.State);
+            Assert.True(or.State);
+            b.TurnOn();
+            Assert.True(and.State);
+            a.TurnOff();
+            Assert.False(and.State);
+            Assert.True(or.State);
+            b.TurnOff();
+            Assert.False(or.State);
+        }
     }
 }
