@@ -36,7 +36,8 @@ namespace Game.Tests
             Assert.True(Engine.RunUntil(() => !Arena.Boss.isAlive, 200));
             Assert.False(ggm.GlobalGameData._unlockedLevels.TryGetValue("LAW", out var law) && law._statistics.ContainsKey(GameDifficulty.Medium));
             Assert.True(Engine.RunUntil(() => GameManager.Instance.gameSubState == GameSubState.EndScreen, 600));
-            Assert.True(ggm.GlobalGameData._unlockedLevels["LAW"]._statistics.ContainsKey(GameDifficulty.Medium));
+            var stats = ggm.GlobalGameData._unlockedLevels["LAW"]._statistics[GameDifficulty.Medium];
+            Assert.True(stats._time > 0f);
         }
     }
 }
