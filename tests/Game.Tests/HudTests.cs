@@ -38,7 +38,9 @@ namespace Game.Tests
                 backgroundGlow = Image(hud), bgTrRef = Image(hud).rectTransform, lifeTr = Image(hud).rectTransform, lifeGhostTr = Image(hud).rectTransform,
                 shieldTr = Image(hud).rectTransform, shieldGhostTr = Image(hud).rectTransform, phases = new HUDGraphicsController.PhasesPanel { phasesSlots = Images(hud, 5) },
             };
-            hud.AddComponent<HUDMcLifeBarHandler>();
+            var handler = hud.AddComponent<HUDMcLifeBarHandler>();
+            handler._delay = 0.2f;
+            handler._animSpeed = 1f;
             return graphics;
         }
 
@@ -57,6 +59,26 @@ namespace Game.Tests
             Assert.Equal(90f, Width(0));
             Assert.Equal(45f, Width(1));
             Assert.Equal(0f, Width(2));
+        }
+
+        [Fact]
+        public void HealedPlayerLifeBarGrowsBackAfterItsDelay()
+        {
+            HUDGraphicsController hud = null;
+            Arena.Load(() => hud = Hud(), EDamage.Medium, 10);
+            Arena.Fight(false);
+            var player = Arena.Player;
+            player.damageable.hp = player.damageable.maxHP / 3f;
+            Engine.Run(120);
+            float Width(int slot) => hud.mc.lifeSlots[slot].rectTransform.sizeDelta.x;
+            Assert.Equal(0f, Width(1), 3);
+
+            player.damageable.GiveFullHP();
+            Engine.Run(5);
+            Assert.Equal(0f, Width(1), 3);
+
+            Assert.True(Engine.RunUntil(() => Width(2) == 90f, 300));
+            Assert.Equal(90f, Width(1));
         }
     }
 }
