@@ -26,9 +26,10 @@ namespace Game.Tests
             }
             container.arenaCamera = Cam<ArenaCamera>("Arena");
             container.attachedCamera = Cam<AttachedCamera>("Attached");
-            container.closeCombatCamera = container.gameSequenceCamera = container.focusPointCamera = container.thirdPersonCamera = container.fixedArenaCamera
+            container.closeCombatCamera = Cam<ArenaCamera>("CloseCombat");
+            container.gameSequenceCamera = container.focusPointCamera = container.thirdPersonCamera = container.fixedArenaCamera
                 = container.residentEvilCamera = container.combag2dCamera = container.wiseTimeFreezeCamera = container.scaleFuryCamera = Cam<FocusPointCamera>("Other");
-            return new[] { container.arenaCamera, container.attachedCamera };
+            return new[] { container.arenaCamera, container.attachedCamera, container.closeCombatCamera };
         }
 
         [Fact]
@@ -53,6 +54,27 @@ namespace Game.Tests
             Assert.True(arena[0].gameObject.activeInHierarchy);
             Assert.False(path[1].gameObject.activeInHierarchy);
             Assert.Same(arena[0].transform.parent.GetComponent<Camera>(), Camera.main);
+        }
+
+        [Fact]
+        public void CloseCombatSwapsTheArenaCameraForTheCloseCombatOneAndBack()
+        {
+            BaseCamera[] arena = null;
+            Arena.Load(() =>
+            {
+                arena = StateCamera(GameState.Arena);
+                new GameObject("CameraManager").AddComponent<CameraManager>();
+            }, EDamage.Medium, 10);
+            Arena.Fight(false);
+            Assert.True(arena[0].gameObject.activeSelf);
+
+            GameManager.Instance.closeCombatModeOn = true;
+            Assert.True(arena[2].gameObject.activeSelf);
+            Assert.False(arena[0].gameObject.activeSelf);
+
+            GameManager.Instance.closeCombatModeOn = false;
+            Assert.True(arena[0].gameObject.activeSelf);
+            Assert.False(arena[2].gameObject.activeSelf);
         }
     }
 }
