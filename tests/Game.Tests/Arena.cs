@@ -38,7 +38,9 @@ namespace Game.Tests
         }
 
         /// <summary>Starts a practice run of Law from the menu scene's global manager, up to the arena's fight.</summary>
-        internal static GlobalGameManager Practice(System.Action more, EDamage swordDamage, params int[] phaseHps)
+        internal static GlobalGameManager Practice(System.Action more, EDamage swordDamage, params int[] phaseHps) => Practice(GameDifficulty.Medium, more, swordDamage, phaseHps);
+
+        internal static GlobalGameManager Practice(GameDifficulty difficulty, System.Action more, EDamage swordDamage, params int[] phaseHps)
         {
             Scene(swordDamage, phaseHps);
             var build = Engine.SceneContents["Law"];
@@ -49,7 +51,7 @@ namespace Game.Tests
             ggm._levels = Resources.Load<LevelsData>("Levels/LevelsData");
             menu.SetActive(true);
             Engine.Run(3);
-            ggm.StartPractice("LAW", GameDifficulty.Medium);
+            ggm.StartPractice("LAW", difficulty);
             Engine.RunUntil(() => GameManager.IsAvailable() && GameManager.Instance.gameState == GameState.Arena && Time.timeScale > 0, 600);
             return ggm;
         }

@@ -6,10 +6,8 @@ namespace Game.Tests
 {
     public class TutorialTests : World
     {
-        [Fact]
-        public void DodgePromptShowsAfterItsDelayInLawsPracticeAndGoesOnceThePlayerDodges()
+        static TutoData Dodge()
         {
-            TutorialManager tutorials = null;
             var dodge = ScriptableObject.CreateInstance<TutoData>();
             dodge.description = "TUTO_DODGE";
             dodge.requiredAction = TutoData.ETutoRequiredAction.Dodge;
@@ -17,19 +15,30 @@ namespace Game.Tests
             dodge.delayBeforeStart = 1f;
             dodge.iconAnim = ScriptableObject.CreateInstance<InputVisual>();
             dodge.iconAnim.framesA = dodge.iconAnim.framesB = dodge.iconAnim.framesC = new[] { new Sprite() };
-            Arena.Practice(() =>
+            return dodge;
+        }
+
+        // The level's tutorial screen with its prompts.
+        static System.Action Tutorials(TutoData tuto, System.Action<TutorialManager> made) => () =>
             {
                 var go = new GameObject("Tutorials");
                 go.SetActive(false);
-                tutorials = go.AddComponent<TutorialManager>();
+                var tutorials = go.AddComponent<TutorialManager>();
                 tutorials._screen = new GameObject("Screen", typeof(CanvasGroup));
                 tutorials._screen.SetActive(false);
                 tutorials._text = new GameObject("Text").AddComponent<Text>();
                 tutorials._image = new GameObject("Icon").AddComponent<Image>();
                 tutorials._keyboardKeyText = new GameObject("Key").AddComponent<Text>();
-                tutorials.tutos = new[] { dodge };
+                tutorials.tutos = new[] { tuto };
                 go.SetActive(true);
-            }, EDamage.Medium, 10);
+                made(tutorials);
+            };
+
+        [Fact]
+        public void DodgePromptShowsAfterItsDelayInLawsPracticeAndGoesOnceThePlayerDodges()
+        {
+            TutorialManager tutorials = null;
+            Arena.Practice(Tutorials(Dodge(), t => tutorials = t), EDamage.Medium, 10);
             Assert.False(tutorials._screen.activeSelf);
 
             Assert.True(Engine.RunUntil(() => tutorials._screen.activeSelf, 90));
@@ -37,6 +46,17 @@ namespace Game.Tests
             GameEventManager.DodgeStart(Arena.Player.gameObject);
 
             Assert.True(Engine.RunUntil(() => !tutorials._screen.activeSelf, 5));
+        }
+
+        [Fact]
+        public void NoPromptInAHardPractice()
+        {
+            TutorialManager tutorials = null;
+            Arena.Practice(GameDifficulty.Hard, Tutorials(Dodge(), t => tutorials = t), EDamage.Medium, 10);
+            Assert.Equal(GameState.Arena, GameManager.Instance.gameState);
+            Assert.Equal(GameDifficulty.Hard, GameManager.Instance.CurrentDifficulty);
+
+            Assert.False(Engine.RunUntil(() => tutorials._screen.activeSelf, 120));
         }
     }
 }
