@@ -35,15 +35,19 @@ namespace Game.Tests
             };
 
         [Fact]
-        public void DodgePromptShowsAfterItsDelayInLawsPracticeAndGoesOnceThePlayerDodges()
+        public void DodgePromptShowsAfterItsDelayInLawsPracticeAndGoesOnceThePlayerTapsDodge()
         {
             TutorialManager tutorials = null;
+            var pad = new InControl.InputDevice("Gamepad");
+            InControl.InputManager.AttachDevice(pad);
             Arena.Practice(Tutorials(Dodge(), t => tutorials = t), EDamage.Medium, 10);
             Assert.False(tutorials._screen.activeSelf);
 
             Assert.True(Engine.RunUntil(() => tutorials._screen.activeSelf, 90));
             Assert.NotNull(tutorials._text.text);
-            GameEventManager.DodgeStart(Arena.Player.gameObject);
+            pad.SetControl(InControl.InputControlType.Action1, true);
+            Engine.Step();
+            pad.SetControl(InControl.InputControlType.Action1, false);
 
             Assert.True(Engine.RunUntil(() => !tutorials._screen.activeSelf, 5));
         }
