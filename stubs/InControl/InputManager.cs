@@ -220,14 +220,20 @@ namespace InControl
             OnActiveDeviceChanged?.Invoke(device);
         }
 
-        /// <summary>Host: keyboard and mouse state, read by the bindings from the next input update.</summary>
+        /// <summary>Host: keyboard and mouse state, read by the bindings from the next input update. The same
+        /// keyboard and mouse report to UnityEngine.Input too (for the keys it names).</summary>
         public static void SetKey(Key key, bool down)
         {
             if (down) keys.Add(key); else keys.Remove(key);
-            // The same physical keyboard: Unity's own input and GUI events see the key too (one the KeyCode enum here does not name gets a code of its own).
-            UnityEngine.Input.SetKey(Enum.TryParse(key.ToString(), out KeyCode code) ? code : (KeyCode)(-1 - (int)key), down);
+            string name = key == Key.PadEnter ? "KeypadEnter" : key >= Key.Key0 && key <= Key.Key9 ? "Alpha" + (key - Key.Key0) : key.ToString();
+            if (Enum.TryParse(name, out KeyCode code)) Input.SetKey(code, down);
         }
-        public static void SetMouseButton(Mouse button, bool down) { if (down) mouseButtons.Add(button); else mouseButtons.Remove(button); }
+
+        public static void SetMouseButton(Mouse button, bool down)
+        {
+            if (down) mouseButtons.Add(button); else mouseButtons.Remove(button);
+            if (button <= Mouse.MiddleButton && button != Mouse.None) Input.SetKey(KeyCode.Mouse0 + (button - Mouse.LeftButton), down);
+        }
         public static void SetMouseMotion(float dx, float dy) => mouseMotion = new Vector2(dx, dy);
 
         internal static bool KeyDown(Key key) => keys.Contains(key);

@@ -30,8 +30,8 @@ namespace Game.Tests
             Engine.SceneContents["Law"] = () =>
             {
                 new GameObject("GameManager").AddComponent<GameManager>();
+                new GameObject("PoolSceneProfile").AddComponent<PoolSceneProfile>().data = new PoolSceneProfileData[3];
                 new GameObject("Arena").AddComponent<GameStateHandler>().activeGameState = GameState.Arena;
-                new GameObject("PoolSceneProfile").AddComponent<PoolSceneProfile>().data = new PoolSceneProfileData[System.Enum.GetValues(typeof(CharacterName)).Length];
                 BuildPlayer(swordDamage);
                 BuildBoss(phaseHps);
             };
