@@ -40,5 +40,21 @@ namespace Game.Tests
             Engine.Run(32);
             Assert.Equal(1f, Time.timeScale);
         }
+
+        [Fact]
+        public void ChronoLeavesOutTheTimeItWasPaused()
+        {
+            var chrono = new GameObject("Chrono").AddComponent<Chrono>();
+            chrono._mode = Chrono.ChronoMode.Loop;
+            chrono._duration = 100f;
+            Engine.Run(61);
+            chrono.Pause();
+            Engine.Run(120);
+            Assert.Equal(1f, chrono.GetTime(), 2);
+            chrono.Unpause();
+            Engine.Run(60);
+
+            Assert.Equal(2f, chrono.GetTime(), 2);
+        }
     }
 }
