@@ -39,5 +39,24 @@ namespace Game.Tests
             var stats = ggm.GlobalGameData._unlockedLevels["LAW"]._statistics[GameDifficulty.Medium];
             Assert.True(stats._time > 0f);
         }
+
+        [Fact]
+        public void FullRegenRefillsTheBossHPInHalfPointStepsOverItsDuration()
+        {
+            Arena.Load(EDamage.Medium, 10);
+            Arena.Fight(false);
+            var hp = Arena.Boss.damageable;
+            hp.hp = 3f;
+
+            GameEventManager.RegenFullHP(1f);
+            Engine.Run(30);
+            Assert.InRange(hp.hp, 5.5f, 7.5f);
+            Assert.Equal(0f, hp.hp % 0.5f);
+            Assert.True(hp.IsRegenerating());
+
+            Engine.Run(32);
+            Assert.Equal(10f, hp.hp);
+            Assert.False(hp.IsRegenerating());
+        }
     }
 }
