@@ -58,5 +58,22 @@ namespace Game.Tests
             Assert.Equal(10f, hp.hp);
             Assert.False(hp.IsRegenerating());
         }
+
+        [Fact]
+        public void GameResetPutsTheBossBackInItsFirstPhaseAtFullHP()
+        {
+            Arena.Load(EDamage.Big, 2, 30);
+            Arena.Fight(true);
+            var boss = Arena.Boss;
+            Arena.SwordHit();
+            Assert.True(Engine.RunUntil(() => boss.aiPawnController.currentPhaseNumber == 1, 200));
+
+            GameEventManager.GameReset();
+            Engine.Step();
+
+            Assert.Equal(0, boss.aiPawnController.currentPhaseNumber);
+            Assert.Equal(2f, boss.damageable.maxHP);
+            Assert.Equal(2f, boss.damageable.hp);
+        }
     }
 }

@@ -48,5 +48,25 @@ namespace Game.Tests
             Assert.Equal(shield - 1f, boss.shieldHp);
             Assert.Equal(10f, Arena.Boss.damageable.hp);
         }
+
+        [Fact]
+        public void PausedGameIgnoresThePlayersInput()
+        {
+            var pad = new InputDevice("Gamepad");
+            InputManager.AttachDevice(pad);
+            Arena.Load(EDamage.Medium, 10);
+            Arena.Fight(false);
+            var player = Arena.Player;
+            UnitySingleton<TimeManager>.Instance.enabled = true;
+            Engine.Step();
+            GameEventManager.GamePause(true);
+
+            pad.SetControl(InputControlType.RightStickRight, 1f);
+            Engine.Run(30);
+            Assert.IsType<NormalIdlePawnState>(player.pawnStateController.currentState);
+
+            GameEventManager.GamePause(false);
+            Assert.True(Engine.RunUntil(() => player.pawnStateController.currentState is GunUnsheathePawnState, 5));
+        }
     }
 }
