@@ -71,6 +71,7 @@ namespace Game.Tests
             sword.SendMessage("OnTriggerEnter", Boss.GetComponent<Collider>());
             GameEventManager.SwordHitActive(Player.gameObject);
             Engine.Step();
+            sword.SendMessage("OnTriggerExit", Boss.GetComponent<Collider>());
         }
 
         static GameObject Part(GameObject parent, string name)

@@ -41,6 +41,7 @@ namespace Game.Tests
             var handler = hud.AddComponent<HUDMcLifeBarHandler>();
             handler._delay = 0.2f;
             handler._animSpeed = 1f;
+            hud.AddComponent<HUDNpcLifeBarHandler>();
             return graphics;
         }
 
@@ -79,6 +80,23 @@ namespace Game.Tests
 
             Assert.True(Engine.RunUntil(() => Width(2) == 90f, 300));
             Assert.Equal(90f, Width(1));
+        }
+
+        [Fact]
+        public void BossShieldBarShrinksWithASwordHitOutsideCloseCombat()
+        {
+            HUDGraphicsController hud = null;
+            Arena.Load(() => hud = Hud(), EDamage.Medium, 10);
+            Arena.Fight(false);
+            var boss = Arena.Boss;
+            Assert.Equal(0f, hud.npc.shieldTr.sizeDelta.x);
+
+            Arena.SwordHit();
+            Engine.Step();
+            float shieldLeft = boss.aiPawnController.GetShieldPercentage();
+            Assert.True(shieldLeft < 1f);
+            Assert.Equal((1f - shieldLeft) * -100f, hud.npc.shieldTr.sizeDelta.x, 3);
+            Assert.Equal(0f, hud.npc.lifeTr.sizeDelta.x);
         }
     }
 }
