@@ -34,5 +34,39 @@ namespace Game.Tests
 
             Assert.Equal(9f, Arena.Boss.damageable.hp);
         }
+
+        [Fact]
+        public void SwordHitOutsideCloseCombatWearsTheBossShieldNotItsHP()
+        {
+            Arena.Load(EDamage.Medium, 10);
+            Arena.Fight(false);
+            var boss = Arena.Boss.aiPawnController;
+            float shield = boss.shieldHp;
+
+            Arena.SwordHit();
+
+            Assert.Equal(shield - 1f, boss.shieldHp);
+            Assert.Equal(10f, Arena.Boss.damageable.hp);
+        }
+
+        [Fact]
+        public void PausedGameIgnoresThePlayersInput()
+        {
+            var pad = new InputDevice("Gamepad");
+            InputManager.AttachDevice(pad);
+            Arena.Load(EDamage.Medium, 10);
+            Arena.Fight(false);
+            var player = Arena.Player;
+            UnitySingleton<TimeManager>.Instance.enabled = true;
+            Engine.Step();
+            GameEventManager.GamePause(true);
+
+            pad.SetControl(InputControlType.RightStickRight, 1f);
+            Engine.Run(30);
+            Assert.IsType<NormalIdlePawnState>(player.pawnStateController.currentState);
+
+            GameEventManager.GamePause(false);
+            Assert.True(Engine.RunUntil(() => player.pawnStateController.currentState is GunUnsheathePawnState, 5));
+        }
     }
 }
