@@ -83,10 +83,8 @@ namespace Game.Tests
 
         static void PressReturn()
         {
-            Input.SetKey(KeyCode.Return, true);
             InControl.InputManager.SetKey(InControl.Key.Return, true);
             Engine.Run(2);
-            Input.SetKey(KeyCode.Return, false);
             InControl.InputManager.SetKey(InControl.Key.Return, false);
             Engine.Run(1);
         }
@@ -190,10 +188,10 @@ namespace Game.Tests
             Engine.Run(10);
             bool Mash(int framesApart)
             {
-                Input.SetKey(KeyCode.Return, true);
+                InControl.InputManager.SetKey(InControl.Key.Return, true);
                 Engine.Step();
                 bool success = qte.CheckQTESuccess();
-                Input.SetKey(KeyCode.Return, false);
+                InControl.InputManager.SetKey(InControl.Key.Return, false);
                 Engine.Run(framesApart);
                 return success;
             }
@@ -202,6 +200,31 @@ namespace Game.Tests
             Assert.False(Mash(1));
             Assert.False(Mash(5));
             Assert.True(Mash(5));
+        }
+
+        [Fact]
+        public void HashEventActionHoldsItsSwitchOnFromItsTriggerToItsEnd()
+        {
+            var owner = new GameObject("Gate").AddComponent<GameplayObjectOwner>();
+            var latch = new GameObject("Latch");
+            latch.SetActive(false);
+            var hashSwitch = latch.AddComponent<HashEventInterruptor>();
+            hashSwitch.owner = owner;
+            hashSwitch.startEventID = 7;
+            latch.SetActive(true);
+            var cutscene = NewCutscene(3f, out var track, new GameObject("Actor").transform);
+            var hash = AddItem<CineDirHashEvent>(track, 1f);
+            hash.Duration = 1f;
+            hash.eventID = 7;
+            hash.owner = owner;
+
+            cutscene.Play();
+            Engine.RunFor(0.9f);
+            Assert.False(hashSwitch.State);
+            Engine.RunFor(0.2f);
+            Assert.True(hashSwitch.State);
+            Engine.RunFor(1f);
+            Assert.False(hashSwitch.State);
         }
 
         [Fact]

@@ -82,7 +82,7 @@ namespace Game.Tests
         public void WallRebuildingWhenAGrabStartsFallsBackBrokenAndRebuildsOnlyAfterTheGrab()
         {
             BreakableWall wall = null;
-            Arena.Load(() => { GrabTests.GrabManager(); wall = Wall(1f, 2f); }, EDamage.Medium, 10);
+            Arena.Load(() => { GrabSequenceTests.GrabManager(); wall = Wall(1f, 2f); }, EDamage.Medium, 10);
             Arena.Fight(false);
             var collider = wall.module.GetComponent<Collider>();
             GameEventManager.RequestDestroyAllWalls();

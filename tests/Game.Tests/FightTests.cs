@@ -36,7 +36,44 @@ namespace Game.Tests
             Assert.True(Engine.RunUntil(() => !Arena.Boss.isAlive, 200));
             Assert.False(ggm.GlobalGameData._unlockedLevels.TryGetValue("LAW", out var law) && law._statistics.ContainsKey(GameDifficulty.Medium));
             Assert.True(Engine.RunUntil(() => GameManager.Instance.gameSubState == GameSubState.EndScreen, 600));
-            Assert.True(ggm.GlobalGameData._unlockedLevels["LAW"]._statistics.ContainsKey(GameDifficulty.Medium));
+            var stats = ggm.GlobalGameData._unlockedLevels["LAW"]._statistics[GameDifficulty.Medium];
+            Assert.True(stats._time > 0f);
+        }
+
+        [Fact]
+        public void FullRegenRefillsTheBossHPInHalfPointStepsOverItsDuration()
+        {
+            Arena.Load(EDamage.Medium, 10);
+            Arena.Fight(false);
+            var hp = Arena.Boss.damageable;
+            hp.hp = 3f;
+
+            GameEventManager.RegenFullHP(1f);
+            Engine.Run(30);
+            Assert.InRange(hp.hp, 5.5f, 7.5f);
+            Assert.Equal(0f, hp.hp % 0.5f);
+            Assert.True(hp.IsRegenerating());
+
+            Engine.Run(32);
+            Assert.Equal(10f, hp.hp);
+            Assert.False(hp.IsRegenerating());
+        }
+
+        [Fact]
+        public void GameResetPutsTheBossBackInItsFirstPhaseAtFullHP()
+        {
+            Arena.Load(EDamage.Big, 2, 30);
+            Arena.Fight(true);
+            var boss = Arena.Boss;
+            Arena.SwordHit();
+            Assert.True(Engine.RunUntil(() => boss.aiPawnController.currentPhaseNumber == 1, 200));
+
+            GameEventManager.GameReset();
+            Engine.Step();
+
+            Assert.Equal(0, boss.aiPawnController.currentPhaseNumber);
+            Assert.Equal(2f, boss.damageable.maxHP);
+            Assert.Equal(2f, boss.damageable.hp);
         }
     }
 }

@@ -1,5 +1,6 @@
 using CinemaDirector;
 using UnityEngine;
+using UnityEngine.AI;
 using Xunit;
 
 namespace Game.Tests
@@ -9,155 +10,98 @@ namespace Game.Tests
         static GameObject Child(GameObject parent, string name)
         {
             var g = new GameObject(name);
-            g.transform.SetParent(parent.transform);
+            g.transform.SetParent(parent.transform, false);
             return g;
         }
 
-        internal static void GrabManager()
+        /// <summary>A pawn as the arena scene holds it: the pawn, its controllers and a model child with the animator.</summary>
+        static GameObject Pawn<TPawn, TController, TStates>(GameObject arena, string name, string tag)
+            where TPawn : Pawn where TController : PawnController where TStates : PawnStateController
         {
-            var manager = new GameObject("GrabManager");
-            var grab = manager.AddComponent<GrabManager>();
-            Child(manager, "GrabCamera").AddComponent<Animator>();
-            grab.freeSpaceCylinder = new GameObject("FreeSpace");
-            grab.igsRuntimeSettings = ScriptableObject.CreateInstance<IGSRuntimeSettings>();
+            var go = Child(arena, name);
+            go.tag = tag;
+            go.AddComponent<CharacterController>();
+            go.AddComponent<NavMeshAgent>();
+            go.AddComponent<TStates>();
+            var pawn = go.AddComponent<TPawn>();
+            pawn.pawnName = name;
+            go.AddComponent<TController>();
+            if (go.GetComponent<Damageable>() == null) go.AddComponent<PawnDamageable>();
+            pawn.model = Child(go, "Model");
+            pawn.model.AddComponent<Animator>();
+            pawn.model.AddComponent<PawnAnimEventHandler>();
+            pawn.model.AddComponent<PawnRootMotionController>();
+            return go;
         }
 
-        // The level's grab machinery: the grab manager with its camera, and the grab's in-game sequence:
-        // its cutscene (a QTE window from 0.2 s to 1.2 s) and its actor, whose grab animation lasts 2 s
-        // or breaks into a short escape on success, then plays its last state.
-        static void GrabScene()
+        static void Mash()
         {
-            GrabManager();
-
-            var igs = new GameObject("IGS Grab AlainHit");
-            var handler = igs.AddComponent<IGSCutsceneHandler>();
-            handler.sequenceType = GameSequenceType.Grab;
-            handler.grabSequenceId = GrabSequenceId.AlainHit;
-            igs.AddComponent<IGSActorHandler>();
-            var actor = Child(igs, "LawIGS");
-            actor.AddComponent<IGSActorController>();
-            var animator = Child(actor, "Model").AddComponent<Animator>();
-            animator.AddState("Grab").length = 2f;
-            animator.AddState("Escape").length = 0.5f;
-            animator.AddState("Last", ScriptableObject.CreateInstance<IGSLastAnimStateSMB>()).length = 0.2f;
-            animator.AddState("Done");
-            animator.AddTransition("Grab", "Escape", "TGrabSuccess");
-            animator.AddTransition("Grab", "Last");
-            animator.AddTransition("Escape", "Last");
-            animator.AddTransition("Last", "Done");
-
-            var cutscene = Child(igs, "Cutscene").AddComponent<Cutscene>();
-            cutscene.Duration = 3f;
-            var group = Child(cutscene.gameObject, "Law");
-            group.AddComponent<ActorTrackGroup>().Actor = actor.transform;
-            var track = Child(group, "Track");
-            track.AddComponent<TimelineTrack>();
-            var qte = Child(track, "QTE").AddComponent<GrabQTE>();
-            qte.Firetime = 0.2f;
-            qte.Duration = 1f;
-            qte.grabQTEProperties = ScriptableObject.CreateInstance<GrabQTEProperties>();
-        }
-
-        static void Press()
-        {
-            Input.SetKey(KeyCode.Return, true);
+            InControl.InputManager.SetKey(InControl.Key.Return, true);
             Engine.Step();
-            Input.SetKey(KeyCode.Return, false);
+            InControl.InputManager.SetKey(InControl.Key.Return, false);
             Engine.Run(5);
         }
 
-        [Theory]
-        [InlineData(true)]
-        [InlineData(false)]
-        public void GrabPlaysItsSequenceAndEndsWithThePlayerUpOnlyIfTheQteWasMashed(bool mash)
-        {
-            Arena.Load(GrabScene, EDamage.Medium, 10);
-            Arena.Fight(true);
-            var grab = UnitySingleton<GrabManager>.Instance;
-            var player = Arena.Player.animator;
-            int success = 0, fail = 0, ended = 0;
-            GameEventManager.OnGrabQTESuccess += () => success++;
-            GameEventManager.OnGrabQTEFail += () => fail++;
-            GameEventManager.OnInGameSequenceEnd += type => ended++;
-
-            Press(); // the player plays on the keyboard
-            GameEventManager.TriggerGrab(GrabSequenceId.AlainHit);
-            Assert.True(grab.sequenceInProcess);
-            Engine.RunFor(0.5f);
-            for (int i = 0; mash && i < 3; i++) Press();
-
-            Assert.True(Engine.RunUntil(() => ended > 0, 600));
-            Assert.False(grab.sequenceInProcess);
-            Assert.Equal(mash ? 1 : 0, success);
-            Assert.Equal(mash ? 0 : 1, fail);
-            Engine.Step();
-            Assert.Equal(!mash, player.GetCurrentAnimatorStateInfo(0).IsName("SGroundIdle"));
-        }
-
         [Fact]
-        public void GrabWithoutSequenceActorsRunsOnThePlayersAnimationAndItsEventsUpToTheEscape()
+        public void GrabPlaysItsCutsceneWhoseQteSucceedsOnMashingAndEndsWithTheLastAnim()
         {
-            Arena.Load(GrabManager, EDamage.Medium, 10);
-            // The player's grab: the QTE window from 0.2 s to 1.2 s of a 3 s grab, or a short escape once won.
-            var animator = Arena.Player.animator;
-            var grab = new AnimationClip { name = "Grab1", length = 3f };
-            grab.events = new[]
+            new GameObject("HashManager").AddComponent<HashManager>();
+            var arena = new GameObject("Arena");
+            arena.SetActive(false);
+            Pawn<PlayerPawn, PlayerPawnController, PlayerPawnStateController>(arena, "MC", NORRELIAStrings.tagPlayer);
+            var boss = Pawn<AIPawn, NPCLawPawnController, NPCLawPawnStateController>(arena, "Law", NORRELIAStrings.tagBoss);
+            Child(boss, "LeftHandLookController").AddComponent<HeadLookController>();
+            foreach (var name in new[] { "VFX_Law_WeaponCharge_Gun", "VFX_Law_WeaponCharge_Stick" })
             {
-                new AnimationEvent { functionName = "OnGrabQTEStart", time = 0.2f, objectReferenceParameter = ScriptableObject.CreateInstance<GrabQTEProperties>() },
-                new AnimationEvent { functionName = "OnGrabQTEEnd", time = 1.2f },
-                new AnimationEvent { functionName = "OnGrabEnd", time = 2.9f },
-            };
-            var grabbed = animator.AddState("SGrab1");
-            grabbed.fullPathHash = Animator.StringToHash("SGrab1");
-            grabbed.clip = grab;
-            grabbed.length = 3f;
-            var escape = animator.AddState("SGrab1Success");
-            escape.clip = new AnimationClip { name = "Escape", length = 0.5f, events = new[] { new AnimationEvent { functionName = "OnGrabEnd", time = 0.4f } } };
-            escape.length = 0.5f;
-            foreach (var state in new[] { "NormalIdle", "GunUnsheathe", "GunIdle", "SwordAttackPrepare" })
-                animator.AddTransition(state, "SGrab1", "TGrabStart");
-            animator.AddTransition("SGrab1", "SGrab1Success", "TGrabSuccess");
-            Arena.Fight(true);
-            var manager = UnitySingleton<GrabManager>.Instance;
-            int fail = 0;
-            GameEventManager.OnGrabQTEFail += () => fail++;
+                var charge = Child(boss, name).AddComponent<VFXWeaponCharge>();
+                charge.innerGlowParticles = Child(charge.gameObject, "Inner").AddComponent<ParticleSystem>();
+                charge.outerGlowParticles = Child(charge.gameObject, "Outer").AddComponent<ParticleSystem>();
+                charge.collapsingParticles = Child(charge.gameObject, "Collapsing").AddComponent<ParticleSystem>();
+            }
+            Child(boss, "VFX_Law_Stick").AddComponent<VFXLawStick>();
+            Child(boss, "Renderer").AddComponent<GuardianRenderer>();
 
-            Press();
+            var grab = Child(arena, "GrabManager");
+            Child(grab, "GrabCamera").AddComponent<Animator>();
+            var manager = grab.AddComponent<GrabManager>();
+            manager.freeSpaceCylinder = Child(arena, "FreeSpace");
+            manager.igsRuntimeSettings = ScriptableObject.CreateInstance<IGSRuntimeSettings>();
+
+            var igs = Child(arena, "Grab IGS");
+            var handler = igs.AddComponent<IGSCutsceneHandler>();
+            handler.sequenceType = GameSequenceType.Grab;
+            handler.grabSequenceId = GrabSequenceId.AlainHit;
+            var cutscene = Child(igs, "Cutscene").AddComponent<Cutscene>();
+            var group = Child(cutscene.gameObject, "MC");
+            var igsMC = Child(arena, "IGS MC");
+            igsMC.AddComponent<Animator>().AddState("Grabbed");
+            group.AddComponent<ActorTrackGroup>().Actor = igsMC.transform;
+            var track = Child(group, "QTE");
+            track.AddComponent<TimelineTrack>();
+            var qte = Child(track, "Grab QTE").AddComponent<GrabQTE>();
+            qte.Firetime = 0.2f;
+            qte.Duration = 1.5f;
+            qte.grabQTEProperties = ScriptableObject.CreateInstance<GrabQTEProperties>();
+            arena.SetActive(true);
+            Engine.Run(5);
+            manager.useNewIGSSystem = true;
+            Mash();
+            int successes = 0, fails = 0;
+            GameEventManager.OnGrabQTESuccess += () => successes++;
+            GameEventManager.OnGrabQTEFail += () => fails++;
+
             GameEventManager.TriggerGrab(GrabSequenceId.AlainHit);
-            Engine.RunFor(0.5f);
-            Assert.True(animator.GetCurrentAnimatorStateInfo(0).IsName("SGrab1"));
-            Assert.Equal((int)GrabSequenceId.AlainHit, animator.GetInteger("PGrabId"));
-            for (int i = 0; i < 3; i++) Press();
-
-            Assert.True(animator.GetCurrentAnimatorStateInfo(0).IsName("SGrab1Success"));
-            Assert.True(Engine.RunUntil(() => !manager.sequenceInProcess, 60));
-            Assert.Equal(0, fail);
-        }
-
-        [Fact]
-        public void LosingACreditInCloseCombatPlaysTheGameOverSequenceWhichEndsCloseCombat()
-        {
-            Arena.Load(GrabManager, EDamage.Medium, 10);
-            var animator = Arena.Player.animator;
-            var gameOver = animator.AddState("SGameOver");
-            gameOver.fullPathHash = Animator.StringToHash("SGameOver");
-            gameOver.length = 1f;
-            foreach (var state in new[] { "NormalIdle", "GunUnsheathe", "GunIdle", "SwordAttackPrepare" })
-                animator.AddTransition(state, "SGameOver", "TGameOverStart");
-            animator.AddTransition("SGameOver", "NormalIdle");
-            Arena.Fight(true);
-            var player = Arena.Player;
-            player.CurrentCredits = player.maxCredits;
-            var manager = UnitySingleton<GrabManager>.Instance;
-
-            player.CurrentCredits--;
             Assert.True(manager.sequenceInProcess);
-            Engine.RunFor(0.5f);
-            Assert.IsType<GameOverPawnState>(player.pawnStateController.currentState);
-            Assert.True(GameManager.Instance.closeCombatModeOn);
+            Engine.RunFor(0.4f);
+            Assert.Equal(CutsceneState.Playing, cutscene.State);
+            Mash(); Mash(); Mash();
+            Assert.Equal(1, successes);
+            Engine.RunFor(1.5f);
+            Assert.Equal(0, fails);
 
-            Assert.True(Engine.RunUntil(() => !manager.sequenceInProcess, 60));
-            Assert.False(GameManager.Instance.closeCombatModeOn);
+            GameEventManager.IGSLastAnimEnd();
+            Assert.False(manager.sequenceInProcess);
+            Assert.Equal(CutsceneState.Inactive, cutscene.State);
         }
     }
 }
