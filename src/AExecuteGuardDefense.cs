@@ -49,7 +49,7 @@ public class AExecuteGuardDefense : AExecuteSpecificBehaviorPattern
             UnitySingleton<ActiveProjectilesManager>.Instance.GetImminentHitsOnBoss(controller.aiPawn, ref bossNextHit, ref leftNextHit, ref rightNextHit);
             
             // sqrDelay is compared with a squared threshold, so 0.6f.Square() is 0.36.
-            if(bossNextHit.projectile == null && bossNextHit.sqrDelay < Helper.Square(0.6f))
+            if(bossNextHit.projectile == null && bossNextHit.sqrDelay < 0.6f.Square())
             {
                 return TaskStatus.Success;
             }

@@ -393,7 +393,7 @@ public class AIAttackPatternStartCondition
             float sqrDistanceToMC = (UnitySingleton<PawnManager>.Instance.GetPlayerPawn(GameState.Arena).transform.position - npcTransform.position).sqrMagnitude;
             // Both sides are squared to avoid a square root; with emptyDistance 5, a distance of 4
             // gives 16 <= 25, which passes CloserThan.
-            float sqrWantedDistance = Helper.Square(emptyDistance);
+            float sqrWantedDistance = emptyDistance.Square();
 
             // The two tests overlap at exactly the wanted distance, so that distance satisfies
             // both CloserThan and FurtherThan.
@@ -646,7 +646,7 @@ public class AIAttackPatternStartCondition
                 Vector3 pawnPos = (conditionType == EConditionType.MCDistanceFromWaypoint) ? UnitySingleton<PawnManager>.Instance.GetCurrentPlayerGameObject().transform.position : aiPawnController.transform.position;
 
                 float sqrDistance = (pawnPos - waypoint.transform.position).sqrMagnitude;
-                float sqrWantedDistance = Helper.Square(emptyDistance);
+                float sqrWantedDistance = emptyDistance.Square();
 
                 // Waypoint checks reuse the distance type and treat the boundary the same way as
                 // DistanceFromMC.

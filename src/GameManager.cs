@@ -1244,7 +1244,7 @@ public class GameManager : UnitySingleton<GameManager>
 
         // CutsceneEnd is raised, and the fade unlocked, only while still in a game scene.
         // Otherwise the fade lock stays set.
-        if(Helper.IsInGameScene(transform))
+        if(Helper.IsInGameScene())
         {
             GameEventManager.CutsceneEnd();
             UnitySingleton<CameraFade>.Instance.LockAnimFade = false;
