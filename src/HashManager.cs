@@ -2952,25 +2952,6 @@ public partial class HashManager : UnitySingleton<HashManager> {
     public int SAvengerStance2DashShootRight1stance2_dash3Right3End2;
 
     /// <summary>
-    /// Fills every field above with the animator hash of its own name, and hashDict with each
-    /// hash's name.
-    /// </summary>
-    public override void Init() {
-        base.Init();
-        hashDict = new Dictionary<int, string>();
-        foreach (System.Reflection.FieldInfo field in GetType().GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance)) {
-            int hash = UnityEngine.Animator.StringToHash(field.Name);
-            field.SetValue(this, hash);
-            hashDict[hash] = field.Name;
-        }
-    }
-
-    public string GetNameForHash(int hash) {
-        string name;
-        return hashDict.TryGetValue(hash, out name) ? name : hash.ToString();
-    }
-
-    /// <summary>
     /// Shared lookup from identifier to state name. It is static, so it is shared across all
     /// instances regardless of the singleton. It has no initializer, so it is null until assigned,
     /// and any lookup before then throws NullReferenceException. Keys are unique, so two names with
