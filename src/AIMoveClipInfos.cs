@@ -828,7 +828,7 @@ public class AIMoveClipInfos
 					_freeMovementCriteria = FreeMovementCriterion.GetDefaultCriterion();
 				}
 
-				// Migration step. A StartHitting slash whose warning is still Detect takes its
+				// Migration step. A StartHitting slash whose warning is still NotDefined takes its
 				// warning position from the first VFXSpecialWarning single event that comes
 				// strictly before it. That single event is then removed, so it cannot be matched
 				// again or saved again. Each single event is used by at most one slash.
@@ -850,7 +850,7 @@ public class AIMoveClipInfos
 								break;
 							}
 						}
-						// No earlier warning was found, so Detect is resolved to None and the
+						// No earlier warning was found, so NotDefined is resolved to None and the
 						// lookup does not run again after the move is saved.
 						if (tmpSlashEvent.eventType == 1 && tmpSlashEvent.warningVFXState == SlashEvent.EWarningVFXState.NotDefined)
 						{

@@ -196,7 +196,7 @@ public class HideAndSeekLaserKillNemesisPawnState : SpecialPatternPawnState
             ++hitsCounter;
             if(playerPawn.damageable.hp == 0f || (hitsCounter >= hitsBeforeMockery && playerPawn.damageable.hp / playerPawn.damageable.maxHP > maxPercentLifeBeforeKill))
             {
-                // Mock is never set while Nemesis is in the Pose state.
+                // Mock is never set while Nemesis is in the Show state.
                 if(nemesisPawnController.currentHideAndSeekState != NPCNemesisPawnController.ENemesisHideAndSeekState.Show)
                 {
                     nemesisPawnController.currentHideAndSeekState = NPCNemesisPawnController.ENemesisHideAndSeekState.Mock;

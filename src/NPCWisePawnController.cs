@@ -685,7 +685,7 @@ public class NPCWisePawnController : AIPawnController
     //===============================================
     public override bool IsUnstoppable()
     {
-        // On Standard difficulty the first phase is always unstoppable.
+        // On Medium difficulty the first phase is always unstoppable.
         return currentWiseState == EWiseState.TeleportCombo || currentWiseState == EWiseState.Pillar || (UnitySingleton<GameManager>.IsAvailable() && UnitySingleton<GameManager>.Instance.CurrentDifficulty == GameDifficulty.Medium && currentPhaseNumber == 0) || base.IsUnstoppable();
     }
 

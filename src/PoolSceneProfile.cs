@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 
 /// <summary>
-/// Per-scene pool configuration. Indexes match CharacterVariant values, and the None entry is the
+/// Per-scene pool configuration. Indexes match CharacterName values, and the None entry is the
 /// shared fallback for variants left empty.
 /// </summary>
 public class PoolSceneProfile : UnitySingleton<PoolSceneProfile>

@@ -101,7 +101,7 @@ public class PracticeList : MonoBehaviour
     }
 
     /// <summary>
-    /// CLASSIC mode excludes AVENGER and BERNARD. Any other mode shows only those two, with BERNARD
+    /// Practice mode excludes AVENGER and BERNARD. Any other mode shows only those two, with BERNARD
     /// also hidden on Medium. An empty level ID always passes.
     /// </summary>
     private bool BossShouldBeDisplayed(string levelID, PracticeMenu.ListMode mode)

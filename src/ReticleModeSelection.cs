@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Two-entry selector: index 1 is Shoot, anything else is Maintain.
+/// Two-entry selector: index 1 is Radial, anything else is Screen.
 /// </summary>
 public class ReticleModeSelection : SelectionSettingsHandler
 {

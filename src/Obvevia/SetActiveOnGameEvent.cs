@@ -54,7 +54,7 @@ namespace Obvevia
 
         void OnChangeGameState(GameState previousGameState, GameState nextGameState)
         {
-            // dont activate if game state GameState.NONE
+            // dont activate if game state GameState.None
             if (nextGameState == activeOnGameState && activeOnGameState != GameState.None)
                 Activate(true);
             
