@@ -27,8 +27,8 @@ public static class Scenes
         var exit = ScriptableObject.CreateInstance<SplashScreenState>();
         exit.isExitState = true;
         exit.skipable = false;
-        animator.AddState("Logo", ScriptableObject.CreateInstance<SplashScreenState>()).length = 3f;
-        animator.AddState("Studio", last).length = 3f;
+        animator.AddState("Logo", ScriptableObject.CreateInstance<SplashScreenState>(), Logged("Logo")).length = 3f;
+        animator.AddState("Studio", last, Logged("Studio")).length = 3f;
         animator.AddState("Exit", exit);
         animator.AddTransition("Logo", "Studio", "Skip");
         animator.AddTransition("Logo", "Studio");
@@ -96,6 +96,21 @@ public static class Scenes
         difficulty._firstSelectable = Button(difficulty, "Fury", mainMenu.OnFurySelected).GetComponent<Button>();
         difficulty.GetComponent<DifficultyMenu>()._furier = Button(difficulty, "Furier", mainMenu.OnFurierSelected).GetComponent<Button>();
         first.SetActive(true);
+    }
+
+    // The host's log of the splash screens shown.
+    class SplashLog : StateMachineBehaviour
+    {
+        public string screen;
+        public override void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) =>
+            System.Console.WriteLine("[host] frame " + Time.frameCount + ": splash screen " + screen);
+    }
+
+    static StateMachineBehaviour Logged(string screen)
+    {
+        var log = ScriptableObject.CreateInstance<SplashLog>();
+        log.screen = screen;
+        return log;
     }
 
     static GameObject Child(GameObject parent, string name)
