@@ -5,7 +5,6 @@ using UnityEngine;
 [Serializable]
 public class BendingSegment
 {
-    public Transform firstTransform;
     public Transform lastTransform;
 }
 

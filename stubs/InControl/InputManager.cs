@@ -207,13 +207,6 @@ namespace InControl
             if (activeDevice == InputDevice.Null) SetActive(device);
         }
 
-        public static void DetachDevice(InputDevice device)
-        {
-            if (!devices.Remove(device)) return;
-            OnDeviceDetached?.Invoke(device);
-            if (activeDevice == device) SetActive(devices.Count > 0 ? devices[0] : InputDevice.Null);
-        }
-
         static void SetActive(InputDevice device)
         {
             activeDevice = device;

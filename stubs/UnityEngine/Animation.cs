@@ -15,7 +15,7 @@ namespace UnityEngine
 {
     public class AnimationState
     {
-        internal float startTime, speedAtStart = 1f;
+        internal float startTime;
         internal bool playing;
         public string name { get; set; }
         public AnimationClip clip { get; set; }

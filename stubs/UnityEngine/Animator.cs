@@ -15,15 +15,12 @@ namespace UnityEngine
         internal bool m_Loop;
         public int fullPathHash => m_Path;
         public int nameHash => m_Path;
-        public int shortNameHash => m_Name;
         public int tagHash => m_Tag;
         public float normalizedTime => m_Time;
         public float length => m_Length;
         public float speed => m_Speed;
-        public float speedMultiplier => 1f;
         public bool loop => m_Loop;
         public bool IsName(string name) { int h = Animator.StringToHash(name); return h == m_Name || h == m_Path; }
-        public bool IsTag(string tag) => Animator.StringToHash(tag) == m_Tag;
     }
 
     public struct AnimatorTransitionInfo
@@ -32,7 +29,6 @@ namespace UnityEngine
         public int nameHash => 0;
         public int fullPathHash => 0;
         public bool IsName(string name) => false;
-        public bool IsUserName(string name) => false;
         public int userNameHash => 0;
         public bool anyState => false;
     }
@@ -42,10 +38,6 @@ namespace UnityEngine
         public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
         public virtual void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
         public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
-        public virtual void OnStateMove(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
-        public virtual void OnStateIK(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
-        public virtual void OnStateMachineEnter(Animator animator, int stateMachinePathHash) { }
-        public virtual void OnStateMachineExit(Animator animator, int stateMachinePathHash) { }
     }
 
     public class RuntimeAnimatorController : Object
@@ -56,7 +48,6 @@ namespace UnityEngine
     public class AnimationClip : Object
     {
         public float length { get; set; } = 1f;
-        public float frameRate { get; set; } = 30f;
         public bool isLooping { get; set; }
         public AnimationEvent[] events { get { return (AnimationEvent[])clipEvents.Clone(); } set { clipEvents = value != null ? value.OrderBy(e => e.time).ToArray() : new AnimationEvent[0]; } }
         AnimationEvent[] clipEvents = new AnimationEvent[0];
@@ -87,7 +78,6 @@ namespace UnityEngine
     }
 
     public enum AnimatorCullingMode { AlwaysAnimate = 0, CullUpdateTransforms = 1, CullCompletely = 2 }
-    public enum AnimatorUpdateMode { Normal = 0, AnimatePhysics = 1, UnscaledTime = 2 }
 
     public class Animator : Behaviour, IEngineHooks
     {
@@ -135,19 +125,12 @@ namespace UnityEngine
         void IEngineHooks.OnEngineDisable() { }
 
         public float speed { get; set; } = 1f;
-        public bool applyRootMotion { get; set; }
         public bool fireEvents { get; set; } = true;
-        public bool logWarnings { get; set; } = true;
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
         public AnimatorCullingMode cullingMode { get; set; }
-        public AnimatorUpdateMode updateMode { get; set; }
         public bool isInitialized => true;
-        public bool hasRootMotion => false;
-        public int layerCount => layers.Count;
         public Vector3 deltaPosition => Vector3.zero;
         public Quaternion deltaRotation => Quaternion.identity;
-        public Vector3 rootPosition { get { return transform.position; } set { transform.position = value; } }
-        public Quaternion rootRotation { get { return transform.rotation; } set { transform.rotation = value; } }
 
         // ---------- the host's part: the controller's states ----------
 
@@ -217,11 +200,8 @@ namespace UnityEngine
         /// <summary>Tells whether a trigger is set and not yet consumed (the stand-in's own reading).</summary>
         public bool IsTriggerSet(string name) => triggers.Contains(StringToHash(name));
 
-        public float GetLayerWeight(int layer) => layer < layers.Count ? layers[layer].weight : 0f;
         public void SetLayerWeight(int layer, float w) { if (layer < layers.Count) layers[layer].weight = w; }
-        public string GetLayerName(int layer) => LayerName(layer);
         public int GetLayerIndex(string name) { for (int i = 0; i < layers.Count; i++) if (LayerName(i) == name) return i; return -1; }
-        public bool HasState(int layer, int hash) => FindState(hash, layer) != null;
 
         // ---------- states ----------
 
@@ -273,7 +253,6 @@ namespace UnityEngine
         public T GetBehaviour<T>() where T : StateMachineBehaviour => states.SelectMany(s => s.behaviours).OfType<T>().FirstOrDefault();
         public T[] GetBehaviours<T>() where T : StateMachineBehaviour => states.SelectMany(s => s.behaviours).OfType<T>().ToArray();
 
-        public void Rebind() { foreach (var l in layers) { l.current = null; l.entered = false; l.time = 0f; } }
         public void Update(float deltaTime)
         {
             for (int i = 0; i < layers.Count; i++) UpdateLayer(i, deltaTime);

@@ -64,7 +64,6 @@ namespace UnityEngine.Events
     {
         public void RemoveAllListeners() => Clear();
         internal abstract void Clear();
-        public int GetPersistentEventCount() => 0;
     }
 
     [Serializable]

@@ -51,7 +51,6 @@ namespace UnityEngine
             pendingAwake = null;
             CreatingAssets = 0;
             QuitRequested = false;
-            Application.focused = true;
             SceneContents.Clear();
             BuildScenes.Clear();
             Time.ResetClock();
@@ -60,14 +59,6 @@ namespace UnityEngine
             ResetHooks?.Invoke();
             if (persistentDataPath != null) Application.persistentDataPath = persistentDataPath;
             PlayerPrefs.Reload();
-        }
-
-        /// <summary>The window gains or loses the focus: Application.isFocused follows and every script gets OnApplicationFocus.</summary>
-        public static void SetFocus(bool focused)
-        {
-            if (Application.focused == focused) return;
-            Application.focused = focused;
-            Broadcast("OnApplicationFocus", focused);
         }
 
         /// <summary>Called by Reset, for the other stand-ins that keep static state.</summary>

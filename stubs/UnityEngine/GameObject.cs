@@ -39,7 +39,6 @@ namespace UnityEngine
         public GameObject gameObject => this;
         public Scene scene => SceneManager.SceneOf(this);
         public int layer { get; set; }
-        public bool isStatic { get; set; }
         public string tag { get { return tagName; } set { tagName = value ?? "Untagged"; } }
         public bool CompareTag(string t) => tagName == t;
 

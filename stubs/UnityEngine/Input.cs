@@ -35,7 +35,6 @@ namespace UnityEngine
             Set("key:" + key, pressed);
             Event.last = new Event { type = pressed ? EventType.KeyDown : EventType.KeyUp, keyCode = key, isMouse = key >= KeyCode.Mouse0 };
         }
-        public static void SetButton(string buttonName, bool pressed) => Set("button:" + buttonName, pressed);
         public static void SetAxis(string axisName, float value) => axes[axisName] = value;
 
         static void Set(string id, bool pressed)

@@ -29,7 +29,6 @@ namespace UnityEngine
     public class Material : Object
     {
         readonly Dictionary<int, object> props = new Dictionary<int, object>();
-        readonly HashSet<string> keywords = new HashSet<string>();
 
         Material() { }
         public Material(Shader shader) { this.shader = shader; }
@@ -47,15 +46,11 @@ namespace UnityEngine
         public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
         public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
         public Vector2 mainTextureScale { get { return GetTextureScale("_MainTex"); } set { SetTextureScale("_MainTex", value); } }
-        public string[] shaderKeywords { get { return new List<string>(keywords).ToArray(); } set { keywords.Clear(); if (value != null) foreach (var k in value) keywords.Add(k); } }
 
         T Get<T>(int id, T fallback) => props.TryGetValue(id, out var v) && v is T t ? t : fallback;
         public bool HasProperty(string name) => true;
         public bool HasProperty(int id) => true;
         public void CopyPropertiesFromMaterial(Material m) { foreach (var kv in m.props) props[kv.Key] = kv.Value; }
-        public void EnableKeyword(string k) => keywords.Add(k);
-        public void DisableKeyword(string k) => keywords.Remove(k);
-        public bool IsKeywordEnabled(string k) => keywords.Contains(k);
 
         public void SetFloat(string name, float v) => props[Shader.PropertyToID(name)] = v;
         public void SetFloat(int id, float v) => props[id] = v;
@@ -79,14 +74,10 @@ namespace UnityEngine
         public Texture GetTexture(int id) => Get<Texture>(id, null);
         public void SetMatrix(string name, Matrix4x4 v) => props[Shader.PropertyToID(name)] = v;
         public void SetMatrix(int id, Matrix4x4 v) => props[id] = v;
-        public Matrix4x4 GetMatrix(string name) => Get(Shader.PropertyToID(name), Matrix4x4.identity);
-        public void SetFloatArray(string name, float[] v) => props[Shader.PropertyToID(name)] = v;
-        public void SetVectorArray(string name, Vector4[] v) => props[Shader.PropertyToID(name)] = v;
         public void SetTextureOffset(string name, Vector2 v) => props[Shader.PropertyToID(name + "_ST_Offset")] = v;
         public Vector2 GetTextureOffset(string name) => Get(Shader.PropertyToID(name + "_ST_Offset"), Vector2.zero);
         public void SetTextureScale(string name, Vector2 v) => props[Shader.PropertyToID(name + "_ST_Scale")] = v;
         public Vector2 GetTextureScale(string name) => Get(Shader.PropertyToID(name + "_ST_Scale"), Vector2.one);
-        public void SetOverrideTag(string tag, string val) { }
 
         /// <summary>Blends the floats, colours and vectors of two materials into this one.</summary>
         public void Lerp(Material start, Material end, float t)
@@ -131,7 +122,6 @@ namespace UnityEngine
             }
         }
 
-        public static string LayerToName(int layer) { lock (layerNames) return layer >= 0 && layer < layerNames.Count ? layerNames[layer] : ""; }
 
         public static int GetMask(params string[] names)
         {

@@ -70,7 +70,6 @@ namespace UnityEngine
             return r;
         }
 
-        public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Complete(); return op; }
         public static void UnloadAsset(Object asset) { }
 
         /// <summary>Every live object of the type, active or not (an array of that type).</summary>
@@ -142,7 +141,7 @@ namespace UnityEngine
     {
         public static Type DeclaredType(string json)
         {
-            var d = new Parser(json).Parse() as Dictionary<string, object>;
+            var d = Parse(json) as Dictionary<string, object>;
             if (d == null || !d.TryGetValue("$type", out var t) || !(t is string s)) return null;
             return FindType(s);
         }
@@ -158,17 +157,19 @@ namespace UnityEngine
             return null;
         }
 
+        // The same JSON reading as the MiniJSON stand-in.
+        static object Parse(string json) => MiniJSON.Json.Deserialize(json.TrimStart('\uFEFF'));
+
         public static ScriptableObject ToScriptableObject(string json, Type type)
         {
             var so = (ScriptableObject)SerializedCopy.NewInstance(type);
-            Fill(so, new Parser(json).Parse() as Dictionary<string, object>);
+            Fill(so, Parse(json) as Dictionary<string, object>);
             SerializedCopy.FillDefaults(so);
             Engine.CallMessage(so, "Awake", null);
             Engine.CallMessage(so, "OnEnable", null);
             return so;
         }
 
-        public static T FromJson<T>(string json) => (T)Convert(new Parser(json).Parse(), typeof(T));
 
         public static void Fill(object target, Dictionary<string, object> data)
         {
@@ -213,92 +214,6 @@ namespace UnityEngine
                 return inst;
             }
             return null;
-        }
-
-        class Parser
-        {
-            readonly string s; int i;
-            public Parser(string s) { this.s = s; }
-
-            public object Parse() { var v = Value(); return v; }
-
-            void Ws() { while (i < s.Length && (char.IsWhiteSpace(s[i]) || s[i] == '\uFEFF')) i++; }
-
-            object Value()
-            {
-                Ws();
-                if (i >= s.Length) return null;
-                char c = s[i];
-                if (c == '{') return Obj();
-                if (c == '[') return Arr();
-                if (c == '"') return Str();
-                if (s.Length - i >= 4 && s.Substring(i, 4) == "true") { i += 4; return true; }
-                if (s.Length - i >= 5 && s.Substring(i, 5) == "false") { i += 5; return false; }
-                if (s.Length - i >= 4 && s.Substring(i, 4) == "null") { i += 4; return null; }
-                int st = i;
-                while (i < s.Length && "+-0123456789.eE".IndexOf(s[i]) >= 0) i++;
-                string num = s.Substring(st, i - st);
-                if (num.Length == 0) throw new FormatException("Bad JSON at " + st);
-                if (long.TryParse(num, NumberStyles.Integer, CultureInfo.InvariantCulture, out long l)) return l;
-                return double.Parse(num, CultureInfo.InvariantCulture);
-            }
-
-            Dictionary<string, object> Obj()
-            {
-                var d = new Dictionary<string, object>();
-                i++;
-                Ws();
-                if (s[i] == '}') { i++; return d; }
-                while (true)
-                {
-                    Ws();
-                    string k = Str();
-                    Ws(); i++; // ':'
-                    d[k] = Value();
-                    Ws();
-                    if (s[i] == ',') { i++; continue; }
-                    i++; return d;
-                }
-            }
-
-            List<object> Arr()
-            {
-                var l = new List<object>();
-                i++;
-                Ws();
-                if (s[i] == ']') { i++; return l; }
-                while (true)
-                {
-                    l.Add(Value());
-                    Ws();
-                    if (s[i] == ',') { i++; continue; }
-                    i++; return l;
-                }
-            }
-
-            string Str()
-            {
-                var sb = new StringBuilder();
-                i++;
-                while (s[i] != '"')
-                {
-                    char c = s[i++];
-                    if (c != '\\') { sb.Append(c); continue; }
-                    char e = s[i++];
-                    switch (e)
-                    {
-                        case 'n': sb.Append('\n'); break;
-                        case 't': sb.Append('\t'); break;
-                        case 'r': sb.Append('\r'); break;
-                        case 'b': sb.Append('\b'); break;
-                        case 'f': sb.Append('\f'); break;
-                        case 'u': sb.Append((char)int.Parse(s.Substring(i, 4), NumberStyles.HexNumber)); i += 4; break;
-                        default: sb.Append(e); break;
-                    }
-                }
-                i++;
-                return sb.ToString();
-            }
         }
     }
 }

@@ -16,7 +16,6 @@ namespace UnityEngine.SceneManagement
         public int buildIndex => name != null ? Engine.BuildScenes.IndexOf(name) : -1;
         public bool isLoaded => SceneManager.Info(handle)?.loaded ?? false;
         public bool IsValid() => SceneManager.Info(handle) != null;
-        public int rootCount => GetRootGameObjects().Length;
         public GameObject[] GetRootGameObjects()
         {
             int h = handle;
@@ -64,17 +63,7 @@ namespace UnityEngine.SceneManagement
         internal static Scene SceneOf(GameObject g) => new Scene { handle = g.dontDestroyOnLoad ? -1 : g.sceneHandle };
 
         public static int sceneCount => loadedOrder.Count;
-        public static int sceneCountInBuildSettings => Engine.BuildScenes.Count;
         public static Scene GetActiveScene() => new Scene { handle = activeHandle };
-        public static bool SetActiveScene(Scene s)
-        {
-            if (!s.isLoaded) return false;
-            var old = GetActiveScene();
-            activeHandle = s.handle;
-            activeSceneChanged?.Invoke(old, s);
-            return true;
-        }
-        public static Scene GetSceneAt(int index) => new Scene { handle = loadedOrder[index] };
         public static Scene GetSceneByName(string name) => new Scene { handle = loadedOrder.FirstOrDefault(h => scenes[h].name == name) };
         public static Scene GetSceneByBuildIndex(int index) => index >= 0 && index < Engine.BuildScenes.Count ? GetSceneByName(Engine.BuildScenes[index]) : new Scene();
 

@@ -25,11 +25,8 @@ namespace UnityEngine
         public static float timeSinceLevelLoad => time - levelLoadTime;
         public static float fixedTime { get; private set; }
         public static float fixedDeltaTime { get; set; } = 1f / 60f;
-        public static float fixedUnscaledDeltaTime => fixedDeltaTime;
         public static float smoothDeltaTime => scaledDelta;
-        public static float maximumDeltaTime { get; set; } = 1f / 3f;
         public static int frameCount { get; private set; }
-        public static int captureFramerate { get; set; }
         static float levelLoadTime;
 
         public static float timeScale
@@ -77,8 +74,6 @@ namespace UnityEngine
         public static Action<LogType, string> Sink = (type, text) =>
             Console.WriteLine(type == LogType.Log ? text : "[" + type + "] " + text);
 
-        public static bool isDebugBuild => true;
-        public static bool developerConsoleVisible { get; set; }
 
         static void Write(LogType type, object message) { Sink?.Invoke(type, message?.ToString() ?? "Null"); Application.RaiseLog(type, message?.ToString() ?? "Null"); }
 
@@ -116,37 +111,15 @@ namespace UnityEngine
         LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17, PS4 = 25, XboxOne = 27, Switch = 32
     }
 
-    public enum SystemLanguage
-    {
-        Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian,
-        Faroese, Finnish, French, German, Greek, Hebrew, Hugarian, Icelandic, Indonesian, Italian, Japanese, Korean,
-        Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian,
-        Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown,
-        Hungarian = 18
-    }
-
     public static class Application
     {
         static string persistentPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Game");
 
         public static bool isPlaying => true;
         public static bool isEditor => false;
-        internal static bool focused = true;
-        public static bool isFocused => focused;
-        public static bool isMobilePlatform => false;
-        public static bool isConsolePlatform => false;
         public static RuntimePlatform platform => RuntimePlatform.WindowsPlayer;
-        public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
         public static string persistentDataPath { get { Directory.CreateDirectory(persistentPath); return persistentPath; } set { persistentPath = value; } }
-        public static string dataPath => AppContext.BaseDirectory;
-        public static string streamingAssetsPath => Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
-        public static string temporaryCachePath => Path.GetTempPath();
         public static string version => "1.0";
-        public static string unityVersion => "5.6.0f3";
-        public static string productName => "Game";
-        public static string companyName => "Studio";
-        public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
 
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
         public static event LogCallback logMessageReceived;
@@ -159,7 +132,6 @@ namespace UnityEngine
             Engine.Broadcast("OnApplicationQuit", null);
         }
 
-        public static void OpenURL(string url) { }
         public static void CaptureScreenshot(string filename) { }
         public static void CaptureScreenshot(string filename, int superSize) { }
     }
@@ -228,7 +200,5 @@ namespace UnityEngine
         public static string GetString(string key) => GetString(key, "");
         public static string GetString(string key, string defaultValue) => Values.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
         public static bool HasKey(string key) => Values.ContainsKey(key);
-        public static void DeleteKey(string key) { if (Values.Remove(key)) Save(); }
-        public static void DeleteAll() { Values.Clear(); Save(); }
     }
 }

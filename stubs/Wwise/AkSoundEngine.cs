@@ -29,7 +29,6 @@ public static class AkCallbackManager
     public class AkMarkerCallbackInfo : AkEventCallbackInfo
     {
         public string strLabel;
-        public uint uIdentifier, uPosition;
     }
 }
 
@@ -169,7 +168,6 @@ public static class AkSoundEngine
     }
 
     public static AKRESULT SetGameObjectOutputBusVolume(GameObject in_emitterID, float in_fControlValue) { busVolumes[in_emitterID] = in_fControlValue; return AKRESULT.AK_Success; }
-    public static float GetGameObjectOutputBusVolume(GameObject in_emitterID) => busVolumes.TryGetValue(in_emitterID, out var v) ? v : 1f;
 
     public static AKRESULT SetCurrentLanguage(string in_pszLanguageName) { language = in_pszLanguageName; return AKRESULT.AK_Success; }
     public static string GetCurrentLanguage() => language;
