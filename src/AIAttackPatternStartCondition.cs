@@ -585,7 +585,7 @@ public class AIAttackPatternStartCondition
             ImminentHit rearHit = ImminentHit.GetEmptyImminentHit(), leftHit = ImminentHit.GetEmptyImminentHit(), rightHit = ImminentHit.GetEmptyImminentHit();
             UnitySingleton<ActiveProjectilesManager>.Instance.GetImminentHitsOnBoss(aiPawnController.aiPawn, ref rearHit, ref leftHit, ref rightHit);
 
-            // A hit counts as uncharged below the Triple impulse level. Any one side having such a
+            // A hit counts as uncharged below the Medium impulse level. Any one side having such a
             // hit passes, even if another side has a charged one.
             return ((rightHit.projectile != null && rightHit.GetHitImpulse() < EImpulse.Medium) || (leftHit.projectile != null && leftHit.GetHitImpulse() < EImpulse.Medium) || (rearHit.projectile != null && rearHit.GetHitImpulse() < EImpulse.Medium));
         }
@@ -594,7 +594,7 @@ public class AIAttackPatternStartCondition
             ImminentHit rearHit = ImminentHit.GetEmptyImminentHit(), leftHit = ImminentHit.GetEmptyImminentHit(), rightHit = ImminentHit.GetEmptyImminentHit();
             UnitySingleton<ActiveProjectilesManager>.Instance.GetImminentHitsOnBoss(aiPawnController.aiPawn, ref rearHit, ref leftHit, ref rightHit);
 
-            // Triple impulse or stronger counts as charged; the split point is the same as in the
+            // Medium impulse or stronger counts as charged; the split point is the same as in the
             // NotChargedBullet check.
             return ((rightHit.projectile != null && rightHit.GetHitImpulse() >= EImpulse.Medium) || (leftHit.projectile != null && leftHit.GetHitImpulse() >= EImpulse.Medium) || (rearHit.projectile != null && rearHit.GetHitImpulse() >= EImpulse.Medium));
         }

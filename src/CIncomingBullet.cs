@@ -123,7 +123,7 @@ public class CIncomingBullet : Conditional
             {
             }
             
-            // A bullet of at least Moderate impulse under one frame at 30 fps away triggers the
+            // A bullet of at least Medium impulse under one frame at 30 fps away triggers the
             // avoid reaction, only when the state and phase both allow defending.
             if (((int)bossNextHit.GetHitImpulse()) >= (int)EImpulse.Medium && bossNextHit.sqrDelay < Helper.Square(1 / 30f) && boss.pawnStateController.currentState.CanDefend(BossPhase.EAttackType.ChargedBullet) && boss.aiPawnController.currentPhase.ShouldDefend(BossPhase.EAttackType.ChargedBullet))
             {

@@ -82,8 +82,8 @@ public class CIncomingSlash : Conditional
             _incomingHitCharge = player.swordChargeRatio;
             
             float angle = Vector3.Angle(transform.forward, player.transform.position - transform.position);
-            // Any charge makes it ChargedSlash; otherwise under 60 degrees is SlashLeft and
-            // everything else SlashRight.
+            // Any charge makes it ChargedSlash; otherwise under 60 degrees is FrontSlash and
+            // everything else SideSlash.
             BossPhase.EAttackType attackType = _incomingHitCharge > 0 ? BossPhase.EAttackType.ChargedSlash : angle < 60 ? BossPhase.EAttackType.FrontSlash : angle > 90 ? BossPhase.EAttackType.SideSlash : BossPhase.EAttackType.SideSlash;
             // Short invincibility covers the charged slash only when state and phase would defend
             // it.

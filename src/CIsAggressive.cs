@@ -4,7 +4,7 @@ using BehaviorDesigner.Runtime;
 using BehaviorDesigner.Runtime.Tasks;
 
 /// <summary>
-/// Succeeds while the currently played pattern is Aggressive; no pattern fails.
+/// Succeeds while the currently played pattern is an Attack pattern; no pattern fails.
 /// </summary>
 public class CIsAggressive : Conditional
 {

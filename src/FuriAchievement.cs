@@ -123,7 +123,7 @@ public abstract class FuriAchievement : IAchievement
 	}
 
 	/// <summary>
-	/// When an achievement unlocks in game, it can't complete on Normal difficulty or when there is
+	/// When an achievement unlocks in game, it can't complete on Easy difficulty or when there is
 	/// no current game data. Achievements that don't unlock in game skip this check.
 	/// </summary>
 	protected virtual bool CheckForDifficulty()

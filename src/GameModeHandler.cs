@@ -16,7 +16,7 @@ public class GameModeHandler : MonoBehaviour {
     }
 
     public bool IsGameMode() {
-        // Rage and Story count as the same mode for each other.
+        // NewGamePlus and Story count as the same mode for each other.
         if (UnitySingleton<GlobalGameManager>.Instance.CurrentGameMode == GameMode.NewGamePlus && _gameMode == GameMode.Story || UnitySingleton<GlobalGameManager>.Instance.CurrentGameMode == GameMode.Story && _gameMode == GameMode.NewGamePlus) {
             return true;
         }

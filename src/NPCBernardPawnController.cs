@@ -154,7 +154,7 @@ public class NPCBernardPawnController : AIPawnController
     public bool camoWaitingForPatternEnd;
 
     /// <summary>
-    /// Odd phase numbers use Bernard4 and even ones use Bernard5. The same id is used when a
+    /// Odd phase numbers use Bernard1 and even ones use Bernard2. The same id is used when a
     /// weak-state hit ends the fight.
     /// </summary>
     public override MeleeSequenceId meleeSequenceId
@@ -184,7 +184,7 @@ public class NPCBernardPawnController : AIPawnController
 
     public override GameOverSequenceId gameOverSequenceId
     {
-        // Even phases give Goyax_Detonate and odd phases give Goyax_LightSword.
+        // Even phases give Bernard1 and odd phases give Bernard2.
         get { return currentPhaseNumber % 2 == 0 ? GameOverSequenceId.Bernard1 : GameOverSequenceId.Bernard2; }
     }
 
@@ -447,7 +447,7 @@ public class NPCBernardPawnController : AIPawnController
 
     public override bool CanBeHit(HitResolution hitResolution)
     {
-        // While weak, only dash hits count. Other hits are rejected here, and in
+        // While weak, only sword hits count. Other hits are rejected here, and in
         // ProcessDamageResolution they are reported as a parry and deal no damage.
         if (isSpecialWeak &&
             hitResolution.hitProperties.type != HitProperties.EHitType.Sword)

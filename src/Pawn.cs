@@ -394,7 +394,7 @@ public abstract class Pawn : GameplayObjectOwner
     }
     
     /// <summary>
-    /// Fires the per-pawn event before playing the sound event. Contact hits play ParryContact;
+    /// Fires the per-pawn event before playing the sound event. Sword hits play ParryContact;
     /// every other hit type plays ParryRange.
     /// </summary>
     private void OnParrySucess(GameObject go, HitResolution hitResolution)

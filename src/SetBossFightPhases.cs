@@ -10,7 +10,7 @@ public class SetBossFightPhases : MonoBehaviour
     public ScriptableObject furierBossFightPhases;
 
     /// <summary>
-    /// Casual and Hard use their own assets only when those are assigned, and otherwise fall back
+    /// Easy and Hard use their own assets only when those are assigned, and otherwise fall back
     /// to bossFightPhases. Each cast requires a BossFightPhases asset.
     /// </summary>
     public BossFightPhases GetBossFightPhases()

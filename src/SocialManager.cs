@@ -334,7 +334,7 @@ public class SocialManager : UnitySingleton<SocialManager>
 
     public DLCState GetBernardDLCState()
     {
-        // Any debug state other than None overrides the platform query.
+        // Any debug state other than NONE overrides the platform query.
         if( debugFakeState != DLCState.NONE )
             return debugFakeState;
 

@@ -206,7 +206,7 @@ public class FurySettings
 		/// </summary>
 		public int furyOnPhase = -1000;
 		/// <summary>
-		/// Used only on VeryEasy difficulty and only when zero or above; otherwise furyOnPhase
+		/// Used only on Easy difficulty and only when zero or above; otherwise furyOnPhase
 		/// applies.
 		/// </summary>
 		public int furyOnPhasePromenade = -1000;
@@ -221,7 +221,7 @@ public class FurySettings
 		}
 		
 		/// <summary>
-		/// Example: on VeryEasy with furyOnPhasePromenade = 2 this returns 2; with -1000 it falls
+		/// Example: on Easy with furyOnPhasePromenade = 2 this returns 2; with -1000 it falls
 		/// back to furyOnPhase.
 		/// </summary>
 		public int GetFuryPhase()

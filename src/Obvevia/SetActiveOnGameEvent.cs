@@ -34,7 +34,7 @@ namespace Obvevia
 
 
     /// <summary>
-    /// Shows or hides the listed objects when the game enters the chosen states; NONE disables
+    /// Shows or hides the listed objects when the game enters the chosen states; None disables
     /// either trigger.
     /// </summary>
     public class SetActiveOnGameState : MonoBehaviour

@@ -26,7 +26,7 @@ namespace Obvevia {
             {
                 foreach(var g in activeOnGameStates)
                 {
-                    // UNAVAILABLE entries are ignored in both lists. The deactivate check runs
+                    // None entries are ignored in both lists. The deactivate check runs
                     // second, so a state present in both lists ends with the objects hidden.
                     if (nextGameState == g && g != GameState.None)
                     {
