@@ -5,8 +5,8 @@ using System.Runtime.Serialization;
 /// <summary>
 /// The global save (Game.data): the game slots and the selected one, the levels unlocked for
 /// practice with their best statistics, the best ranking per ending and difficulty, the best
-/// speedrun per difficulty, and the progress flags shared by every slot. Each value is read on its
-/// own, so a save lacking a key keeps that value's default.
+/// speedrun per difficulty, and the progress flags shared by every slot. The values are read in one
+/// block, so a save lacking a key keeps the default of that value and of every one read after it.
 /// </summary>
 [Serializable]
 public class GlobalGameDataInfo : ISerializable
@@ -101,17 +101,21 @@ public class GlobalGameDataInfo : ISerializable
 
 	public GlobalGameDataInfo(SerializationInfo info, StreamingContext context)
 	{
-		try { _currentGameSlot = info.GetInt32("CurrentGameSlot"); } catch { }
-		try { _allGameSlot = new List<int>((int[])info.GetValue("AllGameSlot", typeof(int[]))); } catch { }
-		try { GameSlots = (GameSlotInfo[])info.GetValue("GameSlots", typeof(GameSlotInfo[])); } catch { }
-		try { _unlockedLevels = SerializationHelper.GetDictionaryValue<string, PracticeData>("UnlockedLevels", info); } catch { }
-		try { _bestRanking = (GameRanking[][])info.GetValue("BestRanking", typeof(GameRanking[][])); } catch { }
-		try { _bestSpeedrun = SerializationHelper.GetDictionaryValue<GameDifficulty, GlobalSpeedrunData>("BestSpeedrun", info); } catch { }
-		try { _speedrunUnlocked = info.GetBoolean("SpeedrunUnlocked"); } catch { }
-		try { uiFeedbacks = (UIFeedbackData)info.GetValue("UIFeedbacks", typeof(UIFeedbackData)); } catch { }
-		try { _homeworkList = (List<string>)info.GetValue("HomeworkList", typeof(List<string>)); } catch { }
-		try { _totalKO = info.GetInt32("TotalKO"); } catch { }
-		try { bestGameEndDifficulty = (GameDifficulty)info.GetValue("BestGameEndDifficulty", typeof(GameDifficulty)); } catch { }
+		try
+		{
+			_currentGameSlot = info.GetInt32("CurrentGameSlot");
+			_allGameSlot = new List<int>((int[])info.GetValue("AllGameSlot", typeof(int[])));
+			GameSlots = (GameSlotInfo[])info.GetValue("GameSlots", typeof(GameSlotInfo[]));
+			_unlockedLevels = SerializationHelper.GetDictionaryValue<string, PracticeData>("UnlockedLevels", info);
+			_bestRanking = (GameRanking[][])info.GetValue("BestRanking", typeof(GameRanking[][]));
+			_bestSpeedrun = SerializationHelper.GetDictionaryValue<GameDifficulty, GlobalSpeedrunData>("BestSpeedrun", info);
+			_speedrunUnlocked = info.GetBoolean("SpeedrunUnlocked");
+			uiFeedbacks = (UIFeedbackData)info.GetValue("UIFeedbacks", typeof(UIFeedbackData));
+			_homeworkList = (List<string>)info.GetValue("HomeworkList", typeof(List<string>));
+			_totalKO = info.GetInt32("TotalKO");
+			bestGameEndDifficulty = (GameDifficulty)info.GetValue("BestGameEndDifficulty", typeof(GameDifficulty));
+		}
+		catch { }
 	}
 
 	public void GetObjectData(SerializationInfo info, StreamingContext context)

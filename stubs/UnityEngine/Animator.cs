@@ -14,7 +14,6 @@ namespace UnityEngine
         internal float m_Time, m_Length, m_Speed;
         internal bool m_Loop;
         public int fullPathHash => m_Path;
-        public int nameHash => m_Path;
         public int tagHash => m_Tag;
         public float normalizedTime => m_Time;
         public float length => m_Length;
@@ -26,7 +25,6 @@ namespace UnityEngine
     public struct AnimatorTransitionInfo
     {
         public float normalizedTime => 0f;
-        public int nameHash => 0;
         public int fullPathHash => 0;
         public bool IsName(string name) => false;
         public int userNameHash => 0;
@@ -226,16 +224,12 @@ namespace UnityEngine
             ly.pendingTime = float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime;
         }
 
-        public void PlayInFixedTime(string stateName, int layer = -1, float fixedTime = 0f) => Play(stateName, layer, 0f);
-        public void PlayInFixedTime(int stateNameHash, int layer = -1, float fixedTime = 0f) => Play(stateNameHash, layer, 0f);
         public void CrossFade(string stateName, float duration) => Play(StringToHash(stateName), -1, float.NegativeInfinity);
         public void CrossFade(string stateName, float duration, int layer) => Play(StringToHash(stateName), layer, float.NegativeInfinity);
         public void CrossFade(string stateName, float duration, int layer, float normalizedTime) => Play(StringToHash(stateName), layer, normalizedTime);
         public void CrossFade(int stateHash, float duration) => Play(stateHash, -1, float.NegativeInfinity);
         public void CrossFade(int stateHash, float duration, int layer) => Play(stateHash, layer, float.NegativeInfinity);
         public void CrossFade(int stateHash, float duration, int layer, float normalizedTime) => Play(stateHash, layer, normalizedTime);
-        public void CrossFadeInFixedTime(string stateName, float duration, int layer = -1, float fixedTime = 0f) => Play(StringToHash(stateName), layer, 0f);
-        public void CrossFadeInFixedTime(int stateHash, float duration, int layer = -1, float fixedTime = 0f) => Play(stateHash, layer, 0f);
 
         AnimatorStateInfo Info(State s, float time) => s == null ? new AnimatorStateInfo() : new AnimatorStateInfo
         {

@@ -56,8 +56,6 @@ namespace UnityEngine
         public void SetFloat(int id, float v) => props[id] = v;
         public float GetFloat(string name) => Get(Shader.PropertyToID(name), 0f);
         public float GetFloat(int id) => Get(id, 0f);
-        public void SetInt(string name, int v) => SetFloat(name, v);
-        public void SetInt(int id, int v) => SetFloat(id, v);
         public int GetInt(string name) => (int)GetFloat(name);
         public int GetInt(int id) => (int)GetFloat(id);
         public void SetColor(string name, Color v) => props[Shader.PropertyToID(name)] = v;
@@ -66,8 +64,6 @@ namespace UnityEngine
         public Color GetColor(int id) => Get(id, Color.white);
         public void SetVector(string name, Vector4 v) => props[Shader.PropertyToID(name)] = v;
         public void SetVector(int id, Vector4 v) => props[id] = v;
-        public Vector4 GetVector(string name) => Get(Shader.PropertyToID(name), Vector4.zero);
-        public Vector4 GetVector(int id) => Get(id, Vector4.zero);
         public void SetTexture(string name, Texture v) => props[Shader.PropertyToID(name)] = v;
         public void SetTexture(int id, Texture v) => props[id] = v;
         public Texture GetTexture(string name) => Get<Texture>(Shader.PropertyToID(name), null);

@@ -16,11 +16,6 @@ namespace UnityEngine.SceneManagement
         public int buildIndex => name != null ? Engine.BuildScenes.IndexOf(name) : -1;
         public bool isLoaded => SceneManager.Info(handle)?.loaded ?? false;
         public bool IsValid() => SceneManager.Info(handle) != null;
-        public GameObject[] GetRootGameObjects()
-        {
-            int h = handle;
-            return Engine.LiveObjects().Where(g => g.transform.parent == null && !g.dontDestroyOnLoad && g.sceneHandle == h).ToArray();
-        }
         public static bool operator ==(Scene a, Scene b) => a.handle == b.handle;
         public static bool operator !=(Scene a, Scene b) => a.handle != b.handle;
         public bool Equals(Scene o) => handle == o.handle;

@@ -119,7 +119,10 @@ namespace Game.Tests
             GameEventManager.OnOpenPillar += p => opened++;
 
             pillar.Open();
-            Engine.RunFor(1.1f);
+            Engine.RunFor(0.5f);
+            Assert.Equal(PillarGPE.State.Opening, pillar.CurrentState);
+            Assert.InRange(pillar.transform.position.y, 1.5f, 2.5f);
+            Engine.RunFor(0.6f);
             Assert.Equal(4f, pillar.transform.position.y, 3);
             Assert.Equal(PillarGPE.State.Opened, pillar.CurrentState);
             Assert.Equal(1, opened);

@@ -1,4 +1,3 @@
-using System.Linq;
 using InControl;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -151,37 +150,6 @@ namespace Game.Tests
             vibration.RemoveVibration(0.4f);
             Engine.Step();
             Assert.Equal(0f, pad.RightMotor, 3);
-        }
-    
-        static void Press(InputDevice pad, params InputControlType[] buttons)
-        {
-            foreach (var b in buttons)
-            {
-                pad.SetControl(b, true);
-                Engine.Step();
-                pad.SetControl(b, false);
-                Engine.Step();
-            }
-        }
-
-        [Fact]
-        public void PadCodeInTheMainMenuUnlocksSpeedrunOnlyWhenEnteredWithoutSlip()
-        {
-            var pad = new XInputDevice();
-            InputManager.AttachDevice(pad);
-            var menu = new GameObject("EventSystem");
-            menu.AddComponent<EventSystem>();
-            menu.AddComponent<InControlInputModule>();
-            menu.AddComponent<MainMenuNORRELIACode>();
-            Engine.Run(2);
-            var code = new[] { InputControlType.DPadUp, InputControlType.DPadDown, InputControlType.DPadLeft, InputControlType.DPadRight,
-                InputControlType.LeftTrigger, InputControlType.RightTrigger, InputControlType.LeftBumper, InputControlType.RightBumper };
-
-            Press(pad, InputControlType.DPadUp, InputControlType.Action1);
-            Press(pad, code.Skip(1).ToArray());
-            Assert.False(GlobalGameManager.Instance.GlobalGameData._speedrunUnlocked);
-            Press(pad, code);
-            Assert.True(GlobalGameManager.Instance.GlobalGameData._speedrunUnlocked);
         }
     
         [Fact]

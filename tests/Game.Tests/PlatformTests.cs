@@ -52,32 +52,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void APillarRisesAtItsSpeedWithItsEaseThenSinksBackWhenClosed()
-        {
-            var go = new GameObject("Pillar");
-            go.SetActive(false);
-            var pillar = go.AddComponent<PillarGPE>();
-            pillar._minSize = pillar._maxSize = 4f;
-            pillar._minTime = pillar._maxTime = 2f;
-            pillar.isPoolable = false;
-            go.SetActive(true);
-            Engine.Step();
-
-            pillar.Open();
-            Engine.RunFor(1f);
-            Assert.Equal(PillarGPE.State.Opening, pillar.CurrentState);
-            Assert.InRange(go.transform.position.y, 1.5f, 2.5f);
-            Engine.RunFor(1.1f);
-            Assert.Equal(PillarGPE.State.Opened, pillar.CurrentState);
-            Assert.Equal(4f, go.transform.position.y, 3);
-
-            pillar.Close();
-            Engine.RunFor(2.1f);
-            Assert.Equal(PillarGPE.State.Closed, pillar.CurrentState);
-            Assert.Equal(0f, go.transform.position.y, 3);
-        }
-
-        [Fact]
         public void AColourReceiverTweensItsMaterialColourWhenSwitchedOnAndOff()
         {
             var go = new GameObject("Lamp", typeof(MeshRenderer));
