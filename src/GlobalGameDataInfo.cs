@@ -115,7 +115,10 @@ public class GlobalGameDataInfo : ISerializable
 			_totalKO = info.GetInt32("TotalKO");
 			bestGameEndDifficulty = (GameDifficulty)info.GetValue("BestGameEndDifficulty", typeof(GameDifficulty));
 		}
-		catch { }
+		catch
+		{
+			UnityEngine.Debug.LogError("Save to deserilize GlobalGameDataInfo");
+		}
 	}
 
 	public void GetObjectData(SerializationInfo info, StreamingContext context)
