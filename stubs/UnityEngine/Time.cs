@@ -1,7 +1,6 @@
 // Stand-in for UnityEngine: Time (a fixed step per frame), Debug (to the console), Application, PlayerPrefs (a file).
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -127,29 +126,22 @@ namespace UnityEngine
 
     public static class PlayerPrefs
     {
-        static Dictionary<string, object> values;
+        static Dictionary<string, string> values;
         static string FilePath => Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt");
 
         internal static void Reload() { values = null; }
 
-        static Dictionary<string, object> Values
+        static Dictionary<string, string> Values
         {
             get
             {
                 if (values != null) return values;
-                values = new Dictionary<string, object>();
+                values = new Dictionary<string, string>();
                 if (!File.Exists(FilePath)) return values;
                 foreach (var line in File.ReadAllLines(FilePath))
                 {
-                    var p = line.Split(new[] { '\t' }, 3);
-                    if (p.Length < 3) continue;
-                    string key = Unescape(p[0]), v = p[2];
-                    switch (p[1])
-                    {
-                        case "i": values[key] = int.Parse(v, CultureInfo.InvariantCulture); break;
-                        case "f": values[key] = float.Parse(v, CultureInfo.InvariantCulture); break;
-                        default: values[key] = Unescape(v); break;
-                    }
+                    var p = line.Split(new[] { '\t' }, 2);
+                    if (p.Length == 2) values[Unescape(p[0])] = Unescape(p[1]);
                 }
                 return values;
             }
@@ -173,20 +165,12 @@ namespace UnityEngine
 
         public static void Save()
         {
-            var lines = Values.Select(kv => Escape(kv.Key) + "\t" + (kv.Value is int ? "i" : kv.Value is float ? "f" : "s") + "\t" +
-                (kv.Value is string s ? Escape(s) : Convert.ToString(kv.Value, CultureInfo.InvariantCulture)));
-            File.WriteAllLines(FilePath, lines);
+            File.WriteAllLines(FilePath, Values.Select(kv => Escape(kv.Key) + "\t" + Escape(kv.Value)));
         }
 
-        static void Set(string key, object v) { Values[key] = v; Save(); }
-        public static void SetFloat(string key, float value) => Set(key, value);
-        public static void SetString(string key, string value) => Set(key, value ?? "");
-        public static int GetInt(string key) => GetInt(key, 0);
-        public static int GetInt(string key, int defaultValue) => Values.TryGetValue(key, out var v) && v is int i ? i : defaultValue;
-        public static float GetFloat(string key) => GetFloat(key, 0f);
-        public static float GetFloat(string key, float defaultValue) => Values.TryGetValue(key, out var v) && v is float f ? f : defaultValue;
+        public static void SetString(string key, string value) { Values[key] = value ?? ""; Save(); }
         public static string GetString(string key) => GetString(key, "");
-        public static string GetString(string key, string defaultValue) => Values.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
+        public static string GetString(string key, string defaultValue) => Values.TryGetValue(key, out var v) ? v : defaultValue;
         public static bool HasKey(string key) => Values.ContainsKey(key);
     }
 }
