@@ -69,18 +69,22 @@ namespace Game.Tests
             phases.phases = new List<BossFightPhase> { new BossFightPhase(container) };
             new GameObject("Fight").AddComponent<SetBossFightPhases>().bossFightPhases = phases;
 
+            // Law's animator: idle, and the gun shot that the special-pattern trigger plays.
+            var animator = boss.GetComponentInChildren<Animator>(true);
+            foreach (var state in new[] { "NormalIdle", GunShot }) animator.AddState(state).fullPathHash = Animator.StringToHash(state);
+            animator.AddTransition("NormalIdle", GunShot, "TSpecialPattern");
+
             var tree = boss.AddComponent<BehaviorTree>();
             tree.RestartWhenComplete = true;
             tree.RootTask = root;
             player.SetActive(true);
             boss.SetActive(true);
-            var controller = boss.GetComponent<NPCLawPawnController>();
-            foreach (var p in new[] { "ComboPatternEasy1\",\"type\":0", "DefenseBullet1\",\"type\":1" })
-                controller.behaviorPatternsDict[p.Substring(0, p.IndexOf('"'))] = new AIBehaviorPattern("{\"name\":\"" + p + ",\"minD\":0,\"maxD\":50,\"possibilities\":[\"{\\\"umoves\\\":[{\\\"mt\\\":0,\\\"mn\\\":\\\"BasicIdle\\\"}]}\"]}");
-            return controller;
+            return boss.GetComponent<NPCLawPawnController>();
         }
 
-        static LawPhase ComboPhase() => new LawPhase { attackPatternsWeight = new List<PatternWeight> { new PatternWeight((int)LawPhase.ELawAttackPattern.ComboPatternEasy1, 10) } };
+        const string GunShot = "SLawStance1GunShotBasicstance1_gunShot1Start";
+
+        static LawPhase ShotPhase() => new LawPhase { attackPatternsWeight = new List<PatternWeight> { new PatternWeight((int)LawPhase.ELawAttackPattern.ShootPatternEasy1, 10) } };
 
         /// <summary>The fight branch: the phase check, then the phase choosing an attack pattern behind its can-attack condition.</summary>
         static Sequence Fight()
@@ -94,14 +98,15 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void BossStartsAnAttackPatternOfItsPhase()
+        public void BossPlaysTheShotPatternOfItsPhaseReadFromItsPatternsFile()
         {
-            var phase = ComboPhase();
+            var phase = ShotPhase();
             var controller = Arena(phase, Fight());
 
-            Assert.True(Engine.RunUntil(() => controller.currentPlayedPattern != null, 120), string.Join("\n", Log));
+            Assert.True(Engine.RunUntil(() => controller.pawn.animator.GetCurrentAnimatorStateInfo(0).IsName(GunShot), 120), string.Join("\n", Log));
             Assert.Same(phase, controller.currentPhase);
-            Assert.Equal("ComboPatternEasy1", controller.currentPlayedPattern.patternName);
+            Assert.Equal("ShootPatternEasy1", controller.currentPlayedPattern.patternName);
+            Assert.Equal("Stance1GunShotBasic", controller.currentPlayedMove.moveName);
         }
 
         [Fact]
@@ -111,7 +116,7 @@ namespace Game.Tests
             var root = new Selector { children = {
                 new Sequence { abortType = AbortType.LowerPriority, children = { new CIsHit { hitInfoRef = hit }, new APlayHit { hitInfo = hit } } },
                 Fight() } };
-            var controller = Arena(ComboPhase(), root);
+            var controller = Arena(ShotPhase(), root);
             Assert.True(Engine.RunUntil(() => controller.currentPlayedPattern != null, 120));
 
             GameEventManager.Hit(new HitResolution { targetGo = controller.gameObject });
