@@ -307,7 +307,7 @@ public class DebugMenuGUI : UnitySingleton<DebugMenuGUI> {
             return;
         }
         _menuGroup.ResetPrevious();
-        _menuGroup.Open();
+        _menuGroup.Open(true);
     }
 
     public void Close() {

@@ -49,6 +49,10 @@ public class GlobalGameDataInfo : ISerializable
 	public void RemoveGameSlot(int id)
 	{
 		_allGameSlot.Remove(id);
+		if (_currentGameSlot == id)
+		{
+			_currentGameSlot = _allGameSlot.Count > 0 ? _allGameSlot[0] : -1;
+		}
 		if (id >= 0 && id < GameSlots.Length)
 		{
 			GameSlots[id] = null;

@@ -172,14 +172,19 @@ namespace UnityEngine
             if (!b.destroyed && b.enabledFlag && b.go.activeInHierarchy) OnEnabled(b);
         }
 
+        // As in Unity, OnEnable comes once until OnDisable, even when an earlier OnEnable already enabled the component.
         internal static void OnEnabled(Behaviour b)
         {
+            if (b.onEnableCalled) return;
+            b.onEnableCalled = true;
             CallMessage(b, "OnEnable", null);
             (b as IEngineHooks)?.OnEngineEnable();
         }
 
         internal static void OnDisabled(Behaviour b)
         {
+            if (!b.onEnableCalled) return;
+            b.onEnableCalled = false;
             CallMessage(b, "OnDisable", null);
             (b as IEngineHooks)?.OnEngineDisable();
         }
@@ -324,6 +329,9 @@ namespace UnityEngine
                 object y = e.Current;
                 if (y is IEnumerator nested && !(y is CustomYieldInstruction)) { c.stack.Push(nested); continue; }
                 c.waitingOn = y;
+                // As in Unity, the coroutines of a phase resume in the order they yielded.
+                coroutines.Remove(c);
+                coroutines.Add(c);
                 c.resumeFrame = Time.frameCount + 1;
                 if (y is WaitForSeconds w) c.resumeTime = Time.time + w.seconds;
                 if (y is WaitForEndOfFrame) c.resumeFrame = inEndOfFrame ? Time.frameCount + 1 : Time.frameCount;

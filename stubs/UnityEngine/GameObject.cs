@@ -242,6 +242,7 @@ namespace UnityEngine
     {
         internal bool enabledFlag = true;
         internal bool awoken;
+        internal bool onEnableCalled;
 
         public bool enabled
         {

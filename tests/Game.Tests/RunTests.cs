@@ -67,5 +67,23 @@ namespace Game.Tests
             Assert.True(GameObject.Find("Arena").transform.GetChild(0).gameObject.activeSelf);
             Assert.Equal(GameState.Arena, ggm.CurrentGameData._currentGameState);
         }
+
+        [Fact]
+        public void BackInTheMainMenuAfterALevelTheLoadingEndsSoContinueLoadsTheLevelAgain()
+        {
+            Scenes.Register();
+            Engine.SceneContents["Law"] = LevelScene;
+            SceneManager.LoadScene("ScenesMenu");
+            Engine.Run(3);
+            var ggm = UnitySingleton<GlobalGameManager>.Instance;
+            ggm.NewGame(GameMode.Story, GameDifficulty.Medium);
+            Assert.True(Engine.RunUntil(() => ggm.LoadingState == LoadingState.LevelReady && SceneManager.GetActiveScene().name == "Law", 400));
+
+            ggm.GoToMainMenu();
+
+            Assert.True(Engine.RunUntil(() => ggm.LoadingState == LoadingState.LevelReady && SceneManager.GetActiveScene().name == "ScenesMenu", 400));
+            ggm.Continue();
+            Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().name == "Law", 400));
+        }
     }
 }

@@ -147,8 +147,8 @@ namespace Game.Tests
             return go.AddComponent<T>();
         }
 
-        [Fact]
-        public void DebugMenuOpensOnItsFirstCommandAndWrapsUpToTheLastRow()
+        // The debug menu as a level holds it: its menu group, its canvas, the command row prefab and the D-pad module.
+        static DebugMenuGUI DebugMenu()
         {
             var events = EventSystemObject();
             var dpad = events.AddComponent<DebugDPadMapInput>();
@@ -176,7 +176,13 @@ namespace Game.Tests
             debugMenu.scrollBar = Part<Scrollbar>(menu);
             menu.SetActive(true);
             Engine.Run(1);
+            return debugMenu;
+        }
 
+        [Fact]
+        public void DebugMenuOpensOnItsFirstCommandAndWrapsUpToTheLastRow()
+        {
+            var debugMenu = DebugMenu();
             debugMenu.Open();
             Engine.Run(2);
             var first = EventSystem.current.currentSelectedGameObject.GetComponent<DebugCommandGUI>();
@@ -188,6 +194,20 @@ namespace Game.Tests
             Assert.Equal(debugMenu.debugCommandParent.childCount - 1, last.index);
             Assert.True(last.show);
             Assert.Equal("", string.Join("\n", Log.Where(l => !l.StartsWith("Log: "))));
+        }
+
+        [Fact]
+        public void DebugMenuClosesAndGivesBackTheTimeScaleItFound()
+        {
+            var debugMenu = DebugMenu();
+            debugMenu.Open();
+            Engine.Run(2);
+
+            debugMenu.Close();
+            Engine.Run(2);
+
+            Assert.False(debugMenu.enabled);
+            Assert.Equal(1f, TimeManager.timeScale);
         }
 
         [Fact]
