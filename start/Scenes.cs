@@ -36,13 +36,27 @@ public static class Scenes
         animator.AddTransition("Studio", "Exit");
     }
 
-    /// <summary>ScenesMenu: the global manager with its levels, the event system, and the first menus.</summary>
+    /// <summary>ScenesMenu: the global manager with its levels, the sound manager, the event system, the first menus, the
+    /// main menu with its pad codes and the menus behind its buttons, and the popup.</summary>
     public static void ScenesMenu()
     {
         var ggm = new GameObject("GlobalGameManager");
         ggm.SetActive(false);
         ggm.AddComponent<GlobalGameManager>()._levels = Resources.Load<LevelsData>("Levels/LevelsData");
         ggm.SetActive(true);
+
+        // The sound manager (kept across scenes) with its banks and the mix events it posts, which the code names nowhere: empty.
+        var sound = new GameObject("SoundManager");
+        sound.SetActive(false);
+        var soundManager = sound.AddComponent<SoundManager>();
+        soundManager.mainBank = new AkBankReference { name = "MC_MAIN_SOUNDBANK", ID = AK.BANKS.MC_MAIN_SOUNDBANK };
+        soundManager.musicBank = new AkBankReference { name = "MUSIC_SOUNDBANK", ID = AK.BANKS.MUSIC_SOUNDBANK };
+        soundManager.menuBank = new AkBankReference { name = "MENU_SOUNDBANK", ID = AK.BANKS.MENU_SOUNDBANK };
+        soundManager._51Mix = new AkEventReference();
+        soundManager._stereoSpeakersMix = new AkEventReference();
+        soundManager._stereoHeadphonesMix = new AkEventReference();
+        soundManager._tvMix = new AkEventReference();
+        sound.SetActive(true);
 
         var events = new GameObject("EventSystem");
         events.AddComponent<EventSystem>();
@@ -66,9 +80,13 @@ public static class Scenes
         firstMenu._titleScreen.gameObject.AddComponent<TitleMenu>();
         firstMenu._timeOnTitle = 2f;
         firstMenu._pressAnyButton = Menu(first, "PressAnyButton");
-        firstMenu._rankingMenu = Menu(first, "Ranking");
+        var ranking = Child(first, "Ranking");
+        var rankings = ranking.AddComponent<RankingsMenu>(); // before its group, so that its Awake hears the first opening
+        firstMenu._rankingMenu = Menu<UIAnimatorMenuGroup>(ranking);
         var loadGame = Menu(first, "LoadGame");
-        loadGame.gameObject.AddComponent<LoadGameMenu>()._slotsLayout = Child(loadGame.gameObject, "Slots");
+        var loadGameMenu = loadGame.gameObject.AddComponent<LoadGameMenu>();
+        loadGameMenu._slotsLayout = Child(loadGame.gameObject, "Slots");
+        loadGame.gameObject.AddComponent<UISelectableManager>();
 
         var main = Menu(first, "MainMenu");
         firstMenu._mainMenu = main;
@@ -85,16 +103,116 @@ public static class Scenes
         mainMenu._continueButton = Button(main, "Continue", mainMenu.Continue);
         mainMenu._newGameButton = Button(main, "NewGame", mainMenu.NewGame);
         mainMenu._loadGameButton = Button(main, "LoadGame", () => main.CloseAndOpen(loadGame)).GetComponent<Button>();
-        mainMenu._practiceButton = Button(main, "Practice");
+        mainMenu._practiceButton = Button(main, "Practice", mainMenu.OpenPracticeMenu);
         mainMenu._speedrunButton = Button(main, "Speedrun", mainMenu.OpenSpeedrunMenu);
         mainMenu._rankingButton = Button(main, "Ranking", () => main.CloseAndOpen(firstMenu._rankingMenu));
-        mainMenu._creditsButton = Button(main, "Credits");
+        var credits = Menu(first, "Credits");
+        mainMenu._creditsButton = Button(main, "Credits", () => main.CloseAndOpen(credits));
         mainMenu._extraDLC = Button(main, "ExtraDLC", mainMenu.OpenDLCMenu);
-        Button(main, "Options");
+        var options = Menu(first, "Options");
+        Button(main, "Options", () => main.CloseAndOpen(options));
         Button(main, "Quit", mainMenu.ExitGame);
         Button(difficulty, "Walk", mainMenu.OnWalkSelected);
         difficulty._firstSelectable = Button(difficulty, "Fury", mainMenu.OnFurySelected).GetComponent<Button>();
         difficulty.GetComponent<DifficultyMenu>()._furier = Button(difficulty, "Furier", mainMenu.OnFurierSelected).GetComponent<Button>();
+        main.gameObject.AddComponent<MainMenuNORRELIACode>();
+        main.gameObject.AddComponent<MainMenuDemoCode>();
+
+        // The popup that asks for confirmations.
+        var popups = Child(canvas, "PopUps");
+        var popupGroup = Menu(popups, "PopUp");
+        var popup = popupGroup.gameObject.AddComponent<UIPopup>();
+        popupGroup._firstSelectable = popup;
+        popup._titleText = Child(popupGroup.gameObject, "Title").AddComponent<Text>();
+        popup._messageText = Child(popupGroup.gameObject, "Message").AddComponent<Text>();
+        popup._okInput = InputElement(popupGroup.gameObject, "Ok");
+        popup._option1 = popup._okInput.gameObject;
+        popup._cancelInput = InputElement(popupGroup.gameObject, "Cancel");
+        popup._option2 = popup._cancelInput.gameObject;
+        popups.AddComponent<UIPopupManager>()._popUp = popup;
+
+        // The templates the menus clone: inactive here, so that only their clones take part.
+        var prefabs = new GameObject("Prefabs");
+        prefabs.SetActive(false);
+
+        // Practice: the difficulty, then the list of the unlocked practice levels (a LevelView each).
+        var practiceHandler = main.gameObject.AddComponent<PracticeMenuHandler>();
+        mainMenu._practiceMenuHandler = practiceHandler;
+        practiceHandler._selectDifficultyMenu = Menu(first, "PracticeDifficulty");
+        practiceHandler._selectLevelMenu = Menu(first, "PracticeLevels");
+        var practiceLevels = practiceHandler._selectLevelMenu.gameObject;
+        var practice = practiceLevels.AddComponent<PracticeMenu>();
+        practice._eventSystem = mainMenu._eventSystem;
+        practice._titleText = Child(practiceLevels, "Title").AddComponent<UILocalizeText>();
+        practice._difficultyText = Child(practiceLevels, "Difficulty").AddComponent<UILocalizeText>();
+        practice._rewardMenu = Menu(first, "Reward").gameObject.AddComponent<RewardMenu>();
+        practiceLevels.AddComponent<UISelectableManager>();
+        practice._practiceList = practiceLevels.AddComponent<PracticeList>();
+        practice._practiceList._root = Child(practiceLevels, "Levels").AddComponent<RectTransform>();
+        var levelView = Child(prefabs, "LevelView").AddComponent<LevelView>();
+        levelView.gameObject.AddComponent<Animator>();
+        levelView._currentLevel = Child(levelView.gameObject, "Level").AddComponent<Text>();
+        levelView._rankContainer = Child(levelView.gameObject, "Rank");
+        levelView._rankValue = Child(levelView._rankContainer, "Value").AddComponent<Text>();
+        levelView._statFastestRun = Child(levelView.gameObject, "FastestRun").AddComponent<Text>();
+        levelView._statLessHits = Child(levelView.gameObject, "LessHits").AddComponent<Text>();
+        levelView._neverDoneLabel = Child(levelView.gameObject, "NeverDone").AddComponent<Text>();
+        levelView._vignette = Child(levelView.gameObject, "Vignette").AddComponent<Image>();
+        levelView._toDetailsInputText = levelView._toSummaryInputText = ""; // as Unity leaves an unset string
+        levelView._onClick = new UnityEngine.Events.UnityEvent();
+        practice._practiceList._viewPrefab = levelView;
+        var practiceDifficulty = practiceHandler._selectDifficultyMenu;
+        UnityEngine.Events.UnityAction Pick(string level) => () => { practice.SetDifficulty(level); practiceDifficulty.CloseAndOpen(practiceHandler._selectLevelMenu); };
+        practiceDifficulty._firstSelectable = Button(practiceDifficulty, "Medium", Pick("Medium")).GetComponent<Button>();
+        Button(practiceDifficulty, "Hard", Pick("Hard"));
+
+        var speedrun = mainMenu._speedrunMenu.gameObject.AddComponent<SpeedrunMenu>();
+        speedrun._mainMenu = mainMenu;
+        speedrun._startButton = InputElement(speedrun.gameObject, "Start");
+
+        rankings.headerText = Child(ranking, "Header").AddComponent<Text>();
+        rankings.criteriaText = Child(ranking, "Criteria").AddComponent<UILocalizeText>();
+        rankings.loadingFeedback = Child(ranking, "Loading");
+        rankings.rankViewGroup = Child(ranking, "Ranks").AddComponent<GridLayoutGroup>();
+        firstMenu._rankingMenu._firstSelectable = Child(ranking, "Empty").AddComponent<Selectable>();
+
+        // Options, and the controls menu it opens.
+        var optionsMenu = options.gameObject.AddComponent<OptionsMenu>();
+        optionsMenu._controlsMenu = options.gameObject.AddComponent<ControlsMenuHandler>();
+        var controls = Menu<UIControlKeyboardMenuGroup>(Child(first, "Controls"));
+        controls.bindingSelectionInputBlocker = Child(controls.gameObject, "BindingBlocker");
+        optionsMenu._controlsMenu._pcControlsMenu = controls;
+        options._firstSelectable = Button(options, "Controls", optionsMenu.OpenControlsMenu).GetComponent<Button>();
+
+        // Credits: the group their lines are laid out in, the text they copy, and the empty group they clone.
+        var creditsHandler = credits.gameObject.AddComponent<CreditsHandler>();
+        credits.gameObject.AddComponent<CreditsMenu>().credits = creditsHandler;
+        var scroll = Child(credits.gameObject, "Scroll").AddComponent<RectTransform>();
+        creditsHandler.creditsGroup = Child(scroll.gameObject, "Lines").AddComponent<RectTransform>();
+        creditsHandler.textReferenceGameObject = Child(credits.gameObject, "Text");
+        creditsHandler.textReferenceGameObject.AddComponent<Text>();
+        creditsHandler.textReferenceGameObject.AddComponent<ContentSizeFitter>();
+        creditsHandler.emptySubgroupReference = Child(prefabs, "Subgroup").AddComponent<RectTransform>().gameObject;
+        creditsHandler.emptySubgroupReference.AddComponent<CanvasGroup>();
+
+        var buyDLC = mainMenu._buyDLCMenu.gameObject.AddComponent<BuyDLCMenu>();
+        buyDLC._noOverlayText = Child(buyDLC.gameObject, "NoOverlayText");
+        buyDLC._noOverlaySpace = Child(buyDLC.gameObject, "NoOverlaySpace");
+        buyDLC._startButton = InputElement(buyDLC.gameObject, "Start");
+
+        // Load game: the slot tile the menu clones for each saved slot.
+        var slot = Child(prefabs, "GameSlot").AddComponent<GameSlotView>();
+        slot.gameObject.AddComponent<Animator>();
+        slot._descriptionView = Child(slot.gameObject, "Description");
+        slot._emptySlotView = Child(slot.gameObject, "Empty");
+        slot._currentLevel = Child(slot._descriptionView, "Level").AddComponent<Text>();
+        slot._gameDifficulty = Child(slot._descriptionView, "Difficulty").AddComponent<Text>();
+        slot._time = Child(slot._descriptionView, "Time").AddComponent<Text>();
+        slot._stats = Child(slot._descriptionView, "Stats").AddComponent<Text>();
+        slot._vignette = Child(slot._descriptionView, "Vignette").AddComponent<Image>();
+        slot._onClick = new UnityEngine.Events.UnityEvent();
+        loadGameMenu._slotViewPrefab = slot;
+        loadGameMenu._mainMenu = mainMenu;
         first.SetActive(true);
     }
 
@@ -121,9 +239,11 @@ public static class Scenes
     }
 
     // A closed menu: an inactive group whose animator plays its open and close states.
-    static UIMenuGroup Menu(GameObject parent, string name)
+    static UIMenuGroup Menu(GameObject parent, string name) => Menu<UIAnimatorMenuGroup>(Child(parent, name));
+
+    // The same on the object, with the group of the game's type T after the components already there.
+    static T Menu<T>(GameObject go) where T : UIAnimatorMenuGroup
     {
-        var go = Child(parent, name);
         go.SetActive(false);
         var animator = go.AddComponent<Animator>();
         animator.AddState("Closed");
@@ -134,15 +254,25 @@ public static class Scenes
         animator.AddTransition("Opening", "Opened");
         animator.AddTransition("Opened", "Closing", "Close");
         animator.AddTransition("Closing", "Closed");
-        return go.AddComponent<UIAnimatorMenuGroup>();
+        return go.AddComponent<T>();
     }
 
     // A button of a menu, with the call its click makes, as the scene set its On Click list.
     static GameObject Button(UIMenuGroup menu, string name, UnityEngine.Events.UnityAction onClick = null)
     {
         var go = Child(menu.gameObject, name);
+        go.transform.localPosition = Vector3.down * 50f * go.transform.GetSiblingIndex(); // one under the other, for the pad's navigation
         var button = go.AddComponent<Button>();
         if (onClick != null) button.onClick.AddListener(onClick);
         return go;
+    }
+
+    // An input hint of a menu: its icon and its label.
+    static UIMenuInputElement InputElement(GameObject parent, string name)
+    {
+        var element = Child(parent, name).AddComponent<UIMenuInputElement>();
+        element.buttonImage = Child(element.gameObject, "Icon").AddComponent<Image>();
+        element.text = Child(element.gameObject, "Label").AddComponent<Text>();
+        return element;
     }
 }

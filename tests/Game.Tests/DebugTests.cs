@@ -1,59 +1,38 @@
 using InControl;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using Xunit;
 
 namespace Game.Tests
 {
     public class DebugTests : World
     {
-        static GlobalGameManager MainMenu(out InputDevice pad)
-        {
-            pad = new InputDevice("Gamepad");
-            InputManager.AttachDevice(pad);
-            var ggm = new GameObject("GlobalGameManager").AddComponent<GlobalGameManager>();
-            new GameObject("EventSystem", typeof(EventSystem), typeof(TGBInputModule), typeof(GUIInputModuleActionAdapter));
-            new GameObject("MainMenuCodes").AddComponent<MainMenuNORRELIACode>();
-            Engine.Run(3);
-            return ggm;
-        }
-
-        static void Press(InputDevice pad, params InputControlType[] buttons)
-        {
-            foreach (var button in buttons)
-            {
-                pad.SetControl(button, true);
-                Engine.Step();
-                pad.SetControl(button, false);
-                Engine.Step();
-            }
-        }
-
         static readonly InputControlType[] Code = { InputControlType.DPadUp, InputControlType.DPadDown, InputControlType.DPadLeft, InputControlType.DPadRight,
             InputControlType.LeftTrigger, InputControlType.RightTrigger, InputControlType.LeftBumper, InputControlType.RightBumper };
 
         [Fact]
         public void CheatCodeOnTheMainMenuUnlocksTheSpeedrun()
         {
-            var ggm = MainMenu(out var pad);
-            Assert.False(ggm.GlobalGameData._speedrunUnlocked);
+            var pad = MenuScene.OpenMainMenu();
+            var main = Object.FindObjectOfType<MainMenu>();
+            Assert.False(main._speedrunButton.activeSelf);
 
-            Press(pad, Code);
+            MenuScene.Press(pad, Code);
 
-            Assert.True(ggm.GlobalGameData._speedrunUnlocked);
+            Assert.True(GlobalGameManager.Instance.GlobalGameData._speedrunUnlocked);
+            Assert.True(main._speedrunButton.activeSelf && main._rankingButton.activeSelf);
         }
 
         [Fact]
         public void WrongButtonInTheCheatCodeStartsItOver()
         {
-            var ggm = MainMenu(out var pad);
+            var pad = MenuScene.OpenMainMenu();
 
-            Press(pad, Code[0], Code[1], Code[2], InputControlType.Action1);
-            Press(pad, Code[3], Code[4], Code[5], Code[6], Code[7]);
-            Assert.False(ggm.GlobalGameData._speedrunUnlocked);
+            MenuScene.Press(pad, Code[0], Code[1], Code[2], InputControlType.Action3);
+            MenuScene.Press(pad, Code[3], Code[4], Code[5], Code[6], Code[7]);
+            Assert.False(GlobalGameManager.Instance.GlobalGameData._speedrunUnlocked);
 
-            Press(pad, Code);
-            Assert.True(ggm.GlobalGameData._speedrunUnlocked);
+            MenuScene.Press(pad, Code);
+            Assert.True(GlobalGameManager.Instance.GlobalGameData._speedrunUnlocked);
         }
     }
 }

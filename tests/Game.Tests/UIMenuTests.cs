@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
+using InControl;
 using Xunit;
 
 namespace Game.Tests
@@ -191,78 +192,41 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void BackKeyReturnsToThePreviousMenuAndItsSelectionUnlessTheMenuIsUnbackable()
+        public void BackFromOptionsReturnsToTheMainMenuAndItsSelectionUnlessOptionsAreUnbackable()
         {
-            EventSystemObject();
-            var main = Menu("MainMenu", out var newGame);
-            var options = new GameObject("Options").AddComponent<Button>();
-            options.transform.SetParent(main.transform);
-            options.transform.position = Vector3.down * 50f;
-            var sub = Menu("OptionsMenu", out var firstOption);
-            main.Open();
-            Engine.Run(2);
-            Press(InControl.Key.DownArrow);
-            Assert.Same(options.gameObject, EventSystem.current.currentSelectedGameObject);
-            main.CloseAndOpen(sub);
-            Engine.Run(3);
-            Assert.Same(sub, UIMenuGroup._currentGroup);
+            var pad = MenuScene.OpenMainMenu();
+            MenuScene.Press(pad, InputControlType.DPadDown, InputControlType.Action1);
+            Assert.True(Engine.RunUntil(() => MenuScene.IsOpen("Options"), 120));
+            var options = UIMenuGroup._currentGroup;
 
-            sub._unbackable = true;
-            Press(InControl.Key.Backspace);
-            Assert.Equal(UIMenuGroup.MenuState.Open, sub.CurrentMenuState);
+            options._unbackable = true;
+            MenuScene.Press(pad, InputControlType.Action2);
+            Assert.Equal(UIMenuGroup.MenuState.Open, options.CurrentMenuState);
 
-            sub._unbackable = false;
-            Press(InControl.Key.Backspace);
-            Engine.Run(2);
-            Assert.False(sub.gameObject.activeSelf);
-            Assert.Equal(UIMenuGroup.MenuState.Open, main.CurrentMenuState);
-            Assert.Same(options.gameObject, EventSystem.current.currentSelectedGameObject);
-        }
-
-        static UIMenuInputElement InputElement(GameObject option)
-        {
-            var element = option.AddComponent<UIMenuInputElement>();
-            element.buttonImage = Part<Image>(option);
-            element.text = Part<Text>(option);
-            return element;
+            options._unbackable = false;
+            MenuScene.Press(pad, InputControlType.Action2);
+            Assert.True(Engine.RunUntil(() => MenuScene.IsOpen("MainMenu"), 120));
+            Assert.False(options.gameObject.activeSelf);
+            Assert.Equal("Options", EventSystem.current.currentSelectedGameObject.name);
         }
 
         [Fact]
-        public void PopupRunsItsOkCallbackOnSubmitButNotOnBack()
+        public void QuitAsksThePopupAndQuitsOnlyOnOk()
         {
-            EventSystemObject();
-            var main = Menu("MainMenu", out var quit);
-            var go = new GameObject("PopUp");
-            go.SetActive(false);
-            var group = go.AddComponent<UIAutoMenuGroup>();
-            var popup = go.AddComponent<UIPopup>();
-            group._firstSelectable = popup;
-            popup._titleText = Part<Text>(go);
-            popup._messageText = Part<Text>(go);
-            popup._option1 = Part<RectTransform>(go).gameObject;
-            popup._option2 = Part<RectTransform>(go).gameObject;
-            popup._okInput = InputElement(popup._option1);
-            popup._cancelInput = InputElement(popup._option2);
-            UnitySingleton<UIPopupManager>.Instance._popUp = popup;
-            int confirmed = 0;
-            main.Open();
-            Engine.Run(2);
+            var pad = MenuScene.OpenMainMenu();
+            MenuScene.Press(pad, InputControlType.DPadDown, InputControlType.DPadDown, InputControlType.Action1);
+            Assert.True(Engine.RunUntil(() => MenuScene.IsOpen("PopUp"), 120));
+            Assert.Equal("Quit the game?", Object.FindObjectOfType<UIPopup>()._messageText.text);
 
-            UnitySingleton<UIPopupManager>.Instance.OpenPopup("UI_MAINMENU", "PU_QUIT_DESC", "PU_OK", () => confirmed++, "PU_CANCEL", null);
-            Engine.Run(2);
-            Assert.Same(popup.gameObject, EventSystem.current.currentSelectedGameObject);
-            Press(InControl.Key.Backspace);
-            Engine.Run(2);
-            Assert.Equal(0, confirmed);
-            Assert.Same(main, UIMenuGroup._currentGroup);
+            MenuScene.Press(pad, InputControlType.Action2);
+            Assert.True(Engine.RunUntil(() => MenuScene.IsOpen("MainMenu"), 120));
+            Assert.False(Engine.QuitRequested);
+            Assert.Equal("Quit", EventSystem.current.currentSelectedGameObject.name);
 
-            UnitySingleton<UIPopupManager>.Instance.OpenPopup("UI_MAINMENU", "PU_QUIT_DESC", "PU_OK", () => confirmed++, "PU_CANCEL", null);
-            Engine.Run(2);
-            Press(InControl.Key.Return);
-            Engine.Run(2);
-            Assert.Equal(1, confirmed);
-            Assert.False(go.activeSelf);
-            Assert.Same(quit.gameObject, EventSystem.current.currentSelectedGameObject);
+            MenuScene.Press(pad, InputControlType.Action1);
+            Assert.True(Engine.RunUntil(() => MenuScene.IsOpen("PopUp"), 120));
+            MenuScene.Press(pad, InputControlType.Action1);
+            Assert.True(Engine.RunUntil(() => Engine.QuitRequested, 120));
         }
 
         [Fact]
