@@ -203,15 +203,14 @@ public static class ShootPatternHelper
         }
         else
         {
-            // A heal replacement keeps at most one property: the first circular or speed one,
-            // always created as CircularProjectileProperty. This path needs properties to be
-            // non-null.
+            // A heal replacement keeps at most one property: the first circular or speed one. This
+            // path needs properties to be non-null.
             for (int i = 0; i < pData.properties.Length; i++)
             {
                 if (pData.properties[i].type == SPEType.CircularProjectileProperty || pData.properties[i].type == SPEType.SpeedProjectileProperty)
                 {
                     newProjectile.properties.Clear();
-                    ProjectileProperty newProp = UnitySingleton<PoolManager>.Instance.GetNewBehaviour(typeof(CircularProjectileProperty)) as ProjectileProperty;
+                    ProjectileProperty newProp = UnitySingleton<PoolManager>.Instance.GetNewBehaviour(SPETypes.GetType(pData.properties[i].type)) as ProjectileProperty;
                     newProp.Init(pData.properties[i], newProjectile, pData.properties[i].type);
                     newProjectile.properties.Add(newProp);
                     break;

@@ -122,7 +122,12 @@ namespace UnityEngine
 
         public Animator() { live.Add(this); }
         void IEngineHooks.OnEngineEnable() { }
-        void IEngineHooks.OnEngineDisable() { }
+        // As in Unity, an animator switched off forgets its states, triggers and parameters: switched on, it starts from its default states.
+        void IEngineHooks.OnEngineDisable()
+        {
+            floats.Clear(); ints.Clear(); bools.Clear(); triggers.Clear();
+            foreach (var ly in layers) { ly.current = ly.pending = null; ly.time = 0f; ly.entered = false; }
+        }
 
         public float speed { get; set; } = 1f;
         public bool fireEvents { get; set; } = true;
@@ -278,6 +283,7 @@ namespace UnityEngine
                 bool go = t.trigger != 0 ? triggers.Remove(t.trigger) : (t.exitTime >= 0f && ly.time >= t.exitTime);
                 if (go) { Enter(index, t.to, 0f); break; }
             }
+            if (ly.current == null) return;
             var info = Info(ly.current, ly.time);
             foreach (var b in ly.current.behaviours.ToArray()) Safe(() => b.OnStateUpdate(this, info, index));
         }
@@ -332,6 +338,7 @@ namespace UnityEngine
             {
                 var oldInfo = Info(old, ly.time);
                 foreach (var b in old.behaviours.ToArray()) Safe(() => b.OnStateExit(this, oldInfo, index));
+                if (ly.current != old) return; // switched off by a behaviour
             }
             ly.current = next;
             ly.time = time;

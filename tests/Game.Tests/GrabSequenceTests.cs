@@ -95,6 +95,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ASecondGrabPlaysItsSequenceActorsFromTheStartAgain()
+        {
+            Arena.Load(GrabScene, EDamage.Medium, 10);
+            Arena.Fight(true);
+            var grab = UnitySingleton<GrabManager>.Instance;
+            int ended = 0;
+            GameEventManager.OnInGameSequenceEnd += type => ended++;
+
+            for (int round = 1; round <= 2; round++)
+            {
+                GameEventManager.TriggerGrab(GrabSequenceId.AlainHit);
+                Assert.True(Engine.RunUntil(() => ended == round, 600));
+                Assert.False(grab.sequenceInProcess);
+                Engine.Run(5);
+            }
+        }
+
+        [Fact]
         public void GrabWithoutSequenceActorsRunsOnThePlayersAnimationAndItsEventsUpToTheEscape()
         {
             Arena.Load(GrabManager, EDamage.Medium, 10);

@@ -94,6 +94,28 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AHealProjectileKeepsTheSpeedCurveOfItsShot()
+        {
+            MakePlayer("Default");
+            new GameObject("Projectiles").AddComponent<ActiveProjectilesManager>();
+            var heal = ScriptableObject.CreateInstance<HealProjectileOption>();
+            heal.healProjectilePrefab = MakeBullet();
+            heal.shotsPerHealProjectile = 1;
+            var speed = ScriptableObject.CreateInstance<SpeedCurvePropertyInfo>();
+            speed.type = SPEType.SpeedProjectileProperty;
+            speed.speedCurve = AnimationCurve.Linear(0, 0, 1, 1);
+            var shot = ScriptableObject.CreateInstance<ProjectileInfo>();
+            shot.prefab = MakeBullet();
+            shot.lifeTime = 5;
+            shot.healProjectileOptions = new[] { heal };
+            shot.properties = new ShootablePropertyInfo[] { speed };
+
+            ShootPatternHelper.FireProjectile(shot, Vector3.zero, Vector3.forward, new GameObject("Turret").AddComponent<GameplayObjectOwner>(), 0);
+
+            Assert.IsType<SpeedProjectileProperty>(Assert.Single(Object.FindObjectOfType<Projectile>().properties));
+        }
+
+        [Fact]
         public void ProjectileHitLowersThePawnsHP()
         {
             Pawn player = MakePlayer("Default").pawn;
