@@ -103,12 +103,13 @@ namespace Game.Tests
             animator.AddTransition("NormalIdle", "GunUnsheathe", "UnsheatheGun");
             animator.AddTransition("GunUnsheathe", "GunIdle");
             animator.AddTransition("GunIdle", "SwordAttackPrepare", "TSwordAttackPrepare");
+            // Before the pawn: its RequireComponent would add a plain Damageable, which destroys the player at 0 HP.
+            go.AddComponent<PawnDamageable>();
             go.AddComponent<PlayerPawn>().model = animator.gameObject;
             var controller = go.AddComponent<PlayerPawnController>();
             controller.dodgeIndicatorPrefab = DodgeIndicatorPrefab();
             controller.closeCombatTriggerIndicatorGo = new GameObject("CloseCombatTrigger");
             go.AddComponent<PlayerPawnStateController>();
-            go.AddComponent<PawnDamageable>();
             var sword = Part(go, "SwordColliderTest");
             sword.AddComponent<HitResolver>().hitProperties = new HitProperties { type = HitProperties.EHitType.Sword, hitDamage = swordDamage, isKnockdown = true };
             sword.AddComponent<SwordCollisionsHandler>();

@@ -26,10 +26,10 @@ namespace Game.Tests
             go.AddComponent<CharacterController>();
             go.AddComponent<NavMeshAgent>();
             go.AddComponent<TStates>();
+            go.AddComponent<PawnDamageable>();
             var pawn = go.AddComponent<TPawn>();
             pawn.pawnName = name;
             go.AddComponent<TController>();
-            if (go.GetComponent<Damageable>() == null) go.AddComponent<PawnDamageable>();
             var model = Child<Animator>(go, "Model").gameObject;
             pawn.model = model;
             model.AddComponent<PawnAnimEventHandler>();

@@ -1,3 +1,4 @@
+using InControl;
 using UnityEngine;
 using Xunit;
 
@@ -38,6 +39,43 @@ namespace Game.Tests
             Assert.True(Engine.RunUntil(() => GameManager.Instance.gameSubState == GameSubState.EndScreen, 600));
             var stats = ggm.GlobalGameData._unlockedLevels["LAW"]._statistics[GameDifficulty.Medium];
             Assert.True(stats._time > 0f);
+        }
+
+        [Fact]
+        public void ThePlayerKnockedOutStandsUpForACreditAndTheGameIsOverWhenTheLastIsLost()
+        {
+            var pad = new InputDevice("Gamepad");
+            InputManager.AttachDevice(pad);
+            Arena.Load(EDamage.Medium, 10);
+            // The player's knock-down: falling, lying on the ground, standing up.
+            var animator = Arena.Player.animator;
+            foreach (var state in new[] { "SGroundHit", "SGroundIdle", "SGroundStandUp" })
+                animator.AddState(state).fullPathHash = Animator.StringToHash(state);
+            animator.AddTransition("NormalIdle", "SGroundHit", "THitGround");
+            animator.AddTransition("SGroundHit", "SGroundIdle");
+            animator.AddTransition("SGroundIdle", "SGroundStandUp", "TGroundStandUp");
+            animator.AddTransition("SGroundStandUp", "NormalIdle");
+            Arena.Fight(false);
+            var player = Arena.Player;
+            int gameOver = 0;
+            GameEventManager.OnUltimateGameOver += () => gameOver++;
+
+            for (int credits = player.maxCredits; credits > 1; credits--)
+            {
+                player.damageable.ApplyDamageDirect(float.PositiveInfinity, null);
+                Assert.True(Engine.RunUntil(() => player.pawnStateController.currentState is GroundIdlePawnState, 120));
+                Engine.RunFor(0.2f);
+                pad.SetControl(InputControlType.LeftStickRight, 1f);
+                Engine.Step();
+                pad.SetControl(InputControlType.LeftStickRight, 0f);
+                Assert.Equal(credits - 1, player.CurrentCredits);
+                Assert.True(Engine.RunUntil(() => player.pawnStateController.currentState is NormalIdlePawnState && !player.damageable.IsRegenerating(), 900));
+            }
+            player.damageable.ApplyDamageDirect(float.PositiveInfinity, null);
+            Engine.Step();
+
+            Assert.Equal(0, player.CurrentCredits);
+            Assert.Equal(1, gameOver);
         }
 
         [Fact]
