@@ -1,7 +1,8 @@
 // The host's part: Unity would load the first scene of the build and run the player loop. Scenes are not
 // assets here, so the scene builders (Scenes.cs) create the objects the game's code reads, then frames run.
 // Options: --frames N (how many frames to run, 1200 by default); --press CONTROL@FRAME (the gamepad presses
-// that button, an InControl InputControlType such as Action1, on that frame; may be repeated).
+// that button, an InControl InputControlType such as Action1, on that frame; may be repeated); --touch NAME@FRAME
+// (the player enters the trigger of the object NAME on that frame, a contact the stand-in physics does not detect).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,6 +17,7 @@ static class Program
     {
         int frames = 1200;
         var presses = new List<KeyValuePair<int, InputControlType>>();
+        var touches = new List<KeyValuePair<int, string>>();
         for (int i = 0; i < args.Length; i++)
         {
             if (args[i] == "--frames" && i + 1 < args.Length) frames = int.Parse(args[++i]);
@@ -23,6 +25,11 @@ static class Program
             {
                 string[] p = args[++i].Split('@');
                 presses.Add(new KeyValuePair<int, InputControlType>(int.Parse(p[1]), (InputControlType)Enum.Parse(typeof(InputControlType), p[0], true)));
+            }
+            else if (args[i] == "--touch" && i + 1 < args.Length)
+            {
+                string[] p = args[++i].Split('@');
+                touches.Add(new KeyValuePair<int, string>(int.Parse(p[1]), p[0]));
             }
         }
 
@@ -35,6 +42,8 @@ static class Program
         SceneManager.sceneLoaded += (scene, mode) =>
         {
             Console.WriteLine("[host] scene " + scene.name + " loaded (" + mode + ")");
+            if (scene.name == "LoadingScene")
+                UnityEngine.Object.FindObjectOfType<UILoadScene>().NewState.AddListener(state => Log("loading screen: " + state));
             if (scene.name != "ScenesMenu") return;
             UnitySingleton<GlobalGameManager>.Instance.GlobalGameManagerReady(() => Console.WriteLine("[host] frame " + Time.frameCount + ": global save loaded, " + UnitySingleton<GlobalGameManager>.Instance.GlobalGameData.AllGameSlot.Length + " game slot(s)"));
             watches.Add(new KeyValuePair<string, Func<bool>>("settings ready", () => SettingsManager.Instance.IsReady));
@@ -42,6 +51,17 @@ static class Program
             watches.Add(new KeyValuePair<string, Func<bool>>("pawn state data prepared", () => PawnStateFactory.prepareDictInfoDone));
             watches.Add(new KeyValuePair<string, Func<bool>>("social manager up (Steam stand-in)", () => UnitySingleton<SocialManager>.IsAvailable() && SteamManager.Initialized));
         };
+
+        // What the log follows of a level: its game states, pause, the pawns' falls, and (in the loop) the boss's
+        // patterns and the pawns' HP.
+        GameEventManager.OnChangeGameState += (previous, next) => Log("game state " + next);
+        bool paused = false;
+        GameEventManager.OnGamePause += pause => { if (pause != paused) Log((paused = pause) ? "game paused" : "game resumed"); };
+        GameEventManager.OnDeadPawn += pawn => Log(pawn.name + " is down" + (pawn.IsEnemy() ? ": the fight is over" : ""));
+        GameEventManager.OnUltimateGameOver += () => Log("game over");
+        GameEventManager.OnChangeGameSubState += sub => { if (sub == GameSubState.EndScreen) Log("end screen"); };
+        AIBehaviorPattern pattern = null;
+        var hps = new Dictionary<Pawn, float>();
 
         SceneManager.LoadScene("SplashScreens");
         UIMenuGroup shown = null;
@@ -52,13 +72,38 @@ static class Program
                 if (p.Key == f) pad.SetControl(p.Value, true);
                 if (p.Key + 1 == f) pad.SetControl(p.Value, false);
             }
+            foreach (var t in touches.Where(t => t.Key == f))
+            {
+                Console.WriteLine("[host] frame " + f + ": the player touches " + t.Value);
+                GameObject.Find(t.Value)?.SendMessage("OnTriggerEnter", GameObject.FindGameObjectWithTag("Player")?.GetComponent<Collider>());
+            }
             Engine.Step();
+            if (UnitySingleton<PawnManager>.IsAvailable())
+            {
+                var boss = PawnManager.Instance.GetBossPawn(GameState.Arena);
+                if (boss != null && boss.aiPawnController.currentPlayedPattern != pattern)
+                {
+                    pattern = boss.aiPawnController.currentPlayedPattern;
+                    if (pattern != null) Log(boss.name + " starts pattern " + pattern.patternName);
+                }
+                foreach (Pawn pawn in new Pawn[] { PawnManager.Instance.GetPlayerPawn(GameState.Arena), boss })
+                {
+                    if (pawn == null || hps.TryGetValue(pawn, out float hp) && hp == pawn.damageable.hp) continue;
+                    hps[pawn] = pawn.damageable.hp;
+                    Log(pawn.name + " HP " + pawn.damageable.hp + "/" + pawn.damageable.maxHP);
+                }
+            }
             foreach (var w in watches.Where(w => w.Value()).ToList())
             {
                 Console.WriteLine("[host] frame " + f + ": " + w.Key);
                 watches.Remove(w);
             }
             var current = UIMenuGroup._currentGroup;
+            if (shown != null && shown.CurrentMenuState != UIMenuGroup.MenuState.Open)
+            {
+                Log("menu " + shown.name + " closed");
+                shown = null;
+            }
             if (current != null && current != shown && current.CurrentMenuState == UIMenuGroup.MenuState.Open)
             {
                 shown = current;
@@ -69,4 +114,6 @@ static class Program
         Console.WriteLine("[host] stopped after " + Time.frameCount + " frames" + (Engine.QuitRequested ? " (quit)" : ""));
         return 0;
     }
+
+    static void Log(string what) => Console.WriteLine("[host] frame " + Time.frameCount + ": " + what);
 }

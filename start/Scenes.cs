@@ -1,6 +1,10 @@
 // The objects of the scenes the start loads, as the scene assets held them.
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using BehaviorDesigner.Runtime;
+using BehaviorDesigner.Runtime.Tasks;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -14,6 +18,10 @@ public static class Scenes
         Engine.SceneContents["SplashScreens"] = SplashScreens;
         Engine.SceneContents["ScenesMenu"] = ScenesMenu;
         Engine.SceneContents["DioramaScene"] = () => new GameObject("Diorama").tag = "Diorama";
+        Engine.SceneContents["LoadingScene"] = LoadingScene;
+        // Law's scene: the sword's own damage, three phases of a phase's own HP.
+        Engine.SceneContents["Law"] = () => Law(EDamage.Light, 100, 100, 100);
+        Engine.SceneContents["InGameUI"] = InGameUI;
     }
 
     /// <summary>SplashScreens: the splash object and its animator, whose splash states carry SplashScreenState.</summary>
@@ -144,5 +152,303 @@ public static class Scenes
         var button = go.AddComponent<Button>();
         if (onClick != null) button.onClick.AddListener(onClick);
         return go;
+    }
+
+    /// <summary>LoadingScene: the loading screen, which follows the global manager's loading state, and its events.</summary>
+    public static void LoadingScene()
+    {
+        var screen = new GameObject("LoadingScreen").AddComponent<UILoadScene>();
+        screen.LoadingProgress = new UnityFloatEvent();
+        screen.NewState = new UnityStringEvent();
+    }
+
+    /// <summary>
+    /// Law, the first level: the game manager, the handlers of the states the story goes through with their main
+    /// cameras (the path, whose end the player touches, the intro cutscene, whose camera's last shot ends it, and the
+    /// arena), the player, Law with its phases and behaviour trees, and the loader of InGameUI.
+    /// The player's sword deals swordDamage, and Law goes through phases of these HP.
+    /// </summary>
+    public static void Law(EDamage swordDamage, params int[] phaseHps)
+    {
+        new GameObject("GameManager").AddComponent<GameManager>().initialGameState = GameState.Path;
+        new GameObject("PoolSceneProfile").AddComponent<PoolSceneProfile>().data = new PoolSceneProfileData[3];
+        new GameObject("HUDLoader").AddComponent<HUDLoader>();
+        var end = Child(State(GameState.Path), "PathEnd").AddComponent<GameStateTriggerHandler>();
+        end.specificFromGameState = GameState.Path;
+        end.gameStateToTrigger = GameState.Intro;
+        var cutscene = State(GameState.Intro).transform.Find("MainCamera").gameObject.AddComponent<Animator>();
+        cutscene.AddState("Shot").length = 3f;
+        cutscene.AddState("LastShot", ScriptableObject.CreateInstance<CutsceneLastAnimStateSMB>()).length = 5f;
+        cutscene.AddTransition("Shot", "LastShot");
+        LawPlayer(swordDamage);
+        LawBoss(State(GameState.Arena), phaseHps);
+    }
+
+    // A game state's handler, with the state's main camera.
+    static GameObject State(GameState state)
+    {
+        var go = new GameObject(state.ToString());
+        go.AddComponent<GameStateHandler>().activeGameState = state;
+        var camera = Child(go, "MainCamera");
+        camera.tag = "MainCamera";
+        camera.AddComponent<Camera>();
+        return go;
+    }
+
+    // A pawn's animator holds these states of its controller, each known by the hash HashManager holds for it.
+    static Animator Model(GameObject pawn, params string[] states)
+    {
+        var model = Child(pawn, "Model");
+        var animator = model.AddComponent<Animator>();
+        foreach (var state in states) animator.AddState(state).fullPathHash = Animator.StringToHash(state);
+        model.AddComponent<PawnAnimEventHandler>();
+        model.AddComponent<PawnRootMotionController>();
+        pawn.AddComponent<CharacterController>();
+        pawn.AddComponent<NavMeshAgent>();
+        pawn.AddComponent<ImpulseReceiver>();
+        return animator;
+    }
+
+    static void LawPlayer(EDamage swordDamage)
+    {
+        var go = new GameObject("Player") { tag = "Player" };
+        // Idle, the gun drawn, the sword prepared.
+        var animator = Model(go, "NormalIdle", "GunUnsheathe", "GunIdle", "SwordAttackPrepare");
+        animator.AddTransition("NormalIdle", "GunUnsheathe", "UnsheatheGun");
+        animator.AddTransition("GunUnsheathe", "GunIdle");
+        animator.AddTransition("GunIdle", "SwordAttackPrepare", "TSwordAttackPrepare");
+        go.AddComponent<PlayerPawn>().model = animator.gameObject;
+        var controller = go.AddComponent<PlayerPawnController>();
+        controller.dodgeIndicatorPrefab = DodgeIndicatorPrefab();
+        controller.closeCombatTriggerIndicatorGo = new GameObject("CloseCombatTrigger");
+        go.AddComponent<PlayerPawnStateController>();
+        go.AddComponent<PawnDamageable>();
+        var sword = Child(go, "SwordColliderTest");
+        sword.AddComponent<HitResolver>().hitProperties = new HitProperties { type = HitProperties.EHitType.Sword, hitDamage = swordDamage, isKnockdown = true };
+        sword.AddComponent<SwordCollisionsHandler>();
+    }
+
+    // The dodge indicator prefab: its quads and projectors, as DodgeIndicator finds them.
+    static GameObject DodgeIndicatorPrefab()
+    {
+        var root = new GameObject("DodgeIndicator");
+        foreach (var path in new[] { "Quads/QuadCircles/CircleGrey", "Quads/QuadCircles/CircleRed", "Quads/QuadCircles/CircleBlue", "Quads/QuadDodge",
+            "Projectors/CircleGrey", "Projectors/CircleRed", "Projectors/CircleBlue", "Projectors/ProjDodge" })
+        {
+            GameObject parent = root;
+            foreach (var name in path.Split('/'))
+                parent = parent.transform.Find(name)?.gameObject ?? Child(parent, name);
+            if (path.StartsWith("Quads")) parent.AddComponent<MeshRenderer>();
+            else parent.AddComponent<Projector>().material = new Material(Shader.Find("Projector"));
+        }
+        root.AddComponent<DodgeIndicator>();
+        return root;
+    }
+
+    static void LawBoss(GameObject arena, int[] phaseHps)
+    {
+        // The phases' pattern weights: each of Law's patterns in its data, alike.
+        var data = Helper.LoadDictionaryFromFile(BossPhase.GetCharacterPatternsFilePath("Law"));
+        var phases = ScriptableObject.CreateInstance<BossFightPhases>();
+        phases.phases = new List<BossFightPhase>();
+        foreach (int phaseHp in phaseHps)
+        {
+            var phase = new LawPhase();
+            List<PatternWeight> Weights(BossPhase.EPatternType type) => phase.GetPatternsIds(type)
+                .Where(id => data.ContainsKey(phase.GetPatternNameAlloc(type, id))).Select(id => new PatternWeight(id, 1)).ToList();
+            phase.attackPatternsWeight = Weights(BossPhase.EPatternType.Attack);
+            phase.gapCloserPatternsWeight = Weights(BossPhase.EPatternType.GapCloser);
+            phase.idlePatternsWeight = Weights(BossPhase.EPatternType.Idle);
+            phase.defensePatternsWeightList = Enumerable.Range(0, (int)BossPhase.EAttackType.Max)
+                .Select(type => new PatternsWeightsList { patternsWeights = Weights(BossPhase.EPatternType.Defense) }).ToList();
+            var container = ScriptableObject.CreateInstance<BossPhaseLawContainer>();
+            container._normalBossPhase = container._closeModeBossPhase = phase;
+            phases.phases.Add(new BossFightPhase(container) { phaseHp = phaseHp });
+        }
+        new GameObject("BossFightPhases").AddComponent<SetBossFightPhases>().bossFightPhases = phases;
+
+        var go = Child(arena, "Law");
+        go.tag = "Boss";
+        // Idle, and a knock-down: falling, lying on the ground.
+        var animator = Model(go, "NormalIdle", "SGroundHit", "SGroundIdle");
+        animator.AddTransition("NormalIdle", "SGroundHit", "THitGround");
+        animator.AddTransition("SGroundHit", "SGroundIdle");
+        var model = animator.gameObject;
+        Child(model, "LeftHandLookController").AddComponent<HeadLookController>();
+        foreach (var name in new[] { "VFX_Law_WeaponCharge_Gun", "VFX_Law_WeaponCharge_Stick" })
+        {
+            var charge = Child(model, name).AddComponent<VFXWeaponCharge>();
+            charge.center = charge.gameObject;
+            charge.innerGlowParticles = charge.outerGlowParticles = charge.collapsingParticles = charge.gameObject.AddComponent<ParticleSystem>();
+        }
+        Child(model, "VFX_Law_Stick").AddComponent<VFXLawStick>();
+        var body = Child(model, "Body");
+        body.AddComponent<GuardianRenderer>().affectedByInnerHighlight = new Renderer[] { body.AddComponent<SkinnedMeshRenderer>() };
+        var pawn = go.AddComponent<AIPawn>();
+        pawn.model = model;
+        pawn.pawnName = "Law";
+        go.AddComponent<NPCLawPawnController>();
+        go.AddComponent<NPCLawPawnStateController>();
+        go.AddComponent<PawnDamageable>();
+        // Law's trees: the fight, and the check of its phase (which goes on while a knock-down's hit plays).
+        go.AddComponent<BehaviorTree>().RootTask = LawFight();
+        go.AddComponent<BehaviorTree>().RootTask = new ACheckBossFightPhase();
+        foreach (var tree in go.GetComponents<BehaviorTree>()) tree.RestartWhenComplete = true;
+    }
+
+    // The fight: the first that runs of a hit's reaction, a defense against the player's slash, an attack of the
+    // phase once the fight started (closing the gap first), and an idle of the phase.
+    static Task LawFight()
+    {
+        var hit = new SharedObject { Name = "hitInfo" };
+        var charge = new SharedFloat { Name = "incomingHitCharge" };
+        var attackType = new SharedInt { Name = "attackType" };
+        var defense = new SharedString { Name = "defensePattern" };
+        var attack = new SharedString { Name = "attackPattern" };
+        var gapCloser = new SharedString { Name = "gapCloserPattern" };
+        var idle = new SharedString { Name = "idlePattern" };
+        var precise = new SharedBool { Name = "usePreciseDestination" };
+        var destination = new SharedVector3 { Name = "preciseDestination" };
+        var min = new SharedFloat { Name = "minWishedDistance" };
+        var max = new SharedFloat { Name = "maxWishedDistance" };
+        return new Selector { children = {
+            new Sequence { abortType = AbortType.LowerPriority, children = { new CIsHit { hitInfoRef = hit }, new APlayHit { hitInfo = hit } } },
+            new Sequence { abortType = AbortType.LowerPriority, children = {
+                new CIncomingSlash { incomingHitCharge = charge },
+                new ASetAttackType { attackTypeReference = attackType, attackTypeValue = BossPhase.EAttackType.FrontSlash },
+                new CPhaseShouldDefend { attackType = attackType },
+                new OPhaseChooseDefensePattern { currentDefensePattern = defense, currentAttackType = attackType, children = {
+                    new ODefensePatternSelectTask { defensePatternName = defense, children = { new AExecuteDefensePattern { defensePatternName = defense } } } } } } },
+            new Sequence { children = {
+                new CStartBossFight(),
+                new OPhaseChooseAttackPattern { currentAttackPattern = attack, usePreciseDestination = precise, preciseDestination = destination,
+                    minWishedDistanceVariable = min, maxWishedDistanceVariable = max, children = {
+                    new CPhaseCanAttack(),
+                    new Selector { children = {
+                        new CDistanceFromPlayer { minDistance = min, maxDistance = max },
+                        new OPhaseChooseGapCloserPattern { currentGapCloserPattern = gapCloser, usePreciseDestination = precise, preciseDestination = destination,
+                            minWishedDistanceVariable = min, maxWishedDistanceVariable = max, children = {
+                            new OGapCloserPatternSelectTask { gapCloserPatternName = gapCloser, children = {
+                                new AExecuteGapCloserPattern { gapCloserPatternName = gapCloser, usePreciseDestination = precise, destination = destination,
+                                    minWishedDistance = min, maxWishedDistance = max } } } } } } },
+                    new OAttackPatternSelectTask { attackPatternName = attack, children = { new AExecuteAttackPattern { attackPatternName = attack } } } } } } },
+            new OPhaseChooseIdlePattern { currentIdlePattern = idle, usePreciseDestination = precise, preciseDestination = destination,
+                minWishedDistanceVariable = min, maxWishedDistanceVariable = max, children = {
+                new OIdlePatternSelectTask { idlePatternName = idle, children = { new AExecuteIdlePattern { idlePatternName = idle } } } } } } };
+    }
+
+    /// <summary>
+    /// InGameUI, which a level's HUDLoader loads over it: the input handler, the pause menu, the player's HUD, the
+    /// game-over menu, the practice and speedrun end screens, and the event system they share.
+    /// </summary>
+    public static void InGameUI()
+    {
+        new GameObject("UIInputHandler").AddComponent<UIInputHandler>();
+        // The debug stats, off until opened (the input handler looks them up).
+        new GameObject("DebugStatsMenu").AddComponent<DebugStatsMenu>().enabled = false;
+        var events = new GameObject("EventSystem");
+        var eventSystem = events.AddComponent<EventSystem>();
+        events.AddComponent<TGBInputModule>();
+        events.AddComponent<GUIInputModuleActionAdapter>();
+        var dpad = events.AddComponent<DebugDPadMapInput>();
+
+        // The debug menu: a row for each debug command, made from the row prefab.
+        var debug = HidingMenu<DebugMenuGUI>("DebugMenu");
+        debug.eventSystem = eventSystem;
+        debug.currentDPadModule = dpad;
+        Child(debug.gameObject, "Canvas").AddComponent<Canvas>();
+        debug.debugCommandParent = (RectTransform)Child(debug.gameObject, "Commands").AddComponent<RectTransform>();
+        debug.scrollBar = Child(debug.gameObject, "ScrollBar").AddComponent<Scrollbar>();
+        debug.debugCommandPrefab = new GameObject("DebugCommand", typeof(RectTransform));
+        var row = debug.debugCommandPrefab.AddComponent<DebugCommandGUI>();
+        row.commandNameText = Child(row.gameObject, "Name").AddComponent<Text>();
+        row.activableText = Child(row.gameObject, "Activable").AddComponent<Text>();
+        row.keyboardShortcutText = Child(row.gameObject, "Shortcut").AddComponent<Text>();
+        row.focusImage = Child(row.gameObject, "Focus").AddComponent<Image>();
+        row.bindableImage = Child(row.gameObject, "Bindable").AddComponent<Image>();
+
+        var pause = new GameObject("Pause").AddComponent<PauseMenu>();
+        pause.eventSystem = eventSystem;
+        var canvas = Child(pause.gameObject, "Canvas");
+        canvas.AddComponent<Canvas>();
+        pause.menuPause = Menu(canvas, "PauseMenu");
+        pause.menuControl = Menu(canvas, "Controls");
+        pause.menuOptions = Menu(canvas, "Options");
+        pause.ResumeButton = Button(pause.menuPause, "Resume", pause.Resume);
+        pause.restartButton = Button(pause.menuPause, "Restart", pause.ConfirmRestart);
+        Button(pause.menuPause, "MainMenu", pause.ConfirmGoToMainMenu);
+        Button(pause.menuPause, "Quit", pause.ExitGame);
+        pause.debugStateText = Child(canvas, "DebugState").AddComponent<Text>();
+        pause.debugCommandDescriptionText = Child(canvas, "DebugCommands").AddComponent<Text>();
+
+        var hud = new GameObject("PlayerGUI");
+        hud.AddComponent<Canvas>();
+        var gui = hud.AddComponent<PlayerGUI>();
+        gui.playerMessageText = Child(hud, "Message").AddComponent<Text>();
+        gui.grabInputArea = Child(hud, "GrabInput");
+        gui.grabInputArea.AddComponent<Animator>();
+        var sounds = gui.grabInputArea.AddComponent<GrabSFXHandler>();
+        sounds._grabSuccessSFX = new AkEventReference();
+        sounds._grabFailSFX = new AkEventReference();
+
+        var gameOver = new GameObject("GameOver").AddComponent<GameOverMenu>();
+        gameOver._eventSystem = eventSystem;
+        canvas = Child(gameOver.gameObject, "Canvas");
+        canvas.AddComponent<Canvas>();
+        gameOver._menu = Menu(canvas, "GameOverMenu");
+        gameOver._voice = gameOver._menu.gameObject.AddComponent<UIVoiceLineGameOver>();
+        gameOver._buttons = Child(gameOver._menu.gameObject, "Buttons");
+        Child(gameOver._buttons, "Restart").AddComponent<Button>().onClick.AddListener(gameOver.Restart);
+        gameOver._difficultyMenuButton = Child(gameOver._buttons, "ChangeDifficulty");
+        gameOver._difficultyMenuButton.AddComponent<Button>().onClick.AddListener(gameOver.OpenChangeDifficultyMenu);
+        Child(gameOver._buttons, "MainMenu").AddComponent<Button>().onClick.AddListener(gameOver.ConfirmGoToMainMenu);
+        gameOver._changeDifficultyMenu = Menu(canvas, "ChangeDifficulty");
+        gameOver._changeDifficultyMenu.gameObject.AddComponent<DifficultyMenu>();
+        gameOver._furiCanvasGroup = Child(canvas, "Furi").AddComponent<CanvasGroup>();
+        gameOver._lineCanvasGroup = Child(canvas, "Line").AddComponent<CanvasGroup>();
+
+        var practice = HidingMenu<EndScreenPractice>("EndScreenPractice");
+        practice._eventSystem = eventSystem;
+        practice._menu = EndMenu(practice);
+        practice._rewardMenu = Menu(practice.gameObject, "Reward").gameObject.AddComponent<RewardMenu>();
+        practice._rewardMenu._artwork = Child(practice._rewardMenu.gameObject, "Artwork").AddComponent<RewardArtworkSimple>();
+        typeof(RewardArtworkSimple).GetField("_img", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(practice._rewardMenu._artwork, practice._rewardMenu._artwork.gameObject.AddComponent<Image>());
+        Wire(practice);
+        var speedrun = HidingMenu<EndLevelSpeedrun>("EndLevelSpeedrun");
+        speedrun._eventSystem = eventSystem;
+        speedrun._menu = EndMenu(speedrun);
+        Wire(speedrun);
+    }
+
+    // A menu that hides itself once up (an end screen, the debug menu): an animated menu group, active at first.
+    static T HidingMenu<T>(string name) where T : Component
+    {
+        var menu = Menu(new GameObject(name + "Canvas"), name);
+        menu.gameObject.SetActive(true);
+        return menu.gameObject.AddComponent<T>();
+    }
+
+    // An end screen's menu: its prompts, the first one selected when the menu shows.
+    static GameObject EndMenu(Component screen)
+    {
+        var menu = Child(screen.gameObject, "Menu");
+        Child(menu, "Continue");
+        return menu;
+    }
+
+    // The texts and rank icons of a screen, each an object of its own under it.
+    static void Wire(Component screen)
+    {
+        foreach (var f in screen.GetType().GetFields().Where(f => f.GetValue(screen) == null))
+        {
+            if (f.FieldType == typeof(Text)) f.SetValue(screen, Child(screen.gameObject, f.Name).AddComponent<Text>());
+            else if (f.FieldType == typeof(RankIconManager))
+            {
+                var icons = Child(screen.gameObject, f.Name).AddComponent<RankIconManager>();
+                f.SetValue(screen, icons);
+                foreach (var rank in typeof(RankIconManager).GetFields().Where(r => r.FieldType == typeof(GameObject)))
+                    rank.SetValue(icons, Child(icons.gameObject, rank.Name));
+            }
+        }
     }
 }

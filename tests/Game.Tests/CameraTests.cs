@@ -5,14 +5,10 @@ namespace Game.Tests
 {
     public class CameraTests : World
     {
-        // A game state's main camera, under its state's handler, with the cameras its container holds.
+        // A game state's main camera, as the level scene holds it under its state's handler, with the cameras its container holds.
         static BaseCamera[] StateCamera(GameState state)
         {
-            var handler = new GameObject(state + "Cameras").AddComponent<GameStateHandler>();
-            handler.activeGameState = state;
-            var main = new GameObject(state + "MainCamera") { tag = "MainCamera" };
-            main.transform.SetParent(handler.transform);
-            main.AddComponent<Camera>();
+            var main = GameObject.Find(state.ToString()).transform.Find("MainCamera").gameObject;
             var container = main.AddComponent<CameraContainer>();
             BaseCamera Cam<T>(string name) where T : BaseCamera
             {

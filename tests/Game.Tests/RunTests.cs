@@ -18,22 +18,10 @@ namespace Game.Tests
             return ggm;
         }
 
-        // A level scene: its game manager and the handlers of its path and arena states.
-        static void LevelScene()
-        {
-            new GameObject("GameManager").AddComponent<GameManager>();
-            foreach (var state in new[] { GameState.Path, GameState.Arena })
-            {
-                var handler = new GameObject(state.ToString());
-                handler.AddComponent<GameStateHandler>().activeGameState = state;
-                new GameObject(state + "Content").transform.SetParent(handler.transform);
-            }
-        }
-
         [Fact]
         public void PracticeRunLoadsThroughTheLoadingSceneToTheLevelInItsArenaState()
         {
-            Engine.SceneContents["Law"] = LevelScene;
+            Arena.Scene(EDamage.Medium, 10);
             var ggm = MenuScene();
 
             ggm.StartPractice("LAW", GameDifficulty.Medium);
@@ -47,25 +35,23 @@ namespace Game.Tests
         }
     
         [Fact]
-        public void StoryRunStartsTheLevelAtItsInitialStateAndAdvancesOnRequest()
+        public void StoryRunStartsLawOnItsPathWhoseEndLeadsThroughTheIntroToTheArenaFight()
         {
-            Engine.SceneContents["Law"] = () =>
-            {
-                LevelScene();
-                Object.FindObjectOfType<GameManager>().initialGameState = GameState.Path;
-            };
+            Arena.Scene(EDamage.Medium, 10);
             var ggm = MenuScene();
 
             ggm.NewGame(GameMode.Story, GameDifficulty.Medium);
             Assert.True(Engine.RunUntil(() => ggm.LoadingState == LoadingState.LevelReady && SceneManager.GetActiveScene().name == "Law", 400));
             var gm = UnitySingleton<GameManager>.Instance;
             Assert.True(Engine.RunUntil(() => gm.gameState == GameState.Path, 300));
+            Assert.False(Arena.Boss.gameObject.activeInHierarchy);
 
-            GameEventManager.RequestChangeGameState(GameState.Arena);
+            GameObject.Find("PathEnd").SendMessage("OnTriggerEnter", Arena.Player.GetComponent<Collider>());
 
-            Assert.True(Engine.RunUntil(() => gm.gameState == GameState.Arena, 600));
-            Assert.True(GameObject.Find("Arena").transform.GetChild(0).gameObject.activeSelf);
+            Assert.True(Engine.RunUntil(() => gm.gameState == GameState.Intro, 300));
+            Assert.True(Engine.RunUntil(() => gm.gameState == GameState.Arena, 1200));
             Assert.Equal(GameState.Arena, ggm.CurrentGameData._currentGameState);
+            Assert.True(Engine.RunUntil(() => Arena.Boss.aiPawnController.currentPlayedPattern != null, 60));
         }
     }
 }

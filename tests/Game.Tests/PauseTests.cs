@@ -1,0 +1,35 @@
+using InControl;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class PauseTests : World
+    {
+        [Fact]
+        public void StartOpensThePauseMenuOverTheFightAndASecondPressResumes()
+        {
+            var pad = new InputDevice("Gamepad");
+            InputManager.AttachDevice(pad);
+            Arena.Load(EDamage.Medium, 10);
+            Arena.Fight(false);
+            void PressStart()
+            {
+                pad.SetControl(InputControlType.Start, true);
+                Engine.Step();
+                pad.SetControl(InputControlType.Start, false);
+                Engine.Run(30);
+            }
+
+            PressStart();
+            Assert.True(PauseMenu.Instance.enabled);
+            Assert.Equal(GameSubState.Paused, GameManager.Instance.gameSubState);
+            Assert.Equal("PauseMenu", UIMenuGroup._currentGroup.name);
+            Assert.Equal(UIMenuGroup.MenuState.Open, UIMenuGroup._currentGroup.CurrentMenuState);
+
+            PressStart();
+            Assert.False(PauseMenu.Instance.enabled);
+            Assert.Equal(GameSubState.Normal, GameManager.Instance.gameSubState);
+        }
+    }
+}
