@@ -7,7 +7,7 @@ namespace Game.Tests
     public class PauseTests : World
     {
         [Fact]
-        public void StartOpensThePauseMenuOverTheFightAndASecondPressResumes()
+        public void StartOpensThePauseMenuOverTheFightASecondPressResumesAndAThirdOpensItAgain()
         {
             var pad = new InputDevice("Gamepad");
             InputManager.AttachDevice(pad);
@@ -30,6 +30,11 @@ namespace Game.Tests
             PressStart();
             Assert.False(PauseMenu.Instance.enabled);
             Assert.Equal(GameSubState.Normal, GameManager.Instance.gameSubState);
+
+            // Opened again, the menu's animator starts from its closed state and the menu stays open.
+            PressStart();
+            Assert.Equal(GameSubState.Paused, GameManager.Instance.gameSubState);
+            Assert.Equal(UIMenuGroup.MenuState.Open, UIMenuGroup._currentGroup.CurrentMenuState);
         }
     }
 }
