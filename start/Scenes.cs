@@ -86,7 +86,7 @@ public static class Scenes
         var loadGame = Menu(first, "LoadGame");
         var loadGameMenu = loadGame.gameObject.AddComponent<LoadGameMenu>();
         loadGameMenu._slotsLayout = Child(loadGame.gameObject, "Slots");
-        loadGame.gameObject.AddComponent<UISelectableManager>();
+        loadGameMenu._uiScrollingHandler = ScrollingList(loadGame.gameObject, loadGameMenu._slotsLayout);
 
         var main = Menu(first, "MainMenu");
         firstMenu._mainMenu = main;
@@ -146,9 +146,12 @@ public static class Scenes
         practice._titleText = Child(practiceLevels, "Title").AddComponent<UILocalizeText>();
         practice._difficultyText = Child(practiceLevels, "Difficulty").AddComponent<UILocalizeText>();
         practice._rewardMenu = Menu(first, "Reward").gameObject.AddComponent<RewardMenu>();
-        practiceLevels.AddComponent<UISelectableManager>();
+        practice._rewardMenu._artwork = Child(practice._rewardMenu.gameObject, "Artwork").AddComponent<RewardArtworkSimple>();
+        typeof(RewardArtworkSimple).GetField("_img", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+            .SetValue(practice._rewardMenu._artwork, practice._rewardMenu._artwork.gameObject.AddComponent<Image>());
         practice._practiceList = practiceLevels.AddComponent<PracticeList>();
         practice._practiceList._root = Child(practiceLevels, "Levels").AddComponent<RectTransform>();
+        practice._uiScrollingHandler = ScrollingList(practiceLevels, practice._practiceList._root.gameObject);
         var levelView = Child(prefabs, "LevelView").AddComponent<LevelView>();
         levelView.gameObject.AddComponent<Animator>();
         levelView._currentLevel = Child(levelView.gameObject, "Level").AddComponent<Text>();
@@ -160,6 +163,7 @@ public static class Scenes
         levelView._vignette = Child(levelView.gameObject, "Vignette").AddComponent<Image>();
         levelView._toDetailsInputText = levelView._toSummaryInputText = ""; // as Unity leaves an unset string
         levelView._onClick = new UnityEngine.Events.UnityEvent();
+        levelView._onClick.AddPersistentListener(SelectableSfx(levelView.gameObject).PlaySelectSFX); // a submit's select sound
         practice._practiceList._viewPrefab = levelView;
         var practiceDifficulty = practiceHandler._selectDifficultyMenu;
         UnityEngine.Events.UnityAction Pick(string level) => () => { practice.SetDifficulty(level); practiceDifficulty.CloseAndOpen(practiceHandler._selectLevelMenu); };
@@ -174,15 +178,82 @@ public static class Scenes
         rankings.criteriaText = Child(ranking, "Criteria").AddComponent<UILocalizeText>();
         rankings.loadingFeedback = Child(ranking, "Loading");
         rankings.rankViewGroup = Child(ranking, "Ranks").AddComponent<GridLayoutGroup>();
+        ScrollingList(ranking, rankings.rankViewGroup.gameObject);
         firstMenu._rankingMenu._firstSelectable = Child(ranking, "Empty").AddComponent<Selectable>();
+        // The score row the board clones: rank, player, value and flag, scrolled into view when selected.
+        var rankView = Child(prefabs, "RankView").AddComponent<RectTransform>().gameObject.AddComponent<RankView>();
+        rankView.gameObject.AddComponent<Animator>();
+        rankView.gameObject.AddComponent<UIScrollingElement>();
+        rankView._rankText = Child(rankView.gameObject, "Rank").AddComponent<Text>();
+        rankView._playerNameText = Child(rankView.gameObject, "Player").AddComponent<Text>();
+        rankView._valueText = Child(rankView.gameObject, "Value").AddComponent<Text>();
+        rankView._flagImage = Child(rankView.gameObject, "Flag").AddComponent<Image>();
+        rankView._onClick = new UnityEngine.Events.UnityEvent();
+        rankings.rankViewPrefab = rankView.gameObject;
 
-        // Options, and the controls menu it opens.
+        // Options and the settings menus it opens (video, audio, game, controls), a row for each widget of the settings.
         var optionsMenu = options.gameObject.AddComponent<OptionsMenu>();
+        var video = Menu(first, "Video");
+        options._firstSelectable = Button(options, "Video", () => options.CloseAndOpen(video)).GetComponent<Button>();
+        var videoSettings = SettingsMenu(video);
+        videoSettings._resolutionSelection = Setting<ResolutionSelection>(video, "Resolution");
+        videoSettings._resolutionSelection.RefreshRateSelection = Setting<RefreshRateSelection>(video, "RefreshRate");
+        videoSettings._fullscreenSelection = Setting<FullScreenSelection>(video, "FullScreen", "Windowed", "Fullscreen");
+        Setting<QualitySelection>(video, "Quality");
+        Setting<ResolutionQualitySelection>(video, "ResolutionQuality");
+        Setting<VSyncSelection>(video, "VSync", "Off", "On");
+        SliderRow(video, "Brightness").gameObject.AddComponent<BrightnessSlider>();
+
+        var audio = Menu(first, "Audio");
+        Button(options, "Audio", () => options.CloseAndOpen(audio));
+        var audioSettings = SettingsMenu(audio);
+        foreach (var bus in new[] { new AkRTPCReference { name = "SFX_VOLUME", ID = AK.GAME_PARAMETERS.SFX_VOLUME },
+            new AkRTPCReference { name = "MUSIC_VOLUME", ID = AK.GAME_PARAMETERS.MUSIC_VOLUME }, new AkRTPCReference { name = "VOICE_VOLUME", ID = AK.GAME_PARAMETERS.VOICE_VOLUME } })
+        {
+            var volume = SliderRow(audio, bus.name, 100f).gameObject.AddComponent<AudioVolumeSlider>(); // the settings keep volumes in percent
+            volume.busSlider = volume.GetComponent<Slider>();
+            volume.busReferences = bus;
+        }
+        Setting<MixSettingsHandler>(audio, "Mix", System.Enum.GetNames(typeof(SettingsManager.AudioDuelsSettings.MixSettings)));
+        Setting<SubtitlesSelection>(audio, "Subtitles", "Off", "On");
+        var voices = new[] { "English (US)", "French (France)" }; // the voice languages the settings start from
+        Setting<VoicesLanguageHandler>(audio, "VoiceLanguage", voices)._languagesID = voices;
+
+        var game = Menu(first, "Game");
+        Button(options, "Game", () => options.CloseAndOpen(game));
+        var gameSettings = SettingsMenu(game);
+        Setting<LanguageSelection>(game, "Language");
+        var hud = Setting<HUDSelection>(game, "HUD", "Off", "On");
+        hud._timer = Setting<TimeSelection>(game, "Time", "No", "Walkthrough", "Session").GetComponent<SelectionCounter>();
+
+        // The controls: the input settings and a row for each keyboard binding, whose defaults come back with the bindings'.
         optionsMenu._controlsMenu = options.gameObject.AddComponent<ControlsMenuHandler>();
         var controls = Menu<UIControlKeyboardMenuGroup>(Child(first, "Controls"));
         controls.bindingSelectionInputBlocker = Child(controls.gameObject, "BindingBlocker");
         optionsMenu._controlsMenu._pcControlsMenu = controls;
-        options._firstSelectable = Button(options, "Controls", optionsMenu.OpenControlsMenu).GetComponent<Button>();
+        Button(options, "Controls", optionsMenu.OpenControlsMenu);
+        var controlsSettings = SettingsMenu(controls);
+        controlsSettings.resetKeyboardBindings = true;
+        Setting<PadVibrationSelection>(controls, "Vibration", "Off", "On");
+        var layout = Setting<GamepadLayoutSelection>(controls, "GamepadLayout", System.Enum.GetNames(typeof(GamepadLayout)));
+        layout._text = Child(layout.gameObject, "Text").AddComponent<Text>();
+        layout._id = ""; // as Unity leaves an unset string
+        Setting<ReticleModeSelection>(controls, "ReticleMode", System.Enum.GetNames(typeof(ReticleControlType)));
+        Setting<UseReticleSelection>(controls, "UseReticle", "Off", "On");
+        SliderRow(controls, "RadialSensitivity").gameObject.AddComponent<RadialSensitivitySlider>();
+        for (var action = InputControlManager.EBindableMCAction.Up; action < InputControlManager.EBindableMCAction.Max; action++)
+        {
+            var binding = Button(controls, action.ToString()).AddComponent<UIPcInput>();
+            binding.actionType = action;
+            binding.inputLabel = Child(binding.gameObject, "Input").AddComponent<UILocalizeText>();
+            binding.inputLabel._id = "";
+            binding.GetComponent<Button>().onClick.AddListener(binding.OnClick);
+        }
+        foreach (var settings in new[] { videoSettings, audioSettings, gameSettings, controlsSettings })
+        {
+            settings._valuesToManage = settings.GetComponentsInChildren<Selectable>(true);
+            settings._menu._firstSelectable = settings._valuesToManage[0];
+        }
 
         // Credits: the group their lines are laid out in, the text they copy, and the empty group they clone.
         var creditsHandler = credits.gameObject.AddComponent<CreditsHandler>();
@@ -210,7 +281,11 @@ public static class Scenes
         slot._time = Child(slot._descriptionView, "Time").AddComponent<Text>();
         slot._stats = Child(slot._descriptionView, "Stats").AddComponent<Text>();
         slot._vignette = Child(slot._descriptionView, "Vignette").AddComponent<Image>();
+        SelectableSfx(slot.gameObject);
         slot._onClick = new UnityEngine.Events.UnityEvent();
+        slot._onClick.AddPersistentListener(slot.LoadSlot);
+        slot._onDeleteClick = new UnityEngine.Events.UnityEvent();
+        slot._onDeleteClick.AddPersistentListener(slot.DeleteSlot);
         loadGameMenu._slotViewPrefab = slot;
         loadGameMenu._mainMenu = mainMenu;
         first.SetActive(true);
@@ -257,14 +332,71 @@ public static class Scenes
         return go.AddComponent<T>();
     }
 
+    // A row of a menu, under the one before, for the pad's navigation.
+    static GameObject Row(UIMenuGroup menu, string name)
+    {
+        var go = Child(menu.gameObject, name);
+        go.transform.localPosition = Vector3.down * 50f * go.transform.GetSiblingIndex();
+        return go;
+    }
+
     // A button of a menu, with the call its click makes, as the scene set its On Click list.
     static GameObject Button(UIMenuGroup menu, string name, UnityEngine.Events.UnityAction onClick = null)
     {
-        var go = Child(menu.gameObject, name);
-        go.transform.localPosition = Vector3.down * 50f * go.transform.GetSiblingIndex(); // one under the other, for the pad's navigation
+        var go = Row(menu, name);
         var button = go.AddComponent<Button>();
         if (onClick != null) button.onClick.AddListener(onClick);
         return go;
+    }
+
+    // The manager of a settings menu, which restores its widgets' defaults (Delete, once the popup confirms).
+    static SettingsMenuManager SettingsMenu(UIMenuGroup menu)
+    {
+        var manager = menu.gameObject.AddComponent<SettingsMenuManager>();
+        manager._menu = menu;
+        manager._defaultOptionsAvailable = true;
+        return manager;
+    }
+
+    // A setting of a menu: a counter over its values (left and right pick), then the handler T that applies the setting.
+    static T Setting<T>(UIMenuGroup menu, string name, params string[] values) where T : SelectionSettingsHandler
+    {
+        var counter = Row(menu, name).AddComponent<SelectionCounter>();
+        counter._values = values;
+        counter._leftArrow = Child(counter.gameObject, "Left").AddComponent<Text>();
+        counter._rightArrow = Child(counter.gameObject, "Right").AddComponent<Text>();
+        counter.OnIndexChanged = new SelectionCounter.SelectionCounterIndex();
+        counter.OnLabelChanged = new SelectionCounter.SelectionCounterLabel();
+        return counter.gameObject.AddComponent<T>();
+    }
+
+    // A slider of a menu, from 0 to its maximum (left and right move it by a tenth).
+    static Slider SliderRow(UIMenuGroup menu, string name, float maxValue = 1f)
+    {
+        var slider = Row(menu, name).AddComponent<Slider>();
+        slider.maxValue = maxValue;
+        return slider;
+    }
+
+    // The list of a menu that scrolls its selected item into view: the selectable manager and the scroll view on the item's
+    // grandparent, over the laid-out content.
+    static UIScrollingHandler ScrollingList(GameObject view, GameObject content)
+    {
+        view.AddComponent<UISelectableManager>();
+        view.AddComponent<RectTransform>();
+        view.AddComponent<ScrollRect>().content = content.AddComponent<RectTransform>();
+        if (content.GetComponent<GridLayoutGroup>() == null) content.AddComponent<GridLayoutGroup>();
+        return view.AddComponent<UIScrollingHandler>();
+    }
+
+    // The sounds of a selectable, with the events it posts, which the code names nowhere: empty.
+    static UISelectableSfx SelectableSfx(GameObject go)
+    {
+        var sfx = go.AddComponent<UISelectableSfx>();
+        sfx._selectEvent = new AkEventReference();
+        sfx._naviguationUpDownEvent = new AkEventReference();
+        sfx._valueChangedEvent = new AkEventReference();
+        return sfx;
     }
 
     // An input hint of a menu: its icon and its label.

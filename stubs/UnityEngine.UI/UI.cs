@@ -228,6 +228,7 @@ namespace UnityEngine.UI
         [SerializeField] SliderEvent m_OnValueChanged = new SliderEvent();
 
         public SliderEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
+        public float maxValue { get { return m_MaxValue; } set { m_MaxValue = value; } }
         public virtual float value { get { return m_Value; } set { Set(value); } }
         public float normalizedValue
         {

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine: the inspector and script attributes, and UnityEngine.Events (listeners really called).
+// Stand-in for UnityEngine: the inspector and script attributes, and UnityEngine.Events (listeners and persistent calls really called).
 using System;
 using System.Collections.Generic;
 
@@ -66,14 +66,34 @@ namespace UnityEngine.Events
         internal abstract void Clear();
     }
 
+    // A call the asset held in its On Click list: the target and the method's name, serialized, so that a copy calls its own copy.
+    [Serializable]
+    public class PersistentCall
+    {
+        public Object m_Target;
+        public string m_MethodName;
+    }
+
     [Serializable]
     public class UnityEvent : UnityEventBase
     {
+        [SerializeField] List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
         [NonSerialized] List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) => (listeners ?? (listeners = new List<UnityAction>())).Add(call);
         public void RemoveListener(UnityAction call) => listeners?.Remove(call);
         internal override void Clear() => listeners?.Clear();
-        public void Invoke() { if (listeners != null) foreach (var l in listeners.ToArray()) l(); }
+
+        /// <summary>The host's part: sets a call of the event as the asset held it (a public method of a scene object, no argument).</summary>
+        public void AddPersistentListener(UnityAction call) =>
+            m_PersistentCalls.Add(new PersistentCall { m_Target = (Object)call.Target, m_MethodName = call.Method.Name });
+
+        /// <summary>As Unity: the persistent calls (of live targets), then the listeners added at runtime.</summary>
+        public void Invoke()
+        {
+            foreach (var c in m_PersistentCalls.ToArray())
+                if (c.m_Target) ((UnityAction)Delegate.CreateDelegate(typeof(UnityAction), c.m_Target, c.m_MethodName))();
+            if (listeners != null) foreach (var l in listeners.ToArray()) l();
+        }
     }
 
     [Serializable]

@@ -72,6 +72,7 @@ namespace Game.Tests
             data.AddGameSlot(0);
             data.GameSlots[0] = new GameSlotInfo();
             data.GameSlots[0]._gameData._currentLevel = "LAW";
+            data._currentGameSlot = 0;
         }
 
         [Fact]
@@ -80,6 +81,7 @@ namespace Game.Tests
             SteamStandIn.Dlc.Add(new KeyValuePair<AppId_t, string>(new AppId_t(567810), "DLC"));
             var pad = MenuScene.OpenMainMenu(Everything);
             var menus = new[] { "LoadGame", "PracticeDifficulty", "Speedrun", "Ranking", "Credits", "BuyDLC", "Options" };
+            MenuScene.Press(pad, InputControlType.DPadDown); // from Continue to New game
 
             foreach (var menu in menus)
             {
@@ -94,7 +96,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void PracticeListsAViewForEachUnlockedPracticeLevelAtTheChosenDifficulty()
+        public void PracticeListsAViewForEachUnlockedPracticeLevelAtTheChosenDifficultyAndStartsThePickedOne()
         {
             var pad = MenuScene.OpenMainMenu(Everything);
             EventSystem.current.SetSelectedGameObject(Object.FindObjectOfType<MainMenu>()._practiceButton);
@@ -108,6 +110,45 @@ namespace Game.Tests
             Assert.Equal(new[] { "LAW", "MOTHERSHIP" }, views.Select(v => v._levelID));
             Assert.All(views, v => Assert.Equal(GameDifficulty.Hard, v._gameDifficulty));
             Assert.Same(views[0].gameObject, EventSystem.current.currentSelectedGameObject);
+
+            MenuScene.Press(pad, InputControlType.Action1);
+            Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().name == "LoadingScene", 60));
+            Assert.Equal(GameMode.Practice, GlobalGameManager.Instance.CurrentGameMode);
+            Assert.Equal("LAW", GlobalGameManager.Instance.CurrentGameData._currentLevel);
+            Assert.Equal(GameDifficulty.Hard, GlobalGameManager.Instance.CurrentGameData._gameDifficulty);
+        }
+
+        [Fact]
+        public void ASlotPickedInLoadGameContinuesItsStory()
+        {
+            var pad = MenuScene.OpenMainMenu(Everything);
+            MenuScene.Press(pad, InputControlType.DPadDown, InputControlType.DPadDown, InputControlType.Action1);
+            Assert.True(Engine.RunUntil(() => MenuScene.IsOpen("LoadGame"), 120));
+            Assert.Equal("GameSlot(Clone)", EventSystem.current.currentSelectedGameObject.name);
+
+            MenuScene.Press(pad, InputControlType.Action1);
+
+            Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().name == "LoadingScene", 60));
+            Assert.Equal(0, GlobalGameManager.Instance.CurrentGameSlot._id);
+            Assert.Equal("LAW", GlobalGameManager.Instance.CurrentGameData._currentLevel);
+            Assert.Equal("", string.Join("\n", Log.Where(l => l.StartsWith("Exception"))));
+        }
+
+        [Fact]
+        public void DeleteInLoadGameAsksThePopupThenDeletesTheSlotAndGoesBack()
+        {
+            var pad = MenuScene.OpenMainMenu(Everything);
+            MenuScene.Press(pad, InputControlType.DPadDown, InputControlType.DPadDown, InputControlType.Action1);
+            Assert.True(Engine.RunUntil(() => MenuScene.IsOpen("LoadGame"), 120));
+
+            MenuScene.Press(pad, InputControlType.Action3);
+            Assert.True(Engine.RunUntil(() => MenuScene.IsOpen("PopUp"), 120));
+            MenuScene.Press(pad, InputControlType.Action1);
+
+            Assert.True(Engine.RunUntil(() => MenuScene.IsOpen("MainMenu"), 120));
+            GlobalGameManager.Instance.Reload();
+            Assert.Empty(GlobalGameManager.Instance.GlobalGameData.AllGameSlot);
+            Assert.Equal("", string.Join("\n", Log.Where(l => l.StartsWith("Exception"))));
         }
 
         [Fact]

@@ -22,7 +22,7 @@ namespace Game.Tests
             Engine.Run(1);
         }
 
-        static SelectionCounter Counter(string name, Vector3 position, bool loop, string[] values, System.Type settingsHandler = null)
+        static SelectionCounter Counter(string name, Vector3 position, bool loop, string[] values)
         {
             var go = new GameObject(name);
             go.SetActive(false);
@@ -34,7 +34,6 @@ namespace Game.Tests
             counter._leftArrow = counter._rightArrow = arrow;
             counter.OnIndexChanged = new SelectionCounter.SelectionCounterIndex();
             counter.OnLabelChanged = new SelectionCounter.SelectionCounterLabel();
-            if (settingsHandler != null) go.AddComponent(settingsHandler);
             go.SetActive(true);
             return counter;
         }
@@ -125,20 +124,23 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TimeSelectionWidgetChangesTheHudTimeSetting()
+        public void TheHudTimePickedInTheGameOptionsIsSavedOnTheWayBack()
         {
-            EventSystemObject();
-            var graphics = SettingsManager.Instance.Data._graphicsSettings;
-            graphics.DisplayTime = SettingsManager.GraphicDuelsSettings.TimeMode.No;
-            var time = Counter("TimeSelection", Vector3.zero, false, new[] { "UI_NO", "UI_WALKTHROUGH", "UI_SESSION" }, typeof(TimeSelection));
-            EventSystem.current.SetSelectedGameObject(time.gameObject);
+            var pad = MenuScene.OpenMainMenu();
+            MenuScene.Press(pad, InputControlType.DPadDown, InputControlType.Action1);
+            Assert.True(Engine.RunUntil(() => MenuScene.IsOpen("Options"), 120));
+            MenuScene.Press(pad, InputControlType.DPadDown, InputControlType.DPadDown, InputControlType.Action1);
+            Assert.True(Engine.RunUntil(() => MenuScene.IsOpen("Game"), 120));
 
-            Press(InControl.Key.RightArrow);
-            Assert.Equal(SettingsManager.GraphicDuelsSettings.TimeMode.Walkthrough, graphics.DisplayTime);
-            Assert.True(graphics.DisplayHits);
-            Press(InControl.Key.LeftArrow);
-            Assert.Equal(SettingsManager.GraphicDuelsSettings.TimeMode.No, graphics.DisplayTime);
-            Assert.False(graphics.DisplayHits);
+            MenuScene.Press(pad, InputControlType.DPadDown, InputControlType.DPadDown, InputControlType.DPadRight);
+            Assert.Equal("Time", EventSystem.current.currentSelectedGameObject.name);
+            MenuScene.Press(pad, InputControlType.Action2);
+            Assert.True(Engine.RunUntil(() => MenuScene.IsOpen("Options"), 120));
+
+            SettingsManager.Instance.Reload();
+            Assert.True(Engine.RunUntil(() => SettingsManager.Instance.IsReady, 60));
+            Assert.Equal(SettingsManager.GraphicDuelsSettings.TimeMode.Walkthrough, SettingsManager.Instance.Data._graphicsSettings.DisplayTime);
+            Assert.True(SettingsManager.Instance.Data._graphicsSettings.DisplayHits);
         }
 
         static T Part<T>(GameObject parent) where T : Component
