@@ -283,6 +283,14 @@ namespace UnityEngine.UI
     {
         public Vector2 cellSize { get; set; } = new Vector2(100f, 100f);
         public Vector2 spacing { get; set; }
+
+        // The layout pass: the active children in their cells, one under the other, so that navigation finds them by position.
+        void LateUpdate()
+        {
+            int row = 0;
+            foreach (Transform child in transform)
+                if (child.gameObject.activeSelf) child.localPosition = new Vector3(padding.left, -(padding.top + row++ * (cellSize.y + spacing.y)), 0f);
+        }
     }
 
     public class ContentSizeFitter : UIBehaviour

@@ -72,6 +72,9 @@ namespace Game.Tests
             data.AddGameSlot(0);
             data.GameSlots[0] = new GameSlotInfo();
             data.GameSlots[0]._gameData._currentLevel = "LAW";
+            data.AddGameSlot(1);
+            data.GameSlots[1] = new GameSlotInfo { _id = 1 };
+            data.GameSlots[1]._gameData._currentLevel = "MOTHERSHIP";
             data._currentGameSlot = 0;
         }
 
@@ -126,25 +129,35 @@ namespace Game.Tests
             Assert.True(Engine.RunUntil(() => MenuScene.IsOpen("LoadGame"), 120));
             Assert.Equal("GameSlot(Clone)", EventSystem.current.currentSelectedGameObject.name);
 
-            MenuScene.Press(pad, InputControlType.Action1);
+            MenuScene.Press(pad, InputControlType.DPadDown, InputControlType.Action1);
 
             Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().name == "LoadingScene", 60));
-            Assert.Equal(0, GlobalGameManager.Instance.CurrentGameSlot._id);
-            Assert.Equal("LAW", GlobalGameManager.Instance.CurrentGameData._currentLevel);
+            Assert.Equal(1, GlobalGameManager.Instance.CurrentGameSlot._id);
+            Assert.Equal("MOTHERSHIP", GlobalGameManager.Instance.CurrentGameData._currentLevel);
             Assert.Equal("", string.Join("\n", Log.Where(l => l.StartsWith("Exception"))));
         }
 
         [Fact]
-        public void DeleteInLoadGameAsksThePopupThenDeletesTheSlotAndGoesBack()
+        public void DeleteInLoadGameAsksThePopupThenDeletesTheSlotLeavingTheOtherCurrentAndGoesBackWithTheLast()
         {
             var pad = MenuScene.OpenMainMenu(Everything);
             MenuScene.Press(pad, InputControlType.DPadDown, InputControlType.DPadDown, InputControlType.Action1);
             Assert.True(Engine.RunUntil(() => MenuScene.IsOpen("LoadGame"), 120));
+            void Delete()
+            {
+                MenuScene.Press(pad, InputControlType.Action3);
+                Assert.True(Engine.RunUntil(() => MenuScene.IsOpen("PopUp"), 120));
+                MenuScene.Press(pad, InputControlType.Action1);
+            }
 
-            MenuScene.Press(pad, InputControlType.Action3);
-            Assert.True(Engine.RunUntil(() => MenuScene.IsOpen("PopUp"), 120));
-            MenuScene.Press(pad, InputControlType.Action1);
+            Delete();
+            Assert.True(Engine.RunUntil(() => MenuScene.IsOpen("LoadGame"), 120));
+            Engine.Run(2);
+            Assert.Equal(new[] { 1 }, GlobalGameManager.Instance.GlobalGameData.AllGameSlot);
+            Assert.Equal(1, GlobalGameManager.Instance.CurrentGameSlot._id);
+            Assert.Equal(1, EventSystem.current.currentSelectedGameObject.GetComponent<GameSlotView>().info._id);
 
+            Delete();
             Assert.True(Engine.RunUntil(() => MenuScene.IsOpen("MainMenu"), 120));
             GlobalGameManager.Instance.Reload();
             Assert.Empty(GlobalGameManager.Instance.GlobalGameData.AllGameSlot);

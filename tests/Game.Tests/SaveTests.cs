@@ -67,21 +67,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void DeletingTheCurrentSlotMakesARemainingSlotCurrent()
-        {
-            GlobalGameManager ggm = NewGlobalGameManager();
-            ggm.NewGame(GameMode.Story, GameDifficulty.Medium);
-            ggm.SelectGameSlot(ggm.GetGameSlot(1));
-            ggm.NewGame(GameMode.Story, GameDifficulty.Hard);
-
-            ggm.DeleteGameSlot(1);
-            ggm.SelectCurrentSlot();
-
-            Assert.Equal(0, ggm.GlobalGameData._currentGameSlot);
-            Assert.Equal(0, ggm.CurrentGameSlot._id);
-        }
-
-        [Fact]
         public void PracticeBestStatisticsSurviveSaveAndReload()
         {
             GlobalGameManager ggm = NewGlobalGameManager();
