@@ -129,7 +129,9 @@ namespace Game.Tests
             Assert.True(Engine.RunUntil(() => MenuScene.IsOpen("LoadGame"), 120));
             Assert.Equal("GameSlot(Clone)", EventSystem.current.currentSelectedGameObject.name);
 
-            MenuScene.Press(pad, InputControlType.DPadDown, InputControlType.Action1);
+            MenuScene.Press(pad, InputControlType.DPadDown);
+            Assert.Equal("1. Mothership", EventSystem.current.currentSelectedGameObject.GetComponent<GameSlotView>()._currentLevel.text);
+            MenuScene.Press(pad, InputControlType.Action1);
 
             Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().name == "LoadingScene", 60));
             Assert.Equal(1, GlobalGameManager.Instance.CurrentGameSlot._id);
