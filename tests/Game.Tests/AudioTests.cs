@@ -1,5 +1,7 @@
 using System.Linq;
+using InControl;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -142,27 +144,19 @@ namespace Game.Tests
         [Fact]
         public void VoiceLanguagePickedInTheOptionsReloadsTheDialogBanksInIt()
         {
-            var sound = SoundManager.Instance;
-            Assert.True(Engine.RunUntil(() => sound.IsReady && SettingsManager.Instance.IsReady, 120));
-            sound.LoadDialogBank(new AkBankReference { name = "Dialogs_Menu", ID = 7 });
-            new GameObject("EventSystem", typeof(UnityEngine.EventSystems.EventSystem), typeof(TGBInputModule), typeof(GUIInputModuleActionAdapter));
-            var widget = new GameObject("VoiceLanguage");
-            widget.SetActive(false);
-            var counter = widget.AddComponent<SelectionCounter>();
-            counter._values = new[] { "UI_ENGLISH", "UI_FRENCH" };
-            counter._leftArrow = counter._rightArrow = new GameObject("Arrow").AddComponent<Text>();
-            counter.OnIndexChanged = new SelectionCounter.SelectionCounterIndex();
-            counter.OnLabelChanged = new SelectionCounter.SelectionCounterLabel();
-            widget.AddComponent<VoicesLanguageHandler>()._languagesID = new[] { "English(US)", "French(France)" };
-            widget.SetActive(true);
-            UnityEngine.EventSystems.EventSystem.current.SetSelectedGameObject(widget);
+            var pad = MenuScene.OpenMainMenu();
+            MenuScene.Press(pad, InputControlType.DPadDown, InputControlType.Action1);
+            Assert.True(Engine.RunUntil(() => MenuScene.IsOpen("Options"), 120));
+            MenuScene.Press(pad, InputControlType.DPadDown, InputControlType.Action1);
+            Assert.True(Engine.RunUntil(() => MenuScene.IsOpen("Audio"), 120));
+            MenuScene.Press(pad, Enumerable.Repeat(InputControlType.DPadDown, 5).ToArray()); // past the three volumes, the mix and the subtitles
+            Assert.Equal("VoiceLanguage", EventSystem.current.currentSelectedGameObject.name);
 
-            InControl.InputManager.SetKey(InControl.Key.RightArrow, true);
-            Engine.Run(2);
+            MenuScene.Press(pad, InputControlType.DPadRight);
 
-            Assert.Equal("French(France)", SettingsManager.Instance.Data._audioSettings.VoiceLanguage);
+            Assert.Equal("French (France)", SettingsManager.Instance.Data._audioSettings.VoiceLanguage);
             Assert.Equal("French(France)", AkSoundEngine.GetCurrentLanguage());
-            Assert.True(AkSoundEngine.IsBankLoaded("Dialogs_Menu"));
+            Assert.True(AkSoundEngine.IsBankLoaded("MENU_SOUNDBANK")); // the menu's dialog bank
         }
     }
 }

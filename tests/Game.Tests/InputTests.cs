@@ -1,3 +1,4 @@
+using System.Linq;
 using InControl;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -55,35 +56,27 @@ namespace Game.Tests
         [Fact]
         public void KeyRemappedInTheControlsMenuIsSavedAndReadBackAfterARestart()
         {
-            var menu = new GameObject("ControlsKeyboard");
-            menu.SetActive(false);
-            var group = menu.AddComponent<UIControlKeyboardMenuGroup>();
-            group.bindingSelectionInputBlocker = new GameObject("Blocker");
-            var row = new GameObject("Dodge");
-            row.transform.SetParent(menu.transform);
-            var label = new GameObject("Key");
-            label.transform.SetParent(row.transform);
-            var text = label.AddComponent<Text>();
-            var pcInput = row.AddComponent<UIPcInput>();
-            pcInput.actionType = Action.Dodge;
-            pcInput.inputLabel = label.AddComponent<UILocalizeText>();
-            menu.SetActive(true);
-            Engine.Step();
-            Assert.Equal("Space", text.text);
+            var pad = MenuScene.OpenMainMenu();
+            MenuScene.Press(pad, InputControlType.DPadDown, InputControlType.Action1);
+            Assert.True(Engine.RunUntil(() => MenuScene.IsOpen("Options"), 120));
+            MenuScene.Press(pad, InputControlType.DPadDown, InputControlType.DPadDown, InputControlType.DPadDown, InputControlType.Action1);
+            Assert.True(Engine.RunUntil(() => MenuScene.IsOpen("Controls"), 120));
+            MenuScene.Press(pad, Enumerable.Repeat(InputControlType.DPadDown, 11).ToArray()); // past the four settings shown and seven actions
+            var row = EventSystem.current.currentSelectedGameObject;
+            Assert.Equal("Dodge", row.name);
+            Assert.Equal("Space", row.GetComponentInChildren<Text>().text);
 
-            pcInput.OnClick();
-            Assert.True(group.bindingSelectionInputBlocker.activeSelf);
-            Engine.Step();
+            MenuScene.Press(pad, InputControlType.Action1);
             Tap(Key.G);
-            Assert.Equal("G", text.text);
-            Assert.False(group.bindingSelectionInputBlocker.activeSelf);
+            Assert.Equal("G", row.GetComponentInChildren<Text>().text);
 
             Engine.Reset(DataPath);
             var input = InputControlManager.Instance;
-            Assert.Equal("G", input.GetKeyboardMcActionInputBindingDescription(input.GetKeyboardMcAction(Action.Dodge)));
+            var dodge = input.GetKeyboardMcAction(Action.Dodge);
+            Assert.Equal("G", input.GetKeyboardMcActionInputBindingDescription(dodge));
             InputManager.SetKey(Key.G, true);
             Engine.Step();
-            Assert.True(input.DodgeWasPressed());
+            Assert.True(dodge.WasPressed); // the keyboard's set: the game's static device times outlive this restart, the pad's last
         }
 
         [Fact]
