@@ -52,14 +52,15 @@ static class Program
             watches.Add(new KeyValuePair<string, Func<bool>>("social manager up (Steam stand-in)", () => UnitySingleton<SocialManager>.IsAvailable() && SteamManager.Initialized));
         };
 
-        // What the log follows of a level: its game states, pause, the pawns' falls, and (in the loop) the boss's
-        // patterns and the pawns' HP.
+        // What the log follows of a level: its game states, pause, the pawns' falls, the shots fired, and (in the loop)
+        // the boss's patterns and the pawns' HP.
         GameEventManager.OnChangeGameState += (previous, next) => Log("game state " + next);
         bool paused = false;
         GameEventManager.OnGamePause += pause => { if (pause != paused) Log((paused = pause) ? "game paused" : "game resumed"); };
         GameEventManager.OnDeadPawn += pawn => Log(pawn.name + " is down" + (pawn.IsEnemy() ? ": the fight is over" : ""));
         GameEventManager.OnUltimateGameOver += () => Log("game over");
         GameEventManager.OnChangeGameSubState += sub => { if (sub == GameSubState.EndScreen) Log("end screen"); };
+        GameEventManager.OnProjectileActivated += (shot, active) => { if (active) Log(shot.owner.name + " fires " + shot.name); };
         AIBehaviorPattern pattern = null;
         var hps = new Dictionary<Pawn, float>();
 

@@ -254,6 +254,7 @@ public static class Scenes
     {
         go.SetActive(false);
         var animator = go.AddComponent<Animator>();
+        animator.updateMode = AnimatorUpdateMode.UnscaledTime; // menus open and close while the game is paused
         animator.AddState("Closed");
         animator.AddState("Opening", ScriptableObject.CreateInstance<UIMenuStateOpen>()).length = 0.25f;
         animator.AddState("Opened");
@@ -293,25 +294,42 @@ public static class Scenes
     }
 
     /// <summary>
-    /// Law, the first level: the game manager, the handlers of the states the story goes through with their main
-    /// cameras (the path, whose end the player touches, the intro cutscene, whose camera's last shot ends it, and the
-    /// arena), the player, Law with its phases and behaviour trees, and the loader of InGameUI.
+    /// Law, the first level: the game manager, the time manager, the handlers of the states the story goes through with
+    /// their main cameras (the path, whose end the player touches, the intro cutscene, the arena, where the player
+    /// enters 10 m from Law, the outro cutscene, and the path after the fight, whose end ends the level), the player,
+    /// Law with its phases and behaviour trees, and the loader of InGameUI.
     /// The player's sword deals swordDamage, and Law goes through phases of these HP.
     /// </summary>
     public static void Law(EDamage swordDamage, params int[] phaseHps)
     {
         new GameObject("GameManager").AddComponent<GameManager>().initialGameState = GameState.Path;
+        new GameObject("TimeManager").AddComponent<TimeManager>();
         new GameObject("PoolSceneProfile").AddComponent<PoolSceneProfile>().data = new PoolSceneProfileData[3];
         new GameObject("HUDLoader").AddComponent<HUDLoader>();
         var end = Child(State(GameState.Path), "PathEnd").AddComponent<GameStateTriggerHandler>();
         end.specificFromGameState = GameState.Path;
         end.gameStateToTrigger = GameState.Intro;
-        var cutscene = State(GameState.Intro).transform.Find("MainCamera").gameObject.AddComponent<Animator>();
-        cutscene.AddState("Shot").length = 3f;
-        cutscene.AddState("LastShot", ScriptableObject.CreateInstance<CutsceneLastAnimStateSMB>()).length = 5f;
-        cutscene.AddTransition("Shot", "LastShot");
+        Cutscene(GameState.Intro);
         LawPlayer(swordDamage);
-        LawBoss(State(GameState.Arena), phaseHps);
+        var arena = State(GameState.Arena);
+        var start = Child(arena, "PlayerStart").AddComponent<GameStateStartPosition>();
+        start.activeGameState = GameState.Arena;
+        start.objectType = GameStateStartPosition.ObjectType.Player;
+        start.transform.position = new Vector3(0f, 0f, -10f);
+        LawBoss(arena, phaseHps);
+        Cutscene(GameState.Outro);
+        var levelEnd = Child(State(GameState.PostCombatPath), "PostCombatPathEnd").AddComponent<PlayMakerFSM>();
+        levelEnd.Fsm.AddState("Wait").On("TRIGGER ENTER", "End");
+        levelEnd.Fsm.AddState("End", new PMTriggerLevelEnd());
+    }
+
+    // A cutscene's state, whose camera's last shot ends it.
+    static void Cutscene(GameState state)
+    {
+        var camera = State(state).transform.Find("MainCamera").gameObject.AddComponent<Animator>();
+        camera.AddState("Shot").length = 3f;
+        camera.AddState("LastShot", ScriptableObject.CreateInstance<CutsceneLastAnimStateSMB>()).length = 5f;
+        camera.AddTransition("Shot", "LastShot");
     }
 
     // A game state's handler, with the state's main camera.
@@ -342,11 +360,30 @@ public static class Scenes
     static void LawPlayer(EDamage swordDamage)
     {
         var go = new GameObject("Player") { tag = "Player" };
-        // Idle, the gun drawn, the sword prepared.
-        var animator = Model(go, "NormalIdle", "GunUnsheathe", "GunIdle", "SwordAttackPrepare");
+        // Idle, the gun drawn, the sword drawn, prepared and swung, and a hit taken in any of them, back to idle.
+        var states = new[] { "NormalIdle", "GunUnsheathe", "GunIdle", "SwordUnsheathe", "SwordIdle", "SwordAttackPrepare" };
+        var animator = Model(go, states.Append("SReceiveHit").ToArray());
+        var swing = animator.AddState("SwordAttack");
+        swing.fullPathHash = swing.hash;
+        foreach (var state in states.Append("SwordAttack")) animator.AddTransition(state, "SReceiveHit", "ReceiveHit");
+        animator.AddTransition("SReceiveHit", "NormalIdle");
         animator.AddTransition("NormalIdle", "GunUnsheathe", "UnsheatheGun");
         animator.AddTransition("GunUnsheathe", "GunIdle");
         animator.AddTransition("GunIdle", "SwordAttackPrepare", "TSwordAttackPrepare");
+        animator.AddTransition("NormalIdle", "SwordUnsheathe", "UnsheatheSword");
+        animator.AddTransition("SwordUnsheathe", "SwordIdle");
+        animator.AddTransition("SwordIdle", "SwordAttackPrepare", "TSwordAttackPrepare");
+        animator.AddTransition("SwordIdle", "SwordAttack", "TSwordAttack");
+        animator.AddTransition("SwordAttackPrepare", "SwordAttack", "TSwordAttack");
+        animator.AddTransition("SwordAttack", "SwordIdle");
+        // The swing's clip: the sword hits from a third of it to two thirds, with the first slash's hit properties.
+        var hit = new HitProperties { type = HitProperties.EHitType.Sword, hitDamage = swordDamage, isKnockdown = true };
+        var slash = ScriptableObject.CreateInstance<ScriptableHitProperties>();
+        slash.name = "SwordAttack1";
+        slash.hitProperties = hit;
+        swing.clip = new AnimationClip { name = "SwordAttack1", events = new[] {
+            new AnimationEvent { functionName = "OnSwordActiveBegin", objectReferenceParameter = slash, time = 0.33f },
+            new AnimationEvent { functionName = "OnSwordActiveEnd", time = 0.66f } } };
         // Before the pawn: its RequireComponent would add a plain Damageable, which destroys the player at 0 HP.
         go.AddComponent<PawnDamageable>();
         go.AddComponent<PlayerPawn>().model = animator.gameObject;
@@ -354,8 +391,11 @@ public static class Scenes
         controller.dodgeIndicatorPrefab = DodgeIndicatorPrefab();
         controller.closeCombatTriggerIndicatorGo = new GameObject("CloseCombatTrigger");
         go.AddComponent<PlayerPawnStateController>();
+        // The player's mass: the impulse of a slash at a target d metres away (100 d + 100, spent at the receiver's
+        // recover speed) carries the player about d metres.
+        go.GetComponent<ImpulseReceiver>().mass = 25f;
         var sword = Child(go, "SwordColliderTest");
-        sword.AddComponent<HitResolver>().hitProperties = new HitProperties { type = HitProperties.EHitType.Sword, hitDamage = swordDamage, isKnockdown = true };
+        sword.AddComponent<HitResolver>().hitProperties = hit;
         sword.AddComponent<SwordCollisionsHandler>();
     }
 
@@ -390,6 +430,7 @@ public static class Scenes
             phase.attackPatternsWeight = Weights(BossPhase.EPatternType.Attack);
             phase.gapCloserPatternsWeight = Weights(BossPhase.EPatternType.GapCloser);
             phase.idlePatternsWeight = Weights(BossPhase.EPatternType.Idle);
+            phase.defensePatternsWeight = new List<PatternWeight>(); // the defenses are weighed per attack type, below
             phase.defensePatternsWeightList = Enumerable.Range(0, (int)BossPhase.EAttackType.Max)
                 .Select(type => new PatternsWeightsList { patternsWeights = Weights(BossPhase.EPatternType.Defense) }).ToList();
             var container = ScriptableObject.CreateInstance<BossPhaseLawContainer>();
@@ -400,11 +441,48 @@ public static class Scenes
 
         var go = Child(arena, "Law");
         go.tag = "Boss";
-        // Idle, and a knock-down: falling, lying on the ground.
-        var animator = Model(go, "NormalIdle", "SGroundHit", "SGroundIdle");
-        animator.AddTransition("NormalIdle", "SGroundHit", "THitGround");
+        // Idle, a knock-down (falling, lying on the ground), and the moves of Law's patterns: each entered from any of
+        // these states by the special-pattern trigger with the move's id, its states one after the other back to idle,
+        // a state named ...Idle looping until its end trigger.
+        var moves = new Dictionary<NPCLawPawnController.ELawSpecialPattern, string[]> {
+            [NPCLawPawnController.ELawSpecialPattern.BasicIdle] = new[] { "SLawBasicIdlestance1_idle" },
+            [NPCLawPawnController.ELawSpecialPattern.Stance1GunShotBasic] = new[] {
+                "SLawStance1GunShotBasicstance1_gunShot1Start", "SLawStance1GunShotBasicstance1_gunShot3Shot", "SLawStance1GunShotBasicstance1_gunShot4End" },
+            [NPCLawPawnController.ELawSpecialPattern.GuardDefense] = new[] { "SLawGuardDefensestance1_guard2Idle", "SLawGuardEndstance1_guard3End" },
+            [NPCLawPawnController.ELawSpecialPattern.Stance1BasicGapCloserForward] = new[] {
+                "SLawStance1BasicGapCloserForwardstance1_gapBasicForward1Start", "SLawStance1BasicGapCloserForwardstance1_gapBasicForward2Idle" } };
+        const string shot = "SLawStance1GunShotBasicstance1_gunShot3Shot";
+        var animator = Model(go, new[] { "NormalIdle", "SGroundHit", "SGroundIdle" }.Concat(moves.Values.SelectMany(m => m)).Where(m => m != shot).ToArray());
+        var shooting = animator.AddState(shot);
+        shooting.fullPathHash = shooting.hash;
+        foreach (var from in moves.Values.SelectMany(m => m).Prepend("NormalIdle"))
+        {
+            animator.AddTransition(from, "SGroundHit", "THitGround");
+            foreach (var move in moves) animator.AddTransition(from, move.Value[0], "TSpecialPattern", "PSpecialPatternId", (int)move.Key);
+        }
         animator.AddTransition("SGroundHit", "SGroundIdle");
+        foreach (var move in moves.Values)
+            for (int i = 0; i < move.Length; i++)
+                animator.AddTransition(move[i], i + 1 < move.Length ? move[i + 1] : "NormalIdle", move[i].EndsWith("idle", System.StringComparison.OrdinalIgnoreCase) ? "TEndAutomatizedLoop" : null);
         var model = animator.gameObject;
+        // The shot's clip fires a bullet from the gun's muzzle towards the player.
+        var prefabs = new GameObject("Prefabs");
+        prefabs.SetActive(false);
+        var bullet = Child(prefabs, "LawBullet");
+        bullet.AddComponent<Rigidbody>();
+        bullet.AddComponent<Projectile>();
+        bullet.AddComponent<HitResolver>().hitProperties = new HitProperties { type = HitProperties.EHitType.Bullet, hitDamage = EDamage.Medium };
+        bullet.AddComponent<ProjectileCollisionsHandler>();
+        var info = ScriptableObject.CreateInstance<ProjectileInfo>();
+        info.prefab = bullet;
+        info.boneName = NORRELIAStrings.locatorGunMuzzle;
+        info.faceMCAtStart = true;
+        info.speed = 20f;
+        info.lifeTime = 2f;
+        Child(model, info.boneName);
+        shooting.clip = new AnimationClip { name = "stance1_gunShot3Shot", events = new[] { new AnimationEvent { functionName = "FireProjectile", objectReferenceParameter = info, time = 0.5f } } };
+        animator.runtimeAnimatorController = new RuntimeAnimatorController { animationClips = new[] { shooting.clip } };
+        model.AddComponent<ShootPatternEventHandler>();
         Child(model, "LeftHandLookController").AddComponent<HeadLookController>();
         foreach (var name in new[] { "VFX_Law_WeaponCharge_Gun", "VFX_Law_WeaponCharge_Stick" })
         {

@@ -1,5 +1,6 @@
 // Stand-in for PlayMaker (HutongGames.PlayMaker): a PlayMakerFSM runs the actions of its active state
-// (OnEnter, then OnUpdate each frame until they Finish) and takes the transition of an event sent by Fsm.Event.
+// (OnEnter, then OnUpdate each frame until they Finish) and takes the transition of an event sent by Fsm.Event, or of the
+// system event TRIGGER ENTER when a collider enters its object's trigger.
 // The states stand in for the FSM asset: Fsm.AddState and FsmState.On are the host's part.
 using System;
 using System.Collections.Generic;
@@ -184,7 +185,11 @@ public class PlayMakerFSM : MonoBehaviour
     void Start() { Fsm.Start(); }
     void Update() { Fsm.Update(); }
     void FixedUpdate() { if (Fsm.HandleFixedUpdate) Fsm.FixedUpdate(); }
-    void OnTriggerEnter(Collider other) { if (Fsm.HandleTriggerEnter) Fsm.TriggerEnter(other); }
+    void OnTriggerEnter(Collider other)
+    {
+        if (Fsm.HandleTriggerEnter) Fsm.TriggerEnter(other);
+        Fsm.Event("TRIGGER ENTER");
+    }
     void OnTriggerExit(Collider other) { if (Fsm.HandleTriggerExit) Fsm.TriggerExit(other); }
     void OnDestroy() { fsmList.Remove(this); }
 }

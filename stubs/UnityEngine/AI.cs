@@ -100,6 +100,20 @@ namespace UnityEngine
             }
         }
 
+        static readonly List<NavMeshAgent> live = new List<NavMeshAgent>();
+
+        static NavMeshAgent()
+        {
+            Engine.FrameHooks += () =>
+            {
+                live.RemoveAll(a => a.destroyed);
+                foreach (var a in live.ToArray()) if (a.isActiveAndEnabled) a.Walk();
+            };
+            Engine.ResetHooks += () => live.Clear();
+        }
+
+        public NavMeshAgent() { live.Add(this); }
+
         readonly Dictionary<int, float> areaCosts = new Dictionary<int, float>();
         public void SetAreaCost(int areaIndex, float areaCost) => areaCosts[areaIndex] = areaCost;
 
@@ -129,6 +143,8 @@ namespace UnityEngine
         public bool SetPath(NavMeshPath p)
         {
             if (p == null || p.corners.Length == 0) { ResetPath(); return false; }
+            // A new path sets a stopped agent walking again.
+            stopped = false;
             current = new NavMeshPath { corners = (Vector3[])p.corners.Clone(), status = p.status };
             corner = current.corners.Length > 1 ? 1 : 0;
             dest = current.corners[current.corners.Length - 1];
@@ -156,8 +172,8 @@ namespace UnityEngine
             return false;
         }
 
-        // Walks the path at its speed, each frame.
-        void Update()
+        // Walks the path at its speed, each frame after the scripts' Update, as the animators play.
+        void Walk()
         {
             if (!hasPath) { velocity = Vector3.zero; return; }
             if (stopped) return;

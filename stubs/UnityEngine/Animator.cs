@@ -76,6 +76,7 @@ namespace UnityEngine
     }
 
     public enum AnimatorCullingMode { AlwaysAnimate = 0, CullUpdateTransforms = 1, CullCompletely = 2 }
+    public enum AnimatorUpdateMode { Normal = 0, UnscaledTime = 2 }
 
     public class Animator : Behaviour, IEngineHooks
     {
@@ -91,7 +92,7 @@ namespace UnityEngine
             internal readonly List<Transition> transitions = new List<Transition>();
         }
 
-        internal class Transition { public State to; public int trigger; public float exitTime = -1f; }
+        internal class Transition { public State to; public int trigger, parameter, value; public float exitTime = -1f; }
 
         class Layer
         {
@@ -113,7 +114,7 @@ namespace UnityEngine
             Engine.FrameHooks += () =>
             {
                 live.RemoveAll(a => a.destroyed);
-                foreach (var a in live.ToArray()) if (a.isActiveAndEnabled) a.Update(Time.deltaTime);
+                foreach (var a in live.ToArray()) if (a.isActiveAndEnabled) a.Update(a.updateMode == AnimatorUpdateMode.UnscaledTime ? Time.unscaledDeltaTime : Time.deltaTime);
             };
             Engine.ResetHooks += () => live.Clear();
         }
@@ -131,6 +132,7 @@ namespace UnityEngine
         public bool fireEvents { get; set; } = true;
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
         public AnimatorCullingMode cullingMode { get; set; }
+        public AnimatorUpdateMode updateMode { get; set; }
         public bool isInitialized => true;
         public Vector3 deltaPosition => Vector3.zero;
         public Quaternion deltaRotation => Quaternion.identity;
@@ -156,6 +158,15 @@ namespace UnityEngine
             State f = FindState(StringToHash(from), -1), t = FindState(StringToHash(to), -1);
             if (f == null || t == null) throw new ArgumentException("Unknown state " + (f == null ? from : to));
             f.transitions.Add(new Transition { to = t, trigger = trigger != null ? StringToHash(trigger) : 0, exitTime = trigger != null ? -1f : exitTime });
+        }
+
+        /// <summary>A transition taken when the trigger is set while the integer parameter equals value.</summary>
+        public void AddTransition(string from, string to, string trigger, string parameter, int value)
+        {
+            AddTransition(from, to, trigger);
+            var t = FindState(StringToHash(from), -1).transitions.Last();
+            t.parameter = StringToHash(parameter);
+            t.value = value;
         }
 
         static string LayerName(int layer) => layer == 0 ? "Base Layer" : "Layer " + layer;
@@ -274,7 +285,7 @@ namespace UnityEngine
             FireClipEvents(index, ly.current, before, ly.time);
             foreach (var t in ly.current.transitions)
             {
-                bool go = t.trigger != 0 ? triggers.Remove(t.trigger) : (t.exitTime >= 0f && ly.time >= t.exitTime);
+                bool go = t.trigger != 0 ? (t.parameter == 0 || GetInteger(t.parameter) == t.value) && triggers.Remove(t.trigger) : (t.exitTime >= 0f && ly.time >= t.exitTime);
                 if (go) { Enter(index, t.to, 0f); break; }
             }
             if (ly.current == null) return;

@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine: physics (colliders, bodies, rays). There is no physics world: queries hit nothing.
+// Stand-in for UnityEngine: physics (colliders, bodies, rays). There is no physics world: queries hit nothing, and a
+// character controller stands on the ground, the plane y = 0.
 using System;
 using System.Collections.Generic;
 
@@ -80,10 +81,13 @@ namespace UnityEngine
         public CollisionFlags Move(Vector3 motion)
         {
             if (!enabled) return CollisionFlags.None;
-            transform.position += motion;
+            // The ground is the plane y = 0: a move down from above it stops on it.
+            Vector3 from = transform.position, to = from + motion;
+            isGrounded = motion.y < 0f && from.y >= 0f && to.y <= 0f;
+            if (isGrounded) to.y = 0f;
+            transform.position = to;
             float dt = Time.deltaTime;
-            velocity = dt > 0f ? motion / dt : Vector3.zero;
-            isGrounded = false;
+            velocity = dt > 0f ? (to - from) / dt : Vector3.zero;
             return CollisionFlags.None;
         }
     }

@@ -45,7 +45,7 @@ namespace Game.Tests
             menu.SetActive(true);
             Engine.Run(3);
             ggm.StartPractice("LAW", difficulty);
-            Engine.RunUntil(() => GameManager.IsAvailable() && GameManager.Instance.gameState == GameState.Arena && Time.timeScale > 0, 600);
+            Engine.RunUntil(() => GameManager.IsAvailable() && GameManager.Instance.gameState == GameState.Arena && GameManager.Instance.gameSubState == GameSubState.Normal, 600);
             return ggm;
         }
 

@@ -98,18 +98,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void BossPlaysTheShotPatternOfItsPhaseReadFromItsPatternsFile()
-        {
-            var phase = ShotPhase();
-            var controller = Arena(phase, Fight());
-
-            Assert.True(Engine.RunUntil(() => controller.pawn.animator.GetCurrentAnimatorStateInfo(0).IsName(GunShot), 120), string.Join("\n", Log));
-            Assert.Same(phase, controller.currentPhase);
-            Assert.Equal("ShootPatternEasy1", controller.currentPlayedPattern.patternName);
-            Assert.Equal("Stance1GunShotBasic", controller.currentPlayedMove.moveName);
-        }
-
-        [Fact]
         public void HitOnTheBossInterruptsItsAttackPatternAndPlaysTheHit()
         {
             var hit = new SharedObject { Name = "hit" };

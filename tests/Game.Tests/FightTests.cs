@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using InControl;
 using UnityEngine;
 using Xunit;
@@ -6,6 +7,53 @@ namespace Game.Tests
 {
     public class FightTests : World
     {
+        readonly InputDevice pad = new InputDevice("Gamepad");
+
+        // A press of the pad's slash button, then the time of a swing.
+        void Slash()
+        {
+            pad.SetControl(InputControlType.Action3, true);
+            Engine.Step();
+            pad.SetControl(InputControlType.Action3, false);
+            Engine.RunFor(1.5f);
+        }
+
+        [Fact]
+        public void ThePlayersFirstSlashStartsLawsFightAndLawShootsWithTheAttackPatternOfItsFile()
+        {
+            InputManager.AttachDevice(pad);
+            Arena.Practice(null, EDamage.Medium, 10);
+            var law = Arena.Boss;
+            var played = new List<string>();
+            law.aiPawnController.OnPatternChanged += (previous, next) => { if (next != null) played.Add(next.patternName); };
+            int shots = 0;
+            GameEventManager.OnProjectileActivated += (shot, active) => { if (active && shot.owner.gameObject == law.gameObject) shots++; };
+
+            Engine.RunFor(5f);
+            Assert.All(played, name => Assert.Equal("BasicIdle", name));
+            Slash(); // draws the sword
+            Slash();
+
+            Assert.True(Engine.RunUntil(() => shots > 0, 900));
+            Assert.Contains("ShootPatternEasy1", played);
+        }
+
+        [Fact]
+        public void ASwingInCloseCombatHitsWithTheCloseCombatPropertiesOfItsSlash()
+        {
+            InputManager.AttachDevice(pad);
+            Arena.Load(EDamage.Big, 10);
+            Arena.Fight(true);
+            var law = Arena.Boss;
+            Arena.Player.transform.Find("SwordColliderTest").SendMessage("OnTriggerEnter", law.GetComponent<Collider>());
+
+            Slash(); // draws the sword
+            Slash();
+
+            // The first slash in close combat is SwordAttack1CloseCombat's light hit, not the sword's own big one.
+            Assert.Equal(9.5f, law.damageable.hp);
+        }
+
         [Fact]
         public void BossDownAtZeroHPMovesToItsNextPhaseWithThatPhaseHP()
         {
@@ -44,7 +92,6 @@ namespace Game.Tests
         [Fact]
         public void ThePlayerKnockedOutStandsUpForACreditAndTheGameIsOverWhenTheLastIsLost()
         {
-            var pad = new InputDevice("Gamepad");
             InputManager.AttachDevice(pad);
             Arena.Load(EDamage.Medium, 10);
             // The player's knock-down: falling, lying on the ground, standing up.

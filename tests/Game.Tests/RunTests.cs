@@ -55,6 +55,28 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void LawsDeathInAStoryRunLeadsThroughTheOutroAndThePathAfterToTheNextLevelSaved()
+        {
+            Arena.Scene(EDamage.Medium, 10);
+            var build = Engine.SceneContents["Law"];
+            Engine.SceneContents["Law"] = () => { build(); Object.FindObjectOfType<GameManager>().initialGameState = GameState.Arena; };
+            var ggm = MenuScene();
+            ggm.NewGame(GameMode.Story, GameDifficulty.Medium);
+            Assert.True(Engine.RunUntil(() => GameManager.IsAvailable() && GameManager.Instance.gameState == GameState.Arena && GameManager.Instance.gameSubState == GameSubState.Normal, 600));
+            var gm = GameManager.Instance;
+
+            GameEventManager.SkipPhase();
+
+            Assert.True(Engine.RunUntil(() => !Arena.Boss.isAlive, 200));
+            Assert.True(Engine.RunUntil(() => gm.gameState == GameState.Outro, 300));
+            Assert.True(Engine.RunUntil(() => gm.gameState == GameState.PostCombatPath, 900));
+            GameObject.Find("PostCombatPathEnd").SendMessage("OnTriggerEnter", Arena.Player.GetComponent<Collider>());
+            Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().name == "Mothership", 300));
+            Assert.Equal("MOTHERSHIP", ggm.CurrentGameData._currentLevel);
+            Assert.Equal(GameState.Path, ggm.CurrentGameData._currentGameState);
+        }
+
+        [Fact]
         public void BackInTheMainMenuAfterALevelTheLoadingEndsSoContinueLoadsTheLevelAgain()
         {
             Scenes.Register();

@@ -12,7 +12,7 @@ namespace Game.Tests
             dodge.description = "TUTO_DODGE";
             dodge.requiredAction = TutoData.ETutoRequiredAction.Dodge;
             dodge.requiredActionOccurrences = 1;
-            dodge.delayBeforeStart = 1f;
+            dodge.delayBeforeStart = 2f;
             dodge.iconAnim = ScriptableObject.CreateInstance<InputVisual>();
             dodge.iconAnim.framesA = dodge.iconAnim.framesB = dodge.iconAnim.framesC = new[] { new Sprite() };
             return dodge;
