@@ -516,6 +516,16 @@ public static class Scenes
         swing.clip = new AnimationClip { name = "SwordAttack1", events = new[] {
             new AnimationEvent { functionName = "OnSwordActiveBegin", objectReferenceParameter = slash, time = 0.33f },
             new AnimationEvent { functionName = "OnSwordActiveEnd", time = 0.66f } } };
+        // The gun's muzzle bone, and the teleport effects of a fall.
+        Child(animator.gameObject, "loc_GunMuzzle");
+        var vfx = Child(go, "VFX");
+        foreach (var name in new[] { "VFX_MC_Teleport_In", "VFX_MC_Teleport_Out" })
+        {
+            var teleport = Child(vfx, name).AddComponent<TimelineFXController>();
+            teleport.VFXs = new TimelineFXController.TimelineVFX[0];
+            teleport.SFXs = new TimelineFXController.TimelineSFX[0];
+            teleport.AkSFXs = new TimelineFXController.TimelineAkSFX[0];
+        }
         // Before the pawn: its RequireComponent would add a plain Damageable, which destroys the player at 0 HP.
         go.AddComponent<PawnDamageable>();
         go.AddComponent<PlayerPawn>().model = animator.gameObject;
