@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using InControl;
+using Steamworks;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -35,6 +36,8 @@ static class Program
 
         Engine.Reset();
         Scenes.Register();
+        // The app's DLC as the store lists it: released, not owned, so the main menu offers to buy it.
+        SteamStandIn.Dlc.Add(new KeyValuePair<AppId_t, string>(new AppId_t(567810), "One More Fight"));
         var pad = new InputDevice("Gamepad");
         InputManager.AttachDevice(pad);
         // What the log follows of the game's own boot chain, once the menu scene's objects are up.
