@@ -735,8 +735,16 @@ public static class Scenes
         var hud = new GameObject("PlayerGUI");
         hud.AddComponent<Canvas>();
         var gui = hud.AddComponent<PlayerGUI>();
-        gui.playerMessageText = Child(hud, "Message").AddComponent<Text>();
-        gui.grabInputArea = Child(hud, "GrabInput");
+        // The HUD's panel, shown in the arena only.
+        var panel = Child(hud, "HUD");
+        var shown = Child(hud, "GameStates");
+        shown.SetActive(false);
+        var states = shown.AddComponent<UIGameStateHandler>();
+        states.playerGUIGameObject = panel;
+        states.gameStateUIEnabled = 1 << (int)GameState.Arena;
+        shown.SetActive(true);
+        gui.playerMessageText = Child(panel, "Message").AddComponent<Text>();
+        gui.grabInputArea = Child(panel, "GrabInput");
         gui.grabInputArea.AddComponent<Animator>();
         var sounds = gui.grabInputArea.AddComponent<GrabSFXHandler>();
         sounds._grabSuccessSFX = new AkEventReference();

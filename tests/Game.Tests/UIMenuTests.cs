@@ -214,6 +214,32 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void DebugMenuOpenedInALevelWithBothBumpersClosesWithThemAndGivesBackTheTimeScale()
+        {
+            var pad = new InputDevice("Gamepad");
+            InputManager.AttachDevice(pad);
+            Arena.Load(EDamage.Medium, 10);
+            Arena.Fight(false);
+            void Bumpers()
+            {
+                pad.SetControl(InputControlType.LeftBumper, true);
+                pad.SetControl(InputControlType.RightBumper, true);
+                Engine.Step();
+                pad.SetControl(InputControlType.LeftBumper, false);
+                pad.SetControl(InputControlType.RightBumper, false);
+                Engine.Run(30);
+            }
+
+            Bumpers();
+            Assert.True(DebugMenuGUI.Instance.enabled);
+            Assert.Equal(0f, TimeManager.timeScale);
+
+            Bumpers();
+            Assert.False(DebugMenuGUI.Instance.enabled);
+            Assert.Equal(1f, TimeManager.timeScale);
+        }
+
+        [Fact]
         public void BackFromOptionsReturnsToTheMainMenuAndItsSelectionUnlessOptionsAreUnbackable()
         {
             var pad = MenuScene.OpenMainMenu();
