@@ -20,9 +20,9 @@ namespace BehaviorDesigner.Runtime
 
     public class SharedFloat : SharedVariable<float> { public static implicit operator SharedFloat(float v) => new SharedFloat { Value = v }; }
     public class SharedInt : SharedVariable<int> { public static implicit operator SharedInt(int v) => new SharedInt { Value = v }; }
-    public class SharedBool : SharedVariable<bool> { public static implicit operator SharedBool(bool v) => new SharedBool { Value = v }; }
-    public class SharedString : SharedVariable<string> { public static implicit operator SharedString(string v) => new SharedString { Value = v }; }
-    public class SharedVector3 : SharedVariable<Vector3> { public static implicit operator SharedVector3(Vector3 v) => new SharedVector3 { Value = v }; }
-    public class SharedGameObject : SharedVariable<GameObject> { public static implicit operator SharedGameObject(GameObject v) => new SharedGameObject { Value = v }; }
-    public class SharedObject : SharedVariable<Object> { public static implicit operator SharedObject(Object v) => new SharedObject { Value = v }; }
+    public class SharedBool : SharedVariable<bool> { }
+    public class SharedString : SharedVariable<string> { }
+    public class SharedVector3 : SharedVariable<Vector3> { }
+    public class SharedGameObject : SharedVariable<GameObject> { }
+    public class SharedObject : SharedVariable<Object> { }
 }

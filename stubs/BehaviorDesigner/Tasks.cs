@@ -47,7 +47,6 @@ namespace BehaviorDesigner.Runtime.Tasks
         public virtual float GetPriority() => 0f;
 
         public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
-        public Component GetComponent(Type type) => gameObject.GetComponent(type);
     }
 
     public abstract class Action : Task { }

@@ -12,8 +12,6 @@ public class Decal : MonoBehaviour
 
     void OnEnable() => DeferredDecalSystem.instance.Add(this);
     void OnDisable() => DeferredDecalSystem.instance.Remove(this);
-    void OnBecameVisible() => visible = true;
-    void OnBecameInvisible() => visible = false;
 }
 
 public class DeferredDecalSystem

@@ -45,7 +45,6 @@ namespace InControl
         internal bool Commit(float v) { lastValue = value; value = v; return v != lastValue; }
 
         public static implicit operator bool(OneAxisInputControl c) => c != null && c.IsPressed;
-        public static implicit operator float(OneAxisInputControl c) => c == null ? 0f : c.Value;
     }
 
     public class InputControl : OneAxisInputControl
@@ -128,9 +127,6 @@ namespace InControl
         public void SetControl(InputControlType type, bool pressed) => SetControl(type, pressed ? 1f : 0f);
 
         public InputControl Action1 => GetControl(InputControlType.Action1);
-        public InputControl Action2 => GetControl(InputControlType.Action2);
-        public InputControl Action3 => GetControl(InputControlType.Action3);
-        public InputControl Action4 => GetControl(InputControlType.Action4);
         public InputControl LeftBumper => GetControl(InputControlType.LeftBumper);
         public InputControl RightBumper => GetControl(InputControlType.RightBumper);
         public InputControl DPadUp => GetControl(InputControlType.DPadUp);
@@ -181,7 +177,7 @@ namespace InControl
         static InputDevice activeDevice = InputDevice.Null;
         static ulong tick;
 
-        public static event Action<InputDevice> OnDeviceAttached, OnDeviceDetached, OnActiveDeviceChanged;
+        public static event Action<InputDevice> OnDeviceAttached, OnDeviceDetached;
 
         static InputManager()
         {
@@ -189,7 +185,7 @@ namespace InControl
             {
                 devices.Clear(); sets.Clear(); keys.Clear(); mouseButtons.Clear();
                 mouseMotion = Vector2.zero; lastFrame = -1; tick = 0; activeDevice = InputDevice.Null;
-                OnDeviceAttached = OnDeviceDetached = OnActiveDeviceChanged = null;
+                OnDeviceAttached = OnDeviceDetached = null;
             };
             Engine.FrameHooks += Update;
         }
@@ -210,7 +206,6 @@ namespace InControl
         static void SetActive(InputDevice device)
         {
             activeDevice = device;
-            OnActiveDeviceChanged?.Invoke(device);
         }
 
         /// <summary>Host: keyboard and mouse state, read by the bindings from the next input update. The same

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine: Animator (parameters kept, states entered by Play/CrossFade or by their transitions,
+// Stand-in for UnityEngine: Animator (parameters kept, states entered by Play or by their transitions,
 // StateMachineBehaviour calls, the events of a state's clip), AnimatorStateInfo, StateMachineBehaviour, RuntimeAnimatorController.
 // No animation is sampled. The states stand in for the animator controller asset: AddState/AddTransition are the host's part.
 using System;
@@ -10,23 +10,16 @@ namespace UnityEngine
 {
     public struct AnimatorStateInfo
     {
-        internal int m_Name, m_Path, m_Tag;
-        internal float m_Time, m_Length, m_Speed;
-        internal bool m_Loop;
+        internal int m_Name, m_Path;
+        internal float m_Time, m_Length;
         public int fullPathHash => m_Path;
-        public int tagHash => m_Tag;
         public float normalizedTime => m_Time;
         public float length => m_Length;
-        public float speed => m_Speed;
-        public bool loop => m_Loop;
         public bool IsName(string name) { int h = Animator.StringToHash(name); return h == m_Name || h == m_Path; }
     }
 
     public struct AnimatorTransitionInfo
     {
-        public float normalizedTime => 0f;
-        public int fullPathHash => 0;
-        public bool IsName(string name) => false;
         public int userNameHash => 0;
         public bool anyState => false;
     }
@@ -83,7 +76,7 @@ namespace UnityEngine
         public class State
         {
             public string name;
-            public int hash, fullPathHash, tagHash, layer;
+            public int hash, fullPathHash, layer;
             public float length = 1f;
             public bool loop;
             /// <summary>The clip the state plays: its events are sent to the animator's object as the state's time passes them.</summary>
@@ -191,15 +184,8 @@ namespace UnityEngine
 
         public void SetFloat(string name, float value) => floats[StringToHash(name)] = value;
         public void SetFloat(int id, float value) => floats[id] = value;
-        public void SetFloat(string name, float value, float dampTime, float deltaTime) => SetFloat(StringToHash(name), value, dampTime, deltaTime);
-        public void SetFloat(int id, float value, float dampTime, float deltaTime)
-        {
-            float cur = GetFloat(id);
-            floats[id] = dampTime > 0f ? Mathf.Lerp(cur, value, deltaTime / dampTime) : value;
-        }
         public float GetFloat(string name) => GetFloat(StringToHash(name));
         public float GetFloat(int id) => floats.TryGetValue(id, out var v) ? v : 0f;
-        public void SetInteger(string name, int value) => ints[StringToHash(name)] = value;
         public void SetInteger(int id, int value) => ints[id] = value;
         public int GetInteger(string name) => GetInteger(StringToHash(name));
         public int GetInteger(int id) => ints.TryGetValue(id, out var v) ? v : 0;
@@ -220,10 +206,8 @@ namespace UnityEngine
         // ---------- states ----------
 
         public void Play(string stateName) => Play(StringToHash(stateName), -1, float.NegativeInfinity);
-        public void Play(string stateName, int layer) => Play(StringToHash(stateName), layer, float.NegativeInfinity);
         public void Play(string stateName, int layer, float normalizedTime) => Play(StringToHash(stateName), layer, normalizedTime);
         public void Play(int stateNameHash) => Play(stateNameHash, -1, float.NegativeInfinity);
-        public void Play(int stateNameHash, int layer) => Play(stateNameHash, layer, float.NegativeInfinity);
         public void Play(int stateNameHash, int layer, float normalizedTime)
         {
             State s = FindState(stateNameHash, layer);
@@ -240,16 +224,9 @@ namespace UnityEngine
             ly.pendingTime = float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime;
         }
 
-        public void CrossFade(string stateName, float duration) => Play(StringToHash(stateName), -1, float.NegativeInfinity);
-        public void CrossFade(string stateName, float duration, int layer) => Play(StringToHash(stateName), layer, float.NegativeInfinity);
-        public void CrossFade(string stateName, float duration, int layer, float normalizedTime) => Play(StringToHash(stateName), layer, normalizedTime);
-        public void CrossFade(int stateHash, float duration) => Play(stateHash, -1, float.NegativeInfinity);
-        public void CrossFade(int stateHash, float duration, int layer) => Play(stateHash, layer, float.NegativeInfinity);
-        public void CrossFade(int stateHash, float duration, int layer, float normalizedTime) => Play(stateHash, layer, normalizedTime);
-
         AnimatorStateInfo Info(State s, float time) => s == null ? new AnimatorStateInfo() : new AnimatorStateInfo
         {
-            m_Name = s.hash, m_Path = s.fullPathHash, m_Tag = s.tagHash, m_Time = time, m_Length = s.length, m_Speed = speed, m_Loop = s.loop
+            m_Name = s.hash, m_Path = s.fullPathHash, m_Time = time, m_Length = s.length
         };
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) => layer < layers.Count ? Info(layers[layer].current, layers[layer].time) : new AnimatorStateInfo();
@@ -259,9 +236,6 @@ namespace UnityEngine
         public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layer)
             => layer < layers.Count && layers[layer].current?.clip != null ? new[] { new AnimatorClipInfo { m_Clip = layers[layer].current.clip, m_Weight = 1f } } : new AnimatorClipInfo[0];
         public AnimatorClipInfo[] GetNextAnimatorClipInfo(int layer) => new AnimatorClipInfo[0];
-
-        public T GetBehaviour<T>() where T : StateMachineBehaviour => states.SelectMany(s => s.behaviours).OfType<T>().FirstOrDefault();
-        public T[] GetBehaviours<T>() where T : StateMachineBehaviour => states.SelectMany(s => s.behaviours).OfType<T>().ToArray();
 
         public void Update(float deltaTime)
         {

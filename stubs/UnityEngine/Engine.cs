@@ -147,7 +147,7 @@ namespace UnityEngine
                 return null;
             }
             foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (var req in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
+                foreach (var req in new[] { rc.m_Type0, rc.m_Type1 })
                     if (req != null && !req.IsAbstract && !req.IsAssignableFrom(type) && g.GetComponent(req) == null) AddComponent(g, req);
             if (type == typeof(Transform)) return g.transform;
             if (type == typeof(RectTransform) && g.transform is RectTransform) return g.transform;
@@ -369,9 +369,6 @@ namespace UnityEngine
 
         internal static void CancelInvoke(MonoBehaviour owner, string method)
             => invokes.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method));
-
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-            => invokes.Any(i => i.owner == (object)owner && (method == null || i.method == method));
 
         static void RunInvokes()
         {

@@ -11,7 +11,6 @@ namespace UnityEngine
         {
             lock (ids) { if (!ids.TryGetValue(name, out var id)) ids[name] = id = ids.Count + 1; return id; }
         }
-        public int renderQueue { get; set; } = 2000;
 
         static readonly Dictionary<int, object> globals = new Dictionary<int, object>();
         public static void SetGlobalFloat(string name, float value) => SetGlobalFloat(PropertyToID(name), value);
@@ -49,27 +48,17 @@ namespace UnityEngine
 
         T Get<T>(int id, T fallback) => props.TryGetValue(id, out var v) && v is T t ? t : fallback;
         public bool HasProperty(string name) => true;
-        public bool HasProperty(int id) => true;
         public void CopyPropertiesFromMaterial(Material m) { foreach (var kv in m.props) props[kv.Key] = kv.Value; }
 
         public void SetFloat(string name, float v) => props[Shader.PropertyToID(name)] = v;
         public void SetFloat(int id, float v) => props[id] = v;
         public float GetFloat(string name) => Get(Shader.PropertyToID(name), 0f);
         public float GetFloat(int id) => Get(id, 0f);
-        public int GetInt(string name) => (int)GetFloat(name);
-        public int GetInt(int id) => (int)GetFloat(id);
         public void SetColor(string name, Color v) => props[Shader.PropertyToID(name)] = v;
-        public void SetColor(int id, Color v) => props[id] = v;
         public Color GetColor(string name) => Get(Shader.PropertyToID(name), Color.white);
-        public Color GetColor(int id) => Get(id, Color.white);
         public void SetVector(string name, Vector4 v) => props[Shader.PropertyToID(name)] = v;
-        public void SetVector(int id, Vector4 v) => props[id] = v;
         public void SetTexture(string name, Texture v) => props[Shader.PropertyToID(name)] = v;
-        public void SetTexture(int id, Texture v) => props[id] = v;
         public Texture GetTexture(string name) => Get<Texture>(Shader.PropertyToID(name), null);
-        public Texture GetTexture(int id) => Get<Texture>(id, null);
-        public void SetMatrix(string name, Matrix4x4 v) => props[Shader.PropertyToID(name)] = v;
-        public void SetMatrix(int id, Matrix4x4 v) => props[id] = v;
         public void SetTextureOffset(string name, Vector2 v) => props[Shader.PropertyToID(name + "_ST_Offset")] = v;
         public Vector2 GetTextureOffset(string name) => Get(Shader.PropertyToID(name + "_ST_Offset"), Vector2.zero);
         public void SetTextureScale(string name, Vector2 v) => props[Shader.PropertyToID(name + "_ST_Scale")] = v;

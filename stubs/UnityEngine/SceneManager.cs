@@ -12,12 +12,6 @@ namespace UnityEngine.SceneManagement
     {
         internal int handle;
         public string name => SceneManager.Info(handle)?.name;
-        public string path => name != null ? "Assets/Scenes/" + name + ".unity" : null;
-        public int buildIndex => name != null ? Engine.BuildScenes.IndexOf(name) : -1;
-        public bool isLoaded => SceneManager.Info(handle)?.loaded ?? false;
-        public bool IsValid() => SceneManager.Info(handle) != null;
-        public static bool operator ==(Scene a, Scene b) => a.handle == b.handle;
-        public static bool operator !=(Scene a, Scene b) => a.handle != b.handle;
         public bool Equals(Scene o) => handle == o.handle;
         public override bool Equals(object o) => o is Scene s && Equals(s);
         public override int GetHashCode() => handle;
@@ -25,7 +19,7 @@ namespace UnityEngine.SceneManagement
 
     public static class SceneManager
     {
-        internal class SceneInfo { public string name; public bool loaded; }
+        internal class SceneInfo { public string name; }
         class Load { public string name; public LoadSceneMode mode; public AsyncOperation op; public bool sync; }
 
         static Dictionary<int, SceneInfo> scenes = new Dictionary<int, SceneInfo>();
@@ -36,8 +30,6 @@ namespace UnityEngine.SceneManagement
         static int buildingHandle;
 
         public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
-        public static event UnityAction<Scene> sceneUnloaded;
-        public static event UnityAction<Scene, Scene> activeSceneChanged;
 
         internal static SceneInfo Info(int h) => scenes.TryGetValue(h, out var i) ? i : null;
 
@@ -49,18 +41,13 @@ namespace UnityEngine.SceneManagement
             activeHandle = 0;
             buildingHandle = 0;
             sceneLoaded = null;
-            sceneUnloaded = null;
-            activeSceneChanged = null;
         }
 
         internal static int HandleForNewObject() => buildingHandle != 0 ? buildingHandle : activeHandle;
 
-        internal static Scene SceneOf(GameObject g) => new Scene { handle = g.dontDestroyOnLoad ? -1 : g.sceneHandle };
 
         public static int sceneCount => loadedOrder.Count;
         public static Scene GetActiveScene() => new Scene { handle = activeHandle };
-        public static Scene GetSceneByName(string name) => new Scene { handle = loadedOrder.FirstOrDefault(h => scenes[h].name == name) };
-        public static Scene GetSceneByBuildIndex(int index) => index >= 0 && index < Engine.BuildScenes.Count ? GetSceneByName(Engine.BuildScenes[index]) : new Scene();
 
         static string NameOf(int buildIndex)
         {
@@ -71,7 +58,6 @@ namespace UnityEngine.SceneManagement
 
         public static void LoadScene(string sceneName) => LoadScene(sceneName, LoadSceneMode.Single);
         public static void LoadScene(int sceneBuildIndex) => LoadScene(NameOf(sceneBuildIndex), LoadSceneMode.Single);
-        public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) => LoadScene(NameOf(sceneBuildIndex), mode);
         public static void LoadScene(string sceneName, LoadSceneMode mode)
         {
             // As in Unity, the scene loads at the start of the next frame.
@@ -79,8 +65,6 @@ namespace UnityEngine.SceneManagement
         }
 
         public static AsyncOperation LoadSceneAsync(string sceneName) => LoadSceneAsync(sceneName, LoadSceneMode.Single);
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) => LoadSceneAsync(NameOf(sceneBuildIndex), LoadSceneMode.Single);
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode) => LoadSceneAsync(NameOf(sceneBuildIndex), mode);
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
         {
             var l = new Load { name = sceneName, mode = mode, op = new AsyncOperation() };
@@ -88,24 +72,10 @@ namespace UnityEngine.SceneManagement
             return l.op;
         }
 
-        public static AsyncOperation UnloadSceneAsync(string sceneName) => UnloadSceneAsync(GetSceneByName(sceneName));
-        public static AsyncOperation UnloadSceneAsync(int sceneBuildIndex) => UnloadSceneAsync(GetSceneByBuildIndex(sceneBuildIndex));
-        public static AsyncOperation UnloadSceneAsync(Scene scene)
-        {
-            var op = new AsyncOperation();
-            if (!scene.isLoaded) return null;
-            Unload(scene.handle);
-            op.Complete();
-            return op;
-        }
-
         static void Unload(int handle)
         {
             Engine.DestroySceneObjects(g => !g.dontDestroyOnLoad && g.sceneHandle == handle);
-            var s = new Scene { handle = handle };
-            scenes[handle].loaded = false;
             loadedOrder.Remove(handle);
-            sceneUnloaded?.Invoke(s);
             scenes.Remove(handle);
             if (activeHandle == handle && loadedOrder.Count > 0) activeHandle = loadedOrder[0];
         }
@@ -135,11 +105,10 @@ namespace UnityEngine.SceneManagement
 
         static void Activate(Load l)
         {
-            var old = GetActiveScene();
             if (l.mode == LoadSceneMode.Single)
                 foreach (var h in loadedOrder.ToList()) Unload(h);
             int handle = nextHandle++;
-            scenes[handle] = new SceneInfo { name = l.name, loaded = true };
+            scenes[handle] = new SceneInfo { name = l.name };
             loadedOrder.Add(handle);
             if (l.mode == LoadSceneMode.Single || activeHandle == 0) activeHandle = handle;
             var scene = new Scene { handle = handle };
@@ -153,7 +122,6 @@ namespace UnityEngine.SceneManagement
             if (l.mode == LoadSceneMode.Single) Time.LevelLoaded();
             l.op.Complete();
             sceneLoaded?.Invoke(scene, l.mode);
-            if (activeHandle == handle && old.handle != handle) activeSceneChanged?.Invoke(old, scene);
         }
     }
 }

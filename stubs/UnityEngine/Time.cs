@@ -74,22 +74,16 @@ namespace UnityEngine
             Console.WriteLine(type == LogType.Log ? text : "[" + type + "] " + text);
 
 
-        static void Write(LogType type, object message) { Sink?.Invoke(type, message?.ToString() ?? "Null"); Application.RaiseLog(type, message?.ToString() ?? "Null"); }
+        static void Write(LogType type, object message) => Sink?.Invoke(type, message?.ToString() ?? "Null");
 
         public static void Log(object message) => Write(LogType.Log, message);
-        public static void Log(object message, Object context) => Write(LogType.Log, message);
         public static void LogWarning(object message) => Write(LogType.Warning, message);
         public static void LogWarning(object message, Object context) => Write(LogType.Warning, message);
         public static void LogError(object message) => Write(LogType.Error, message);
         public static void LogError(object message, Object context) => Write(LogType.Error, message);
         public static void LogException(Exception exception) => Write(LogType.Exception, exception);
         public static void LogException(Exception exception, Object context) => Write(LogType.Exception, exception);
-        public static void Assert(bool condition) { if (!condition) Write(LogType.Assert, "Assertion failed"); }
-        public static void Assert(bool condition, object message) { if (!condition) Write(LogType.Assert, message); }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration, bool depthTest) { }
         public static void Break() { }
         public static void ClearDeveloperConsole() { }
     }
@@ -109,10 +103,6 @@ namespace UnityEngine
         public static RuntimePlatform platform => RuntimePlatform.WindowsPlayer;
         public static string persistentDataPath { get { Directory.CreateDirectory(persistentPath); return persistentPath; } set { persistentPath = value; } }
 
-        public delegate void LogCallback(string condition, string stackTrace, LogType type);
-        public static event LogCallback logMessageReceived;
-        internal static void RaiseLog(LogType type, string text) => logMessageReceived?.Invoke(text, "", type);
-
         public static void Quit()
         {
             if (Engine.QuitRequested) return;
@@ -120,7 +110,6 @@ namespace UnityEngine
             Engine.Broadcast("OnApplicationQuit", null);
         }
 
-        public static void CaptureScreenshot(string filename) { }
         public static void CaptureScreenshot(string filename, int superSize) { }
     }
 

@@ -137,7 +137,6 @@ public static class AkSoundEngine
     public static void StopAll(GameObject in_gameObjectID) { foreach (var p in playing.Where(e => e.gameObject == in_gameObjectID).ToArray()) End(p); }
 
     public static AKRESULT SetState(uint in_stateGroup, uint in_state) { states[in_stateGroup] = in_state; return AKRESULT.AK_Success; }
-    public static AKRESULT GetState(uint in_stateGroup, out uint out_rState) => states.TryGetValue(in_stateGroup, out out_rState) ? AKRESULT.AK_Success : AKRESULT.AK_IDNotFound;
 
     public static AKRESULT SetSwitch(uint in_switchGroup, uint in_switchState, GameObject in_gameObjectID)
     {
