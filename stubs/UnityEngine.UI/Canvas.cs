@@ -33,7 +33,7 @@ namespace UnityEngine
 
         public Vector2 anchorMin { get { return m_AnchorMin; } set { Keep(() => m_AnchorMin = value); } }
         public Vector2 anchorMax { get { return m_AnchorMax; } set { Keep(() => m_AnchorMax = value); } }
-        public Vector2 pivot { get { return m_Pivot; } set { Keep(() => m_Pivot = value); } }
+        public Vector2 pivot { get { return m_Pivot; } }
         public Vector2 sizeDelta { get { return m_SizeDelta; } set { m_SizeDelta = value; } }
 
         // Anchors and pivot change where the rect sits; its anchored position stays.

@@ -115,7 +115,7 @@ namespace UnityEngine.EventSystems
         readonly List<BaseInputModule> m_SystemInputModules = new List<BaseInputModule>();
         bool m_SelectionGuard;
 
-        public GameObject firstSelectedGameObject { get { return m_FirstSelected; } set { m_FirstSelected = value; } }
+        public GameObject firstSelectedGameObject { get { return m_FirstSelected; } }
         public GameObject currentSelectedGameObject => m_CurrentSelected;
         public bool sendNavigationEvents { get { return m_sendNavigationEvents; } set { m_sendNavigationEvents = value; } }
         public BaseInputModule currentInputModule => m_CurrentInputModule;

@@ -179,7 +179,7 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return go; } internal set { go = value; } }
         public Transform transform => go?.transform;
-        public string tag { get { return go.tag; } set { go.tag = value; } }
+        public string tag { get { return go.tag; } }
         public override string name { get { return go != null ? go.name : base.name; } set { if (go != null) go.name = value; else base.name = value; } }
         public bool CompareTag(string t) => go.CompareTag(t);
 
