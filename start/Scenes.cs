@@ -153,10 +153,7 @@ public static class Scenes
         practice._eventSystem = mainMenu._eventSystem;
         practice._titleText = Child(practiceLevels, "Title").AddComponent<UILocalizeText>();
         practice._difficultyText = Child(practiceLevels, "Difficulty").AddComponent<UILocalizeText>();
-        practice._rewardMenu = Menu(first, "Reward").gameObject.AddComponent<RewardMenu>();
-        practice._rewardMenu._artwork = Child(practice._rewardMenu.gameObject, "Artwork").AddComponent<RewardArtworkSimple>();
-        typeof(RewardArtworkSimple).GetField("_img", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-            .SetValue(practice._rewardMenu._artwork, practice._rewardMenu._artwork.gameObject.AddComponent<Image>());
+        practice._rewardMenu = Reward(first);
         practice._practiceList = practiceLevels.AddComponent<PracticeList>();
         practice._practiceList._root = Child(practiceLevels, "Levels").AddComponent<RectTransform>();
         practice._uiScrollingHandler = ScrollingList(practiceLevels, practice._practiceList._root.gameObject);
@@ -769,14 +766,21 @@ public static class Scenes
         var practice = HidingMenu<EndScreenPractice>("EndScreenPractice");
         practice._eventSystem = eventSystem;
         practice._menu = EndMenu(practice);
-        practice._rewardMenu = Menu(practice.gameObject, "Reward").gameObject.AddComponent<RewardMenu>();
-        practice._rewardMenu._artwork = Child(practice._rewardMenu.gameObject, "Artwork").AddComponent<RewardArtworkSimple>();
-        typeof(RewardArtworkSimple).GetField("_img", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(practice._rewardMenu._artwork, practice._rewardMenu._artwork.gameObject.AddComponent<Image>());
+        practice._rewardMenu = Reward(practice.gameObject);
         Wire(practice);
         var speedrun = HidingMenu<EndLevelSpeedrun>("EndLevelSpeedrun");
         speedrun._eventSystem = eventSystem;
         speedrun._menu = EndMenu(speedrun);
         Wire(speedrun);
+    }
+
+    // A practice reward's menu, with its artwork and the artwork's image (a serialized private field).
+    static RewardMenu Reward(GameObject parent)
+    {
+        var reward = Menu(parent, "Reward").gameObject.AddComponent<RewardMenu>();
+        reward._artwork = Child(reward.gameObject, "Artwork").AddComponent<RewardArtworkSimple>();
+        typeof(RewardArtworkSimple).GetField("_img", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(reward._artwork, reward._artwork.gameObject.AddComponent<Image>());
+        return reward;
     }
 
     // A menu that hides itself once up (an end screen, the debug menu): an animated menu group, active at first.
