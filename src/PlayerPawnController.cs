@@ -567,7 +567,7 @@ public class PlayerPawnController : PawnController
         base.Update();
         if ((UnitySingleton<UIInputHandler>.IsAvailable() && UnitySingleton<UIInputHandler>.Instance.menuEnabled ) ||
             GameManager.Instance.gameSubState == GameSubState.NotFocused || 
-            UnitySingleton<UIPopupManager>.Instance.IsPopUpOpen ())
+            (UnitySingleton<UIPopupManager>.IsAvailable() && UnitySingleton<UIPopupManager>.Instance.IsPopUpOpen ()))
         {
             // Remembers that a menu or popup paused input. When play resumes, dodge hold or
             // release is ignored until a fresh press, unless a dodge charge is in progress.

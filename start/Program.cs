@@ -112,7 +112,9 @@ static class Program
             {
                 shown = current;
                 var buttons = current.GetComponentsInChildren<Button>().Select(b => b.name).ToArray();
-                Console.WriteLine("[host] frame " + f + ": menu " + current.name + " open" + (buttons.Length > 0 ? ", buttons: " + string.Join(", ", buttons) : ""));
+                var popup = current.GetComponent<UIPopup>();
+                Console.WriteLine("[host] frame " + f + ": menu " + current.name + " open" + (buttons.Length > 0 ? ", buttons: " + string.Join(", ", buttons) : "")
+                    + (popup != null ? ": " + popup._titleText.text + ", " + popup._messageText.text : ""));
             }
         }
         Console.WriteLine("[host] stopped after " + Time.frameCount + " frames" + (Engine.QuitRequested ? " (quit)" : ""));

@@ -126,18 +126,7 @@ public static class Scenes
         main.gameObject.AddComponent<MainMenuNORRELIACode>();
         main.gameObject.AddComponent<MainMenuDemoCode>();
 
-        // The popup that asks for confirmations.
-        var popups = Child(canvas, "PopUps");
-        var popupGroup = Menu(popups, "PopUp");
-        var popup = popupGroup.gameObject.AddComponent<UIPopup>();
-        popupGroup._firstSelectable = popup;
-        popup._titleText = Child(popupGroup.gameObject, "Title").AddComponent<Text>();
-        popup._messageText = Child(popupGroup.gameObject, "Message").AddComponent<Text>();
-        popup._okInput = InputElement(popupGroup.gameObject, "Ok");
-        popup._option1 = popup._okInput.gameObject;
-        popup._cancelInput = InputElement(popupGroup.gameObject, "Cancel");
-        popup._option2 = popup._cancelInput.gameObject;
-        popups.AddComponent<UIPopupManager>()._popUp = popup;
+        Popup(canvas);
 
         // The templates the menus clone: inactive here, so that only their clones take part.
         var prefabs = new GameObject("Prefabs");
@@ -412,6 +401,22 @@ public static class Scenes
         element.buttonImage = Child(element.gameObject, "Icon").AddComponent<Image>();
         element.text = Child(element.gameObject, "Label").AddComponent<Text>();
         return element;
+    }
+
+    // The popup that asks for confirmations, with its manager.
+    static void Popup(GameObject canvas)
+    {
+        var popups = Child(canvas, "PopUps");
+        var popupGroup = Menu(popups, "PopUp");
+        var popup = popupGroup.gameObject.AddComponent<UIPopup>();
+        popupGroup._firstSelectable = popup;
+        popup._titleText = Child(popupGroup.gameObject, "Title").AddComponent<Text>();
+        popup._messageText = Child(popupGroup.gameObject, "Message").AddComponent<Text>();
+        popup._okInput = InputElement(popupGroup.gameObject, "Ok");
+        popup._option1 = popup._okInput.gameObject;
+        popup._cancelInput = InputElement(popupGroup.gameObject, "Cancel");
+        popup._option2 = popup._cancelInput.gameObject;
+        popups.AddComponent<UIPopupManager>()._popUp = popup;
     }
 
     /// <summary>LoadingScene: the loading screen, which follows the global manager's loading state, and its events.</summary>
@@ -762,6 +767,11 @@ public static class Scenes
         gameOver._changeDifficultyMenu.gameObject.AddComponent<DifficultyMenu>();
         gameOver._furiCanvasGroup = Child(canvas, "Furi").AddComponent<CanvasGroup>();
         gameOver._lineCanvasGroup = Child(canvas, "Line").AddComponent<CanvasGroup>();
+
+        // The popup of the pause and game-over menus' confirmations, over them.
+        var popupCanvas = new GameObject("PopUpCanvas");
+        popupCanvas.AddComponent<Canvas>();
+        Popup(popupCanvas);
 
         var practice = HidingMenu<EndScreenPractice>("EndScreenPractice");
         practice._eventSystem = eventSystem;

@@ -395,13 +395,14 @@ namespace UnityEngine
 
         internal static void DestroyGameObject(GameObject g)
         {
+            // As in Unity, the object and its children are disabled (every OnDisable) before any OnDestroy.
+            foreach (var b in g.SelfAndDescendants(false).SelectMany(d => d.components).OfType<Behaviour>().ToList())
+                if (!b.destroyed && b.awoken && b.enabledFlag) OnDisabled(b);
             foreach (var child in g.transform.children.ToList()) DestroyGameObject(child.gameObject);
-            bool active = g.activeInHierarchy;
             foreach (var c in g.components.ToList())
             {
                 if (c is Behaviour b && !b.destroyed)
                 {
-                    if (active && b.awoken && b.enabledFlag) OnDisabled(b);
                     if (b.awoken) CallMessage(b, "OnDestroy", null);
                     if (b is MonoBehaviour mb) { StopCoroutine(mb, x => true); CancelInvoke(mb, null); }
                 }

@@ -1,5 +1,6 @@
 using InControl;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace Game.Tests
@@ -35,6 +36,32 @@ namespace Game.Tests
             PressStart();
             Assert.Equal(GameSubState.Paused, GameManager.Instance.gameSubState);
             Assert.Equal(UIMenuGroup.MenuState.Open, UIMenuGroup._currentGroup.CurrentMenuState);
+        }
+    
+
+        [Fact]
+        public void MainMenuFromThePauseAsksThePopupWhoseCancelGoesBackPausedAndWhoseOkLeavesTheLevelWithoutErrors()
+        {
+            Scenes.Register();
+            var pad = new InputDevice("Gamepad");
+            InputManager.AttachDevice(pad);
+            Arena.Practice(null, EDamage.Medium, 10);
+            MenuScene.Press(pad, InputControlType.Start);
+            Assert.True(Engine.RunUntil(() => MenuScene.IsOpen("PauseMenu"), 60));
+
+            MenuScene.Press(pad, InputControlType.DPadDown, InputControlType.DPadDown, InputControlType.Action1);
+            Assert.True(Engine.RunUntil(() => MenuScene.IsOpen("PopUp"), 60));
+            Assert.Equal("Main menu", Object.FindObjectOfType<UIPopup>()._titleText.text);
+
+            MenuScene.Press(pad, InputControlType.Action2);
+            Assert.True(Engine.RunUntil(() => MenuScene.IsOpen("PauseMenu"), 60));
+            Assert.Equal(GameSubState.Paused, GameManager.Instance.gameSubState);
+
+            MenuScene.Press(pad, InputControlType.Action1);
+            Assert.True(Engine.RunUntil(() => MenuScene.IsOpen("PopUp"), 60));
+            MenuScene.Press(pad, InputControlType.Action1);
+            Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().name == "ScenesMenu", 300));
+            Assert.DoesNotContain(Log, line => line.Contains("BossPhase"));
         }
     }
 }
