@@ -33,11 +33,11 @@ public class AExecuteAttackPattern : AExecuteBehaviorPattern
             // The second argument is true when the name is a local, unshared value.
             BeginPattern(this.attackPatternName.Value, !attackPatternName.IsShared);
             TaskStatus patternTaskStatus = this.StartMove();
-            if(patternTaskStatus != BehaviorDesigner.Runtime.Tasks.TaskStatus.Running )
+            if(patternTaskStatus != BehaviorDesigner.Runtime.Tasks.TaskStatus.Running && !grab )
             {
                 if( debugLog )
                     Debug.Log("Move ended: "+this.attackPatternName+" Status is " + patternTaskStatus.ToString() );
-                // A pattern that did not start running is marked invalid so OnUpdate returns
+                // A pattern that did not start running, other than a grab, is marked invalid so OnUpdate returns
                 // Failure.
                 validPattern = false;
             }
@@ -66,6 +66,11 @@ public class AExecuteAttackPattern : AExecuteBehaviorPattern
             if(debugLog)
                 Debug.Log("Invalid attack pattern " + this.attackPatternName.Value);
             return TaskStatus.Failure;
+        }
+
+        if(grab)
+        {
+            return TaskStatus.Success;
         }
         
         if(!hasStarted)
