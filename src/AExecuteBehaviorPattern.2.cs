@@ -101,6 +101,10 @@ public class SingleEvent
             {
                 tpParams = new TeleportParams(additionalStringParam);
             }
+            else
+            {
+                tpParams = new TeleportParams();
+            }
         }
         else if (eventType == AExecuteBehaviorPattern.ESingleEvents.RaisePillar)
         {
@@ -309,8 +313,8 @@ public class SingleEvent
         }
         else if (eventType == AExecuteBehaviorPattern.ESingleEvents.TeleportCustom)
         {
-            // tpParams is only assigned when the string parameter was non-empty. A TeleportCustom
-            // event without a parameter has no tpParams here.
+            // tpParams is read from the string parameter when it is non-empty. A TeleportCustom
+            // event without a parameter has default tpParams here.
             tpParams.Init();
         }
         else if (eventType == AExecuteBehaviorPattern.ESingleEvents.ScaleCloneSpawnWithPattern)
@@ -415,6 +419,20 @@ public class SingleEvent
         return data;
     }
 
+    // Removes a destination and keeps the candidate indexes in step with the shortened list.
+    private void RemoveTeleportDestination(int index, List<int> candidates)
+    {
+        teleportDestinations.RemoveAt(index);
+        candidates.Remove(index);
+        for (int i = 0; i < candidates.Count; i++)
+        {
+            if (candidates[i] > index)
+            {
+                candidates[i]--;
+            }
+        }
+    }
+
     /// <summary>
     /// Dispatches on eventType. Boss-specific events check pawn.pawnName and only log a warning
     /// when used with another boss.
@@ -446,7 +464,7 @@ public class SingleEvent
                 // one candidate remains. A single destination is still allowed to repeat.
                 while (tempDestIndex == lastTpDestinationIndex && tempTpDestinationsList.Count > 1)
                 {
-                    tempDestIndex = UnityEngine.Random.Range(0, teleportDestinations.Count);
+                    tempDestIndex = tempTpDestinationsList[UnityEngine.Random.Range(0, tempTpDestinationsList.Count)];
                 }
                 if (!string.IsNullOrEmpty(teleportDestinations[tempDestIndex]))
                 {
@@ -472,12 +490,12 @@ public class SingleEvent
                     {
                         Debug.LogWarning("Warning: destination <" + teleportDestinations[tempDestIndex] + "> in pattern " + pawn.aiPawn.aiPawnController.currentPlayedPattern.patternName + " is not valid.");
                         // Remove it
-                        teleportDestinations.RemoveAt(tempDestIndex);
+                        RemoveTeleportDestination(tempDestIndex, tempTpDestinationsList);
                     }
                 }
                 else
                 {
-                    teleportDestinations.RemoveAt(tempDestIndex);
+                    RemoveTeleportDestination(tempDestIndex, tempTpDestinationsList);
                 }
             }
             if (!isDestFound)
