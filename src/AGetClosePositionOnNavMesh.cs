@@ -141,7 +141,7 @@ public class AGetClosePositionOnNavMesh : Action
 
             
         // Success requires a non-exhausted angle search within the attempt limit.
-        if(currentAttemptCount < maxAttemptCount 
+        if(currentAttemptCount <= maxAttemptCount 
         && currentAngleTestCount < (int)(maxRotationAngle / rotationTestAngle))
         {
             // outputs new position
