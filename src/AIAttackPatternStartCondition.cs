@@ -103,7 +103,7 @@ public class AIAttackPatternStartCondition
     public float emptyDistance = 0;                                                    // Distance of the empty space: the Empty Space condition is valid if the NPC can move this distance to its side / front / back.
     public string stringParam = string.Empty;                                          // Name of a waypoint in the level (used for MCDistanceFromWaypoint and NPCDistanceFromWaypoint types)
 
-    private List<float> playTimes;                          // For every play of this startCondition, save the time of the play so we can check the frequency of plays.
+    private List<float> playTimes = new List<float>();      // For every play of this startCondition, save the time of the play so we can check the frequency of plays.
 
     private float lastSightOnMCDate = -1f;
     private int remainingPossibilitiesBeforeThisOne = 0;
@@ -136,9 +136,8 @@ public class AIAttackPatternStartCondition
         this.intParam = dictionary.ContainsKey("ip") ? Helper.GetInt(dictionary["ip"]) : 0;
         this.stringParam = dictionary.ContainsKey("sp") ? (string)dictionary["sp"] : string.Empty;
 
-        // playTimes is only allocated here for DontRepeatTooMuch. A condition made with the
-        // parameterless constructor keeps playTimes null, and OnPlayed and IsValid would then
-        // throw for this type.
+        // playTimes is also allocated at its declaration, so a condition made with the
+        // parameterless constructor has an empty list for OnPlayed and IsValid too.
         if (this.conditionType == EConditionType.DontRepeatTooMuch)
         {
             this.playTimes = new List<float>();
