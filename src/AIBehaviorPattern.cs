@@ -421,9 +421,9 @@ public class AIBehaviorPattern
                             if (randomChoice < preciseDestinationGameObjectWeights[i])
                             {
                                 // Repicking the last-used destination recurses into the getter for
-                                // a fresh roll; with only one weight above zero and several names
-                                // this can recurse without end.
-                                if (preciseDestinationGameObjectNames.Count > 1 && i == lastPreciseDestinationIndex)
+                                // a fresh roll, but only when another destination has weight above
+                                // zero.
+                                if (preciseDestinationGameObjectNames.Count > 1 && i == lastPreciseDestinationIndex && total > preciseDestinationGameObjectWeights[i])
                                 {
                                     // If this destination was used last time, we change it
                                     return preciseDestinationGameObject;
