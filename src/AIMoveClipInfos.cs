@@ -507,7 +507,7 @@ public class AIMoveClipInfos
 	/// <summary>
 	/// defaultDifficultyMove is the Medium root when building a variant; it supplies the fallback
 	/// VFX events and the name used in the catch. Any missing required entry or wrong type aborts
-	/// loading part-way, and the exception is swallowed, leaving a partly filled object.
+	/// loading part-way, and the exception is logged, leaving a partly filled object.
 	/// </summary>
 	public AIMoveClipInfos(Dictionary<string, object> infoDict, AIMoveClipInfos defaultDifficultyMove = null)
 	{
@@ -900,10 +900,11 @@ public class AIMoveClipInfos
 				}
 			}
 		}
-		catch (Exception)
+		catch (Exception e)
 		{
-			// The built string is unused, so failures leave no trace beyond the partial object.
+			// The built string names the move in the logged error; the partial object is kept.
 			string dataInfos = defaultDifficultyMove == null ? moveName : defaultDifficultyMove.moveName + "(" + moveDifficulty.ToString() + ")";
+			Debug.LogError("Failed to load move " + dataInfos + ": " + e);
 		}
 	}
 
