@@ -1645,14 +1645,14 @@ public class AIPawnController : PawnController {
 	}
 	
 	public float GetPPNotMovingAlignementFor() {
-		if (ppDidNotMoveSince > 0) {
+		if (ppDidNotMoveLateralSince > 0) {
 			return Time.time - ppDidNotMoveLateralSince;
 		}
 		return -1;
 	}
 	
 	public float GetPPNotMovingDistanceFor() {
-		if (ppDidNotMoveSince > 0) {
+		if (ppDidNotMoveDistanceSince > 0) {
 			return Time.time - ppDidNotMoveDistanceSince;
 		}
 		return -1;
