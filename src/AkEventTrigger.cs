@@ -28,7 +28,7 @@ public class AkEventTrigger : MonoBehaviour
         {
             akEvent = GetComponent<AkEvent>();
         }
-        // Subscribes only with an event and a trigger other than None; OnDestroy checks the same
+        // Subscribes only with an owner, an event and a trigger other than None; OnDestroy checks the same
         // test, so subscribe and unsubscribe stay paired.
         if (IsValid())
         {
@@ -48,7 +48,7 @@ public class AkEventTrigger : MonoBehaviour
 
     bool IsValid()
     {
-        return akEvent && triggerEvent != SoundEvent.None;
+        return gameplayObjectOwner != null && akEvent && triggerEvent != SoundEvent.None;
     }
 
     bool IsForUs(SoundEvent soundEvent)
