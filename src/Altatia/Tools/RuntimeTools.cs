@@ -31,17 +31,17 @@ namespace Altatia.Tools
             bool fast = Input.GetKey(FastTimeKey);
             bool slow = Input.GetKey(SlowTimeKey);
 
-            // The scale is multiplied again every frame while held, so it grows or shrinks each
-            // frame; orgTimeScale keeps the value seen this frame.
+            // The scale is set from the value seen when a key was first held, so it stays steady
+            // while held; orgTimeScale keeps that value.
             if (fast)
             {
-                orgTimeScale = Time.timeScale;
-                Time.timeScale *= FastTimeScale;
+                if (orgTimeScale <= -1f) orgTimeScale = Time.timeScale;
+                Time.timeScale = orgTimeScale * FastTimeScale;
             }
             else if (slow)
             {
-                orgTimeScale = Time.timeScale;
-                Time.timeScale *= SlowTimeScale;
+                if (orgTimeScale <= -1f) orgTimeScale = Time.timeScale;
+                Time.timeScale = orgTimeScale * SlowTimeScale;
             }
             else if (!slow && !fast && orgTimeScale > -1f)
             {
