@@ -95,10 +95,10 @@ namespace Altatia.VFX
 		public Vector3 Lerp(float t, bool constantSpeed=true)
 		{
 			// The line after this returns early for two nodes, using a straight line and ignoring
-			// closedPath, smoothEnds and the object's transform.
+			// closedPath and smoothEnds.
 			t = Mathf.Clamp01(t);
 			if(nodes.Count==2)
-				return Vector3.Lerp(nodes[0], nodes[1], t);
+				return this.transform.TransformPoint(Vector3.Lerp(nodes[0], nodes[1], t));
 		
 			// Lerp rebuilds the world-space control points on every call, so it follows changes to
 			// the nodes or the transform at the cost of extra work per sample.
@@ -124,7 +124,7 @@ namespace Altatia.VFX
 		{
 			t = Mathf.Clamp01(t);
 			if(nodes.Count==2)
-				return Vector3.Lerp(nodes[0], nodes[1], t);
+				return this.transform.TransformPoint(Vector3.Lerp(nodes[0], nodes[1], t));
 		
 			if(cachedInterpPath == null)
 			{
@@ -177,16 +177,16 @@ namespace Altatia.VFX
 
 			if(!closedPath)
 			{
-				// With smoothEnds the end control point is the difference of two nodes, treated as
-				// a position. An open path with smoothEnds needs at least three nodes.
-				path[0] = smoothEnds ? localToWorld.MultiplyPoint(nodes[1]-nodes[2]) : localToWorld.MultiplyPoint(nodes[0]);
+				// With smoothEnds the end control point is the end node offset by the difference of
+				// the next two nodes. An open path with smoothEnds needs at least three nodes.
+				path[0] = smoothEnds ? localToWorld.MultiplyPoint(nodes[0]+nodes[1]-nodes[2]) : localToWorld.MultiplyPoint(nodes[0]);
 
 				for (int i = 0; i < nodes.Count; i++) 
 				{
 					path[i+1] = localToWorld.MultiplyPoint(nodes[i]);
 				}
 
-				path[path.Length-1] = smoothEnds ? localToWorld.MultiplyPoint(nodes[nodes.Count-2]-nodes[nodes.Count-3]) : localToWorld.MultiplyPoint(nodes[nodes.Count-1]);
+				path[path.Length-1] = smoothEnds ? localToWorld.MultiplyPoint(nodes[nodes.Count-1]+nodes[nodes.Count-2]-nodes[nodes.Count-3]) : localToWorld.MultiplyPoint(nodes[nodes.Count-1]);
 			}
 
 			else
@@ -205,9 +205,8 @@ namespace Altatia.VFX
 
 		public float GetApproxArcLength(float precision = 0.01f)
 		{
-			// The first sample is measured from the origin, not from the curve start, so the total
-			// also includes the start point's distance from the origin.
-			Vector3 prevPoint = Vector3.zero;
+			// The first sample is measured from the curve start.
+			Vector3 prevPoint = this.Lerp(0f, false);
 			float t = 0f;
 			float distance = 0f;
 			// Samples t in steps of the given precision, and the last sample lies just under 1, so
@@ -228,7 +227,7 @@ namespace Altatia.VFX
 			if(distance==0)
 				return 0f;
 
-			Vector3 prevPoint = Vector3.zero;
+			Vector3 prevPoint = this.Lerp(0f, false);
 			float t = 0f;
 			float arcLength = 0f;
 			while(t<1)
@@ -239,8 +238,7 @@ namespace Altatia.VFX
 				prevPoint = currPoint;
 				t += precision;
 				// Returns the t after the step in which the distance was reached, so the result
-				// can overshoot by up to one step. The same origin offset as in GetApproxArcLength
-				// applies here.
+				// can overshoot by up to one step.
 				if(arcLength >= distance)
 				{
 					return t;
