@@ -41,6 +41,7 @@ namespace Altatia.VFX
                 if (cam != null && cmdBuffer != null)
                     cam.RemoveCommandBuffer(UnityEngine.Rendering.CameraEvent.BeforeLighting, cmdBuffer);
             }
+            mCameraList.Clear();
         }
 
         public void OnRenderObject()
