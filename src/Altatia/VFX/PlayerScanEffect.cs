@@ -30,6 +30,7 @@ namespace Altatia.VFX
         [HideInInspector] public bool ScanActive;
 
         SkinnedMeshRenderer[] PlayerSMRs;
+        Material[][] mBaseMaterials;
 		float mScanDuration, mTimer;
         [HideInInspector] public float ScanProgression = 0;
 
@@ -113,18 +114,27 @@ namespace Altatia.VFX
 
         public void StartScanEffect(float Duration)
 		{
+            bool wasActive = ScanActive;
             ScanActive = true;
 
             // Retries the lookup in case the renderers were absent when Awake ran.
             if (PlayerSMRs == null || PlayerSMRs.Length < 1) GetPlayerReferences();
 
+            if (!wasActive || mBaseMaterials == null || mBaseMaterials.Length != PlayerSMRs.Length)
+                mBaseMaterials = new Material[PlayerSMRs.Length][];
+
             // append scan material
-			foreach (var pSMR in PlayerSMRs)
+			for (int i = 0; i < PlayerSMRs.Length; i++)
             {
-                // Assigning .materials gives each renderer its own instanced array. The first slot
-                // is the shared base, the second is the scan pass drawn on top. Calling Start
-                // twice still leaves only two entries.
-                pSMR.materials = new Material[] { pSMR.sharedMaterial, ScanMaterial };
+                var pSMR = PlayerSMRs[i];
+                if (mBaseMaterials[i] == null) mBaseMaterials[i] = pSMR.sharedMaterials;
+                // Assigning .materials gives each renderer its own instanced array. The base
+                // materials keep their slots and the scan pass is appended after them. Calling
+                // Start twice still appends only one scan pass.
+                var mats = new Material[mBaseMaterials[i].Length + 1];
+                mBaseMaterials[i].CopyTo(mats, 0);
+                mats[mats.Length - 1] = ScanMaterial;
+                pSMR.materials = mats;
             }
 
 			mScanDuration = Duration;
@@ -151,11 +161,12 @@ namespace Altatia.VFX
             ScanProgression = 1;
 
             // remove scan material
-            foreach (var pSMR in PlayerSMRs)
+            for (int i = 0; mBaseMaterials != null && i < PlayerSMRs.Length && i < mBaseMaterials.Length; i++)
             {
-                // Drops the scan pass by rebuilding the array from the shared material alone.
-                pSMR.materials = new Material[] { pSMR.sharedMaterial };
+                // Drops the scan pass by restoring the base materials saved at start.
+                if (mBaseMaterials[i] != null) PlayerSMRs[i].materials = mBaseMaterials[i];
             }
+            mBaseMaterials = null;
 
             ScanRectHead.Stop();
             ScanRectBody.Stop();
