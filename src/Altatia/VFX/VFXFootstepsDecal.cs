@@ -163,8 +163,11 @@ namespace Altatia.VFX
 
             if (group.FootstepVFX != null) {
                 var footstepVFX = UnitySingleton<PoolManager>.Instance.GetNewGameObject<VFXAutoDeactivateParticles>(group.FootstepVFX);
-                footstepVFX.transform.position = pos;
-                footstepVFX.gameObject.SetActive(true);
+                if (footstepVFX != null)
+                {
+                    footstepVFX.transform.position = pos;
+                    footstepVFX.gameObject.SetActive(true);
+                }
             }
 		}
 	}
