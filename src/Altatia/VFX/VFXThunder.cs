@@ -54,11 +54,12 @@ namespace Altatia.VFX {
 		void StartNextElement(){
 			
 			int index = -1;
+			if(mThunderElements.Length == 0) return;
 			do{
 				if(mLastIndex < 0){
-					// The first strike uses index 4 of the filtered array, so at least five
-					// enabled children are needed.
-					index = 4; //Always start with default thunder
+					// The first strike uses index 4 of the filtered array, or the last element
+					// when there are fewer than five enabled children.
+					index = Mathf.Min(4, mThunderElements.Length - 1); //Always start with default thunder
 				}else{
 					index = UnityEngine.Random.Range(0, mThunderElements.Length);
 				}
