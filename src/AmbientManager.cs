@@ -29,7 +29,7 @@ public class AmbientManager : MonoBehaviour
                 {
                     // Falls back to a scene search and then to a new GameObject. An instance
                     // created here only captures defaults if its own Awake finds _instance still
-                    // null.
+                    // null or already set to itself.
                     _instance = FindObjectOfType(typeof(AmbientManager)) as AmbientManager;
                     if (_instance == null)
                     {
@@ -48,7 +48,7 @@ public class AmbientManager : MonoBehaviour
 
     void Awake()
     {
-        if (_instance == null)
+        if (_instance == null || _instance == this)
         {
             _instance = this;
             Init();
