@@ -40,7 +40,7 @@ public class AudioClipTrigger : MonoBehaviour
     bool IsValid()
     {
         // Needs an AudioSource; the same test gates both subscribe and unsubscribe.
-        return GetComponent<AudioSource>() && triggerEvent != SoundEvent.None;
+        return gameplayObjectOwner != null && GetComponent<AudioSource>() && triggerEvent != SoundEvent.None;
     }
 
     bool IsForUs(SoundEvent soundEvent)
