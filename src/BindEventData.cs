@@ -13,8 +13,9 @@ public class BindEventData : BaseEventData
 
     public BindEventData(EventSystem eventSystem, InputControlType input, GameObject newBoundGameObject = null) : base(eventSystem)
     {
-        // newBoundGameObject is not assigned by this constructor.
+        // newBoundGameObject is assigned by this constructor.
         this.input = input;
+        this.newBoundGameObject = newBoundGameObject;
     }
 }
 
