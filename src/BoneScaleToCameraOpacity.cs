@@ -31,7 +31,7 @@ public class BoneScaleToCameraOpacity : MonoBehaviour
 
     void LateUpdate()
     {
-        if (useCameraFade)
+        if (useCameraFade && boneAttached)
         {
             // The bone's x scale is the opacity: 0.5 asks for at least half-dark, for this frame
             // only.
