@@ -506,9 +506,9 @@ using Random = UnityEngine.Random;
 		{
 			PatternWeight pattern = defensePatternsWeightList[(int)attackType].patternsWeights[i];
 			if( pattern.behaviorPattern == null ){
-				// Positive ids are real defense patterns; a lookup failure is swallowed and leaves
-				// behaviorPattern null. Zero and negative ids map to the do-nothing patterns.
-				if( pattern.patternId > 0 ){
+				// Non-negative ids are real defense patterns; a lookup failure is swallowed and leaves
+				// behaviorPattern null. Negative ids map to the do-nothing patterns.
+				if( pattern.patternId >= 0 ){
 					try{
 						pattern.behaviorPattern = pawnController.behaviorPatternsDict[GetPatternName( EPatternType.Defense, pattern.patternId )];
 					}catch( System.Exception ){
