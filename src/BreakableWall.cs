@@ -149,6 +149,14 @@ public class BreakableWall : DontDestroyOnKillDamageable {
     }
     OnBreakDM.OnTrigger();
 
+    if (breakCoroutine != null) {
+      StopCoroutine(breakCoroutine);
+      breakCoroutine = null;
+    }
+    if (regenerateCoroutine != null) {
+      StopCoroutine(regenerateCoroutine);
+      regenerateCoroutine = null;
+    }
     if (_canRegen) {
       breakCoroutine = StartCoroutine(WaitToRegenerate());
     }
@@ -191,6 +199,10 @@ public class BreakableWall : DontDestroyOnKillDamageable {
       // Leaving the arena rebuilds a broken wall even when regen is blocked; otherwise the rebuild
       // is marked to skip its delay later.
       if (_canRegen || next != GameState.Arena) {
+        if (breakCoroutine != null) {
+          StopCoroutine(breakCoroutine);
+          breakCoroutine = null;
+        }
         regenerateCoroutine = StartCoroutine(RegenerateCoroutine());
       } else {
         _skipDelay = true;
@@ -207,6 +219,10 @@ public class BreakableWall : DontDestroyOnKillDamageable {
     if (hp == 0) {
       if (regenerateCoroutine == null) {
         if (_canRegen) {
+          if (breakCoroutine != null) {
+            StopCoroutine(breakCoroutine);
+            breakCoroutine = null;
+          }
           regenerateCoroutine = StartCoroutine(RegenerateCoroutine());
         } else {
           _skipDelay = true;
