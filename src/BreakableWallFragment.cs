@@ -40,6 +40,10 @@ public class BreakableWallFragment : MonoBehaviour {
     breakableWall.OnRegenerateDM.Unsubscribe(_onRegenerateSubscriber);
   }
 
+  private void OnDestroy() {
+    GameEventManager.OnGameReset -= OnReset;
+  }
+
   private void OnBreak() {
     GetComponent<Rigidbody>().isKinematic = false;
     GetComponent<Collider>().enabled = true;
