@@ -84,7 +84,11 @@ public class BulletFeedNemesisPawnState : SpecialPatternPawnState
         }
         else
         {
-            AimProjectileProperty aimpp = p.gameObject.GetComponent<AimProjectileProperty>();
+            AimProjectileProperty aimpp = null;
+            for (int i = p.properties.Count - 1; i >= 0 && aimpp == null; i--)
+            {
+                aimpp = p.properties[i] as AimProjectileProperty;
+            }
             if (aimpp != null)
             {
                 p.properties.Remove(aimpp);
