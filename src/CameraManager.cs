@@ -238,6 +238,7 @@ public class CameraManager : UnitySingleton<CameraManager>
         if (saveCameraPath != null)
         {
             saveCameraPath.gameObject.SetActive(true);
+            currentCameraPath = saveCameraPath;
         }
 
         ResetVariables();
@@ -388,11 +389,12 @@ public class CameraManager : UnitySingleton<CameraManager>
     }
 
     /// <summary>
-    /// The requested camera type is ignored; the event only triggers a hide-and-seek re-evaluation
-    /// on the next Update.
+    /// The requested camera type becomes the new default arena camera, and the event also triggers
+    /// a hide-and-seek re-evaluation on the next Update.
     /// </summary>
     private void OnSetDefaultArenaCamera(CameraType newDefaultArenaCamera)
     {
+        defaultArenaCamera = newDefaultArenaCamera;
         processHidAndSeek = true;
     }
 
