@@ -66,14 +66,13 @@ public class CameraPathTrigger : MonoBehaviour
 
     protected virtual void Update()
 	{
-        //quit if game is not the one owning the camera
-        if (UnitySingleton<GameManager>.Instance.gameState != gameStateOwner)
-            return;
+        //only test the pawn if game is the one owning the camera
+        bool ownsGameState = UnitySingleton<GameManager>.Instance.gameState == gameStateOwner;
 
         RaycastHit raycastHit;
         // Casts 20 units down from 10 units above the pawn, so it hits the collider from up to 10
         // above or below.
-        if (pawn && triggerCollider.Raycast(new Ray(pawn.transform.position + pawn.transform.up*10, -pawn.transform.up),out raycastHit, 20.0f))
+        if (ownsGameState && pawn && triggerCollider.Raycast(new Ray(pawn.transform.position + pawn.transform.up*10, -pawn.transform.up),out raycastHit, 20.0f))
 		{
 			// The current camera's zone wins; another zone only becomes a candidate.
 			if (cameraPath.IsCurrent)
