@@ -139,7 +139,7 @@ public class Chrono : MonoBehaviour
     IEnumerator PlayChrono()
     {
         // Waits the remaining duration, which Pause may have shortened; the Loop and PingPong
-        // restarts wait that same value.
+        // restarts wait the full duration again.
         yield return Yielders.WaitForSeconds(_currentDuration);
         switch (_mode)
         {
@@ -157,11 +157,15 @@ public class Chrono : MonoBehaviour
             case ChronoMode.Loop:
                 if (ChronoTic != null)
                     ChronoTic();
+                _currentDuration = _duration;
+                _lastPlayTime = Time.timeSinceLevelLoad;
                 StartCoroutine("PlayChrono");
                 break;
             case ChronoMode.PingPong:
                 if (ChronoTic != null)
                     ChronoTic();
+                _currentDuration = _duration;
+                _lastPlayTime = Time.timeSinceLevelLoad;
                 StartCoroutine("PlayChrono");
                 break;
         }
@@ -172,9 +176,9 @@ public class Chrono : MonoBehaviour
         float startTime = Time.realtimeSinceStartup;
         float currentTime = Time.realtimeSinceStartup;
         yield return null;// homemade "WaitOneFrame" cause it's not possible with YieldInstructions
-        // This variant always waits the full _duration measured in real time, checked once per
+        // This variant waits the remaining duration measured in real time, checked once per
         // fixed step.
-        while (currentTime - startTime < _duration)
+        while (currentTime - startTime < _currentDuration)
         {
             yield return new WaitForFixedUpdate();
             currentTime = Time.realtimeSinceStartup;
@@ -194,11 +198,15 @@ public class Chrono : MonoBehaviour
             case ChronoMode.Loop:
                 if (ChronoTic != null)
                     ChronoTic();
+                _currentDuration = _duration;
+                _lastPlayTime = Time.realtimeSinceStartup;
                 StartCoroutine("PlayChronoWithoutTimeStep");
                 break;
             case ChronoMode.PingPong:
                 if (ChronoTic != null)
                     ChronoTic();
+                _currentDuration = _duration;
+                _lastPlayTime = Time.realtimeSinceStartup;
                 StartCoroutine("PlayChronoWithoutTimeStep");
                 break;
         }
