@@ -51,12 +51,11 @@ public class CollidersManager : UnitySingleton<CollidersManager>
             item.OnDisable -= disableCallback;
             item.OnEnable -= enableCallback;
             item.OnDestroy -= destroyCallback;
-            // Once no handlers are left, the entry goes back to the pool. Removing it from the map
-            // waits until Update so the dictionary is never changed while it is enumerated.
+            // Once no handlers are left, the key is queued. Update removes it from the map and returns
+            // the entry to the pool so the dictionary is never changed while it is enumerated.
             if (item.OnDisable == null && item.OnEnable == null && item.OnDestroy == null)
             {
                 _toRemoveTmp.Add(collider);
-                _pools.Push(item);
             }
         }
     }
@@ -70,7 +69,16 @@ public class CollidersManager : UnitySingleton<CollidersManager>
         for (int i = 0; i < _toRemoveTmp.Count; ++i)
         {
             var key = _toRemoveTmp[i];
-            _colliders.Remove(key);
+            ColliderEvents item;
+            if (_colliders.TryGetValue(key, out item) &&
+                (key == null || (item.OnDisable == null && item.OnEnable == null && item.OnDestroy == null)))
+            {
+                _colliders.Remove(key);
+                item.OnDisable = null;
+                item.OnEnable = null;
+                item.OnDestroy = null;
+                _pools.Push(item);
+            }
         }
         _toRemoveTmp.Clear();
         
