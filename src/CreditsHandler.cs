@@ -95,8 +95,8 @@ public class CreditGroup
 					canvasGroup.alpha = alpha;
 				}
 				// A group with a fade never scrolls again; it stays faded in place and keeps later
-				// groups blocked until it is finished.
-				return false;
+				// groups blocked until it is finished, then lets them scroll on.
+				return stayElapsedTime - stayDuration >= fadeDuration + 0.1f;
 			}
 			else
 			{
