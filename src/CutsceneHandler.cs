@@ -73,6 +73,18 @@ public class CutsceneHandler : MonoBehaviour {
     void OnEnable() {
         CheckCutsceneStart();
     }
+    void OnDisable() {
+        if (waitingToStart) {
+            StopAllCoroutines();
+            waitingToStart = false;
+            if( cameraOpacity != null ) {
+                cameraOpacity.enabled = true;
+                Vector3 scale = cameraOpacity.boneAttached.localScale;
+                scale.x = 0;
+                cameraOpacity.boneAttached.localScale = scale;
+            }
+        }
+    }
     void OnChangeGameState(GameState arg1, GameState arg2) {
         CheckCutsceneStart();
     }
