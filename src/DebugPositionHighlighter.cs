@@ -18,8 +18,16 @@ public class DebugPositionHighlighter : MonoBehaviour
             highlighters = new List<DebugPositionHighlighter>();
         }
 
-        // Never removed, so destroyed highlighters stay in the list.
+        // Removed again in OnDestroy, so destroyed highlighters leave the list.
         highlighters.Add(this);
+    }
+
+    private void OnDestroy()
+    {
+        if (highlighters != null)
+        {
+            highlighters.Remove(this);
+        }
     }
 
     /// <summary>
