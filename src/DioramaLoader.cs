@@ -86,6 +86,7 @@ public class DioramaLoader : MonoBehaviour {
 
     private AsyncOperation _loadDiorama;
     private IEnumerator LoadDioramaScene(LevelDioramaData diorama) {
+        while (_loadDiorama != null) yield return null;
         _isReady = false;
         _isDioramaLoaded = false;
         _firstMenu.ToggleBackgroundImageWhenNecessary();
