@@ -85,14 +85,15 @@ public class DodgeVfxHandler : MonoBehaviour
 		this.tempDodgeMat.name = "DodgeMatInstance";
 		this.dodgeMatColor = this.tempDodgeMat.GetColor("_Color");
 		// The ghost is briefly activated so GetComponentsInChildren finds its renderers, then
-		// hidden again.
+		// returned to its previous active state.
+		bool ghostWasActive = this.mcDodgeGO.activeSelf;
 		this.mcDodgeGO.SetActive(true);
 		Renderer[] componentsInChildren = this.mcDodgeGO.GetComponentsInChildren<Renderer>();
 		foreach (Renderer renderer in componentsInChildren)
 		{
 			renderer.material = this.tempDodgeMat;
 		}
-		this.mcDodgeGO.SetActive(false);
+		this.mcDodgeGO.SetActive(ghostWasActive);
 	}
 
 	private void LateUpdate()
@@ -157,6 +158,12 @@ public class DodgeVfxHandler : MonoBehaviour
 			// Toggling simpleVfx off then on restarts its effects even if it was still active.
 			this.simpleVfx.SetActive(false);
 			this.simpleVfx.SetActive(true);
+			this.fadeOut = false;
+			this.following = false;
+			this.timer = 0f;
+			this.frameCount = 0;
+			this.mcPositions.Clear();
+			this.mcDirs.Clear();
 			this.tracking = true;
 			this.fadeIn = true;
 			this.tempDodgeMat.SetColor("_Color", this.dodgeMatColor);
