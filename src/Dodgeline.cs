@@ -104,6 +104,7 @@ public class Dodgeline : MonoBehaviour
 		this.linePositions.Clear();
 		this.lineDirs.Clear();
 		this.lineForces.Clear();
+		this.stopLineTimer = -1f;
 		this.line.enabled = true;
 		this.hasStarted = true;
 	}
