@@ -52,12 +52,17 @@ public class EngagementMenu : MonoBehaviour
     private void ForcePopUp()
     {
         GlobalGameManager.Instance.PopupType    = EngagementPopupType.ProfileChange;
+        _shouldDisplayPopup                     = true;
     }
 
     private void Start()
     {
         CurrentMenu                             = _pressAnyButton;
         CurrentMenu.Open(true);
+        if (GlobalGameManager.IsAvailable() && GlobalGameManager.Instance.PopupType != EngagementPopupType.None)
+        {
+            _shouldDisplayPopup                 = true;
+        }
     }
 
     private void OnDestroy()
