@@ -40,11 +40,22 @@ public class EnvironmentGameObjectCuller : MonoBehaviour
 
 		if(basedOnCameraFrustrum)
 		{
-			if(!GeometryUtility.TestPlanesAABB(planes, GetComponent<Collider>().bounds))
+			if(!GeometryUtility.TestPlanesAABB(planes, BoxWorldBounds()))
 				cull = true;
 		}
 
 		SetCulled(cull);
+	}
+
+	// World-space bounds of the box, computed from its shape so it works while the collider is disabled.
+	Bounds BoxWorldBounds()
+	{
+		BoxCollider box = GetComponent<BoxCollider>();
+		Vector3 e = box.size * 0.5f;
+		Bounds b = new Bounds(transform.TransformPoint(box.center), Vector3.zero);
+		for(int i = 0; i < 8; i++)
+			b.Encapsulate(transform.TransformPoint(box.center + new Vector3((i & 1) == 0 ? -e.x : e.x, (i & 2) == 0 ? -e.y : e.y, (i & 4) == 0 ? -e.z : e.z)));
+		return b;
 	}
 
 	/// <summary>
