@@ -26,7 +26,7 @@ public class FocusPointCamera : BaseCamera
 	/// </summary>
 	public override void Activate(Vector3 lastFocusPoint_, Quaternion lastRotation_, float lastDistance_, CameraSettings settings_)
 	{
-		base.Activate(lastFocusPoint_, lastRotation_, lastDistance_, settings);
+		base.Activate(lastFocusPoint_, lastRotation_, lastDistance_, settings_);
 		var _settings = (FocusPointCameraSettings)settings_;
 
 		freezeTimer = 0.0f;
