@@ -89,7 +89,7 @@ public class FreeMovementCriterionAvoidBullets : FreeMovementCriterion
             }
         }
         // if there is something in the middle and going right will kill me
-        else
+        else if (dp >= 0.0f)
         {
             // Probes 3 units to the right to decide which way to side-step a head-on hit.
             Vector3 nextPos = pawn.transform.position + 3.0f*pawn.transform.right;
