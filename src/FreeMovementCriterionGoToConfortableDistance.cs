@@ -3,8 +3,8 @@ using UnityEngine;
 /// <summary>
 /// A free movement criterion that tries to stay between the boss fight phase's confortable bounds
 /// if correctly set in the boss fight phase.
-/// If minimum is -1, tries to stay further than the maximum.
-/// If maximum is -1, tries to stay closer than the minimum.
+/// If minimum is -1, tries to stay closer than the maximum.
+/// If maximum is -1, tries to stay further than the minimum.
 /// If both are -1, does nothing.
 /// </summary>
 public class FreeMovementCriterionGoToConfortableDistance : FreeMovementCriterion
@@ -16,6 +16,12 @@ public class FreeMovementCriterionGoToConfortableDistance : FreeMovementCriterio
 	private BossMinion minion;
 	private Vector3 lastResult;
 	private float lastCheckDate = -1.0f;
+	
+	// Squares a range, keeping -1 for a range that is not set.
+	private static float SquareOrUnset(float range)
+	{
+		return range < 0.0f ? -1.0f : Helper.Square(range);
+	}
 	
     // ------------------------
     // FREEMOVEMENTCRITERION
@@ -46,21 +52,20 @@ public class FreeMovementCriterionGoToConfortableDistance : FreeMovementCriterio
 		float sqMax = -1.0f;
 		if(boss != null && boss.aiPawnController.currentPhase != null)
 		{
-            sqMin = Helper.Square(boss.aiPawnController.currentPhase.confortableRangeMin);
-			sqMax = Helper.Square(boss.aiPawnController.currentPhase.confortableRangeMax);
+            sqMin = SquareOrUnset(boss.aiPawnController.currentPhase.confortableRangeMin);
+			sqMax = SquareOrUnset(boss.aiPawnController.currentPhase.confortableRangeMax);
 		}
 		else if(minion != null)
 		{
-			sqMin = Helper.Square(minion.confortableRangeMin);
-			sqMax = Helper.Square(minion.confortableRangeMax);
+			sqMin = SquareOrUnset(minion.confortableRangeMin);
+			sqMax = SquareOrUnset(minion.confortableRangeMax);
 		}
-		// Since both bounds are squared, a range set to -1 becomes 1 here and passes this check,
-		// so -1 does not disable it as the class summary says.
-		if(sqMin >= 0.0f && sqMax >= 0.0f)
+		// A range set to -1 stays -1 here, so each bound is only enforced when it is set.
+		if(sqMin >= 0.0f || sqMax >= 0.0f)
 		{
 			Transform player = UnitySingleton<PawnManager>.Instance.GetPlayerPawn(GameState.Arena).transform;
 			float distToPlayer = (player.position-concernedTransform.position).sqrMagnitude;
-			if(distToPlayer < sqMin)
+			if(sqMin >= 0.0f && distToPlayer < sqMin)
 			{
 				lastResult = (concernedTransform.position-player.position).normalized;
 				// The 3.0 margin is subtracted from a squared distance, so it is in squared units:
@@ -68,7 +73,7 @@ public class FreeMovementCriterionGoToConfortableDistance : FreeMovementCriterio
 				if(distToPlayer < sqMin - 3.0f)
 					lastResult*=1.5f;
 			}
-			else if(distToPlayer > sqMax)
+			else if(sqMax >= 0.0f && distToPlayer > sqMax)
 			{
 	            lastResult = -(concernedTransform.position-player.position).normalized;
 				// Boost applies just beyond the maximum range: with max 6, from 36 up to 39
