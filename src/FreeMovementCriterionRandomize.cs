@@ -43,6 +43,7 @@ public class FreeMovementCriterionRandomize : FreeMovementCriterion
 		// Turns at most 75 degrees either way from the current heading, then steers around close
 		// obstacles.
 		movementDirection = GetCloseDirectionWithoutCloseObstacle(Quaternion.AngleAxis(Random.Range(-75.0f, 75.0f), Vector3.up) * movementDirection, concernedTransform);
+		lastCheckDate = Time.time;
 		return movementDirection;
     }
 }
