@@ -204,10 +204,11 @@ public class FreeMovementHandler : MonoBehaviour
             if (currentFreeMovementAngleTest < angleValidityAttempts)
             { currentFreeMovementAngleTest = angleValidityAttempts - 1; }
         }
-        // Compares against the bare limit, not limit plus start offset, so once the stored offset
-        // reaches 12 the minion stays still.
+        // Compares against the bare limit, not limit plus start offset; the stored offset restarts
+        // from 0 whenever the minion stays still this frame.
         if (angleValidityAttempts >= (int)(90 / rotationOffsetStep))
         { // Even all direction are blocked, we don't move anymore
+            currentFreeMovementAngleTest = 0;
             return;
         }
 
