@@ -123,7 +123,7 @@ public class FuryManager : UnitySingleton<FuryManager>
 
 	private bool UseFuryTag()
 	{
-		return !currentFurySetup.ignoreFuryTag;
+		return currentFurySetup == null || !currentFurySetup.ignoreFuryTag;
 	}
 
 	private void HandleOnPhaseChanged(int phaseCount)
