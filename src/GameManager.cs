@@ -308,9 +308,9 @@ public class GameManager : UnitySingleton<GameManager>
                 GlobalGameManager gm = UnitySingleton<GlobalGameManager>.Instance;
                 {
                     //Restart level to apply new difficulty
-                    LevelDescription currentLevel = gm._levels[gm.CurrentGameData._currentLevel];
-                    // Any difficulty change reloads the active scene. This line reads
-                    // CurrentGameData without a null check.
+                    LevelDescription currentLevel = gm.CurrentGameData != null ? gm._levels[gm.CurrentGameData._currentLevel] : default(LevelDescription);
+                    // Any difficulty change reloads the active scene. The level lookup above
+                    // is skipped when there is no CurrentGameData.
                     gm.LoadLevel(SceneManager.GetActiveScene().name);
                 }
             }
