@@ -119,6 +119,7 @@ public class GameOverMenu : UnitySingleton<GameOverMenu>
 	{
 		// Pause and audio are resumed only if the menu fully opened. Disabling during the delay
 		// leaves the game running and never pauses it.
+		StopAllCoroutines();
 		bool wasOpen = _isOpen;
 		_isOpen = false;
 
