@@ -71,6 +71,7 @@ public class GameStateHandler : MonoBehaviour
     void SetAllChildrenActive(bool active, bool onlyCamera = false)
     {
         CinemaDirector.CutsceneTrigger cutsceneTrigger = null;
+        Transform heldBackChild = null;
         foreach (Transform t in transform)
         {
             bool isUnauthorized = false;
@@ -81,7 +82,10 @@ public class GameStateHandler : MonoBehaviour
                 {
                     IGSCutsceneHandler igsCutsceneTrigger = Helper.FindComponent(t.gameObject, typeof(IGSCutsceneHandler), true) as IGSCutsceneHandler;
                     if (igsCutsceneTrigger == null)
+                    {
                         isUnauthorized = true;
+                        heldBackChild = t;
+                    }
                     else
                         cutsceneTrigger = null;
                 }
@@ -97,7 +101,7 @@ public class GameStateHandler : MonoBehaviour
 
         if(active && cutsceneTrigger)
         {
-            cutsceneTrigger.gameObject.SetActive(true);
+            heldBackChild.gameObject.SetActive(true);
         }
     }
 }
