@@ -128,6 +128,9 @@ public class GuardianEnergyRenderer : MonoBehaviour
 	private float phase = -1;
 	private float alpha = -1;
 
+	private Coroutine phaseRoutine;
+	private Coroutine alphaRoutine;
+
 	private void Awake()
 	{
 		// Must run before SetAlpha(0), or the faded colors would be stored as the full ones.
@@ -143,15 +146,17 @@ public class GuardianEnergyRenderer : MonoBehaviour
 
 	public void SetPhase(float value)
 	{
-		StopCoroutine("SetSmoothPhase");
+		if (phaseRoutine != null)
+			StopCoroutine(phaseRoutine);
 
 		HardSetPhase(value);
 	}
 
 	public void SetPhase(float value, float duration)
 	{
-		StopCoroutine("SetSmoothPhase");
-		StartCoroutine(SetSmoothPhase(value, duration));
+		if (phaseRoutine != null)
+			StopCoroutine(phaseRoutine);
+		phaseRoutine = StartCoroutine(SetSmoothPhase(value, duration));
 	}
 
 	/// <summary>
@@ -226,15 +231,17 @@ public class GuardianEnergyRenderer : MonoBehaviour
 
 	public void SetAlpha(float value)
 	{
-		StopCoroutine("SetSmoothAlpha");
+		if (alphaRoutine != null)
+			StopCoroutine(alphaRoutine);
 
 		HardSetAlpha(value);
 	}
 
 	public void SetAlpha(float value, float duration)
 	{
-		StopCoroutine("SetSmoothAlpha");
-		StartCoroutine(SetSmoothAlpha(value, duration));
+		if (alphaRoutine != null)
+			StopCoroutine(alphaRoutine);
+		alphaRoutine = StartCoroutine(SetSmoothAlpha(value, duration));
 	}
 
 	IEnumerator SetSmoothAlpha(float alphaTarget, float duration)
