@@ -552,6 +552,10 @@ public static class Helper
                                     {
                                         damogeEnumValue = EDamage.X4Big;
                                     }
+                                    else
+                                    {
+                                        damogeEnumValue = EDamage.Max;
+                                    }
                                 }
                             }
                         }
