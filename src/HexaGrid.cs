@@ -25,7 +25,7 @@ public class HexaGrid<T> : Grid<T> where T : Cell
             // height * stride slots; with width 4, height 5 that is 30 slots, of which only 20
             // ever hold a cell.
             _data = new T[_height * (_width + (int)Mathf.Floor((_height - 1) / 2.0f))];
-            for (int i = 0; i < _width; i++)
+            for (int i = 0; i < length; i++)
             {
                 for (int j = 0; j < _height; j++)
                 {
