@@ -27,7 +27,10 @@ namespace HutongGames.PlayMaker.Actions
             pattern = pawnController.behaviorPatternsDict[patternName];
             pattern.SetupForPlay(pawnController);
 
-            StartMove();
+            if (StartMove())
+            {
+                this.Finish();
+            }
         }
 
         protected virtual void PlayMove(string moveName)
