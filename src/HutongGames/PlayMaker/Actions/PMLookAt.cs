@@ -98,11 +98,11 @@ namespace HutongGames.PlayMaker.Actions
                 if (everyFrame == false)
                 {
                     // The look counts as done when the head target is within 0.01 degrees, or with
-                    // no head controller when the dot of right and the offset is below 0.1. For
-                    // example, with right (1,0,0), an offset of (0,0,5) gives 0, so the action
-                    // finishes.
+                    // no head controller when the absolute dot of right and the offset is below 0.1
+                    // and the offset lies in front. For example, with right (1,0,0) and forward
+                    // (0,0,1), an offset of (0,0,5) gives 0, so the action finishes.
                     if ((pawnController.headLookController != null && Vector3.Angle(pawnController.headLookController.target, pawnController.transform.position + lookAtPos) < 0.01f) ||
-                        (pawnController.headLookController == null && Vector3.Dot(pawnController.transform.right, lookAtPos) < 0.1f))
+                        (pawnController.headLookController == null && Mathf.Abs(Vector3.Dot(pawnController.transform.right, lookAtPos)) < 0.1f && Vector3.Dot(pawnController.transform.forward, lookAtPos) > 0f))
                     {
                         pawnController.EnableHeadLookController(false);
                         this.Finish();
