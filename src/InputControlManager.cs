@@ -368,8 +368,8 @@ public class InputControlManager : UnitySingleton<InputControlManager>
         ingameUIAction = new IngameUIActionSet();
         ingameUIAction.OpenPauseMenuAction.AddDefaultBinding(InputControlType.Start);
         ingameUIAction.OpenPauseMenuAction.AddDefaultBinding(InputControlType.Select);
-        // LeftStickX is bound to pause alongside Start, Select and the touch pad.
-        ingameUIAction.OpenPauseMenuAction.AddDefaultBinding(InputControlType.LeftStickX);
+        // Options is bound to pause alongside Start, Select and the touch pad.
+        ingameUIAction.OpenPauseMenuAction.AddDefaultBinding(InputControlType.Options);
         ingameUIAction.OpenPauseMenuAction.AddDefaultBinding(InputControlType.TouchPadButton);
         ingameUIAction.OpenPauseMenuAction.AddDefaultBinding(Key.Escape);
         // Cutscene skip uses whichever face button the game treats as confirm. Action1 is used

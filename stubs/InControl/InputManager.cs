@@ -14,7 +14,7 @@ namespace InControl
         RightStickUp, RightStickDown, RightStickLeft, RightStickRight, RightStickButton,
         DPadUp, DPadDown, DPadLeft, DPadRight, LeftTrigger, RightTrigger, LeftBumper, RightBumper,
         Action1, Action2, Action3, Action4, Start, Select, TouchPadButton,
-        LeftStickX, LeftStickY, RightStickX, RightStickY, DPadX, DPadY, TouchPadXAxis, TouchPadYAxis
+        LeftStickX, LeftStickY, RightStickX, RightStickY, DPadX, DPadY, TouchPadXAxis, TouchPadYAxis, Options
     }
 
     public enum Key
