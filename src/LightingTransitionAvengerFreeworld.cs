@@ -39,7 +39,7 @@ public class LightingTransitionAvengerFreeworld : MonoBehaviour
 		UpdateTransition(0f);
 
 
-		if(RenderSettings.ambientMode != UnityEngine.Rendering.AmbientMode.Trilight)
+		if(RenderSettings.ambientMode == UnityEngine.Rendering.AmbientMode.Trilight)
 		{
 			RenderSettings.ambientMode = UnityEngine.Rendering.AmbientMode.Skybox;
 			RenderSettings.skybox = skybox;
