@@ -361,7 +361,7 @@ public class MCGlowController : MonoBehaviour
 
             if (boneToIntensity != null)
             {
-                if (boneToIntensity.localScale.x <= 0)
+                if (boneToIntensity.localScale.x > 0)
                 {
                     m_renderer.material.SetFloat("_EmissionIntensity", Mathf.Abs(boneToIntensity.localScale.x));
                 }
