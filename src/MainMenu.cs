@@ -237,7 +237,7 @@ public class MainMenu : MonoBehaviour
 
 	public void OnFurySelected()
 	{
-		if (_gameMode == GameMode.Story)
+		if (_gameMode != GameMode.Speedrun)
 		{
 			UnitySingleton<GlobalGameManager>.Instance.SelectGameSlot(_tempSlot);
 			UnitySingleton<GlobalGameManager>.Instance.NewGame(_gameMode, GameDifficulty.Medium);
