@@ -50,6 +50,7 @@ public class MazeWallManager : UnitySingleton<MazeWallManager>
 
     public Action[] _enterActions;
     public Action[] _bossEnterActions;
+    Action[] _exitActions;
     MazeArea _currentArea;
     MazeArea _currentBossArea;
 
@@ -99,6 +100,7 @@ public class MazeWallManager : UnitySingleton<MazeWallManager>
         // instances.
         _enterActions = new Action[_mazeAreas.Length];
         _bossEnterActions = new Action[_mazeAreas.Length];
+        _exitActions = new Action[_mazeAreas.Length];
         for (int i = 0; i < _mazeAreas.Length; ++i)
         {
             // The loop element is copied into a local so each lambda captures its own area.
@@ -106,8 +108,10 @@ public class MazeWallManager : UnitySingleton<MazeWallManager>
 
             Action enter = () => { _currentArea = area;};
             _mazeAreas[i].OnMCEnter += enter;
-            _mazeAreas[i].OnMCExit += OnMCExit;
+            Action exit = () => { if (_currentArea == area) OnMCExit(); };
+            _mazeAreas[i].OnMCExit += exit;
             _enterActions[i] = enter;
+            _exitActions[i] = exit;
 
             Action bossEnter = () => { _currentBossArea = area;};
             _mazeAreas[i].OnBossEnter += bossEnter;
@@ -118,8 +122,7 @@ public class MazeWallManager : UnitySingleton<MazeWallManager>
 
     void OnMCExit()
     {
-        // Any exit clears the current area, even when the fighter has already entered another area
-        // that overlaps.
+        // Clears the current area. Only called when the exited area is still the current one.
         _currentArea = null;
     }
     void OnBossExit()
@@ -132,7 +135,7 @@ public class MazeWallManager : UnitySingleton<MazeWallManager>
         for (int i = 0; i < _mazeAreas.Length; ++i)
         {
             _mazeAreas[i].OnMCEnter -= _enterActions[i];
-            _mazeAreas[i].OnMCExit -= OnMCExit;
+            _mazeAreas[i].OnMCExit -= _exitActions[i];
             _mazeAreas[i].OnBossEnter -= _bossEnterActions[i];
             _mazeAreas[i].OnBossExit -= OnBossExit;
         }
