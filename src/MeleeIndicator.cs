@@ -135,7 +135,7 @@ public class MeleeIndicator : MonoBehaviour
 
 	public float radius = 4f;
 
-	private float oldRadius = 4f;
+	private float oldRadius = float.NaN;
 
 	public GameObject quad;
 
