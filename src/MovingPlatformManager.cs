@@ -257,27 +257,27 @@ public static class MovingPlatformManager {
 
     public static Vector3 SnapPositionOnNavmesh(Vector3 position) {
         NavMeshHit hitInfo;
-        // Rebuilds the platform list for this call and clears it on every exit, so Init must run
-        // again before other lookups.
+        // Rebuilds the platform list for this call and restores the previous list on every exit.
+        MovingPlatform[] previousPlatforms = platforms;
         platforms = Helper.GetAllObjectsOfTypeInScene<MovingPlatform>().ToArray();
         MovingPlatform nextPlatform = PlatformForPosition(position, snapPointCheckDistance, null);
         if (nextPlatform != null) {
             // Keeps the navmesh height rather than the query height, so the result is snapped
             // vertically too.
             if (nextPlatform.SamplePosition(position, out hitInfo, snapPointCheckDistance, -1, false)) {
-                platforms = null;
+                platforms = previousPlatforms;
                 return hitInfo.position;
             }
             else if (NavMesh.SamplePosition(position, out hitInfo, snapPointCheckDistance, -1)) {
-                platforms = null;
+                platforms = previousPlatforms;
                 return hitInfo.position;
             }
         }
         else if (NavMesh.SamplePosition(position, out hitInfo, snapPointCheckDistance, -1)) {
-            platforms = null;
+            platforms = previousPlatforms;
             return hitInfo.position;
         }
-        platforms = null;
+        platforms = previousPlatforms;
         return position;
     }
 
