@@ -97,10 +97,13 @@ public class MovingTrail : SpecialShoot
         // Unparented so the pooled object is not destroyed or moved with the owner.
         transform.parent = null;
 
+        _lastTrail = null;
+
         if (_mainTrail)
         {
             _mainTrail.transform.parent = null;
             _mainTrail.Desactivate();
+            _mainTrail = null;
         }
     }
 
