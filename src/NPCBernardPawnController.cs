@@ -485,6 +485,7 @@ public class NPCBernardPawnController : AIPawnController
                 mazeOpticCamo.Transition = 0f;
                 mazeOpticCamo.Opacity = 1f;
                 currentCamoLevel = 0f;
+                camoLevel = 0f;
                 camoHitTimer = -1;
                 camoWaitingForPatternEnd = false;
             }
