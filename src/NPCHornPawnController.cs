@@ -158,7 +158,7 @@ public class NPCHornPawnController : AIPawnController
 
         // When we are in arena apply the logic to unlock close turrets
         // When the first frame is executed all the turrets had their own update, we can compute properly their offset from the reference direction
-        if (Time.frameCount > turretsUpdateStartFrame && UnitySingleton<GameManager>.Instance.gameState == GameState.Arena)
+        if (turretsList != null && Time.frameCount > turretsUpdateStartFrame && UnitySingleton<GameManager>.Instance.gameState == GameState.Arena)
         {
             for (int i = 0; i < turretsList.Count; ++i)
             {
