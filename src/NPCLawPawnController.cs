@@ -331,7 +331,7 @@ public class NPCLawPawnController : AIPawnController
     {
         // The arm target is saved before the base update and restored in
         // ExecuteSpecificLookAtUpdate.
-        lastLeftArmRelativeTarget = leftArmLookController.target;
+        lastLeftArmRelativeTarget = leftArmLookController.target - transform.position;
         return base.ExecuteLookAtUpdate(lookTarget, specificHeadSpeed, specificBodySpeed);
     }
 
