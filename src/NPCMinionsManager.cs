@@ -192,7 +192,7 @@ public class NPCMinionsManager : UnityEngine.MonoBehaviour
 				swarmToSpawn.Add(level);
 			}
 		}
-		minionSpawnTimer = controller.currentPhase.swarmSpawnDelay;
+		swarmSpawnTimer = controller.currentPhase.swarmSpawnDelay;
 		if (minionAttackTimer <= 0f)
 		{
 			minionAttackTimer = Mathf.Max(0f, minionSpawnTimer) + Random.Range(controller.currentPhase.minionAttackMinDelay, controller.currentPhase.minionAttackMaxDelay);
