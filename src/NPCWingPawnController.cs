@@ -452,8 +452,8 @@ public class NPCWingPawnController : AIPawnController
         }
         // Saved targets are reused by ExecuteSpecificLookAtUpdate, which rebuilds them from the
         // current position.
-        lastLeftArmRelativeTarget = leftArmLookController.target;
-        lastRightArmRelativeTarget = rightArmLookController.target;
+        lastLeftArmRelativeTarget = leftArmLookController.target - base.transform.position;
+        lastRightArmRelativeTarget = rightArmLookController.target - base.transform.position;
         return base.ExecuteLookAtUpdate(lookTarget, specificHeadSpeed, specificBodySpeed);
     }
 
