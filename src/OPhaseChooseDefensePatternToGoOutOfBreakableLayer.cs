@@ -14,11 +14,11 @@ public class OPhaseChooseDefensePatternToGoOutOfBreakableLayer : OPhaseChooseDef
 	}
 	
 	/// <summary>
-	/// executionStatus is not reset here, so it keeps the value left by an earlier run of this
-	/// task.
+	/// executionStatus is reset here, and set to failure when no pattern is usable.
 	/// </summary>
 	public override void OnStart()
 	{
+		executionStatus = TaskStatus.Inactive;
 		currentPatternsList = controller.currentPhase.GetAnOrderForDefensePatternsToGoOutOfBreakableLayer();
 		currentChildIndex = 0;
 		currentPatternIndex = 0;
@@ -27,6 +27,10 @@ public class OPhaseChooseDefensePatternToGoOutOfBreakableLayer : OPhaseChooseDef
 		if (CheckCurrentPatternConditions())
 		{
 			SetVariablesForPattern(currentPatternsList[currentPatternIndex]);
+		}
+		else
+		{
+			executionStatus = TaskStatus.Failure;
 		}
 	}
 }
