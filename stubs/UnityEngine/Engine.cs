@@ -370,6 +370,9 @@ namespace UnityEngine
         internal static void CancelInvoke(MonoBehaviour owner, string method)
             => invokes.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method));
 
+        internal static bool IsInvoking(MonoBehaviour owner, string method)
+            => invokes.Any(i => i.owner == (object)owner && i.method == method);
+
         static void RunInvokes()
         {
             foreach (var i in invokes.ToList())

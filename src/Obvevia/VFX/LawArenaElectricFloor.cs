@@ -18,6 +18,16 @@ namespace Obvevia.VFX
 		void OnDisable()
 		{
 			StopAllCoroutines();
+			CancelInvoke("Blast");
+		}
+
+		void OnEnable()
+		{
+			if (m_renderer != null && !IsInvoking("Blast"))
+			{
+				InitMaterial();
+				Invoke("Blast", Random.Range(minWait, maxWait));
+			}
 		}
 
 		void Awake()
