@@ -158,8 +158,8 @@ public abstract class Pawn : GameplayObjectOwner
             animator.cullingMode = AnimatorCullingMode.AlwaysAnimate;
         }
 
-        // This runs even when the animator is null, so a pawn without an animator fails here.
-        rootMotionController = animator.GetComponent<PawnRootMotionController>();
+        // A pawn without an animator leaves rootMotionController null.
+        rootMotionController = animator ? animator.GetComponent<PawnRootMotionController>() : null;
 
         characterController = GetComponent<CharacterController>();
 
