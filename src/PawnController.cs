@@ -172,7 +172,7 @@ public abstract class PawnController : MonoBehaviour
 
     /// <summary>
     /// Returns the first enabled resolver in the array, or null if none is enabled.
-    /// OnGameSequenceHit uses it without a null check.
+    /// OnGameSequenceHit checks it for null before use.
     /// </summary>
     public HitResolver defaultHitResolver
     {
@@ -621,9 +621,8 @@ public abstract class PawnController : MonoBehaviour
 
         float length = (destination - transform.position).magnitude;
 
-        // Casts along transform.forward, not toward the destination. Only the distance to the
-        // destination is used.
-        if (Physics.CapsuleCast(topPoint, bottomPoint, radius, transform.forward, out hit, length, checkPathLayerMask))
+        // Casts toward the destination, over the distance to the destination.
+        if (Physics.CapsuleCast(topPoint, bottomPoint, radius, (destination - transform.position).normalized, out hit, length, checkPathLayerMask))
         {
             result = false;
         }
@@ -761,10 +760,11 @@ public abstract class PawnController : MonoBehaviour
 
     public virtual void OnGameSequenceHit(HitProperties hitProperties)
     {
-        if (hitProperties != null && currentEnemy != null)
+        HitResolver resolver = defaultHitResolver;
+        if (hitProperties != null && currentEnemy != null && resolver != null)
         {
-            defaultHitResolver.hitProperties = hitProperties;
-            defaultHitResolver.ProcessGameObject(currentEnemy.gameObject);
+            resolver.hitProperties = hitProperties;
+            resolver.ProcessGameObject(currentEnemy.gameObject);
         }
     }
 
