@@ -324,6 +324,15 @@ public class PillarGPE : GameplayObjectOwner, IPoolable
             transform.DOKill();
             PhysicalClose();
         }
+        else if (!tempClose && _waitToOpenCoroutine != null)
+        {
+            StopCoroutine(_waitToOpenCoroutine);
+            _waitToOpenCoroutine = null;
+
+            // Already at the floor, so OnClosed will not run again to deactivate it.
+            if (CurrentState == State.Closed)
+                Desactivate();
+        }
     }
 
     protected virtual void PhysicalClose()
