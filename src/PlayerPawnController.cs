@@ -980,8 +980,8 @@ public class PlayerPawnController : PawnController
         AIPawn furthest = UnitySingleton<PawnManager>.Instance.GetCurrentBossPawn();
         // Picks the enemy whose direction has the highest dot product with the pawn's forward,
         // which is the one closest to straight ahead. With no boss pawn the start value is
-        // +infinity, so no active enemy can replace the null.
-        float maxDotProd = furthest != null ? Vector3.Dot (transform.forward, (furthest.transform.position - transform.position).normalized) : float.PositiveInfinity;
+        // -infinity, so any active enemy can replace the null.
+        float maxDotProd = furthest != null ? Vector3.Dot (transform.forward, (furthest.transform.position - transform.position).normalized) : float.NegativeInfinity;
 
         for (int i = 0; i < UnitySingleton<PawnManager>.Instance.activeEnemies.Count; i++) {
             float dot = Vector3.Dot(
