@@ -37,6 +37,7 @@ public class Pole : MonoBehaviour, IDamageable
 
     private int _currentIndex = 0;
     private bool _canShootMC = false;
+    private Coroutine _fireRoutine = null;
 
     private Transform _MCTransform = null;
     private Vector3 _baseForward = Vector3.zero;
@@ -135,8 +136,12 @@ public class Pole : MonoBehaviour, IDamageable
         {
             _canShootMC = true;
             // Each entry starts a new firing coroutine; one left running from an earlier entry
-            // keeps going while _canShootMC is true again.
-            StartCoroutine(WaitAndFire());
+            // is stopped first so only one loop fires.
+            if (_fireRoutine != null)
+            {
+                StopCoroutine(_fireRoutine);
+            }
+            _fireRoutine = StartCoroutine(WaitAndFire());
             // Assigned after StartCoroutine; this is still in time because the coroutine reads the
             // transform only after detectionDelay.
             _MCTransform = other.transform;
