@@ -58,7 +58,7 @@ public class ProjectileCollisionsHandler : CollisionsHandler {
         }
 
         // During the player's sword charge attack, projectiles pass through the player.
-        if( _player.pawnStateController.currentState.IsSwordChargeAttack() && other.gameObject.layer == _layerPlayer )
+        if( _player != null && _player.pawnStateController.currentState.IsSwordChargeAttack() && other.gameObject.layer == _layerPlayer )
             return false;
 
         if( !_projectile.collideWithEnvironment )
