@@ -193,12 +193,14 @@ public class RainfallProjectiles : SpecialShoot
         CleanUsedAreaList();
         
         // Keeps drawing positions until a ray from just above the point finds ground within 2
-        // units; if no ground exists in the area this never ends.
+        // units; after randomPositionTryMaxCount draws the last position is used.
+        int groundTryCount = 0;
         do
         {
             projPos = GetProjectilePosition();
+            groundTryCount++;
         }
-        while (!Physics.Raycast(projPos + (Vector3.up * 0.15f), Vector3.down, 2f, _groundMask));
+        while (!Physics.Raycast(projPos + (Vector3.up * 0.15f), Vector3.down, 2f, _groundMask) && groundTryCount < randomPositionTryMaxCount);
 
         proj.Init(projPos, projectileAoEDuration, projectileAoERadius, this);
         proj.drawWithGizmos = drawGizmos;
