@@ -139,6 +139,7 @@ public class RockShieldBlock : DontDestroyOnKillDamageable {
 
     base.GiveFullHP();
     transform.localScale = _originalScale;
+    _collider.size = _originalColScale;
     // Stops a pending hit-flash coroutine so it can't recolor the block after the reset.
     StopAllCoroutines();
     _oldHP = maxHP;
