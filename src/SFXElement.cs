@@ -16,7 +16,7 @@ public class SFXElement : MonoBehaviour
     public void Play()
     {
         // Already playing: ignored, so repeated calls don't stack one-shots.
-        if (this.isPlaying)
+        if (this.isPlaying && this.GetComponent<AudioSource>().isPlaying)
             return;
         this.isPlaying = true;
         // Looping sources use Play so Stop can end them; others use PlayOneShot so overlapping
