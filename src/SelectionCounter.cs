@@ -252,15 +252,15 @@ public class SelectionCounter : Selectable, ICanvasElement
 					continue;
 				}
 				num++;
-				// Without looping, the clamp keeps the search on the last entry once it reaches
-				// the end, so values before the start index are never checked.
+				// The search wraps past the end even without looping, so values before the
+				// start index are checked too.
 				if (_canLoop)
 				{
 					num = (_values.Length + num) % _values.Length;
 				}
 				else
 				{
-					num = Mathf.Clamp(num, 0, _values.Length - 1);
+					num = Mathf.Clamp(num % _values.Length, 0, _values.Length - 1);
 				}
 			}
 			if (!flag)
