@@ -67,7 +67,7 @@ public class SelectionSettingsHandler : MonoBehaviour
     protected virtual void OnIndexChanged(int index)
     {
         //Check for modifications that need externl confirmation
-        if (_requireConfirmation && OnSettingNeedingConfirmationModified != null)
+        if (RequireConfirmation && OnSettingNeedingConfirmationModified != null)
             OnSettingNeedingConfirmationModified(this);
     }
 
