@@ -282,9 +282,9 @@ public class SettingsManager : ISingleton
 			get{ return QualitySettings.vSyncCount; }
 			set
 			{ 
+				_vSync = value;
 				if(value != QualitySettings.vSyncCount)
 				{
-					_vSync = value;
 					QualitySettings.vSyncCount = value;
 					if(VSyncChanged != null)
 						VSyncChanged(value);
@@ -423,7 +423,7 @@ public class SettingsManager : ISingleton
 			{
 				_preferredResolution.x = CurrentResolution.width;
 				_preferredResolution.y = CurrentResolution.height;
-				if(Mathf.Abs(_preferredResolution.x/_preferredResolution.y) -(float)16/9 > 0.001f)
+				if(Mathf.Abs(_preferredResolution.x/_preferredResolution.y -(float)16/9) > 0.001f)
 				{
 					// Falls back to the last mode Screen.resolutions lists, refresh rate included.
 					// Only this path applies a resolution at construction.
