@@ -216,7 +216,11 @@ public class SettingsMenuManager : MonoBehaviour
     {
         // if we manipulate some graphic settings, we need a special flow for those two
         // because the popup is here to make sure we didn't break the display
-        if (_resolutionSelection.HasPendingModification)
+        if (_resolutionSelection == null)
+        {
+            _resolutionSelection = GetComponentInChildren<ResolutionSelection>();
+        }
+        if (_resolutionSelection != null && _resolutionSelection.HasPendingModification)
         {
             // The saved values are captured before ConfirmModification overwrites them, so the
             // cancel handler can still revert to them.
