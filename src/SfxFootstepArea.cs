@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 public class SfxFootstepArea : MonoBehaviour
@@ -8,24 +9,36 @@ public class SfxFootstepArea : MonoBehaviour
     /// exits on the last.
     /// </summary>
     int _count;
+    readonly Dictionary<GameObject, int> _ownerCounts = new Dictionary<GameObject, int>();
 
     void OnTriggerEnter(Collider enter)
     {
-        if (_count == 0)
+        GameObject gameObjOwner = Helper.GetGameplayObjectOwner(enter.gameObject);
+        int ownerCount;
+        _ownerCounts.TryGetValue(gameObjOwner, out ownerCount);
+        if (ownerCount == 0)
         {
-            GameObject gameObjOwner = Helper.GetGameplayObjectOwner(enter.gameObject);
             UnitySingleton<SfxFootstepAreaManager>.Instance.EnterArea(gameObjOwner, this);
         }
+        _ownerCounts[gameObjOwner] = ownerCount + 1;
         _count++;
     }
 
     void OnTriggerExit(Collider exit)
     {
         _count--;
-        if (_count == 0)
+        GameObject gameObjOwner = Helper.GetGameplayObjectOwner(exit.gameObject);
+        int ownerCount;
+        _ownerCounts.TryGetValue(gameObjOwner, out ownerCount);
+        ownerCount--;
+        if (ownerCount == 0)
         {
-            GameObject gameObjOwner = Helper.GetGameplayObjectOwner(exit.gameObject);
+            _ownerCounts.Remove(gameObjOwner);
             UnitySingleton<SfxFootstepAreaManager>.Instance.ExitArea(gameObjOwner, this);
+        }
+        else
+        {
+            _ownerCounts[gameObjOwner] = ownerCount;
         }
     }
 }
