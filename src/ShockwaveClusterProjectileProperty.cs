@@ -70,10 +70,10 @@ public class ShockwaveClusterProjectileProperty : ProjectileProperty
 
     private void OnShockwaveExplosion()
     {
-        // At explosion the shockwave is snapped to the boss's height, then unhooked and released
-        // so this projectile stops moving it.
+        // At explosion the shockwave is snapped to the boss's height when there is a boss, then unhooked
+        // and released so this projectile stops moving it.
         Vector3 position = shockwave.transform.position;
-        position.y = _boss.transform.position.y;
+        position.y = _boss != null ? _boss.transform.position.y : position.y;
         shockwave.transform.position = position;
         shockwave.OnShockwaveExplosion -= OnShockwaveExplosion;
         shockwave = null;
