@@ -367,7 +367,7 @@ public class ShootPatternEventHandler : MonoBehaviour
                 // Check in previous animators
                 for (int j = 0; j < currentClips.Length; j++)
                 {
-                    float lenght = (currentClips[j].clip == aei.clip ? currentStateInfo.length : _animator.GetCurrentAnimatorStateInfo(0).length);
+                    float lenght = _animator.GetCurrentAnimatorStateInfo(0).length;
                     // The event must be within 0.1 s of the current time, more than 0.1 s after
                     // the start, and within 0.1 s of the end.
                     bool checkFromCurrentClip = currentClips[j].clip == aei.clip
@@ -686,7 +686,7 @@ public class ShootPatternEventHandler : MonoBehaviour
         {
             // Look for the circular and/or speed component in heal projectiles
 
-            for (int j = 0; j < data.properties.Length; j++)
+            for (int j = 0; data.properties != null && j < data.properties.Length; j++)
             {
                 if (data.properties[j].type == SPEType.CircularProjectileProperty
                     || data.properties[j].type == SPEType.SpeedProjectileProperty)
