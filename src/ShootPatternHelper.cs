@@ -203,9 +203,9 @@ public static class ShootPatternHelper
         }
         else
         {
-            // A heal replacement keeps at most one property: the first circular or speed one. This
-            // path needs properties to be non-null.
-            for (int i = 0; i < pData.properties.Length; i++)
+            // A heal replacement keeps at most one property: the first circular or speed one.
+            newProjectile.properties.Clear();
+            for (int i = 0; pData.properties != null && i < pData.properties.Length; i++)
             {
                 if (pData.properties[i].type == SPEType.CircularProjectileProperty || pData.properties[i].type == SPEType.SpeedProjectileProperty)
                 {
