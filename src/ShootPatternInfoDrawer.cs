@@ -18,7 +18,7 @@ public class ShootPatternInfoDrawer : PropertyDrawer
 		var startX = position.x;
 		var startY = position.y + pad;
 
-		List<string> keys = new List<string>(spia.collection.Keys);
+		List<string> keys = spia.collection != null ? new List<string>(spia.collection.Keys) : new List<string>();
 		List<string> displayOptions = new List<string>();
 		displayOptions.Add("<None>");
 		displayOptions.AddRange(keys);
