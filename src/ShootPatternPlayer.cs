@@ -24,7 +24,7 @@ public class ShootPatternPlayer : MonoBehaviour {
 		hasPlayedAllSequencesOnce = false;
 		float totalWaitTime = 0f;
 		for (int i = 0; i < sequences.Length; i++) {
-			totalWaitTime += sequences[i].playCount * sequences[i].gapTime;
+			totalWaitTime += (sequences[i].playCount == -1 ? 1 : sequences[i].playCount) * sequences[i].gapTime;
 		}
 		if(totalWaitTime <= 0){
 			if(looping)
@@ -37,6 +37,7 @@ public class ShootPatternPlayer : MonoBehaviour {
 	/// Re-enabling restarts from the first sequence, and it waits for startDelay again.
 	/// </summary>
 	protected virtual void OnEnable(){
+		hasPlayedAllSequencesOnce = false;
 		_timer = 0f;
 		_currentSequence = 0;
 		_currentSequenceCount = 0;
@@ -48,7 +49,6 @@ public class ShootPatternPlayer : MonoBehaviour {
 	}
 
 	protected virtual void OnDisable(){
-		hasPlayedAllSequencesOnce = false;
 	}
 
 	protected virtual void Update () {
