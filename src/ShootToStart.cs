@@ -27,6 +27,11 @@ public class ShootToStart : MonoBehaviour
         GameEventManager.OnProjectileActivated -= OnProjectileActivated;
     }
 
+    void OnDestroy()
+    {
+        GameEventManager.OnProjectileActivated -= OnProjectileActivated;
+    }
+
     // Update is called once per frame
     void Update()
     {
