@@ -72,13 +72,21 @@ public class SplatterMesh : MonoBehaviour
 		splatterGo.hideFlags = HideFlags.HideInHierarchy;
 	}
 
+	void OnDestroy()
+	{
+		if(mesh)
+			Destroy(mesh);
+		if(splatterGo)
+			Destroy(splatterGo);
+	}
+
 	void Update()
 	{
 		if(transform.hasChanged)
 		{
 			RaycastHit hit;
 			
-			if(Physics.Raycast(transform.position, -Vector3.up, out hit))
+			if(Physics.Raycast(transform.position, -Vector3.up, out hit, Mathf.Infinity, collideWithLayer))
 			{
 				LinePoint lp = new LinePoint();
 				// Subtracting the down vector lifts the point offsetFromCollision above the hit to
@@ -285,8 +293,8 @@ public class SplatterMesh : MonoBehaviour
             // the tail moves; e.g. points 1 m apart give 3, 2, 1, 0 for four points.
             for (int i = line.Count - 1; i >= 0; i--)
             {
-                if (i == 0) lengths[i] = 0f;
-                else lengths[i] = Vector3.Distance(line[i].pos, line[i - 1].pos) + totalLength;
+                if (i == line.Count - 1) lengths[i] = 0f;
+                else lengths[i] = Vector3.Distance(line[i].pos, line[i + 1].pos) + totalLength;
                 totalLength = lengths[i];
             }
         }
