@@ -25,9 +25,9 @@ public class Spotlight : MonoBehaviour
 
 			string[] layers = new string[]{NORRELIAStrings.layerPlayerCharController, NORRELIAStrings.layerPlayer, NORRELIAStrings.layerSword};
 
-			// The full spot angle is compared with an angle measured from the centre axis, so the
-			// cone tested is twice as wide as the light's.
-			if(linkedLight.type == LightType.Point || (linkedLight.type == LightType.Spot && Vector3.Angle(linkedLight.transform.forward, go.transform.position - transform.position) <= linkedLight.spotAngle))
+			// Half the spot angle is compared with an angle measured from the centre axis, so the
+			// cone tested matches the light's.
+			if(linkedLight.type == LightType.Point || (linkedLight.type == LightType.Spot && Vector3.Angle(linkedLight.transform.forward, go.transform.position - transform.position) <= linkedLight.spotAngle * 0.5f))
 			{
 				// Player, character controller and sword layers are excluded, so the ray stops at
 				// scenery first; the target must own the hit collider.
