@@ -15,6 +15,8 @@ public class StandaloneMoviePlayer : IMoviePlayer
 
 	private bool _lastIsPlaying;
 
+	private bool _isPaused;
+
 	private float _currentTime;
 
 	private string _currentPath;
@@ -130,6 +132,7 @@ public class StandaloneMoviePlayer : IMoviePlayer
 			_movieTexture.Stop();
 			_movieTexture.Play();
 			_currentTime = 0f;
+			_isPaused = false;
 			if (this.OnPlayed != null)
 			{
 				this.OnPlayed();
@@ -148,9 +151,11 @@ public class StandaloneMoviePlayer : IMoviePlayer
 			_movieTexture.Pause();
 			// Clearing this flag stops Update from reporting the pause as a stop.
 			_lastIsPlaying = false;
+			_isPaused = true;
 		}
 		else if (!pause)
 		{
+			_isPaused = false;
 			_movieTexture.Play();
 		}
 		if (this.OnPaused != null)
@@ -161,8 +166,9 @@ public class StandaloneMoviePlayer : IMoviePlayer
 
 	public void Stop()
 	{
-		if (IsPlaying)
+		if (IsPlaying || (_movieTexture != null && _isPaused))
 		{
+			_isPaused = false;
 			_movieTexture.Stop();
 			// The flag is cleared because OnStop is raised here directly, and Update must not
 			// raise it a second time.
