@@ -26,6 +26,10 @@ public class StealthProjectileProperty : ProjectileProperty
         this.unhideSqDistance = unhideDistance * unhideDistance;
 
         _timer = 0;
+        if (_hidden)
+        {
+            SetHidden(false);
+        }
         _hidden = false;
     }
 
