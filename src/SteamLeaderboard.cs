@@ -363,10 +363,11 @@ public class SteamLeaderboard : ILeaderboard
         // begins clean.
         ResetLocalParams();
         
-        if (loadScoresCallback != null)
+        Action<bool> callback = loadScoresCallback;
+        loadScoresCallback = null;
+        if (callback != null)
         {
-            loadScoresCallback(succeeded);
-            loadScoresCallback = null;
+            callback(succeeded);
         }
     }
 }
