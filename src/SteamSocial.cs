@@ -360,7 +360,7 @@ public class SteamSocial : ISocialPlatform, ISocialPlatformExt
 				}
 			}
 			// Appended at the end if it beat no row on the bottom page, or when forced.
-			if ((!foundPlayerPosition && botOfBoard) || forcePlayerInsert)
+			if (!foundPlayerPosition && (botOfBoard || forcePlayerInsert))
 			{
                 foundPlayerPosition = true;
 
