@@ -103,8 +103,8 @@ public class SwordTrailHandler : MonoBehaviour
     void OnSwordAnimStart(GameObject go)
     {
         // Events are broadcast for all pawns, so only this trail's owner toggles it. A null
-        // pawnOwner would throw here.
-        if(go == pawnOwner.gameObject)
+        // pawnOwner is ignored.
+        if(pawnOwner != null && go == pawnOwner.gameObject)
         {
             xWeaponTrail.Activate();
         }
@@ -112,7 +112,7 @@ public class SwordTrailHandler : MonoBehaviour
 
     void OnSwordAnimEnd(GameObject go)
     {
-        if (go == pawnOwner.gameObject)
+        if (pawnOwner != null && go == pawnOwner.gameObject)
         {
             xWeaponTrail.Deactivate();
         }
