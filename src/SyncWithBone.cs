@@ -48,8 +48,8 @@ public class SyncWithBone : MonoBehaviour
                 GetWorldAxis(boneForward),
                 GetWorldAxis(boneUp));
 
-            // Expresses the chosen forward/up frame relative to this object's current rotation.
-            Quaternion boneRotInverse = Quaternion.Inverse(transform.rotation) * boneRot;
+            // Expresses this object's current rotation relative to the chosen forward/up frame.
+            Quaternion boneRotInverse = Quaternion.Inverse(boneRot) * transform.rotation;
 
             // Turns this object so its chosen axes match the bone's chosen axes; forward and up
             // must not be parallel for a well-defined look rotation.
