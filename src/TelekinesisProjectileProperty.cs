@@ -57,13 +57,16 @@ public class TelekinesisProjectileProperty : ProjectileProperty
             if (minDistanceToMC > 0)
             {
                 Vector3 pawnPos = UnitySingleton<PawnManager>.Instance.GetPlayerPawn(GameState.Arena).transform.position;
+                Vector3 refPos = boundsOnMC ? pawnPos : projectileOwner.owner.transform.position;
+                Vector3 worldPos = projectileOwner.owner.transform.TransformPoint(pos) - projectileOwner.owner.transform.position + refPos;
                 // Up to five retries to land outside minDistanceToMC of the player; on the sixth
                 // the point is pushed out radially to exactly that distance.
-                if (Vector3.SqrMagnitude(pawnPos - pos) < minDistanceToMC * minDistanceToMC)
+                if (Vector3.SqrMagnitude(pawnPos - worldPos) < minDistanceToMC * minDistanceToMC)
                 {
                     if (loop == 5) // No more try
                     {
-                        pos = pawnPos + (pos - pawnPos).normalized * minDistanceToMC;
+                        worldPos = pawnPos + (worldPos - pawnPos).normalized * minDistanceToMC;
+                        pos = projectileOwner.owner.transform.InverseTransformPoint(worldPos - refPos + projectileOwner.owner.transform.position);
                     }
                     else
                     {
