@@ -61,7 +61,7 @@ public class ThirdPersonCamera : BaseCamera
         lastDistance = distance;
         lastFOV = fov;
 
-        cam.transform.position = lastFocusPoint + lastRotation * Vector3.forward * lastDistance;
+        cam.transform.position = lastFocusPoint + lastRotation * -Vector3.forward * lastDistance;
         cam.transform.rotation = lastRotation;
         cam.fieldOfView = lastFOV;
 
