@@ -158,7 +158,7 @@ public class TimelineFXController : MonoBehaviour
 
         if (VFXs.Length != 0)
         {
-            // With unscaled time, particles are stepped by Simulate instead of being activated, so
+            // With unscaled time, particles are stepped by Simulate instead of playing, so
             // they keep moving while the game is paused.
             if (ignoreTimeScale)
             {
@@ -233,6 +233,8 @@ public class TimelineFXController : MonoBehaviour
             {
                 if (timelineTimer >= targetTimer)
                 {
+                    if (Application.isPlaying && !v.fx.gameObject.activeSelf)
+                        v.fx.gameObject.SetActive(true);
                     v.fx.Simulate(timelineTimer - targetTimer);
                 }
                 else
