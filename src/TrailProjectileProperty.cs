@@ -120,6 +120,7 @@ public class TrailProjectileProperty : ProjectileProperty
         }
         else
         {
+            _vfx = null;
             drawWithGizmos = true;
         }
         _referenceDirection = currentProjDirection;
@@ -203,6 +204,10 @@ public class TrailProjectileProperty : ProjectileProperty
     /// </summary>
     private void StartPostProjectileUpdate()
     {
+        if (_waitUntilLastTrail)
+        {
+            return;
+        }
         _waitUntilLastTrail = true;
         StartCoroutine(PostProjUpdate());
     }
