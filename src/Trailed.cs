@@ -92,9 +92,10 @@ public class Trailed : MonoBehaviour, IPoolable
         {
             return;
         }
-        if (_otherRoot == UnitySingleton<PawnManager>.Instance.GetPlayerPawn(GameState.Arena).gameObject)
+        if (_otherRoot == UnitySingleton<PawnManager>.Instance.GetPlayerPawn(GameState.Arena).gameObject && _playerDodgingInTrailed)
         {
             _playerDodgingInTrailed = false;
+            return;
         }
         _inTriggerList.Remove(other);
         UnitySingleton<TrailManager>.Instance.OnTrailedExit(other);
@@ -111,6 +112,7 @@ public class Trailed : MonoBehaviour, IPoolable
         }
         if(_playerDodgingInTrailed && !UnitySingleton<PawnManager>.Instance.GetPlayerPawn(GameState.Arena).pawnStateController.currentState.IsDodging())
         {
+            _inTriggerList.Add(UnitySingleton<PawnManager>.Instance.GetPlayerPawn(GameState.Arena).GetComponent<Collider>());
             UnitySingleton<TrailManager>.Instance.OnTrailedEnter(UnitySingleton<PawnManager>.Instance.GetPlayerPawn(GameState.Arena).GetComponent<Collider>());
             _playerDodgingInTrailed = false;
         }
