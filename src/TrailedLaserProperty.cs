@@ -66,7 +66,7 @@ public class TrailedLaserProperty : LaserProperty
 
             // Particle budget scales with current length: at half of maxLength the zone gets half
             // the prefab's maxParticles.
-            var psm = (int)(_lastTrailedGO.GetComponent<ParticleSystem>().maxParticles *
+            var psm = (int)(FXPrefab.GetComponent<ParticleSystem>().maxParticles *
                      (laserOwner.currentLaserLength / laserOwner.maxLength));
 
             _newTrailed.Init(position, localScale, forward, lifeTime, psm, laserOwner.owner.transform);
