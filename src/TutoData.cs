@@ -311,9 +311,9 @@ public class TutoData : ScriptableObject
                     || !(ai is NPCLawPawnController npc)
                     || npc.CanDefendRelatedToTuto())
                 {
-                    if (!ai.pawnStateController.currentState.IsStun())
+                    if (!ai.pawnStateController.currentState.IsStun() && ai is NPCLawPawnController lawAi)
                     {
-                        ((NPCLawPawnController)ai).resetParryCounterAttackTutoAtNextPattern = true;
+                        lawAi.resetParryCounterAttackTutoAtNextPattern = true;
                     }
                 }
                 break;
