@@ -17,7 +17,8 @@ public class UILocalizeTextPlatformAddition : MonoBehaviour
         _loc = GetComponent<UILocalizeText>();
 
         // Nothing happens without a UILocalizeText on the same object.
-        if (_loc != null && (_platformMask & PlatformMask.Windows) != 0)
+        if (_loc != null && (_platformMask & PlatformMask.Windows) != 0
+            && (Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.WindowsEditor))
         {
             _loc.ChangeID(_loc._id + _platformAddition);
         }
