@@ -256,6 +256,8 @@ public class UIMothershipchoice : MonoBehaviour
                 yield return new WaitForEndOfFrame();
             }
 
+            StopSFX();
+
             if (cancel && RebelSelected != null)
             {
                 RebelSelected();
