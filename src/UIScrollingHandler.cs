@@ -84,7 +84,10 @@ public class UIScrollingHandler : MonoBehaviour
 		}
 
         UISelectableManager.OnSelectionModeChange += OnSelectionModeChange;
-        OnSelectionModeChange(_selectableManager.IsUsingMouse);
+        if (_selectableManager != null)
+        {
+            OnSelectionModeChange(_selectableManager.IsUsingMouse);
+        }
 
         // Viewport height, padding and cell height are cached only on enable, so resizing while
         // enabled leaves them stale until the next enable.
@@ -381,18 +384,18 @@ public class UIScrollingHandler : MonoBehaviour
     private IEnumerator LerpContentPosition(Vector2 newAnchoredPosition)
     {
         Vector2 startPosition = _content.anchoredPosition;
-        float startTime = Time.timeSinceLevelLoad;
+        float startTime = Time.unscaledTime;
         float lerpPercent = 0.0f;
 
-        // Ends by exact equality. Lerp clamps its parameter to 1, so the final step lands exactly
-        // on the target and the loop stops. A zero _animTime gives a percent of infinity, which
-        // still clamps to 1.
-        while (_content.anchoredPosition.y != newAnchoredPosition.y)
+        // Ends once the percent reaches 1, then the content is set exactly on the target. A zero
+        // _animTime gives a percent of infinity, which also ends the loop.
+        while (lerpPercent < 1.0f)
         {
             yield return new WaitForEndOfFrame();
-            lerpPercent = (Time.timeSinceLevelLoad - startTime) / _animTime;
+            lerpPercent = (Time.unscaledTime - startTime) / _animTime;
             _content.anchoredPosition = Vector2.Lerp(startPosition, newAnchoredPosition, lerpPercent);
         }
+        _content.anchoredPosition = newAnchoredPosition;
     }
 
     #endregion
