@@ -99,6 +99,7 @@ public class UISelectable : Selectable
                 StopCoroutine(_doubleClickCoroutine);
             }
             _doubleClickCoroutine = null;
+            _wasPressed = false;
             OnDoubleClick();
         }
         else
