@@ -229,6 +229,7 @@ public class VFXElement : MonoBehaviour {
 			return;
 		}
 		isPlaying = true;
+		materialTimer = 0f;
 		if ( keepWorldPositionWhilePlaying ) {
 			StorePositions();
 		}
@@ -435,7 +436,7 @@ public class VFXElement : MonoBehaviour {
 			vfxMeshFrame.Simulate( timer );
 		}
 		if ( useMaterialAnim ) {
-			// Unlike timer, materialTimer is normalised to [0,1] by duration, and Stop never
+			// Unlike timer, materialTimer is normalised to [0,1] by duration, and Play, not Stop,
 			// resets it.
 			materialTimer +=  Time.deltaTime * ( 1f / duration );
 			materialAnim.material.SetColor("_TintColor", materialAnim.colorGradient.Evaluate(materialTimer));
