@@ -240,9 +240,7 @@ public static class VFXGizmos
 	public static void DrawConeNow(Vector3 pos, float radius, float height, Vector3 up, Color color)
 	{
 		VFXGizmosDrawCone cone = new VFXGizmosDrawCone(color);
-		// This calls Draw, not DrawNow, so it queues the cone for the next render rather than
-		// drawing at once.
-		cone.Draw(pos, radius, height, up, color);
+		cone.DrawNow(pos, radius, height, up, color);
 	}
 
 	public static void DrawSphere(Vector3 pos, float radius, Color color)
