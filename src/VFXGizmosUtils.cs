@@ -32,11 +32,12 @@ public class VFXGizmosDrawCircle
 	/// </summary>
 	public void Draw(Vector3 pos, float radius, Vector3 up, Color color)
 	{
-		material.color = color;
+		MaterialPropertyBlock props = new MaterialPropertyBlock();
+		props.SetColor("_Color", color);
 		// Rotates the mesh's up axis onto up, so the circle lies perpendicular to it.
 		Quaternion rot = Quaternion.FromToRotation(Vector3.up, up);
 		Matrix4x4 matrix = Matrix4x4.TRS(pos, rot, Vector3.one * radius);
-		Graphics.DrawMesh(mesh ,	matrix,	material , 0); 
+		Graphics.DrawMesh(mesh ,	matrix,	material , 0, null, 0, props); 
 	}
 	
 	public void DrawNow(Vector3 pos, float radius, Vector3 up, Color color)
@@ -249,14 +250,15 @@ public class VFXGizmosDrawRing
 	
 	public void Draw(Vector3 pos, float minRadius, float maxRadius, Vector3 fwd, Color color)
 	{
-		material.color = color;
+		MaterialPropertyBlock props = new MaterialPropertyBlock();
+		props.SetColor("_Color", color);
 		// Fixed parameters; only the third component of _Params2, the inner mask radius, varies.
-		material.SetVector("_Params1",new Vector4(1,0,0,0));
-		material.SetVector("_Params2",new Vector4(10,10,minRadius,5000));
+		props.SetVector("_Params1",new Vector4(1,0,0,0));
+		props.SetVector("_Params2",new Vector4(10,10,minRadius,5000));
 		Quaternion rot = Quaternion.FromToRotation(Vector3.forward, fwd);
 		// Scale is the diameter, so a maxRadius of 2 scales the plane by 4.
 		Matrix4x4 matrix = Matrix4x4.TRS(pos, rot, Vector3.one * (maxRadius * 2));
-		Graphics.DrawMesh(mesh ,	matrix,	material , 0);
+		Graphics.DrawMesh(mesh ,	matrix,	material , 0, null, 0, props);
 	}
 	
 	public void DrawNow(Vector3 pos, float minRadius, float maxRadius, Vector3 fwd, Color color)

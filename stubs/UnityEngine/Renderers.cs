@@ -93,6 +93,7 @@ namespace UnityEngine
         public void SetFloat(int id, float v) => props[id] = v;
         public float GetFloat(int id) => Get(id, 0f);
         public void SetColor(int id, Color v) => props[id] = v;
+        public void SetColor(string name, Color v) => props[Shader.PropertyToID(name)] = v;
         public Color GetColor(string name) => Get(Shader.PropertyToID(name), Color.clear);
         public void SetVector(string name, Vector4 v) => props[Shader.PropertyToID(name)] = v;
         public void SetVector(int id, Vector4 v) => props[id] = v;
@@ -288,6 +289,7 @@ namespace UnityEngine
         public static void Blit(Texture source, RenderTexture dest) { }
         public static void Blit(Texture source, RenderTexture dest, Material mat, int pass = -1) { }
         public static void DrawMesh(Mesh mesh, Matrix4x4 matrix, Material material, int layer) { }
+        public static void DrawMesh(Mesh mesh, Matrix4x4 matrix, Material material, int layer, Camera camera, int submeshIndex, MaterialPropertyBlock properties) { }
         public static void DrawMeshNow(Mesh mesh, Matrix4x4 matrix, int materialIndex) { }
     }
 
