@@ -38,7 +38,7 @@ public class VFXLaserFlareAnimator : MonoBehaviour
 
     void Awake()
     {
-        if (Application.isPlaying)
+        if (!Application.isPlaying && vfxLaserFlare)
             InstanceMaterialForEditMode();
     }
 
