@@ -173,12 +173,12 @@ public class VFXLaserRenderer : MonoBehaviour
 
         charge.phase = value;
 
-        // Re-enabled first so every branch starts from a visible pivot; only phase 0 hides it
-        // again.
+        // Re-enabled first so every branch starts from a visible pivot; only phase 0 with the
+        // beam off hides it again.
         pivot.gameObject.SetActive(true);
         if (charge.phase == 0)
         {
-            pivot.gameObject.SetActive(false);
+            pivot.gameObject.SetActive(globalAlpha > 0);
             EnableParticleSystemEmission(charge.collapseParticles, false);
             EnableParticleSystemEmission(charge.growingParticles, false);
             EnableParticleSystemEmission(charge.innerGlow, false);
