@@ -209,6 +209,11 @@ public class VFXMaterialAnimator : MonoBehaviour
             return;
         }
 
+        if (mpb == null)
+        {
+            mpb = new MaterialPropertyBlock();
+        }
+
         for (int i = 0; i < parameters.Count; i++)
         {
             if (parameters[i] != null)
