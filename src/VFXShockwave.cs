@@ -112,11 +112,11 @@ public class VFXShockwave : MonoBehaviour
         EnableParticleSystemEmission(chargeVFX.bigArcs._ps, false);
 
         // Init warnings
-        if (plainWarning != null)
+        if (plainWarning != null && plainWarning.renderer != null)
         {
             plainWarning.renderer.gameObject.SetActive(false);
         }
-        if (ringWarning != null)
+        if (ringWarning != null && ringWarning.renderer != null)
         {
             ringWarning.renderer.gameObject.SetActive(false);
         }
@@ -134,21 +134,26 @@ public class VFXShockwave : MonoBehaviour
         emmission.rate = new ParticleSystem.MinMaxCurve(value);
     }
 
+    private Coroutine chargeCoroutine;
+
     /// <summary>
     /// A non-positive radius or duration leaves any running charge stopped and starts nothing.
     /// </summary>
     public void StartCharge(float chargeRadius, float duration)
     {
-        // The string overload only stops coroutines started with the same string, so this call
-        // does not stop the coroutine started with the IEnumerator below.
-        StopCoroutine("Charge");
+        // Stops the previous charge coroutine, if any, before a new one starts.
+        if (chargeCoroutine != null)
+        {
+            StopCoroutine(chargeCoroutine);
+            chargeCoroutine = null;
+        }
 
         if (chargeRadius <= 0f || duration <= 0f)
         {
             return;
         }
 
-        StartCoroutine(Charge(chargeRadius, duration));
+        chargeCoroutine = StartCoroutine(Charge(chargeRadius, duration));
     }
 
     private System.Collections.IEnumerator Charge(float chargeRadius, float duration)
@@ -159,9 +164,9 @@ public class VFXShockwave : MonoBehaviour
         SetCharge(chargeRadius);
         SetChargePhase(phase);
 
-        // Phase is clamped to 1 and the test is <= 1, so the loop has no exit after reaching 1;
+        // Phase is clamped to 1 and the loop ends once it reaches 1;
         // the last SetChargePhase(1) turns emission off.
-        while (phase <= 1f)
+        while (phase < 1f)
         {
             phase += Time.deltaTime * (1f / duration);
             phase = Mathf.Clamp01(phase);
@@ -237,7 +242,7 @@ public class VFXShockwave : MonoBehaviour
         }
 
         StopCoroutine("StartShockwave_CR");
-        StartCoroutine(StartShockwave_CR());
+        StartCoroutine("StartShockwave_CR");
     }
 
     private System.Collections.IEnumerator StartShockwave_CR()
@@ -269,10 +274,15 @@ public class VFXShockwave : MonoBehaviour
         StartFade(false, fadeOutDuration);
     }
 
+    private Coroutine fadeCoroutine;
+
     public void StartFade(bool fadeIn, float duration)
     {
-        StopCoroutine("Fade");
-        StartCoroutine(Fade(fadeIn, duration));
+        if (fadeCoroutine != null)
+        {
+            StopCoroutine(fadeCoroutine);
+        }
+        fadeCoroutine = StartCoroutine(Fade(fadeIn, duration));
     }
 
     private System.Collections.IEnumerator Fade(bool fadeIn, float duration)
@@ -464,12 +474,12 @@ public class VFXShockwave : MonoBehaviour
         if (type == WarningType.Plain)
         {
             StopCoroutine("ShockwavePlainWarning_CR");
-            StartCoroutine(ShockwavePlainWarning_CR());
+            StartCoroutine("ShockwavePlainWarning_CR");
         }
         else
         {
             StopCoroutine("ShockwaveRingWarning_CR");
-            StartCoroutine(ShockwaveRingWarning_CR());
+            StartCoroutine("ShockwaveRingWarning_CR");
         }
     }
 
