@@ -633,7 +633,7 @@ public class VFXTimeline : MonoBehaviour
         vfxLoops[currentVfxLoop].isPlaying = false;
         vfxLoops[currentVfxLoop].isSkipped = true;
 
-        // AkSFX elements are not stopped here, unlike VFX and SFX elements.
+        // Looping VFX, SFX and AkSFX elements of the skipped section are stopped here.
         for (int i = 0; i < vfxElements.Count; i++)
         {
             VFXElement elem = vfxElements[i];
@@ -647,6 +647,16 @@ public class VFXTimeline : MonoBehaviour
         for (int j = 0; j < sfxElements.Count; j++)
         {
             SFXElement elem = sfxElements[j];
+
+            if (elem && elem.loop && elem.playInLoop == currentVfxLoop)
+            {
+                elem.Stop();
+            }
+        }
+
+        for (int k = 0; k < akSfxElements.Count; k++)
+        {
+            AkSFXElement elem = akSfxElements[k];
 
             if (elem && elem.loop && elem.playInLoop == currentVfxLoop)
             {
