@@ -12,6 +12,7 @@ public class XboxShowGamertag : MonoBehaviour
     public string _dummyGamertag;
 
     private Text _text;
+    private Users.User _user;
 
     private void Awake()
     {
@@ -43,7 +44,7 @@ public class XboxShowGamertag : MonoBehaviour
     void OnEnable()
     {
         // A null user always falls back to _dummyGamertag.
-        SetGamertag(null);
+        SetGamertag(_user);
     }
 
     void OnDisable()
@@ -57,6 +58,7 @@ public class XboxShowGamertag : MonoBehaviour
 
     public void SetGamertag(Users.User user)
     {
+        _user = user;
         // SetGamertag can run before Awake, so the Text is fetched lazily.
         if (_text == null)
         {
