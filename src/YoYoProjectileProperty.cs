@@ -65,6 +65,11 @@ public class YoYoProjectileProperty : ProjectileProperty
         // The curve sees normalized time rising 0 to 1 on the way out and falling 1 to 0 on the
         // way back, so speed mirrors the outbound leg.
         speed = speedCurve.Evaluate(time) * projectileOwner.initialSpeed;
+        // While homing, speed never falls below the minimum so the owner is always reached.
+        if (_startComingBack && goBackToPawn && projectileOwner.owner != null)
+        {
+            speed = Mathf.Max(speed, yoyoBackToPawnMinSpeed);
+        }
 
         projectileOwner.SetVelocity(direction, speed);
     }
