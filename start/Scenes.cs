@@ -379,7 +379,8 @@ public static class Scenes
     {
         view.AddComponent<UISelectableManager>();
         view.AddComponent<RectTransform>();
-        view.AddComponent<ScrollRect>().content = content.AddComponent<RectTransform>();
+        var rect = content.GetComponent<RectTransform>();
+        view.AddComponent<ScrollRect>().content = rect != null ? rect : content.AddComponent<RectTransform>();
         if (content.GetComponent<GridLayoutGroup>() == null) content.AddComponent<GridLayoutGroup>();
         return view.AddComponent<UIScrollingHandler>();
     }
@@ -585,7 +586,7 @@ public static class Scenes
 
         var go = Child(arena, "Law");
         go.tag = "Boss";
-        // Idle, a knock-down (falling, lying on the ground), and the moves of Law's patterns: each entered from any of
+        // Idle, a knock-down (falling, lying on the ground, standing up), and the moves of Law's patterns: each entered from any of
         // these states by the special-pattern trigger with the move's id, its states one after the other back to idle,
         // a state named ...Idle looping until its end trigger.
         var moves = new Dictionary<NPCLawPawnController.ELawSpecialPattern, string[]> {
@@ -596,7 +597,7 @@ public static class Scenes
             [NPCLawPawnController.ELawSpecialPattern.Stance1BasicGapCloserForward] = new[] {
                 "SLawStance1BasicGapCloserForwardstance1_gapBasicForward1Start", "SLawStance1BasicGapCloserForwardstance1_gapBasicForward2Idle" } };
         const string shot = "SLawStance1GunShotBasicstance1_gunShot3Shot";
-        var animator = Model(go, new[] { "NormalIdle", "SGroundHit", "SGroundIdle" }.Concat(moves.Values.SelectMany(m => m)).Where(m => m != shot).ToArray());
+        var animator = Model(go, new[] { "NormalIdle", "SGroundHit", "SGroundIdle", "SGroundStandUp" }.Concat(moves.Values.SelectMany(m => m)).Where(m => m != shot).ToArray());
         var shooting = animator.AddState(shot);
         shooting.fullPathHash = shooting.hash;
         foreach (var from in moves.Values.SelectMany(m => m).Prepend("NormalIdle"))
@@ -605,6 +606,8 @@ public static class Scenes
             foreach (var move in moves) animator.AddTransition(from, move.Value[0], "TSpecialPattern", "PSpecialPatternId", (int)move.Key);
         }
         animator.AddTransition("SGroundHit", "SGroundIdle");
+        animator.AddTransition("SGroundIdle", "SGroundStandUp", "TGroundStandUp");
+        animator.AddTransition("SGroundStandUp", "NormalIdle");
         foreach (var move in moves.Values)
             for (int i = 0; i < move.Length; i++)
                 animator.AddTransition(move[i], i + 1 < move.Length ? move[i + 1] : "NormalIdle", move[i].EndsWith("idle", System.StringComparison.OrdinalIgnoreCase) ? "TEndAutomatizedLoop" : null);
