@@ -795,11 +795,14 @@ public class GuardianRenderer : MonoBehaviour
 		}
 	}
 
+	private Coroutine skinExplodeRoutine;
+
 	public void SkinExplode(Gradient _gradient, AnimationCurve _curve, float _duration)
 	{
-		// Stops any burst already running by method name so two never write the same properties.
-		StopCoroutine("SkinExplode_CR");
-		StartCoroutine(SkinExplode_CR(_gradient, _curve, _duration));
+		// Stops any burst already running so two never write the same properties.
+		if (skinExplodeRoutine != null)
+			StopCoroutine(skinExplodeRoutine);
+		skinExplodeRoutine = StartCoroutine(SkinExplode_CR(_gradient, _curve, _duration));
 	}
 
 	void InitSkinExplode()
