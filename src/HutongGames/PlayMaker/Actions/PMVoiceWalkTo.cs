@@ -82,7 +82,8 @@ namespace HutongGames.PlayMaker.Actions
 			currentMoveIndex = 0;
 			pattern = pawnController.behaviorPatternsDict[patternName];
 			pattern.SetupForPlay(pawnController);
-			StartMove();
+			// A pattern with no move to play counts as started, so the next end check moves on.
+			hasStarted = StartMove();
 		}
 
 		private bool StartMove()
