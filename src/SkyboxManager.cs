@@ -44,7 +44,7 @@ public class SkyboxManager : MonoBehaviour
 
     void Awake()
     {
-        if(_instance == null)
+        if(_instance == null || _instance == this)
         {
             _instance = this;
             Init();
