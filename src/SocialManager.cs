@@ -181,12 +181,14 @@ public class SocialManager : UnitySingleton<SocialManager>
     {
         if( onLoadScoreCallback != null )
         {
-            if( success )
-                onLoadScoreCallback( _leaderboard.scores );
-            else
-                onLoadScoreCallback( null );
-            // Cleared so each request answers once.
+            // Cleared first so each request answers once, and a load started from the callback
+            // keeps its own.
+            System.Action<IScore[]> callback = onLoadScoreCallback;
             onLoadScoreCallback = null;
+            if( success )
+                callback( _leaderboard.scores );
+            else
+                callback( null );
         }
     }
 
