@@ -136,5 +136,39 @@ namespace Game.Tests
             Assert.Equal(4f, pillar.transform.position.y, 3);
             Assert.Equal(2, opened);
         }
+
+        [Fact]
+        public void PillarWhoseAutoCloseTimerEndsWhileAMortarHitKeepsItDownStaysClosed()
+        {
+            PillarGPE pillar = null;
+            Arena.Load(() =>
+            {
+                var go = new GameObject("Pillar");
+                go.SetActive(false);
+                pillar = go.AddComponent<PillarGPE>();
+                pillar.isPoolable = false;
+                pillar._minSize = pillar._maxSize = 4f;
+                pillar._minTime = pillar._maxTime = 1f;
+                pillar._shootCloseDuration = 3f;
+                pillar._duration = 3.5f;
+                go.SetActive(true);
+            }, EDamage.Medium, 10);
+            int opened = 0;
+            GameEventManager.OnOpenPillar += p => opened++;
+
+            pillar.Open();
+            Engine.RunFor(1.1f);
+            Assert.Equal(PillarGPE.State.Opened, pillar.CurrentState);
+            var mortar = new HitProperties { type = HitProperties.EHitType.Bullet, specialProperty = HitProperties.ESpecialProperty.MortarBullet };
+            pillar.OnHitAsTarget(new HitResolution { hitProperties = mortar, targetGOO = pillar });
+            Engine.RunFor(1.5f);
+            Assert.Equal(PillarGPE.State.Closed, pillar.CurrentState);
+
+            // The auto-close timer ends (3.5 s after opening) before the mortar's reopen (3 s after the hit).
+            Engine.RunFor(5f);
+            Assert.Equal(PillarGPE.State.Closed, pillar.CurrentState);
+            Assert.Equal(0f, pillar.transform.position.y, 3);
+            Assert.Equal(1, opened);
+        }
     }
 }

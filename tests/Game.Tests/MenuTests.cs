@@ -183,5 +183,18 @@ namespace Game.Tests
             Assert.Same(sound, Object.FindObjectsOfType<SoundManager>().Single());
             Assert.Equal("", string.Join("\n", Log.Where(l => l.StartsWith("Exception"))));
         }
+
+        [Fact]
+        public void NewGamePlusFromTheMainMenuStartsANewGamePlusRunNotASpeedrun()
+        {
+            MenuScene.OpenMainMenu(Everything);
+
+            Object.FindObjectOfType<MainMenu>().NewGamePlus();
+
+            Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().name == "LoadingScene", 60));
+            Assert.Equal(GameMode.NewGamePlus, GlobalGameManager.Instance.CurrentGameMode);
+            Assert.Equal(GameMode.NewGamePlus, GlobalGameManager.Instance.CurrentGameData._gameMode);
+            Assert.Equal(GameDifficulty.Medium, GlobalGameManager.Instance.CurrentGameData._gameDifficulty);
+        }
     }
 }

@@ -242,5 +242,68 @@ namespace Game.Tests
             Assert.Equal(0.7f, spline.ClosestTimeOnBezier(spline.GetPoint(0.7f) + Vector3.up), 2);
             Assert.Equal(1f, spline.ClosestTimeOnBezier(new Vector3(40, 0, -20)), 3);
         }
+
+        [Fact]
+        public void PillarOpensOnACellInTheRightPartOfTheArenasFirstRow()
+        {
+            GridManager arena = new GameObject("Arena").AddComponent<GridManager>();
+            var prefabs = new GameObject("Prefabs");
+            prefabs.SetActive(false);
+            var prefab = new GameObject("Pillar", typeof(HexagonPillar));
+            prefab.transform.parent = prefabs.transform;
+            Vector3 lastCell = arena.Grid.GridToWorldPosition(new CellPosition(arena.width - 1, 0));
+
+            Assert.True(HexagonPillar.OpenPillar(prefab, lastCell));
+        }
+
+        [Fact]
+        public void RainfallOverAnAreaWithoutGroundStillDropsEachOfItsProjectilesInTheArea()
+        {
+            var prefabs = new GameObject("Prefabs");
+            prefabs.SetActive(false);
+            var drop = new GameObject("Drop").AddComponent<RainfallProjectile>();
+            drop.trails = new ParticleSystem[0];
+            drop.transform.parent = prefabs.transform;
+            var rainfall = new GameObject("Rainfall").AddComponent<RainfallProjectiles>();
+            rainfall.transform.parent = prefabs.transform;
+            var info = ScriptableObject.CreateInstance<ProjectilesRainfallInfo>();
+            info.prefab = rainfall.gameObject;
+            info.projectilePrefab = drop.gameObject;
+            info.projectilesNumber = 2;
+            info.duration = 1f;
+            info.rainfallAreaRadius = 5f;
+            info.projectileAoERadius = 1f;
+            info.projectileAoEDuration = 1f;
+            var turret = new GameObject("Turret").AddComponent<GameplayObjectOwner>();
+            Engine.Step();
+
+            // The stand-in physics finds no ground under any point of the area.
+            ShootPatternHelper.FireSpecial(info, Vector3.zero, Vector3.forward, turret);
+            Engine.RunFor(1.1f);
+
+            RainfallProjectile[] drops = Object.FindObjectsOfType<RainfallProjectile>();
+            Assert.Equal(2, drops.Length);
+            Assert.All(drops, d => Assert.InRange(new Vector2(d.transform.position.x, d.transform.position.z).magnitude, 0f, 5f));
+        }
+
+        [Fact]
+        public void ALawGunShotWithNoPropertyListIsStillFiredWhenItsHealOptionReplacesIt()
+        {
+            Arena.Load(EDamage.Medium, 10);
+            var animator = Arena.Boss.model.GetComponent<Animator>();
+            var info = (ProjectileInfo)animator.runtimeAnimatorController.animationClips[0].events[0].objectReferenceParameter;
+            var heal = ScriptableObject.CreateInstance<HealProjectileOption>();
+            heal.healProjectilePrefab = MakeBullet();
+            heal.shotsPerHealProjectile = 1;
+            info.healProjectileOptions = new[] { heal };
+            Projectile fired = null;
+            GameEventManager.OnProjectileActivated += (shot, active) => { if (active) fired = shot; };
+            Engine.Run(2);
+
+            animator.Play("SLawStance1GunShotBasicstance1_gunShot3Shot");
+            Engine.RunFor(0.6f);
+            Assert.NotNull(fired);
+            Assert.True(fired.replacedByHealOption);
+        }
     }
 }

@@ -182,5 +182,19 @@ namespace Game.Tests
             Assert.Equal("FR", settings.Data._graphicsSettings.Language);
             Assert.Equal("French (France)", settings.Data._audioSettings.VoiceLanguage);
         }
+
+        [Fact]
+        public void AForcedInsertOfACachedBestThatFitsInsideThePageListsThePlayerOnceAtItsRank()
+        {
+            var steam = new SteamSocial();
+            var mine = new LeaderboardEntry_t { m_steamIDUser = Steamworks.SteamUser.GetSteamID(), m_nScore = 150 };
+            steam.NewBestScore("1", new SteamScore.LeaderboardEntryWithDetails(mine, new int[0]));
+            var page = new[] { SteamScore.GetDummyScore("a", 1, 100), SteamScore.GetDummyScore("b", 2, 200), SteamScore.GetDummyScore("c", 3, 300) };
+
+            Assert.True(steam.ValidateScores("1", ref page, true, false, true, UserScope.Global, out SteamScore local, true));
+            Assert.Equal(new[] { "a", SteamFriends.GetPersonaName(), "b", "c" }, page.Select(p => p.userID));
+            Assert.Equal(new[] { 1, 2, 3, 4 }, page.Select(p => p.rank));
+            Assert.Equal(2, steam.bestScores["1"].leaderboardEntry.m_nGlobalRank);
+        }
     }
 }

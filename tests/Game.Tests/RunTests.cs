@@ -92,5 +92,21 @@ namespace Game.Tests
             ggm.Continue();
             Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().name == "Law", 400));
         }
+
+        [Fact]
+        public void DifficultyChangeInALevelStartedWithoutAGameReloadsTheLevel()
+        {
+            Arena.Load(EDamage.Medium, 10);
+            var ggm = UnitySingleton<GlobalGameManager>.Instance;
+            Assert.True(Engine.RunUntil(() => GameManager.IsAvailable() && GameManager.Instance.gameState == GameState.Arena, 600));
+            var gm = GameManager.Instance;
+            Assert.Null(ggm.CurrentGameData);
+
+            gm.CurrentDifficulty = GameDifficulty.Hard;
+
+            Assert.Equal(GameDifficulty.Hard, gm.CurrentDifficulty);
+            Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().name == "LoadingScene", 60));
+            Assert.True(Engine.RunUntil(() => ggm.LoadingState == LoadingState.LevelReady && SceneManager.GetActiveScene().name == "Law", 300));
+        }
     }
 }

@@ -73,5 +73,81 @@ namespace Game.Tests
             Engine.RunFor(0.2f);
             Assert.True(emission.enabled);
         }
+
+        [Fact]
+        public void ThunderWithTwoElementsStrikesItsLastElementWhenTheFirstDelayEnds()
+        {
+            var thunder = new GameObject("Thunder");
+            thunder.SetActive(false);
+            var lights = new List<Light>();
+            for (int i = 0; i < 2; i++)
+            {
+                var child = new GameObject("Element" + i);
+                child.transform.SetParent(thunder.transform, false);
+                var element = child.AddComponent<VFXThunderElement>();
+                element.lineColorAnimation = new Gradient();
+                element.ActivateObjects = new GameObject[0];
+                var light = child.AddComponent<Light>();
+                light.enabled = false;
+                lights.Add(light);
+                child.AddComponent<LineRenderer>();
+            }
+            thunder.AddComponent<VFXThunder>();
+            thunder.SetActive(true);
+
+            Engine.RunFor(6.1f);
+            Assert.False(lights[0].enabled);
+            Assert.True(lights[1].enabled);
+        }
+
+        [Fact]
+        public void PlayerScanAddsItsPassAfterEveryMaterialSlotAndGivesThemAllBackWhenItEnds()
+        {
+            var player = new GameObject("MC");
+            foreach (var path in new[] { "bn_root/bn_VertebraeMiddle/bn_VertebraeTop/bn_Neck/bn_Head",
+                "bn_root/bn_VertebraeMiddle/bn_VertebraeTop/bn_l_Clavicle/bn_l_Shoulder/bn_l_Elbow/bn_l_Wrist/bn_l_Middle_00",
+                "bn_root/bn_VertebraeMiddle/bn_VertebraeTop/bn_r_Clavicle/bn_r_Shoulder/bn_r_Elbow/bn_r_Wrist/bn_r_Middle_00",
+                "bn_root/bn_Hips/bn_l_Hip/bn_l_Knee/bn_l_Ankle", "bn_root/bn_Hips/bn_r_Hip/bn_r_Knee/bn_r_Ankle" })
+            {
+                var parent = player.transform;
+                foreach (var bone in path.Split('/'))
+                {
+                    var next = parent.Find(bone);
+                    if (next == null) { next = new GameObject(bone).transform; next.SetParent(parent, false); }
+                    parent = next;
+                }
+            }
+            var body = new GameObject("Body").AddComponent<SkinnedMeshRenderer>();
+            body.transform.SetParent(player.transform, false);
+            var skin = new Material(Shader.Find("Skin"));
+            var cloth = new Material(Shader.Find("Cloth"));
+            body.sharedMaterials = new[] { skin, cloth };
+
+            var go = new GameObject("PlayerScan");
+            go.SetActive(false);
+            var scan = go.AddComponent<PlayerScanEffect>();
+            scan.Player = player.transform;
+            scan.ScanMaterial = new Material(Shader.Find("Scan"));
+            scan.ScanRectHead = new GameObject("Head").AddComponent<ParticleSystem>();
+            scan.ScanRectBody = new GameObject("Body").AddComponent<ParticleSystem>();
+            scan.ScanRectFootL = new GameObject("FootL").AddComponent<ParticleSystem>();
+            scan.ScanRectFootR = new GameObject("FootR").AddComponent<ParticleSystem>();
+            scan.ScanRectHandL = new GameObject("HandL").AddComponent<ParticleSystem>();
+            scan.ScanRectHandR = new GameObject("HandR").AddComponent<ParticleSystem>();
+            scan.ScanSquares = new GameObject("Squares").AddComponent<ParticleSystem>();
+            scan.ScanDigits1 = new GameObject("Digits1").AddComponent<DroneScanDigits>();
+            scan.ScanDigits2 = new GameObject("Digits2").AddComponent<DroneScanDigits>();
+            go.SetActive(true);
+
+            Input.SetKey(KeyCode.H, true);
+            Engine.Step();
+            Input.SetKey(KeyCode.H, false);
+            Assert.True(scan.ScanActive);
+            Assert.Equal(new[] { skin, cloth, scan.ScanMaterial }, body.sharedMaterials);
+
+            Engine.RunFor(2.1f);
+            Assert.False(scan.ScanActive);
+            Assert.Equal(new[] { skin, cloth }, body.sharedMaterials);
+        }
     }
 }

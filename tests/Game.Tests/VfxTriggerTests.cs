@@ -85,5 +85,25 @@ namespace Game.Tests
             Engine.Run(2);
             Assert.False(timeline.isPlaying);
         }
+
+        [Fact]
+        public void ASwordTrailWithNoPawnAboveItLeavesThePlayersSwingToShowThePlayersTrail()
+        {
+            Arena.Load(EDamage.Medium, 10);
+            var loose = new GameObject("Loose Trail");
+            var looseTrail = loose.AddComponent<Xft.XWeaponTrail>();
+            loose.AddComponent<SwordTrailHandler>();
+            var sword = new GameObject("Sword Trail");
+            sword.transform.SetParent(Arena.Player.transform);
+            var trail = sword.AddComponent<Xft.XWeaponTrail>();
+            sword.AddComponent<SwordTrailHandler>();
+            Engine.Run(2);
+
+            GameEventManager.SwordAnimStart(Arena.Player.gameObject);
+            Assert.True(trail.IsActive);
+            Assert.False(looseTrail.IsActive);
+            GameEventManager.SwordAnimEnd(Arena.Player.gameObject);
+            Assert.False(trail.IsActive);
+        }
     }
 }
