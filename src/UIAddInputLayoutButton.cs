@@ -84,7 +84,8 @@ public class UIAddInputLayoutButton : MonoBehaviour
 
     private bool IsActiveOnPlatform()
     {
-        // True when the mask includes Windows.
-        return (_platformMask & PlatformMask.Windows) == 0 ? false : true;
+        // True when the mask includes Windows and the game runs on Windows.
+        return (_platformMask & PlatformMask.Windows) != 0
+            && (Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.WindowsEditor);
     }
 }
