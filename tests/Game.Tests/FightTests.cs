@@ -160,5 +160,22 @@ namespace Game.Tests
             Assert.Equal(2f, boss.damageable.maxHP);
             Assert.Equal(2f, boss.damageable.hp);
         }
+
+        [Fact]
+        public void LawKnockedDownIntoItsNextPhaseStandsUpAndFightsOn()
+        {
+            Arena.Load(EDamage.Big, 2, 30);
+            Arena.Fight(true);
+            var boss = Arena.Boss;
+            Arena.SwordHit();
+            Assert.True(Engine.RunUntil(() => boss.aiPawnController.currentPhaseNumber == 1, 200));
+            Assert.True(Engine.RunUntil(() => boss.pawnStateController.currentState is GroundIdlePawnState, 200));
+
+            Assert.True(Engine.RunUntil(() => !boss.pawnStateController.currentState.IsOnGround(), 600));
+            int patterns = 0;
+            boss.aiPawnController.OnPatternChanged += (previous, next) => { if (next != null) patterns++; };
+            Assert.True(Engine.RunUntil(() => patterns > 0, 600));
+            Assert.True(boss.isAlive);
+        }
     }
 }

@@ -305,5 +305,33 @@ namespace Game.Tests
             Assert.NotNull(fired);
             Assert.True(fired.replacedByHealOption);
         }
+
+        [Fact]
+        public void AYoYoShotHomingOnItsOwnerThatMovedAwayKeepsFlyingBackPastTheTimeOfItsWayOut()
+        {
+            MakePlayer("Default");
+            UnitySingleton<GameManager>.Instance.gameState = GameState.Arena;
+            new GameObject("Projectiles").AddComponent<ActiveProjectilesManager>();
+            var yoyo = ScriptableObject.CreateInstance<YoYoPropertyInfo>();
+            yoyo.type = SPEType.YoYoProjectileProperty;
+            yoyo.speedCurve = AnimationCurve.Linear(0, 0, 1, 1);
+            yoyo.goBackToPawn = true;
+            var shot = ScriptableObject.CreateInstance<ProjectileInfo>();
+            shot.prefab = MakeBullet();
+            shot.speed = 10;
+            shot.lifeTime = 1;
+            shot.properties = new ShootablePropertyInfo[] { yoyo };
+            var turret = new GameObject("Turret").AddComponent<GameplayObjectOwner>();
+
+            ShootPatternHelper.FireProjectile(shot, Vector3.zero, Vector3.forward, turret, 0);
+            var fired = Object.FindObjectOfType<Projectile>();
+            Assert.IsType<YoYoProjectileProperty>(Assert.Single(fired.properties));
+            Engine.RunFor(1f);
+            turret.transform.position = new Vector3(0, 0, -10); // the owner steps back while the shot is out
+
+            Engine.RunFor(2f); // longer than the way out: the shot still flies back towards its owner
+            Assert.False(fired.readyToUse);
+            Assert.True(fired.GetComponent<Rigidbody>().velocity.z < 0f);
+        }
     }
 }
