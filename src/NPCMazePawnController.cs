@@ -1054,6 +1054,7 @@ public class NPCMazePawnController : AIPawnController
 				this.mazeOpticCamo.Transition = 0f;
 				this.mazeOpticCamo.Opacity = 1f;
 				this.currentCamoLevel = 0f;
+				camoLevel = 0f;
 				this.camoHitTimer = -1f;
 				this.camoWaitingForPatternEnd = false;
 			}
