@@ -170,5 +170,24 @@ namespace Game.Tests
             Assert.Equal(0f, pillar.transform.position.y, 3);
             Assert.Equal(1, opened);
         }
+
+        [Fact]
+        public void WallBrokenJustBeforeTheArenaEndsRebuildsOnceAndLooksWholeWhenRebuilt()
+        {
+            BreakableWall wall = null;
+            Arena.Load(() => wall = Wall(2f, 2f), EDamage.Medium, 10);
+            Arena.Fight(false);
+            var collider = wall.module.GetComponent<Collider>();
+            GameEventManager.RequestDestroyAllWalls();
+            Engine.Step();
+
+            // The fight ends while the wall still waits out its break delay: leaving the arena
+            // rebuilds it at once, and its pending wait must not start a second rebuild.
+            GameEventManager.RequestChangeGameState(GameState.Outro);
+            Assert.True(Engine.RunUntil(() => collider.enabled, 600));
+            Engine.Step();
+            Assert.Equal(wall.maxHP, wall.hp);
+            Assert.Equal(0f, Degradation(wall), 1);
+        }
     }
 }

@@ -149,5 +149,38 @@ namespace Game.Tests
             Assert.False(scan.ScanActive);
             Assert.Equal(new[] { skin, cloth }, body.sharedMaterials);
         }
+
+        [Fact]
+        public void PlayersDodgeInTheArenaShowsItsGhost()
+        {
+            GameObject ghost = null;
+            Arena.Load(() =>
+            {
+                // The player's dodge effects, as its prefab holds them: the ghost and its material.
+                var player = GameObject.FindWithTag("Player");
+                var go = new GameObject("DodgeVfx");
+                go.SetActive(false);
+                go.transform.SetParent(player.transform);
+                var vfx = go.AddComponent<DodgeVfxHandler>();
+                ghost = new GameObject("Ghost");
+                ghost.transform.SetParent(go.transform);
+                ghost.AddComponent<MeshRenderer>();
+                vfx.mcDodgeGO = ghost;
+                vfx.mcDodgeMat = new Material(Shader.Find("Standard"));
+                vfx.simpleVfx = new GameObject("SimpleVfx");
+                vfx.simpleVfx.transform.SetParent(go.transform);
+                vfx.dodgeLines = new Dodgeline[0];
+                player.GetComponent<PlayerPawnController>().dodgeVfxHandler = vfx;
+                go.SetActive(true);
+            }, EDamage.Medium, 10);
+            Arena.Fight(false);
+
+            Arena.Player.playerPawnController.Dodge(Vector3.forward, 0f);
+            Assert.True(Arena.Player.playerPawnController.dodgeStateOn);
+            Engine.Step();
+
+            Assert.True(ghost.activeInHierarchy);
+            Assert.Equal(LayerMask.NameToLayer(NORRELIAStrings.layerDefault), ghost.layer);
+        }
     }
 }
