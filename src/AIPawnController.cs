@@ -888,10 +888,10 @@ public class AIPawnController : PawnController {
 			if (file != null) {
 				Dictionary<string, object> patterns = Helper.LoadDictionaryFromFile(charPatPath);
 				_behaviorPatternsDict = new Dictionary<string, AIBehaviorPattern>();
-				foreach (KeyValuePair<string, object> obj in patterns) {
+				foreach (KeyValuePair<string, object> pair in patterns) {
 					// Each value in the patterns file must be a string; it is passed to
 					// AIBehaviorPattern as is.
-					_behaviorPatternsDict.Add(obj.Key, new AIBehaviorPattern((string)obj.Value));
+					_behaviorPatternsDict.Add(pair.Key, new AIBehaviorPattern((string)pair.Value));
 				}
 			} else {
 				Debug.LogWarning("Warning: no attack pattern found for " + pawn.pawnName);
@@ -1344,13 +1344,11 @@ public class AIPawnController : PawnController {
 		NavMeshPath maskTestedPath = new NavMeshPath();
 		// A path is only used when it is complete; partial paths leave the agent's path as it was
 		// and return false.
-		bool result = CalculatePath(destination, maskTestedPath) && maskTestedPath.status == NavMeshPathStatus.PathComplete && navMeshAgent.SetPath(maskTestedPath);
-		return result;
+		return CalculatePath(destination, maskTestedPath) && maskTestedPath.status == NavMeshPathStatus.PathComplete && navMeshAgent.SetPath(maskTestedPath);
 	}
 	
 	public bool CalculatePath(Vector3 destination, NavMeshPath path) {
-		bool calculatedResult = navMeshAgent.CalculatePath(destination, path);
-		return calculatedResult;
+		return navMeshAgent.CalculatePath(destination, path);
 	}
 
 	public void StopAndResetNavMeshAgentPath(bool stop = true, bool reset = true) {
@@ -1581,8 +1579,7 @@ public class AIPawnController : PawnController {
 	#region Shield
 	public float GetShieldPercentage() {
 		if (!UnitySingleton<GameManager>.Instance.closeCombatModeOn) {
-			float percentage = _shieldHp / shieldHPMax;
-			return percentage;
+			return _shieldHp / shieldHPMax;
 		}
 		return 0;
 	}

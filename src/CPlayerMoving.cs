@@ -41,46 +41,46 @@ public class CPlayerMoving : Conditional
 
 	public override TaskStatus OnUpdate()
 	{
-		float magnitude = playerController.velocity.magnitude;
+		float speed = playerController.velocity.magnitude;
 		// Thresholds are 90% of the max walk or run speed; for example a max run of 10 requires
 		// more than 9. With None any nonzero speed passes.
-		if (magnitude > 0f && magnitude > ((minSpeed == EMinSpeed.None) ? 0f : ((minSpeed == EMinSpeed.Wallking) ? (playerController.pawn.maxWalkSpeed * 0.9f) : (playerController.pawn.maxRunSpeed * 0.9f))))
+		if (speed > 0f && speed > ((minSpeed == EMinSpeed.None) ? 0f : ((minSpeed == EMinSpeed.Wallking) ? (playerController.pawn.maxWalkSpeed * 0.9f) : (playerController.pawn.maxRunSpeed * 0.9f))))
 		{
 			if (direction == EMoveDirection.All)
 			{
 				return TaskStatus.Success;
 			}
-			// Dividing by the magnitude already taken is safe here because the check above ensures
+			// Dividing by the speed already taken is safe here because the check above ensures
 			// it is above zero.
-			Vector3 normalized = playerController.velocity / magnitude;
+			Vector3 moveDir = playerController.velocity / speed;
 			if (direction == EMoveDirection.Closer || direction == EMoveDirection.Further)
 			{
-				Vector3 normalized2 = (playerController.transform.position - base.transform.position).normalized;
+				Vector3 toPlayerDir = (playerController.transform.position - base.transform.position).normalized;
 				// Same 0.5 cone tests as the dodge condition, using the velocity direction in
 				// place of the dodge direction.
-				float num = Vector3.Dot(normalized, normalized2);
-				if (direction == EMoveDirection.Closer && num < -0.5f)
+				float dotToPlayer = Vector3.Dot(moveDir, toPlayerDir);
+				if (direction == EMoveDirection.Closer && dotToPlayer < -0.5f)
 				{
 					return TaskStatus.Success;
 				}
-				if (direction == EMoveDirection.Further && num > 0.5f)
+				if (direction == EMoveDirection.Further && dotToPlayer > 0.5f)
 				{
 					return TaskStatus.Success;
 				}
 			}
 			else
 			{
-				Vector3 normalized3 = Vector3.Cross(playerController.transform.position - base.transform.position, Vector3.up).normalized;
-				float num2 = Vector3.Dot(normalized, normalized3);
-				if (direction == EMoveDirection.Right && num2 < -0.5f)
+				Vector3 leftDir = Vector3.Cross(playerController.transform.position - base.transform.position, Vector3.up).normalized;
+				float dotLeft = Vector3.Dot(moveDir, leftDir);
+				if (direction == EMoveDirection.Right && dotLeft < -0.5f)
 				{
 					return TaskStatus.Success;
 				}
-				if (direction == EMoveDirection.Left && num2 > 0.5f)
+				if (direction == EMoveDirection.Left && dotLeft > 0.5f)
 				{
 					return TaskStatus.Success;
 				}
-				if (direction == EMoveDirection.Lateral && Mathf.Abs(num2) > 0.5f)
+				if (direction == EMoveDirection.Lateral && Mathf.Abs(dotLeft) > 0.5f)
 				{
 					return TaskStatus.Success;
 				}

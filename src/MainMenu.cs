@@ -82,32 +82,32 @@ public class MainMenu : MonoBehaviour
 	private void OnAllSlotsLoaded()
 	{
 		// Counts the visible buttons, starting from 3 that are always shown.
-		int num = 2;
-		num++;
+		int shownButtons = 2;
+		shownButtons++;
 		UnitySingleton<GlobalGameManager>.Instance.SelectCurrentSlot();
-		bool flag = UnitySingleton<GlobalGameManager>.Instance.CurrentGameSlot != null && !UnitySingleton<GlobalGameManager>.Instance.IsFreeSlot(UnitySingleton<GlobalGameManager>.Instance.CurrentGameSlot._id) && !string.IsNullOrEmpty(UnitySingleton<GlobalGameManager>.Instance.CurrentGameSlot._gameData._currentLevel) && UnitySingleton<GlobalGameManager>.Instance._levels.Exist(UnitySingleton<GlobalGameManager>.Instance.CurrentGameSlot._gameData._currentLevel);
-		_continueButton.SetActive(flag);
-		num += (flag ? 1 : 0);
-		flag = UnitySingleton<GlobalGameManager>.Instance.GlobalGameData.AllGameSlot.Length > 0;
-		_loadGameButton.gameObject.SetActive(flag);
-		num += (flag ? 1 : 0);
-		flag = UnitySingleton<GlobalGameManager>.Instance.GlobalGameData.IsPracticeAvailable();
-		_practiceButton.gameObject.SetActive(flag);
-		num += (flag ? 1 : 0);
-		flag = UnitySingleton<GlobalGameManager>.Instance.GlobalGameData._speedrunUnlocked;
-		_speedrunButton.gameObject.SetActive(flag);
-		num += (flag ? 1 : 0);
-		flag = UnitySingleton<GlobalGameManager>.Instance.GlobalGameData._speedrunUnlocked;
-		_rankingButton.gameObject.SetActive(flag);
-		num += (flag ? 1 : 0);
+		bool showButton = UnitySingleton<GlobalGameManager>.Instance.CurrentGameSlot != null && !UnitySingleton<GlobalGameManager>.Instance.IsFreeSlot(UnitySingleton<GlobalGameManager>.Instance.CurrentGameSlot._id) && !string.IsNullOrEmpty(UnitySingleton<GlobalGameManager>.Instance.CurrentGameSlot._gameData._currentLevel) && UnitySingleton<GlobalGameManager>.Instance._levels.Exist(UnitySingleton<GlobalGameManager>.Instance.CurrentGameSlot._gameData._currentLevel);
+		_continueButton.SetActive(showButton);
+		shownButtons += (showButton ? 1 : 0);
+		showButton = UnitySingleton<GlobalGameManager>.Instance.GlobalGameData.AllGameSlot.Length > 0;
+		_loadGameButton.gameObject.SetActive(showButton);
+		shownButtons += (showButton ? 1 : 0);
+		showButton = UnitySingleton<GlobalGameManager>.Instance.GlobalGameData.IsPracticeAvailable();
+		_practiceButton.gameObject.SetActive(showButton);
+		shownButtons += (showButton ? 1 : 0);
+		showButton = UnitySingleton<GlobalGameManager>.Instance.GlobalGameData._speedrunUnlocked;
+		_speedrunButton.gameObject.SetActive(showButton);
+		shownButtons += (showButton ? 1 : 0);
+		showButton = UnitySingleton<GlobalGameManager>.Instance.GlobalGameData._speedrunUnlocked;
+		_rankingButton.gameObject.SetActive(showButton);
+		shownButtons += (showButton ? 1 : 0);
 		if ((bool)_creditsButton)
 		{
 			float bestTime;
 			int bestPercent;
 			GameRanking.Rank bestRank;
-			flag = !Tweakables.instance.buildParameters.IsBuildDemo() && (UnitySingleton<GlobalGameManager>.Instance.HasFinishedSpeedrun(out bestTime, out bestPercent) || UnitySingleton<GlobalGameManager>.Instance.HasFinishedStory(out bestRank, false));
-			_creditsButton.gameObject.SetActive(flag);
-			num += (flag ? 1 : 0);
+			showButton = !Tweakables.instance.buildParameters.IsBuildDemo() && (UnitySingleton<GlobalGameManager>.Instance.HasFinishedSpeedrun(out bestTime, out bestPercent) || UnitySingleton<GlobalGameManager>.Instance.HasFinishedStory(out bestRank, false));
+			_creditsButton.gameObject.SetActive(showButton);
+			shownButtons += (showButton ? 1 : 0);
 		}
 		DLCState bernardDLCState = UnitySingleton<SocialManager>.Instance.GetBernardDLCState();
 		if (UnitySingleton<GlobalGameManager>.Instance.CheckDLCBossStates(bernardDLCState))
@@ -117,12 +117,12 @@ public class MainMenu : MonoBehaviour
 		else
 		{
 			_extraDLC.gameObject.SetActive(bernardDLCState != DLCState.UNAVAILABLE);
-			num += ((bernardDLCState != DLCState.UNAVAILABLE) ? 1 : 0);
+			shownButtons += ((bernardDLCState != DLCState.UNAVAILABLE) ? 1 : 0);
 		}
 		// Only buttons past the ninth move the grid up. For example, 11 buttons give 2 extra rows,
 		// and top padding drops by 2 × (cell height + spacing).
-		num = Mathf.Max(0, num - 9);
-		_grid.padding.top = paddingTop - num * (int)(_grid.cellSize.y + _grid.spacing.y);
+		shownButtons = Mathf.Max(0, shownButtons - 9);
+		_grid.padding.top = paddingTop - shownButtons * (int)(_grid.cellSize.y + _grid.spacing.y);
 	}
 
 	private IEnumerator DelaySelection()
@@ -172,7 +172,7 @@ public class MainMenu : MonoBehaviour
 				int id;
 				// Finds the first free slot among ids 0 to 11. FreeSlotAvailable is checked first,
 				// so the search should stop before 12.
-				for (id = 0; id < 12 && !UnitySingleton<GlobalGameManager>.Instance.IsFreeSlot(id); id++)
+				for (id = 0; id < GlobalGameDataInfo.SLOT_COUNT && !UnitySingleton<GlobalGameManager>.Instance.IsFreeSlot(id); id++)
 				{
 				}
 				_tempSlot = UnitySingleton<GlobalGameManager>.Instance.GetGameSlot(id);
@@ -214,7 +214,7 @@ public class MainMenu : MonoBehaviour
 	private void OnNewSlotSelected()
 	{
 		int id;
-		for (id = 0; id < 12 && !UnitySingleton<GlobalGameManager>.Instance.IsFreeSlot(id); id++)
+		for (id = 0; id < GlobalGameDataInfo.SLOT_COUNT && !UnitySingleton<GlobalGameManager>.Instance.IsFreeSlot(id); id++)
 		{
 		}
 		GameSlotInfo gameSlot = UnitySingleton<GlobalGameManager>.Instance.GetGameSlot(id);
@@ -296,11 +296,11 @@ public class MainMenu : MonoBehaviour
 		case DLCState.UNAVAILABLE:
 		default:
 			Debug.LogWarning("DLC Bernard is unavailable, button shouldn't be enabled", null);
-			Button component = _extraDLC.GetComponent<Button>();
-			component.interactable = false;
+			Button dlcButton = _extraDLC.GetComponent<Button>();
+			dlcButton.interactable = false;
 			// Moves focus to the button above, since the disabled DLC button can no longer hold
 			// it.
-			EventSystem.current.SetSelectedGameObject(component.FindSelectableOnUp().gameObject);
+			EventSystem.current.SetSelectedGameObject(dlcButton.FindSelectableOnUp().gameObject);
 			break;
 		}
 	}

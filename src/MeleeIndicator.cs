@@ -17,20 +17,20 @@ public class MeleeIndicator : MonoBehaviour
 	{
 		LevelsData levels = UnitySingleton<GlobalGameManager>.Instance._levels;
 		string name = UnitySingleton<PawnManager>.Instance.GetSceneBossPawn().pawnName.ToUpper();
-		int num = -1;
+		int levelIndex = -1;
 		for (int i = 0; i < levels._levels.Length; i++)
 		{
 			// No break, so the last level whose ID equals the upper-cased boss name is used.
 			if (levels._levels[i].ID == name)
 			{
-				num = i;
+				levelIndex = i;
 			}
 		}
-		if (num < 0)
+		if (levelIndex < 0)
 		{
 			return;
 		}
-		LevelDescription levelDescription = levels._levels[num];
+		LevelDescription levelDescription = levels._levels[levelIndex];
 		if (levelDescription.useCustomFloorReticleColor)
 		{
 			this.quad.GetComponent<Renderer>().material.color = levelDescription.customFloorReticleColor;
@@ -44,46 +44,46 @@ public class MeleeIndicator : MonoBehaviour
 		{
 			return;
 		}
-		int num = -1;
+		int guardianIndex = -1;
 		for (int i = 0; i < Tweakables.instance.vfxSettings.worldUiSettings.guardians.Length; i++)
 		{
 			if (Tweakables.instance.vfxSettings.worldUiSettings.guardians[i].pawnName.Contains(bossPawn.name))
 			{
-				num = i;
+				guardianIndex = i;
 				break;
 			}
 		}
 		// With no matching guardian entry the default is projectors.
 		DodgeIndicator.RenderMode renderMode = DodgeIndicator.RenderMode.Projectors;
-		if (num > -1)
+		if (guardianIndex > -1)
 		{
-			renderMode = Tweakables.instance.vfxSettings.worldUiSettings.guardians[num].renderMode;
+			renderMode = Tweakables.instance.vfxSettings.worldUiSettings.guardians[guardianIndex].renderMode;
 		}
 		if (renderMode == DodgeIndicator.RenderMode.Quads)
 		{
-			// In quad mode num is above -1, since only a matching entry can give Quads.
-			this.quad.transform.localPosition = Vector3.forward * Tweakables.instance.vfxSettings.worldUiSettings.guardians[num].quadsOffsetFromGround;
+			// In quad mode guardianIndex is above -1, since only a matching entry can give Quads.
+			this.quad.transform.localPosition = Vector3.forward * Tweakables.instance.vfxSettings.worldUiSettings.guardians[guardianIndex].quadsOffsetFromGround;
 		}
 		else
 		{
-			GameObject gameObject = null;
+			GameObject projectorObject = null;
 			// Only these two object names get a projector prefab; other names keep the quad in
 			// projector mode.
 			switch (base.gameObject.name)
 			{
 			case "CloseCombatTriggerIndicator":
-				gameObject = (UnityEngine.Object.Instantiate(Resources.Load("Projectors/CloseCombatTriggerProjector", typeof(GameObject))) as GameObject);
+				projectorObject = (UnityEngine.Object.Instantiate(Resources.Load("Projectors/CloseCombatTriggerProjector", typeof(GameObject))) as GameObject);
 				break;
 			case "MeleeIndicator":
-				gameObject = (UnityEngine.Object.Instantiate(Resources.Load("Projectors/MeleeIndicatorProjector", typeof(GameObject))) as GameObject);
+				projectorObject = (UnityEngine.Object.Instantiate(Resources.Load("Projectors/MeleeIndicatorProjector", typeof(GameObject))) as GameObject);
 				break;
 			}
-			if (gameObject != null)
+			if (projectorObject != null)
 			{
-				gameObject.transform.parent = base.transform;
-				gameObject.transform.localPosition = Vector3.up * 0.5f;
-				gameObject.transform.localEulerAngles = new Vector3(90f, 0f, 0f);
-				this.projector = gameObject.GetComponent<Projector>();
+				projectorObject.transform.parent = base.transform;
+				projectorObject.transform.localPosition = Vector3.up * 0.5f;
+				projectorObject.transform.localEulerAngles = new Vector3(90f, 0f, 0f);
+				this.projector = projectorObject.GetComponent<Projector>();
 			}
 		}
 		if (this.projector)

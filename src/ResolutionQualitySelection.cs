@@ -30,14 +30,14 @@ public class ResolutionQualitySelection : SelectionSettingsHandler
         _selectionCounter._values = resolutionQualitys.ToList().ConvertAll((float s) => (int)(s * 100f) + "%").ToArray();
         // Uses exact float comparison, so a stored value must equal a list entry exactly or it is
         // replaced by the last entry.
-        int num = resolutionQualitys.ToList().FindIndex((float s) => s == quality);
-        if (num == -1)
+        int qualityIndex = resolutionQualitys.ToList().FindIndex((float s) => s == quality);
+        if (qualityIndex == -1)
         {
-            num = resolutionQualitys.Length - 1;
-            SettingsManager.Instance.Data._graphicsSettings.ResolutionQuality = resolutionQualitys[num];
+            qualityIndex = resolutionQualitys.Length - 1;
+            SettingsManager.Instance.Data._graphicsSettings.ResolutionQuality = resolutionQualitys[qualityIndex];
             SettingsManager.Instance.NotifyChange();
         }
-        _selectionCounter.CurrentIndex = num;
+        _selectionCounter.CurrentIndex = qualityIndex;
         _selectionCounter.Refresh();
     }
 

@@ -146,27 +146,27 @@ public class SelectionCounter : Selectable, ICanvasElement
 	{
 		if (_values != null && _values.Length > 0)
 		{
-			int num = _currentIndex;
+			int newIndex = _currentIndex;
 			switch (direction)
 			{
 			case MoveDirection.Right:
-				num = _currentIndex + 1;
+				newIndex = _currentIndex + 1;
 				break;
 			case MoveDirection.Left:
-				num = _currentIndex - 1;
+				newIndex = _currentIndex - 1;
 				break;
 			}
 			// Looping wraps around, e.g. with 3 values, Left from 0 gives (3 + -1) % 3 = 2;
 			// otherwise the index is clamped at the ends.
 			if (_canLoop)
 			{
-				num = (_values.Length + num) % _values.Length;
+				newIndex = (_values.Length + newIndex) % _values.Length;
 			}
 			else
 			{
-				num = Mathf.Clamp(num, 0, _values.Length - 1);
+				newIndex = Mathf.Clamp(newIndex, 0, _values.Length - 1);
 			}
-			CurrentIndex = num;
+			CurrentIndex = newIndex;
 		}
 	}
 
@@ -241,29 +241,29 @@ public class SelectionCounter : Selectable, ICanvasElement
 				_defaultValue = _values[0];
 				return;
 			}
-			int num = _currentIndex;
-			bool flag = false;
-			for (int num2 = _values.Length; num2 > 0 && !flag; num2--)
+			int index = _currentIndex;
+			bool found = false;
+			for (int triesLeft = _values.Length; triesLeft > 0 && !found; triesLeft--)
 			{
-				if (_values[num] == _defaultValue)
+				if (_values[index] == _defaultValue)
 				{
-					CurrentIndex = num;
-					flag = true;
+					CurrentIndex = index;
+					found = true;
 					continue;
 				}
-				num++;
+				index++;
 				// The search wraps past the end even without looping, so values before the
 				// start index are checked too.
 				if (_canLoop)
 				{
-					num = (_values.Length + num) % _values.Length;
+					index = (_values.Length + index) % _values.Length;
 				}
 				else
 				{
-					num = Mathf.Clamp(num % _values.Length, 0, _values.Length - 1);
+					index = Mathf.Clamp(index % _values.Length, 0, _values.Length - 1);
 				}
 			}
-			if (!flag)
+			if (!found)
 			{
 				Debug.LogError("Default value not found : " + base.name);
 			}

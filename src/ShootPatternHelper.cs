@@ -143,7 +143,6 @@ public static class ShootPatternHelper
     /// </summary>
     public static void FireProjectile(ProjectileInfo data, Vector3 firePosition, Vector3 fireForward, GameplayObjectOwner owner, float invincibilityTime)
     {
-        ProjectileInfo pData = data as ProjectileInfo;
         Projectile newProjectile = null;
 
         if (data.healProjectileOptions != null)
@@ -176,27 +175,27 @@ public static class ShootPatternHelper
         // Flattening keeps only the yaw.
         if (data.flattened) { eulerRotation.x = eulerRotation.z = 0f; }
 
-        newProjectile.useOverlapTimeMethod = pData.useOverlapTimeMethod;
-        newProjectile.overlapTimeFirstBatch = pData.overlapTimeFirstBatch;
-        newProjectile.overlapTimeAngle = pData.overlapTimeAngle;
+        newProjectile.useOverlapTimeMethod = data.useOverlapTimeMethod;
+        newProjectile.overlapTimeFirstBatch = data.overlapTimeFirstBatch;
+        newProjectile.overlapTimeAngle = data.overlapTimeAngle;
 
-        newProjectile.Init(owner, firePosition, eulerRotation, pData.speed, pData.lifeTime, true);
+        newProjectile.Init(owner, firePosition, eulerRotation, data.speed, data.lifeTime, true);
 
         if (!newProjectile.replacedByHealOption)
         {
-            if (pData.properties != null)
+            if (data.properties != null)
             { 
                 // The projectile comes from the pool, so its property list is cleared before it is
                 // refilled. Capacity is grown once, up front, for the whole batch.
                 newProjectile.properties.Clear();
-                if (newProjectile.properties.Capacity < pData.properties.Length)
+                if (newProjectile.properties.Capacity < data.properties.Length)
                 {
-                    newProjectile.properties.Capacity = pData.properties.Length;
+                    newProjectile.properties.Capacity = data.properties.Length;
                 }
-                for (int j = 0; j < pData.properties.Length; j++)
+                for (int j = 0; j < data.properties.Length; j++)
                 {
-                    ProjectileProperty newProp = UnitySingleton<PoolManager>.Instance.GetNewBehaviour(SPETypes.GetType(pData.properties[j].type)) as ProjectileProperty;
-                    newProp.Init(pData.properties[j], newProjectile, pData.properties[j].type);
+                    ProjectileProperty newProp = UnitySingleton<PoolManager>.Instance.GetNewBehaviour(SPETypes.GetType(data.properties[j].type)) as ProjectileProperty;
+                    newProp.Init(data.properties[j], newProjectile, data.properties[j].type);
                     newProjectile.properties.Add(newProp);
                 }
             }
@@ -205,13 +204,13 @@ public static class ShootPatternHelper
         {
             // A heal replacement keeps at most one property: the first circular or speed one.
             newProjectile.properties.Clear();
-            for (int i = 0; pData.properties != null && i < pData.properties.Length; i++)
+            for (int i = 0; data.properties != null && i < data.properties.Length; i++)
             {
-                if (pData.properties[i].type == SPEType.CircularProjectileProperty || pData.properties[i].type == SPEType.SpeedProjectileProperty)
+                if (data.properties[i].type == SPEType.CircularProjectileProperty || data.properties[i].type == SPEType.SpeedProjectileProperty)
                 {
                     newProjectile.properties.Clear();
-                    ProjectileProperty newProp = UnitySingleton<PoolManager>.Instance.GetNewBehaviour(SPETypes.GetType(pData.properties[i].type)) as ProjectileProperty;
-                    newProp.Init(pData.properties[i], newProjectile, pData.properties[i].type);
+                    ProjectileProperty newProp = UnitySingleton<PoolManager>.Instance.GetNewBehaviour(SPETypes.GetType(data.properties[i].type)) as ProjectileProperty;
+                    newProp.Init(data.properties[i], newProjectile, data.properties[i].type);
                     newProjectile.properties.Add(newProp);
                     break;
                 }

@@ -151,15 +151,15 @@ public class WingPhase : BossPhase
         switch (patternType)
         {
             case EPatternType.Attack:
-                int[] array = new int[System.Enum.GetValues(typeof(EWingAttackPattern)).Length];
+                int[] attackArray = new int[System.Enum.GetValues(typeof(EWingAttackPattern)).Length];
                 int i = 0;
                 foreach (EWingAttackPattern pattern in System.Enum.GetValues(typeof(EWingAttackPattern)))
                 {
-                    array[i] = (int)pattern;
+                    attackArray[i] = (int)pattern;
                     i++;
                 }
 
-                return array;
+                return attackArray;
             case EPatternType.Defense:
                 int[] defenseArray = new int[System.Enum.GetValues(typeof(EWingDefensePattern)).Length];
                 int j = 0;
