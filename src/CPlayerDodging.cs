@@ -40,18 +40,18 @@ public class CPlayerDodging : Conditional
 			}
 			// Direction of the dodge from the player's current position to where the dodge will
 			// end.
-			Vector3 normalized = (playerController.dodgeDestination - playerController.transform.position).normalized;
+			Vector3 dodgeDir = (playerController.dodgeDestination - playerController.transform.position).normalized;
 			if (direction == EDodgeDirection.Closer || direction == EDodgeDirection.Further)
 			{
-				Vector3 normalized2 = (playerController.transform.position - base.transform.position).normalized;
+				Vector3 bossToPlayer = (playerController.transform.position - base.transform.position).normalized;
 				// Above 0.5 the dodge heads away from the boss and below -0.5 toward it, each
 				// within 60 degrees; values in between match neither.
-				float num = Vector3.Dot(normalized, normalized2);
-				if (direction == EDodgeDirection.Closer && num < -0.5f)
+				float dotAway = Vector3.Dot(dodgeDir, bossToPlayer);
+				if (direction == EDodgeDirection.Closer && dotAway < -0.5f)
 				{
 					return TaskStatus.Success;
 				}
-				if (direction == EDodgeDirection.Further && num > 0.5f)
+				if (direction == EDodgeDirection.Further && dotAway > 0.5f)
 				{
 					return TaskStatus.Success;
 				}
@@ -60,17 +60,17 @@ public class CPlayerDodging : Conditional
 			{
 				// Horizontal axis perpendicular to the boss-to-player line; the sign of the dot
 				// with it separates Left from Right.
-				Vector3 normalized3 = Vector3.Cross(playerController.transform.position - base.transform.position, Vector3.up).normalized;
-				float num2 = Vector3.Dot(normalized, normalized3);
-				if (direction == EDodgeDirection.Right && num2 < -0.5f)
+				Vector3 leftAxis = Vector3.Cross(playerController.transform.position - base.transform.position, Vector3.up).normalized;
+				float dotLeft = Vector3.Dot(dodgeDir, leftAxis);
+				if (direction == EDodgeDirection.Right && dotLeft < -0.5f)
 				{
 					return TaskStatus.Success;
 				}
-				if (direction == EDodgeDirection.Left && num2 > 0.5f)
+				if (direction == EDodgeDirection.Left && dotLeft > 0.5f)
 				{
 					return TaskStatus.Success;
 				}
-				if (direction == EDodgeDirection.Lateral && Mathf.Abs(num2) > 0.5f)
+				if (direction == EDodgeDirection.Lateral && Mathf.Abs(dotLeft) > 0.5f)
 				{
 					return TaskStatus.Success;
 				}

@@ -31,11 +31,11 @@ public class CStartBossFight : Conditional
 		_onPlayerWillSwordAttackDS.Callback = HandleOnPlayerWillSwordAttack;
 		_onChangeGameStateDS.Callback = HandleOnChangeGameState;
 		_onGameReset.Callback = HandleOnGameReset;
-		DelegateManager instance = UnitySingleton<DelegateManager>.Instance;
-		instance.SubscribeOnProjectileActivated(_onProjectileActivatedDS);
-		instance.SubscribeOnPlayerWillSwordAttack(_onPlayerWillSwordAttackDS);
-		instance.SubscribeOnChangeGameState(_onChangeGameStateDS);
-		instance.SubscribeOnGameReset(_onGameReset);
+		DelegateManager delegateManager = UnitySingleton<DelegateManager>.Instance;
+		delegateManager.SubscribeOnProjectileActivated(_onProjectileActivatedDS);
+		delegateManager.SubscribeOnPlayerWillSwordAttack(_onPlayerWillSwordAttackDS);
+		delegateManager.SubscribeOnChangeGameState(_onChangeGameStateDS);
+		delegateManager.SubscribeOnGameReset(_onGameReset);
 		if (pawnController == null)
 		{
 			pawnController = gameObject.GetComponent<AIPawnController>();
@@ -48,16 +48,16 @@ public class CStartBossFight : Conditional
 	{
 		if (UnitySingleton<DelegateManager>.IsAvailable())
 		{
-			DelegateManager instance = UnitySingleton<DelegateManager>.Instance;
+			DelegateManager delegateManager = UnitySingleton<DelegateManager>.Instance;
 			// Attack listeners are removed only if still subscribed, since the first attack
 			// already removed them.
 			if (!hasMCAttacked)
 			{
-				instance.UnsubscribeOnProjectileActivated(_onProjectileActivatedDS);
-				instance.UnsubscribeOnPlayerWillSwordAttack(_onPlayerWillSwordAttackDS);
+				delegateManager.UnsubscribeOnProjectileActivated(_onProjectileActivatedDS);
+				delegateManager.UnsubscribeOnPlayerWillSwordAttack(_onPlayerWillSwordAttackDS);
 			}
-			instance.UnsubscribeOnChangeGameState(_onChangeGameStateDS);
-			instance.UnsubscribeOnGameReset(_onGameReset);
+			delegateManager.UnsubscribeOnChangeGameState(_onChangeGameStateDS);
+			delegateManager.UnsubscribeOnGameReset(_onGameReset);
 		}
 	}
 
@@ -69,9 +69,9 @@ public class CStartBossFight : Conditional
 			hasMCAttacked = true;
 			if (UnitySingleton<DelegateManager>.IsAvailable())
 			{
-				DelegateManager instance = UnitySingleton<DelegateManager>.Instance;
-				instance.UnsubscribeOnProjectileActivated(_onProjectileActivatedDS);
-				instance.UnsubscribeOnPlayerWillSwordAttack(_onPlayerWillSwordAttackDS);
+				DelegateManager delegateManager = UnitySingleton<DelegateManager>.Instance;
+				delegateManager.UnsubscribeOnProjectileActivated(_onProjectileActivatedDS);
+				delegateManager.UnsubscribeOnPlayerWillSwordAttack(_onPlayerWillSwordAttackDS);
 			}
 		}
 	}
@@ -83,28 +83,27 @@ public class CStartBossFight : Conditional
 			hasMCAttacked = true;
 			if (UnitySingleton<DelegateManager>.IsAvailable())
 			{
-				DelegateManager instance = UnitySingleton<DelegateManager>.Instance;
-				instance.UnsubscribeOnProjectileActivated(_onProjectileActivatedDS);
-				instance.UnsubscribeOnPlayerWillSwordAttack(_onPlayerWillSwordAttackDS);
+				DelegateManager delegateManager = UnitySingleton<DelegateManager>.Instance;
+				delegateManager.UnsubscribeOnProjectileActivated(_onProjectileActivatedDS);
+				delegateManager.UnsubscribeOnPlayerWillSwordAttack(_onPlayerWillSwordAttackDS);
 			}
 		}
 	}
 
 	public override TaskStatus OnUpdate()
 	{
-		bool flag = pawnController.pawnStateController.currentState != null && !(pawnController.pawnStateController.currentState is DefaultPawnState);
+		bool canStartFight = pawnController.pawnStateController.currentState != null && !(pawnController.pawnStateController.currentState is DefaultPawnState);
 		// The timer path applies only when rightStickToStart is off or the level has no arena
 		// combat; otherwise the player must attack first.
-		flag = flag && (hasMCAttacked || (!Tweakables.instance.npcSettings.rightStickToStart || UnitySingleton<LevelSettingsManager>.Instance.currentLevelSettings.noArenaCombat) && startFightTimer <= Time.time);
-		if (flag && !pawnController.hasWokenUp)
+		canStartFight = canStartFight && (hasMCAttacked || (!Tweakables.instance.npcSettings.rightStickToStart || UnitySingleton<LevelSettingsManager>.Instance.currentLevelSettings.noArenaCombat) && startFightTimer <= Time.time);
+		if (canStartFight && !pawnController.hasWokenUp)
 		{
 			pawnController.hasWokenUp = true;
 		}
-		TaskStatus result = (flag ? TaskStatus.Success : TaskStatus.Failure);
-		return result;
+		return (canStartFight ? TaskStatus.Success : TaskStatus.Failure);
 	}
 
-	private void HandleOnChangeGameState(GameState arg1, GameState newGameState)
+	private void HandleOnChangeGameState(GameState previousGameState, GameState newGameState)
 	{
 		if (newGameState == GameState.Arena)
 		{
@@ -119,9 +118,9 @@ public class CStartBossFight : Conditional
 		// subscription.
 		if (hasMCAttacked && UnitySingleton<DelegateManager>.IsAvailable())
 		{
-			DelegateManager instance = UnitySingleton<DelegateManager>.Instance;
-			instance.SubscribeOnProjectileActivated(_onProjectileActivatedDS);
-			instance.SubscribeOnPlayerWillSwordAttack(_onPlayerWillSwordAttackDS);
+			DelegateManager delegateManager = UnitySingleton<DelegateManager>.Instance;
+			delegateManager.SubscribeOnProjectileActivated(_onProjectileActivatedDS);
+			delegateManager.SubscribeOnPlayerWillSwordAttack(_onPlayerWillSwordAttackDS);
 		}
 		hasMCAttacked = false;
 		startFightTimer = Time.time + Tweakables.instance.npcSettings.fightStartIdleDuration;

@@ -62,18 +62,18 @@ public class DodgeIndicator : MonoBehaviour
 		// Render mode comes from the boss's guardian entry in Tweakables; with no boss or no
 		// matching entry the inspector value stays.
 		this.GetTweakablesSettings();
-		bool flag = this.renderMode == DodgeIndicator.RenderMode.Projectors;
-		this.quadCircles.gameObject.SetActive(!flag);
-		this.quadDodge.gameObject.SetActive(!flag);
-		this.projCircleGrey.gameObject.SetActive(flag);
+		bool useProjectors = this.renderMode == DodgeIndicator.RenderMode.Projectors;
+		this.quadCircles.gameObject.SetActive(!useProjectors);
+		this.quadDodge.gameObject.SetActive(!useProjectors);
+		this.projCircleGrey.gameObject.SetActive(useProjectors);
 		// Each projector gets its own material copy so the later _Color and _AlphaClip writes do
 		// not change the shared asset used by other projectors.
 		this.CreateInstanceMaterialForProjector(this.projCircleGrey);
-		this.projCircleRed.gameObject.SetActive(flag);
+		this.projCircleRed.gameObject.SetActive(useProjectors);
 		this.CreateInstanceMaterialForProjector(this.projCircleRed);
-		this.projCircleBlue.gameObject.SetActive(flag);
+		this.projCircleBlue.gameObject.SetActive(useProjectors);
 		this.CreateInstanceMaterialForProjector(this.projCircleBlue);
-		this.projDodge.gameObject.SetActive(flag);
+		this.projDodge.gameObject.SetActive(useProjectors);
 		this.CreateInstanceMaterialForProjector(this.projDodge);
 		// DodgeShape must be read after renderMode is final, because it picks the quad or
 		// projector object from it.
@@ -87,25 +87,25 @@ public class DodgeIndicator : MonoBehaviour
 		{
 			return;
 		}
-		int num = -1;
+		int guardianIndex = -1;
 		for (int i = 0; i < Tweakables.instance.vfxSettings.worldUiSettings.guardians.Length; i++)
 		{
 			// Matching uses Contains on the configured name, so the first entry whose pawnName
 			// includes the boss name wins.
 			if (Tweakables.instance.vfxSettings.worldUiSettings.guardians[i].pawnName.Contains(bossPawn.name))
 			{
-				num = i;
+				guardianIndex = i;
 				break;
 			}
 		}
-		if (num < 0)
+		if (guardianIndex < 0)
 		{
 			return;
 		}
-		this.renderMode = Tweakables.instance.vfxSettings.worldUiSettings.guardians[num].renderMode;
+		this.renderMode = Tweakables.instance.vfxSettings.worldUiSettings.guardians[guardianIndex].renderMode;
 		if (this.renderMode == DodgeIndicator.RenderMode.Quads)
 		{
-			this.quadsOffsetY = Tweakables.instance.vfxSettings.worldUiSettings.guardians[num].quadsOffsetFromGround;
+			this.quadsOffsetY = Tweakables.instance.vfxSettings.worldUiSettings.guardians[guardianIndex].quadsOffsetFromGround;
 		}
 	}
 

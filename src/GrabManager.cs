@@ -415,31 +415,31 @@ public class GrabManager : UnitySingleton<GrabManager>
 		if (start)
 		{
 			Vector3 flatVectorBetweenPoints = Helper.GetFlatVectorBetweenPoints(mainCharacter.transform.position, boss.transform.position);
-			IGSProperties iGSProps = GetIGSProps(sequenceType);
-			GameObject gameObject = null;
-			if (iGSProps != null && !string.IsNullOrEmpty(iGSProps.igsLocationTag))
+			IGSProperties igsProps = GetIGSProps(sequenceType);
+			GameObject closestLocation = null;
+			if (igsProps != null && !string.IsNullOrEmpty(igsProps.igsLocationTag))
 			{
 				// The search point is the midpoint between player and boss, or the boss itself for
 				// a phase change; the nearest tagged object wins, and with none found the fallback
 				// below is used.
-				Vector3 a = ((sequenceType != GameSequenceType.PhaseChange) ? (mainCharacter.transform.position + flatVectorBetweenPoints / 2f) : boss.transform.position);
-				GameObject[] array = GameObject.FindGameObjectsWithTag(iGSProps.igsLocationTag);
-				float num = float.PositiveInfinity;
-				for (int i = 0; i < array.Length; i++)
+				Vector3 searchCenter = ((sequenceType != GameSequenceType.PhaseChange) ? (mainCharacter.transform.position + flatVectorBetweenPoints / 2f) : boss.transform.position);
+				GameObject[] locations = GameObject.FindGameObjectsWithTag(igsProps.igsLocationTag);
+				float closestSqrDistance = float.PositiveInfinity;
+				for (int i = 0; i < locations.Length; i++)
 				{
-					GameObject gameObject2 = array[i];
-					float num2 = Vector3.SqrMagnitude(gameObject2.transform.position - a);
-					if (num2 < num)
+					GameObject candidate = locations[i];
+					float sqrDistance = Vector3.SqrMagnitude(candidate.transform.position - searchCenter);
+					if (sqrDistance < closestSqrDistance)
 					{
-						num = num2;
-						gameObject = gameObject2;
+						closestSqrDistance = sqrDistance;
+						closestLocation = candidate;
 					}
 				}
 			}
-			if ((bool)gameObject)
+			if ((bool)closestLocation)
 			{
-				freeSpaceCylinder.transform.position = gameObject.transform.position;
-				freeSpaceCylinder.transform.rotation = gameObject.transform.rotation;
+				freeSpaceCylinder.transform.position = closestLocation.transform.position;
+				freeSpaceCylinder.transform.rotation = closestLocation.transform.rotation;
 			}
 			else
 			{
@@ -473,34 +473,34 @@ public class GrabManager : UnitySingleton<GrabManager>
 	{
 		if (start)
 		{
-			int num = GetSequenceIndex(sequenceType);
-			float num2 = num;
+			int sequenceIndex = GetSequenceIndex(sequenceType);
+			float sequenceIndexFloat = sequenceIndex;
 			// The new system receives the real id through TriggerIGS, so the animator parameters
 			// are zeroed.
 			if (Helper.RuntimeUsingNewIGSSystem())
 			{
-				GameEventManager.TriggerIGS(sequenceType, num, freeSpaceCylinder.transform);
-				num = 0;
-				num2 = 0f;
+				GameEventManager.TriggerIGS(sequenceType, sequenceIndex, freeSpaceCylinder.transform);
+				sequenceIndex = 0;
+				sequenceIndexFloat = 0f;
 			}
 			if (sequenceType == GameSequenceType.Grab)
 			{
-				SetAnimParameter(UnitySingleton<HashManager>.Instance.PGrabId, num);
+				SetAnimParameter(UnitySingleton<HashManager>.Instance.PGrabId, sequenceIndex);
 				SetAnimTrigger(UnitySingleton<HashManager>.Instance.TGrabStart);
 			}
 			else if (sequenceType == GameSequenceType.MeleeAttack)
 			{
-				SetAnimParameter(UnitySingleton<HashManager>.Instance.PMeleeId, num2);
+				SetAnimParameter(UnitySingleton<HashManager>.Instance.PMeleeId, sequenceIndexFloat);
 				SetAnimTrigger(UnitySingleton<HashManager>.Instance.TMeleeStart);
 			}
 			else if (sequenceType == GameSequenceType.PhaseChange)
 			{
-				SetAnimParameter(UnitySingleton<HashManager>.Instance.PPhaseChangeId, num2);
+				SetAnimParameter(UnitySingleton<HashManager>.Instance.PPhaseChangeId, sequenceIndexFloat);
 				SetAnimTrigger(UnitySingleton<HashManager>.Instance.TChangePhaseStart);
 			}
 			else if (sequenceType == GameSequenceType.GameOver)
 			{
-				SetAnimParameter(UnitySingleton<HashManager>.Instance.PGameOverId, num2);
+				SetAnimParameter(UnitySingleton<HashManager>.Instance.PGameOverId, sequenceIndexFloat);
 				SetAnimTrigger(UnitySingleton<HashManager>.Instance.TGameOverStart);
 			}
 			// Overrides apply only to the sequence they arrive in; they are cleared at each start.
@@ -513,16 +513,16 @@ public class GrabManager : UnitySingleton<GrabManager>
 			{
 				return;
 			}
-			bool flag = false;
+			bool mcToGround = false;
 			if (mcEndStateOverride)
 			{
-				flag = mcEndStateGround;
+				mcToGround = mcEndStateGround;
 			}
 			else if (sequenceType == GameSequenceType.Grab && !isGrabSuccess)
 			{
-				flag = true;
+				mcToGround = true;
 			}
-			if (flag)
+			if (mcToGround)
 			{
 				mainCharacter.animator.Play(UnitySingleton<HashManager>.Instance.SGroundIdle);
 			}
@@ -530,16 +530,16 @@ public class GrabManager : UnitySingleton<GrabManager>
 			{
 				mainCharacter.pawnController.SetAnimTrigger(UnitySingleton<HashManager>.Instance.TSwordCloseCombatOn);
 			}
-			bool flag2 = false;
+			bool bossToGround = false;
 			if (bossEndStateOverride)
 			{
-				flag2 = bossEndStateGround;
+				bossToGround = bossEndStateGround;
 			}
 			else if (sequenceType == GameSequenceType.MeleeAttack)
 			{
-				flag2 = true;
+				bossToGround = true;
 			}
-			if (flag2)
+			if (bossToGround)
 			{
 				boss.animator.Play(UnitySingleton<HashManager>.Instance.SGroundIdle);
 			}

@@ -154,8 +154,7 @@ public class HexaGrid<T> : Grid<T> where T : Cell
     private Vector3 CubeLerpCell(Vector3 a, Vector3 b, float t)
     {
         // lerp
-        Vector3 result = Vector3.Lerp(a, b, t);
-        return result;
+        return Vector3.Lerp(a, b, t);
     }
 
     private T[] GetNeigbhours(CellPosition position)

@@ -8,11 +8,11 @@ public class MCSwordElectricArcs : MonoBehaviour
 	{
 		// Wait times are 0, 1/5 ... 4/5 of (max - min); minFrequency itself is not added. With 0.1
 		// and 0.2 they are 0, 0.02, 0.04, 0.06, 0.08 s.
-		float num = this.maxFrequency - this.minFrequency;
+		float frequencyRange = this.maxFrequency - this.minFrequency;
 		this.frequencies = new float[5];
 		for (int i = 0; i < 5; i++)
 		{
-			this.frequencies[i] = (float)i * (num / 5f);
+			this.frequencies[i] = (float)i * (frequencyRange / 5f);
 		}
 	}
 
@@ -75,46 +75,46 @@ public class MCSwordElectricArcs : MonoBehaviour
 
 	private void TriggerBlast()
 	{
-		int num = 0;
+		int enabledLines = 0;
 		for (int i = 0; i < this.lineRenderers.Length; i++)
 		{
 			if (this.lineRenderers[i].enabled)
 			{
-				num++;
+				enabledLines++;
 			}
 		}
 		// When every line renderer is busy this round adds no arc.
-		if (num >= this.lineRenderers.Length)
+		if (enabledLines >= this.lineRenderers.Length)
 		{
 			return;
 		}
 		this.groundAreaCenter = (this.swordStart.transform.position + this.swordEnd.transform.position) * 0.5f;
 		this.groundAreaCenter.y = base.transform.position.y;
-		float num2 = UnityEngine.Random.value;
-		Vector3 vector = Vector3.Lerp(this.swordStart.transform.position, this.swordEnd.transform.position, num2);
-		Vector2 vector2 = UnityEngine.Random.insideUnitCircle * this.groundAreaRadius;
-		Vector3 vector3 = this.groundAreaCenter + new Vector3(vector2.x, 0f, vector2.y);
-		Vector3 normalized = (vector3 - vector).normalized;
-		RaycastHit raycastHit;
+		float swordRandomValue = UnityEngine.Random.value;
+		Vector3 swordPoint = Vector3.Lerp(this.swordStart.transform.position, this.swordEnd.transform.position, swordRandomValue);
+		Vector2 discOffset = UnityEngine.Random.insideUnitCircle * this.groundAreaRadius;
+		Vector3 groundPoint = this.groundAreaCenter + new Vector3(discOffset.x, 0f, discOffset.y);
+		Vector3 rayDirection = (groundPoint - swordPoint).normalized;
+		RaycastHit hit;
 		// The ray aims at a random point on a disc at the object's height around the blade's
 		// middle, with reach of twice the radius.
-		Physics.Raycast(vector, normalized, out raycastHit, this.groundAreaRadius * 2f, this.groundMask.value);
-		if (raycastHit.collider != null)
+		Physics.Raycast(swordPoint, rayDirection, out hit, this.groundAreaRadius * 2f, this.groundMask.value);
+		if (hit.collider != null)
 		{
-			vector3 = raycastHit.point;
-			this.groundAreaCenter.y = vector3.y;
+			groundPoint = hit.point;
+			this.groundAreaCenter.y = groundPoint.y;
 		}
 		else
 		{
 			// On a miss the end point is a random point on a sphere around the blade's middle, so
 			// it can lie above the ground.
-			vector3 = (this.swordStart.transform.position + this.swordEnd.transform.position) * 0.5f + UnityEngine.Random.insideUnitSphere.normalized * this.groundAreaRadius;
+			groundPoint = (this.swordStart.transform.position + this.swordEnd.transform.position) * 0.5f + UnityEngine.Random.insideUnitSphere.normalized * this.groundAreaRadius;
 		}
 		for (int j = 0; j < this.lineRenderers.Length; j++)
 		{
 			if (!this.lineRenderers[j].enabled)
 			{
-				base.StartCoroutine(this.Blast(j, num2, vector3, this.mainColor, UnityEngine.Random.Range(this.minDuration, this.maxDuration)));
+				base.StartCoroutine(this.Blast(j, swordRandomValue, groundPoint, this.mainColor, UnityEngine.Random.Range(this.minDuration, this.maxDuration)));
 				return;
 			}
 		}
@@ -135,8 +135,8 @@ public class MCSwordElectricArcs : MonoBehaviour
 			// Each line renderer is assumed to hold at least three positions.
 			this.lineRenderers[lineIndex].SetPosition(1, (swordPoint + groundPoint) * 0.5f + Vector3.up * timer);
 			this.lineRenderers[lineIndex].SetPosition(2, groundPoint);
-			Color b = Color.Lerp(clearColor, color, this.blastCurve.Evaluate(timer));
-			this.lineRenderers[lineIndex].SetColors(b, b);
+			Color blastColor = Color.Lerp(clearColor, color, this.blastCurve.Evaluate(timer));
+			this.lineRenderers[lineIndex].SetColors(blastColor, blastColor);
 			if (timer > 1f)
 			{
 				break;

@@ -38,17 +38,17 @@ public class RefreshRateSelection : SelectionSettingsHandler
 		_refreshRates = SettingsManager.Instance.Data._graphicsSettings.RefreshRates(current);
 		_selectionCounter._values = Array.ConvertAll(_refreshRates.ToArray(), (int r) => r + "Hz");
 		// Matches the refresh rate reported by the resolution, not the stored preference.
-		int num = _refreshRates.FindIndex((int r) => r == current.refreshRate);
-		if (num == -1)
+		int rateIndex = _refreshRates.FindIndex((int r) => r == current.refreshRate);
+		if (rateIndex == -1)
 		{
-			num = _refreshRates.Count - 1;
+			rateIndex = _refreshRates.Count - 1;
 			// An empty list would make this index -1 and fail.
-			SettingsManager.Instance.Data._graphicsSettings.PreferredRefreshRate = _refreshRates[num];
+			SettingsManager.Instance.Data._graphicsSettings.PreferredRefreshRate = _refreshRates[rateIndex];
 			SettingsManager.Instance.NotifyChange();
 		}
 		else
 		{
-			_selectionCounter.CurrentIndex = num;
+			_selectionCounter.CurrentIndex = rateIndex;
 			_selectionCounter.Refresh();
 		}
 	}

@@ -171,9 +171,7 @@ public class SettingsManager : ISingleton
 			System.Collections.Generic.List<Resolution> resolutions = new System.Collections.Generic.List<Resolution> (Screen.resolutions);
 			// Lists the distinct refresh rates offered for that exact width and height. The list
 			// is empty if none match.
-			System.Collections.Generic.List<int> refreshRates = resolutions.Where (r => r.width == reference.width && r.height == reference.height).Select(r => r.refreshRate).Distinct().ToList();
-			
-			return refreshRates;
+			return resolutions.Where (r => r.width == reference.width && r.height == reference.height).Select(r => r.refreshRate).Distinct().ToList();
 		}
 
 		float _resolutionQuality = 1.0f;
@@ -1143,7 +1141,6 @@ public class SettingsManager : ISingleton
 		} }
 		static string DefaultLanguage ()
 		{
-			string lang = Tweakables.instance.defaultGameSettings._language;
-			return lang;
+			return Tweakables.instance.defaultGameSettings._language;
 		}
 	}

@@ -17,12 +17,12 @@ public class UIPopupTimed : UIPopup
 	public override void Open(string title, string message, string okLabel, Action okEvent, string cancelLabel, Action cancelEvent)
 	{
 		base.Open(title, message, okLabel, okEvent, cancelLabel, cancelEvent);
-		float unscaledTime = Time.unscaledTime;
-		float num = _duration;
+		float timeStarted = Time.unscaledTime;
+		float timeRemaining = _duration;
 		// The message text must contain {0} for the seconds; "00" pads to two digits, e.g. 15
 		// gives "15" and 5 gives "05".
-		_messageText.text = string.Format(UnitySingleton<LocalizationManager>.Instance.GetText(message), num.ToString("00"));
-		_updateTimer = StartCoroutine(UpdateTimer(message, num, unscaledTime));
+		_messageText.text = string.Format(UnitySingleton<LocalizationManager>.Instance.GetText(message), timeRemaining.ToString("00"));
+		_updateTimer = StartCoroutine(UpdateTimer(message, timeRemaining, timeStarted));
 	}
 
 	private IEnumerator UpdateTimer(string message, float timeRemaining, float timeStarted)

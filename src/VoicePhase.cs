@@ -91,15 +91,15 @@ public partial class VoicePhase : BossPhase
         switch (patternType)
         {
             case EPatternType.Attack:
-                int[] array = new int[System.Enum.GetValues(typeof(EVoiceAttackPattern)).Length];
+                int[] attackArray = new int[System.Enum.GetValues(typeof(EVoiceAttackPattern)).Length];
                 int i = 0;
                 foreach (EVoiceAttackPattern pattern in System.Enum.GetValues(typeof(EVoiceAttackPattern)))
                 {
-                    array[i] = (int)pattern;
+                    attackArray[i] = (int)pattern;
                     i++;
                 }
 
-                return array;
+                return attackArray;
             case EPatternType.Defense:
                 int[] defenseArray = new int[System.Enum.GetValues(typeof(EVoiceDefensePattern)).Length];
                 int j = 0;
