@@ -34,32 +34,32 @@ public class CPlayerAction : Conditional
 
 	public override TaskStatus OnUpdate()
 	{
-		bool flag = false;
+		bool isDoingAction = false;
 		switch (action)
 		{
 		case EPlayerAction.Shooting:
-			flag = playerController.shootContinuousOn;
+			isDoingAction = playerController.shootContinuousOn;
 			break;
 		case EPlayerAction.ChargingGun:
 			// A dot product above 0.7 means the gun points within about 45 degrees of the boss, so
 			// charging away from it does not count.
-			flag = playerController.pawnStateController.currentState.IsGunCharging() && Vector3.Dot(playerController.gunLocator.forward, (base.transform.position - playerController.transform.position).normalized) > 0.7f;
+			isDoingAction = playerController.pawnStateController.currentState.IsGunCharging() && Vector3.Dot(playerController.gunLocator.forward, (base.transform.position - playerController.transform.position).normalized) > 0.7f;
 			break;
 		case EPlayerAction.Slashing:
-			flag = playerController.pawnStateController.currentState.IsSlashing();
+			isDoingAction = playerController.pawnStateController.currentState.IsSlashing();
 			break;
 		case EPlayerAction.ChargingSword:
-			flag = playerController.pawnStateController.currentState.IsSwordCharging();
+			isDoingAction = playerController.pawnStateController.currentState.IsSwordCharging();
 			break;
 		case EPlayerAction.ReceivingSpecialHit:
-			flag = playerController.pawnStateController.currentState.IsPlayingHitSpecialRelatedAnimation();
+			isDoingAction = playerController.pawnStateController.currentState.IsPlayingHitSpecialRelatedAnimation();
 			break;
 		default:
 			// ReceivingSpecialHit is left out here, so None can succeed while a special hit
 			// animation plays.
-			flag = !playerController.shootContinuousOn && !playerController.pawnStateController.currentState.IsGunCharging() && !playerController.pawnStateController.currentState.IsSlashing() && !playerController.pawnStateController.currentState.IsSwordCharging();
+			isDoingAction = !playerController.shootContinuousOn && !playerController.pawnStateController.currentState.IsGunCharging() && !playerController.pawnStateController.currentState.IsSlashing() && !playerController.pawnStateController.currentState.IsSwordCharging();
 			break;
 		}
-		return (!flag) ? TaskStatus.Failure : TaskStatus.Success;
+		return (!isDoingAction) ? TaskStatus.Failure : TaskStatus.Success;
 	}
 }

@@ -46,9 +46,9 @@ public class CShouldHornFlee : Conditional
 		}
 		// Distance of the boss ahead of the player along the flee axis; negative means the boss is
 		// behind the player on that axis.
-		float num = Vector3.Dot(controller.transform.position - UnitySingleton<PawnManager>.Instance.GetCurrentPlayerGameObject().transform.position, controller.platformsFleeDirection.right);
-		bool flag = num < hornPhase.platformFleeSecurityDistance;
-		if (flag)
+		float bossAheadDistance = Vector3.Dot(controller.transform.position - UnitySingleton<PawnManager>.Instance.GetCurrentPlayerGameObject().transform.position, controller.platformsFleeDirection.right);
+		bool shouldFlee = bossAheadDistance < hornPhase.platformFleeSecurityDistance;
+		if (shouldFlee)
 		{
 			usePreciseDestination.Value = false;
 			minWishedDistanceVariable.Value = hornPhase.platformFleeMinimumDistance;
@@ -56,7 +56,7 @@ public class CShouldHornFlee : Conditional
 			// phase minimum.
 			maxWishedDistanceVariable.Value = hornPhase.platformFleeMinimumDistance + 1f;
 		}
-		else if (num < hornPhase.platformBulletFleeMaxDistance && controller.CanDefend(BossPhase.EAttackType.SimpleBullet))
+		else if (bossAheadDistance < hornPhase.platformBulletFleeMaxDistance && controller.CanDefend(BossPhase.EAttackType.SimpleBullet))
 		{
 			bossNextHit.Reset();
 			leftNextHit.Reset();
@@ -66,54 +66,54 @@ public class CShouldHornFlee : Conditional
 			if (bossNextHit.projectile != null && bossNextHit.sqrDelay < 0.2f)
 			{
 				Vector3 gapCloserGlobalDirection = controller.GetGapCloserGlobalDirection();
-				float num2 = hornPhase.platformBulletFleeRunDistance;
+				float runDistance = hornPhase.platformBulletFleeRunDistance;
 				NavMeshHit hit;
 				int layerMask = ((!controller.LookOnlyOnGroundLayersForGapCloser()) ? UnitySingleton<NavMeshManager>.Instance.GetDefaultWalkableNPCNavMeshLayers(controller.aiPawn) : UnitySingleton<NavMeshManager>.Instance.GetDefaultGroundMask());
-				Vector3 vector = controller.transform.position + gapCloserGlobalDirection * num2;
+				Vector3 candidatePosition = controller.transform.position + gapCloserGlobalDirection * runDistance;
 				// Sideways axis, 90 degrees around up from the gap closer direction.
-				Vector3 normalized = Quaternion.AngleAxis(90f, Vector3.up) * gapCloserGlobalDirection;
-				float num3 = 8f;
-				float num4 = 16f;
-				float num5 = 4f;
-				float num6 = 35f;
-				int num7 = 0;
+				Vector3 sideDirection = Quaternion.AngleAxis(90f, Vector3.up) * gapCloserGlobalDirection;
+				float sideStep = 8f;
+				float maxSideOffset = 16f;
+				float distanceStep = 4f;
+				float maxExtraDistance = 35f;
+				int distanceTries = 0;
 				// Tries distances from the run distance up in steps of 4, about nine steps up to
 				// 35 farther, and at each one sideways offsets 0, -0.5, 1, -1.5 and 2 units,
 				// sampling the navmesh within 2 units.
-				while (!flag && (float)num7 <= num6 / num5)
+				while (!shouldFlee && (float)distanceTries <= maxExtraDistance / distanceStep)
 				{
-					int num8 = 0;
-					while (!flag && (float)num8 <= num4 / num3)
+					int sideTries = 0;
+					while (!shouldFlee && (float)sideTries <= maxSideOffset / sideStep)
 					{
-						if (NavMesh.SamplePosition(vector, out hit, 2f, layerMask))
+						if (NavMesh.SamplePosition(candidatePosition, out hit, 2f, layerMask))
 						{
-							flag = true;
+							shouldFlee = true;
 							usePreciseDestination.Value = true;
 							preciseDestination.Value = hit.position;
 						}
 						else
 						{
-							num8++;
-							// num8 / 2 is integer division, so offsets grow by half a unit per try
+							sideTries++;
+							// sideTries / 2 is integer division, so offsets grow by half a unit per try
 							// and alternate sides.
-							Vector3 vector2 = normalized * (num8 / 2) * ((num8 % 2 != 0) ? (-1f) : 1f);
-							vector = controller.transform.position + gapCloserGlobalDirection * num2 + vector2;
+							Vector3 sideOffset = sideDirection * (sideTries / 2) * ((sideTries % 2 != 0) ? (-1f) : 1f);
+							candidatePosition = controller.transform.position + gapCloserGlobalDirection * runDistance + sideOffset;
 						}
 					}
-					if (!flag)
+					if (!shouldFlee)
 					{
-						num7++;
-						num2 += num5;
-						vector = controller.transform.position + gapCloserGlobalDirection * num2;
+						distanceTries++;
+						runDistance += distanceStep;
+						candidatePosition = controller.transform.position + gapCloserGlobalDirection * runDistance;
 					}
 				}
 				// If no point is found, the task fails and only a warning is logged.
-				if (!flag)
+				if (!shouldFlee)
 				{
 					Debug.LogWarning("Couldn't find next position for flee from bullet.");
 				}
 			}
 		}
-		return flag ? TaskStatus.Success : TaskStatus.Failure;
+		return shouldFlee ? TaskStatus.Success : TaskStatus.Failure;
 	}
 }

@@ -8,10 +8,9 @@ public class ChallengerStanceHandler : PawnStanceHandler
 	protected override void HandleOnBossStanceChanged(int formerStance, int newStance)
 	{
 		base.HandleOnBossStanceChanged(formerStance, newStance);
-		int num = newStance;
-		if (num != 1)
+		if (newStance != 1)
 		{
-			if (num == 2)
+			if (newStance == 2)
 			{
 				base.guardianRenderer.SetDissolve("Oak", false);
 			}

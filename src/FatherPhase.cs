@@ -183,47 +183,47 @@ public class FatherPhase : BossPhase
 	{
 		if (patternType == BossPhase.EPatternType.Attack)
 		{
-			int[] array = new int[Enum.GetValues(typeof(FatherPhase.EFatherAttackPattern)).Length];
-			int num = 0;
-			foreach (FatherPhase.EFatherAttackPattern enumValue in Enum.GetValues(typeof(FatherPhase.EFatherAttackPattern)))
+			int[] attackIds = new int[Enum.GetValues(typeof(FatherPhase.EFatherAttackPattern)).Length];
+			int i = 0;
+			foreach (FatherPhase.EFatherAttackPattern attackPattern in Enum.GetValues(typeof(FatherPhase.EFatherAttackPattern)))
 			{
-				array[num] = (int)enumValue;
-				num++;
+				attackIds[i] = (int)attackPattern;
+				i++;
 			}
-			return array;
+			return attackIds;
 		}
 		if (patternType == BossPhase.EPatternType.Defense)
 		{
-			int[] array2 = new int[Enum.GetValues(typeof(FatherPhase.EFatherDefensePattern)).Length];
-			int num2 = 0;
-			foreach (FatherPhase.EFatherDefensePattern enumValue2 in Enum.GetValues(typeof(FatherPhase.EFatherDefensePattern)))
+			int[] defenseIds = new int[Enum.GetValues(typeof(FatherPhase.EFatherDefensePattern)).Length];
+			int i = 0;
+			foreach (FatherPhase.EFatherDefensePattern defensePattern in Enum.GetValues(typeof(FatherPhase.EFatherDefensePattern)))
 			{
-				array2[num2] = (int)enumValue2;
-				num2++;
+				defenseIds[i] = (int)defensePattern;
+				i++;
 			}
-			return array2;
+			return defenseIds;
 		}
 		if (patternType == BossPhase.EPatternType.GapCloser)
 		{
-			int[] array3 = new int[Enum.GetValues(typeof(FatherPhase.EFatherGapCloserPattern)).Length];
-			int num3 = 0;
-			foreach (FatherPhase.EFatherGapCloserPattern enumValue3 in Enum.GetValues(typeof(FatherPhase.EFatherGapCloserPattern)))
+			int[] gapCloserIds = new int[Enum.GetValues(typeof(FatherPhase.EFatherGapCloserPattern)).Length];
+			int i = 0;
+			foreach (FatherPhase.EFatherGapCloserPattern gapCloserPattern in Enum.GetValues(typeof(FatherPhase.EFatherGapCloserPattern)))
 			{
-				array3[num3] = (int)enumValue3;
-				num3++;
+				gapCloserIds[i] = (int)gapCloserPattern;
+				i++;
 			}
-			return array3;
+			return gapCloserIds;
 		}
 		if (patternType == BossPhase.EPatternType.Idle)
 		{
-			int[] array4 = new int[Enum.GetValues(typeof(FatherPhase.EFatherIdlePattern)).Length];
-			int num4 = 0;
-			foreach (FatherPhase.EFatherIdlePattern enumValue4 in Enum.GetValues(typeof(FatherPhase.EFatherIdlePattern)))
+			int[] idleIds = new int[Enum.GetValues(typeof(FatherPhase.EFatherIdlePattern)).Length];
+			int i = 0;
+			foreach (FatherPhase.EFatherIdlePattern idlePattern in Enum.GetValues(typeof(FatherPhase.EFatherIdlePattern)))
 			{
-				array4[num4] = (int)enumValue4;
-				num4++;
+				idleIds[i] = (int)idlePattern;
+				i++;
 			}
-			return array4;
+			return idleIds;
 		}
 		return null;
 	}
@@ -261,8 +261,8 @@ public class FatherPhase : BossPhase
 		int result;
 		try
 		{
-			FatherPhase.EFatherAttackPattern eFatherAttackPattern = (FatherPhase.EFatherAttackPattern)Enum.Parse(typeof(FatherPhase.EFatherAttackPattern), patternName);
-			result = this.GetWeightForPattern(BossPhase.EPatternType.Attack, (int)eFatherAttackPattern, BossPhase.EAttackType.Max);
+			FatherPhase.EFatherAttackPattern attackPattern = (FatherPhase.EFatherAttackPattern)Enum.Parse(typeof(FatherPhase.EFatherAttackPattern), patternName);
+			result = this.GetWeightForPattern(BossPhase.EPatternType.Attack, (int)attackPattern, BossPhase.EAttackType.Max);
 		}
 		catch
 		{
@@ -279,9 +279,9 @@ public class FatherPhase : BossPhase
 	public override List<AIBehaviorPattern> GetAnOrderForDefensePatternsToGoAwayFromArenaEdge()
 	{
 		this.outOfCornerPatternsList.Clear();
-		List<AIBehaviorPattern> list = this.outOfCornerPatternsList;
-		list.Add(this.pawnController.behaviorPatternsDict[this.GetPatternName(BossPhase.EPatternType.Defense, 32)]);
-		return list;
+		List<AIBehaviorPattern> outOfCornerPatterns = this.outOfCornerPatternsList;
+		outOfCornerPatterns.Add(this.pawnController.behaviorPatternsDict[this.GetPatternName(BossPhase.EPatternType.Defense, (int)FatherPhase.EFatherDefensePattern.GetOutOfCorner)]);
+		return outOfCornerPatterns;
 	}
 
 	public override string GetPawnName()

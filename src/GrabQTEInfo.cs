@@ -96,22 +96,22 @@ public class GrabQTEInfo
 		{
 			float x = UnitySingleton<InputControlManager>.Instance.MoveX();
 			float z = UnitySingleton<InputControlManager>.Instance.MoveY();
-			bool flag = IsStickInside(x, z);
+			bool stickInside = IsStickInside(x, z);
 			// A flick counts on the inside-to-outside edge only, so holding a stick out scores
 			// once; each stick is counted separately, giving up to two per frame.
-			if (leftStickInside && !flag)
+			if (leftStickInside && !stickInside)
 			{
 				pressCount++;
 			}
-			leftStickInside = flag;
+			leftStickInside = stickInside;
 			x = UnitySingleton<InputControlManager>.Instance.AimX();
 			z = UnitySingleton<InputControlManager>.Instance.AimY();
-			flag = IsStickInside(x, z);
-			if (rightStickInside && !flag)
+			stickInside = IsStickInside(x, z);
+			if (rightStickInside && !stickInside)
 			{
 				pressCount++;
 			}
-			rightStickInside = flag;
+			rightStickInside = stickInside;
 		}
 		return IsSuccess();
 	}
@@ -123,8 +123,8 @@ public class GrabQTEInfo
 
 	private bool IsStickInside(float x, float z)
 	{
-		Vector2 vector = new Vector2(x, z);
-		float magnitude = vector.magnitude;
+		Vector2 stick = new Vector2(x, z);
+		float magnitude = stick.magnitude;
 		// Inside means magnitude strictly below stickQTEThresholdValue; a stick exactly at the
 		// threshold counts as outside.
 		return (!(magnitude < Tweakables.instance.mcSettings.stickQTEThresholdValue)) ? false : true;

@@ -17,19 +17,19 @@ public class LanguageSelection : SelectionSettingsHandler
 
 	protected override void OnSettingsReady()
 	{
-		List<string> list = new List<string>(UnitySingleton<LocalizationManager>.Instance.Languages);
-		_selectionCounter._values = list.ToArray();
+		List<string> languages = new List<string>(UnitySingleton<LocalizationManager>.Instance.Languages);
+		_selectionCounter._values = languages.ToArray();
 		_selectionCounter.Refresh();
-		int num = 0;
+		int languageIndex = 0;
 		// Linear search for the saved language; if it is not found the first language is used.
-		for (num = 0; num < UnitySingleton<LocalizationManager>.Instance.Languages.Count && !(UnitySingleton<LocalizationManager>.Instance.Languages[num] == SettingsManager.Instance.Data._graphicsSettings.Language); num++)
+		for (languageIndex = 0; languageIndex < UnitySingleton<LocalizationManager>.Instance.Languages.Count && !(UnitySingleton<LocalizationManager>.Instance.Languages[languageIndex] == SettingsManager.Instance.Data._graphicsSettings.Language); languageIndex++)
 		{
 		}
-		if (num == UnitySingleton<LocalizationManager>.Instance.Languages.Count)
+		if (languageIndex == UnitySingleton<LocalizationManager>.Instance.Languages.Count)
 		{
-			num = 0;
+			languageIndex = 0;
 		}
-		_selectionCounter.CurrentIndex = num;
+		_selectionCounter.CurrentIndex = languageIndex;
 		base.OnSettingsReady();
 	}
 

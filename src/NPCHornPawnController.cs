@@ -402,8 +402,7 @@ public class NPCHornPawnController : AIPawnController
     {
         // Without a current phase this falls back to the base answer. Otherwise the cast assumes
         // the phase is a HornPhase.
-        bool hasCCM = currentPhase != null ? ((HornPhase)currentPhase).hasCCM : base.HasCCM();
-        return hasCCM;
+        return currentPhase != null ? ((HornPhase)currentPhase).hasCCM : base.HasCCM();
     }
 
     /// <inheritdoc />

@@ -530,20 +530,20 @@ public class SteamSocial : ISocialPlatform, ISocialPlatformExt
 				}
 				else
 				{
-					foreach (KeyValuePair<string, FuriAchievement> current in UnitySingleton<SocialManager>.Instance.achievements)
+					foreach (KeyValuePair<string, FuriAchievement> achievementEntry in UnitySingleton<SocialManager>.Instance.achievements)
 					{
 						bool bAchieved = false;
 
 						// Get info from Steam
-						bool ret = SteamUserStats.GetAchievement(current.Value.id, out bAchieved);
+						bool ret = SteamUserStats.GetAchievement(achievementEntry.Value.id, out bAchieved);
 						if (ret)
 						{
-							current.Value.Activate(bAchieved);
+							achievementEntry.Value.Activate(bAchieved);
 						}
 						else
 						{
 							Debug.LogWarning("SteamUserStats.GetAchievement failed " +
-							"for Achievement " + current.Value.displayKey + "\nwith id " + current.Value.id +
+							"for Achievement " + achievementEntry.Value.displayKey + "\nwith id " + achievementEntry.Value.id +
 							"\nIs it registered in the Steam Partner site?");
 						}
 					}
