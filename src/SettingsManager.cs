@@ -425,10 +425,10 @@ public class SettingsManager : ISingleton
 				{
 					// Falls back to the last mode Screen.resolutions lists, refresh rate included.
 					// Only this path applies a resolution at construction.
-					var toto = Screen.resolutions[Screen.resolutions.Length-1];
-					_preferredResolution.x = toto.width;
-					_preferredResolution.y = toto.height;
-					_preferredRefreshRate = toto.refreshRate;
+					var lastResolution = Screen.resolutions[Screen.resolutions.Length-1];
+					_preferredResolution.x = lastResolution.width;
+					_preferredResolution.y = lastResolution.height;
+					_preferredRefreshRate = lastResolution.refreshRate;
 
 					change = true;
 				}
