@@ -211,9 +211,9 @@ public class GlobalGameManager : UnitySingleton<GlobalGameManager>
         NORRELIAFileInfo norreLiaFileInfo = UnitySingleton<SaveManager>.Instance.FileFactory.CreateGlobalGameData();
         if (UnitySingleton<SaveManager>.Instance.Exist(norreLiaFileInfo))
         {
-            norreLiaFileInfo.LoadedCallback += delegate(object s)
+            norreLiaFileInfo.LoadedCallback += delegate(object loadedData)
             {
-                _globalGameData = (s as GlobalGameDataInfo);
+                _globalGameData = (loadedData as GlobalGameDataInfo);
                 ReloadAllGameSlot();
             };
             UnitySingleton<SaveManager>.Instance.Load(norreLiaFileInfo);
@@ -489,10 +489,10 @@ public class GlobalGameManager : UnitySingleton<GlobalGameManager>
         {
             if (_globalGameData._unlockedLevels[CurrentGameData._currentLevel]._statistics.ContainsKey(CurrentGameData._gameDifficulty))
             {
-                Statistics rhs = _globalGameData._unlockedLevels[CurrentGameData._currentLevel]._statistics[CurrentGameData._gameDifficulty];
+                Statistics storedStatistics = _globalGameData._unlockedLevels[CurrentGameData._currentLevel]._statistics[CurrentGameData._gameDifficulty];
                 // This keeps the better of the stored and new statistics, per Statistics.Min. A
                 // first clear at this difficulty is stored as is.
-                _globalGameData._unlockedLevels[CurrentGameData._currentLevel]._statistics[CurrentGameData._gameDifficulty] = Statistics.Min(CurrentGameData._currentStatistics, rhs);
+                _globalGameData._unlockedLevels[CurrentGameData._currentLevel]._statistics[CurrentGameData._gameDifficulty] = Statistics.Min(CurrentGameData._currentStatistics, storedStatistics);
                 CheckDLCBossStates(UnitySingleton<SocialManager>.Instance.GetBernardDLCState());
             }
             else
@@ -725,9 +725,9 @@ public class GlobalGameManager : UnitySingleton<GlobalGameManager>
         NORRELIAFileInfo norreLiaFileInfo = UnitySingleton<SaveManager>.Instance.FileFactory.CreateGlobalGameData();
         if (UnitySingleton<SaveManager>.Instance.Exist(norreLiaFileInfo))
         {
-            norreLiaFileInfo.LoadedCallback += delegate(object s)
+            norreLiaFileInfo.LoadedCallback += delegate(object loadedData)
             {
-                _globalGameData = (s as GlobalGameDataInfo);
+                _globalGameData = (loadedData as GlobalGameDataInfo);
                 LoadAllGameSlot();
             };
             UnitySingleton<SaveManager>.Instance.Load(norreLiaFileInfo);
@@ -1063,18 +1063,18 @@ public class GlobalGameManager : UnitySingleton<GlobalGameManager>
         {
             return 1f;
         }
-        float num = 0f;
-        float num2 = 0f;
+        float totalEstimatedTime = 0f;
+        float weightedProgress = 0f;
         foreach (KeyValuePair<string, LoadingThreadData> loadingThread in _loadingThreads)
         {
-            num += loadingThread.Value.estimatedTime;
-            num2 += loadingThread.Value.percent * loadingThread.Value.estimatedTime;
+            totalEstimatedTime += loadingThread.Value.estimatedTime;
+            weightedProgress += loadingThread.Value.percent * loadingThread.Value.estimatedTime;
         }
-        if (num == 0f)
+        if (totalEstimatedTime == 0f)
         {
             return 1f;
         }
-        return num2 / num;
+        return weightedProgress / totalEstimatedTime;
     }
 
     public float LoadingPercent()

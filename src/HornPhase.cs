@@ -121,47 +121,47 @@ public class HornPhase : BossPhase
 	{
 		if (patternType == BossPhase.EPatternType.Attack)
 		{
-			int[] array = new int[Enum.GetValues(typeof(HornPhase.EHornAttackPattern)).Length];
-			int num = 0;
+			int[] ids = new int[Enum.GetValues(typeof(HornPhase.EHornAttackPattern)).Length];
+			int count = 0;
 			foreach (HornPhase.EHornAttackPattern enumValue in Enum.GetValues(typeof(HornPhase.EHornAttackPattern)))
 			{
-				array[num] = (int)enumValue;
-				num++;
+				ids[count] = (int)enumValue;
+				count++;
 			}
-			return array;
+			return ids;
 		}
 		if (patternType == BossPhase.EPatternType.Defense)
 		{
-			int[] array2 = new int[Enum.GetValues(typeof(HornPhase.EHornDefensePattern)).Length];
-			int num2 = 0;
-			foreach (HornPhase.EHornDefensePattern enumValue2 in Enum.GetValues(typeof(HornPhase.EHornDefensePattern)))
+			int[] ids = new int[Enum.GetValues(typeof(HornPhase.EHornDefensePattern)).Length];
+			int count = 0;
+			foreach (HornPhase.EHornDefensePattern enumValue in Enum.GetValues(typeof(HornPhase.EHornDefensePattern)))
 			{
-				array2[num2] = (int)enumValue2;
-				num2++;
+				ids[count] = (int)enumValue;
+				count++;
 			}
-			return array2;
+			return ids;
 		}
 		if (patternType == BossPhase.EPatternType.GapCloser)
 		{
-			int[] array3 = new int[Enum.GetValues(typeof(HornPhase.EHornGapCloserPattern)).Length];
-			int num3 = 0;
-			foreach (HornPhase.EHornGapCloserPattern enumValue3 in Enum.GetValues(typeof(HornPhase.EHornGapCloserPattern)))
+			int[] ids = new int[Enum.GetValues(typeof(HornPhase.EHornGapCloserPattern)).Length];
+			int count = 0;
+			foreach (HornPhase.EHornGapCloserPattern enumValue in Enum.GetValues(typeof(HornPhase.EHornGapCloserPattern)))
 			{
-				array3[num3] = (int)enumValue3;
-				num3++;
+				ids[count] = (int)enumValue;
+				count++;
 			}
-			return array3;
+			return ids;
 		}
 		if (patternType == BossPhase.EPatternType.Idle)
 		{
-			int[] array4 = new int[Enum.GetValues(typeof(HornPhase.EHornIdlePattern)).Length];
-			int num4 = 0;
-			foreach (HornPhase.EHornIdlePattern enumValue4 in Enum.GetValues(typeof(HornPhase.EHornIdlePattern)))
+			int[] ids = new int[Enum.GetValues(typeof(HornPhase.EHornIdlePattern)).Length];
+			int count = 0;
+			foreach (HornPhase.EHornIdlePattern enumValue in Enum.GetValues(typeof(HornPhase.EHornIdlePattern)))
 			{
-				array4[num4] = (int)enumValue4;
-				num4++;
+				ids[count] = (int)enumValue;
+				count++;
 			}
-			return array4;
+			return ids;
 		}
 		return null;
 	}
@@ -198,8 +198,8 @@ public class HornPhase : BossPhase
 		int result;
 		try
 		{
-			HornPhase.EHornAttackPattern eHornAttackPattern = (HornPhase.EHornAttackPattern)Enum.Parse(typeof(HornPhase.EHornAttackPattern), patternName);
-			result = this.GetWeightForPattern(BossPhase.EPatternType.Attack, (int)eHornAttackPattern, BossPhase.EAttackType.Max);
+			HornPhase.EHornAttackPattern attackPattern = (HornPhase.EHornAttackPattern)Enum.Parse(typeof(HornPhase.EHornAttackPattern), patternName);
+			result = this.GetWeightForPattern(BossPhase.EPatternType.Attack, (int)attackPattern, BossPhase.EAttackType.Max);
 		}
 		catch
 		{
@@ -236,8 +236,7 @@ public class HornPhase : BossPhase
 	public override List<AIBehaviorPattern> GetAnOrderForDefensePatternsToGoAwayFromArenaEdge()
 	{
 		this.outOfCornerPatternsList.Clear();
-		List<AIBehaviorPattern> list = this.outOfCornerPatternsList;
-		return list;
+		return this.outOfCornerPatternsList;
 	}
 
 	public override string GetPawnName()
@@ -269,8 +268,8 @@ public class HornPhase : BossPhase
 				int[] patternsIds = this.GetPatternsIds(BossPhase.EPatternType.GapCloser);
 				for (int i = 0; i < patternsIds.Length; i++)
 				{
-					string name2 = this.GetPatternName(BossPhase.EPatternType.GapCloser, patternsIds[i]);
-					if (pawnController.behaviorPatternsDict.ContainsKey(name2) && pawnController.behaviorPatternsDict[name2].CanBeUsedInStance(stance))
+					string candidateName = this.GetPatternName(BossPhase.EPatternType.GapCloser, patternsIds[i]);
+					if (pawnController.behaviorPatternsDict.ContainsKey(candidateName) && pawnController.behaviorPatternsDict[candidateName].CanBeUsedInStance(stance))
 					{
 						// The warning fires only when flee mode is on, because the fallback was
 						// not chosen deliberately.

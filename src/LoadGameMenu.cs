@@ -62,9 +62,9 @@ public class LoadGameMenu : MonoBehaviour
 
 	private void ClearLayout()
 	{
-		foreach (Transform item in _slotsLayout.transform)
+		foreach (Transform child in _slotsLayout.transform)
 		{
-			UnityEngine.Object.Destroy(item.gameObject);
+			UnityEngine.Object.Destroy(child.gameObject);
 		}
 	}
 
@@ -77,14 +77,14 @@ public class LoadGameMenu : MonoBehaviour
 			UIMenuGroup.Back();
 			return;
 		}
-		foreach (Transform item in _slotsLayout.transform)
+		foreach (Transform child in _slotsLayout.transform)
 		{
-			GameSlotView component = item.GetComponent<GameSlotView>();
+			GameSlotView slotView = child.GetComponent<GameSlotView>();
 			// Reselects the view matching the manager's current slot after a deletion.
-			if (component != null && component.info._id == UnitySingleton<GlobalGameManager>.Instance.GlobalGameData._currentGameSlot)
+			if (slotView != null && slotView.info._id == UnitySingleton<GlobalGameManager>.Instance.GlobalGameData._currentGameSlot)
 			{
-				UnitySingleton<GlobalGameManager>.Instance.SelectGameSlot(component.info);
-				StartCoroutine(WaitAndSelectGameSlot(component));
+				UnitySingleton<GlobalGameManager>.Instance.SelectGameSlot(slotView.info);
+				StartCoroutine(WaitAndSelectGameSlot(slotView));
 				break;
 			}
 		}
@@ -111,7 +111,7 @@ public class LoadGameMenu : MonoBehaviour
 				slotView.transform.localScale = Vector3.one;
 				slotView.transform.localRotation = Quaternion.identity;
 				slotView.info = UnitySingleton<GlobalGameManager>.Instance.GetGameSlot(UnitySingleton<GlobalGameManager>.Instance.GlobalGameData.AllGameSlot[i]);
-				Action action = delegate
+				Action onSlotClick = delegate
 				{
 					// Clicking a slot whose id is no longer in the slot list starts a new game
 					// instead.
@@ -122,7 +122,7 @@ public class LoadGameMenu : MonoBehaviour
 				};
 				slotView._onClick.AddListener(delegate
 				{
-					action();
+					onSlotClick();
 				});
 			}
 		}
@@ -134,34 +134,34 @@ public class LoadGameMenu : MonoBehaviour
 		{
 			if (UnitySingleton<InputControlManager>.Instance.GUISubmitWasPressed(true))
 			{
-				GameSlotView gameSlotView = _uiScrollingHandler.GetSelected() as GameSlotView;
-				if (gameSlotView != null)
+				GameSlotView selectedSlotView = _uiScrollingHandler.GetSelected() as GameSlotView;
+				if (selectedSlotView != null)
 				{
 					UIMenuInputLayout.PlayInputSound(UIMenuInputLayout.EInputType.Submit);
-					gameSlotView._onClick.Invoke();
+					selectedSlotView._onClick.Invoke();
 				}
 			}
 			if (UnitySingleton<InputControlManager>.Instance.GUIDeleteWasPressed())
 			{
-				GameSlotView gameSlotView2 = _uiScrollingHandler.GetSelected() as GameSlotView;
-				if (gameSlotView2 != null)
+				GameSlotView selectedSlotView = _uiScrollingHandler.GetSelected() as GameSlotView;
+				if (selectedSlotView != null)
 				{
 					UIMenuInputLayout.PlayInputSound(UIMenuInputLayout.EInputType.Delete);
-					gameSlotView2._onDeleteClick.Invoke();
+					selectedSlotView._onDeleteClick.Invoke();
 				}
 			}
 			// Debug only: moves the selected save to the next level, skipping the AVENGER and
 			// BERNARD levels.
 			if (Tweakables.instance.debugSettings.enableSavesLevelUp && InputManager.ActiveDevice.GetControl(InputControlType.Action4).WasPressed)
 			{
-				GameSlotView gameSlotView3 = _uiScrollingHandler.GetSelected() as GameSlotView;
-				if (gameSlotView3 != null)
+				GameSlotView selectedSlotView = _uiScrollingHandler.GetSelected() as GameSlotView;
+				if (selectedSlotView != null)
 				{
 					UIMenuInputLayout.PlayInputSound(UIMenuInputLayout.EInputType.Options);
 					LevelDescription levelDescription;
-					if (!string.IsNullOrEmpty(gameSlotView3.info._gameData._currentLevel))
+					if (!string.IsNullOrEmpty(selectedSlotView.info._gameData._currentLevel))
 					{
-						levelDescription = UnitySingleton<GlobalGameManager>.Instance._levels.GetNext(gameSlotView3.info._gameData._currentLevel);
+						levelDescription = UnitySingleton<GlobalGameManager>.Instance._levels.GetNext(selectedSlotView.info._gameData._currentLevel);
 						while (levelDescription != null && (levelDescription.ID == "AVENGER" || levelDescription.ID == "BERNARD"))
 						{
 							levelDescription = UnitySingleton<GlobalGameManager>.Instance._levels.GetNext(levelDescription.ID);
@@ -176,13 +176,13 @@ public class LoadGameMenu : MonoBehaviour
 					{
 						// A save with no current level is registered as a slot and starts at the
 						// first level.
-						UnitySingleton<GlobalGameManager>.Instance.GlobalGameData.AddGameSlot(gameSlotView3.info._id);
+						UnitySingleton<GlobalGameManager>.Instance.GlobalGameData.AddGameSlot(selectedSlotView.info._id);
 						levelDescription = UnitySingleton<GlobalGameManager>.Instance._levels.GetFirst();
 					}
-					gameSlotView3.info._gameData._currentLevel = levelDescription.ID;
-					gameSlotView3.info._gameData._currentGameState = levelDescription.startGameState;
+					selectedSlotView.info._gameData._currentLevel = levelDescription.ID;
+					selectedSlotView.info._gameData._currentGameState = levelDescription.startGameState;
 					UnitySingleton<GlobalGameManager>.Instance.Save();
-					gameSlotView3.Refresh();
+					selectedSlotView.Refresh();
 					SaveCheatUsed();
 				}
 			}

@@ -310,7 +310,7 @@ public class NPCMothershipPawnController : AIPawnController
 		// laser dictionaries would throw.
 		for (int i = 0; i < 2; i++)
 		{
-			HandId hand = (HandId)(i == 0 ? HandId.FL : HandId.FR);
+			HandId hand = (i == 0 ? HandId.FL : HandId.FR);
 			string handStr = hand == HandId.FL ? "LF" : "RF";
 
 			builtInLasers.Add((int)hand, new Dictionary<int, Laser>());

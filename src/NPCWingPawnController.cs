@@ -151,19 +151,19 @@ public class NPCWingPawnController : AIPawnController
         get
         {
             // A negative phase number means no phase has started.
-            int num = (currentPhaseNumber >= 0) ? bossFightPhases.phases[currentPhaseNumber].bossPhaseContainer.stance : 1;
+            int stance = (currentPhaseNumber >= 0) ? bossFightPhases.phases[currentPhaseNumber].bossPhaseContainer.stance : 1;
             // Phase 0 has no previous phase, so its previous stance counts as 1.
-            int num2 = (currentPhaseNumber > 0) ? bossFightPhases.phases[currentPhaseNumber - 1].bossPhaseContainer.stance : 1;
-            switch (num)
+            int previousStance = (currentPhaseNumber > 0) ? bossFightPhases.phases[currentPhaseNumber - 1].bossPhaseContainer.stance : 1;
+            switch (stance)
             {
                 case 1:
                     return PhaseChangeSequenceId.Wing1To1;
                 case 2:
                     // Entering stance 2 from any stance other than 1 uses the 3-to-2 sequence.
-                    return (num2 != 1) ? PhaseChangeSequenceId.Wing3To2 : PhaseChangeSequenceId.Wing1To2;
+                    return (previousStance != 1) ? PhaseChangeSequenceId.Wing3To2 : PhaseChangeSequenceId.Wing1To2;
                 case 3:
                     // Entering stance 3 from any stance other than 2 uses the 1-to-3 sequence.
-                    return (num2 != 2) ? PhaseChangeSequenceId.Wing1To3 : PhaseChangeSequenceId.Wing2To3;
+                    return (previousStance != 2) ? PhaseChangeSequenceId.Wing1To3 : PhaseChangeSequenceId.Wing2To3;
                 default:
                     return PhaseChangeSequenceId.None;
             }
@@ -233,11 +233,11 @@ public class NPCWingPawnController : AIPawnController
         rightCrossbowChargeVFX = Helper.FindTransform(base.transform, "VFX_Wing_WeaponCharge_CrossbowRight").GetComponent<VFXWeaponCharge>();
         // One sound receiver per laser renderer, in child order; every laser needs an
         // "SFXDummy_StartLaser" child or this lookup fails.
-        VFXLaserRenderer[] componentsInChildren = GetComponentsInChildren<VFXLaserRenderer>();
-        laserAkEventReceivers = new AkEventReceiver[componentsInChildren.Length];
-        for (int i = 0; i < componentsInChildren.Length; i++)
+        VFXLaserRenderer[] laserRenderers = GetComponentsInChildren<VFXLaserRenderer>();
+        laserAkEventReceivers = new AkEventReceiver[laserRenderers.Length];
+        for (int i = 0; i < laserRenderers.Length; i++)
         {
-            laserAkEventReceivers[i] = Helper.FindTransform(componentsInChildren[i].transform, "SFXDummy_StartLaser").GetComponent<AkEventReceiver>();
+            laserAkEventReceivers[i] = Helper.FindTransform(laserRenderers[i].transform, "SFXDummy_StartLaser").GetComponent<AkEventReceiver>();
         }
         // Arm aiming starts off and is switched on per pattern in EnableHeadLookController.
         SetAnimParameter(UnitySingleton<HashManager>.Instance.PAimLeftArm, false);
@@ -300,9 +300,9 @@ public class NPCWingPawnController : AIPawnController
         if (interruptPillarPatternAtLoopEnd)
         {
             AnimatorStateInfo currentAnimatorStateInfo = base.animator.GetCurrentAnimatorStateInfo(0);
-            float num = currentAnimatorStateInfo.normalizedTime;
-            num -= (int)num;
-            if (num < lastPillarPatternAnimProgress)
+            float loopProgress = currentAnimatorStateInfo.normalizedTime;
+            loopProgress -= (int)loopProgress;
+            if (loopProgress < lastPillarPatternAnimProgress)
             {
                 interruptPillarPatternAtLoopEnd = false;
                 lastPillarPatternAnimProgress = -1f;
@@ -310,7 +310,7 @@ public class NPCWingPawnController : AIPawnController
             }
             else
             {
-                lastPillarPatternAnimProgress = num;
+                lastPillarPatternAnimProgress = loopProgress;
             }
         }
     }
@@ -351,8 +351,8 @@ public class NPCWingPawnController : AIPawnController
                 {
                     // Moves over the middle 40% of the animation: before 0.2 stays at the start,
                     // after 0.6 is at the end, and 0.4 gives 0.5, halfway.
-                    float num = (normalizedTime <= 0.6f) ? ((normalizedTime >= 0.2f) ? ((normalizedTime - 0.2f) / 0.4f) : 0f) : 1f;
-                    Vector3 position = Vector3.Lerp(offmeshLinkStartPosition, navMeshAgent.currentOffMeshLinkData.endPos, num);
+                    float linkProgress = (normalizedTime <= 0.6f) ? ((normalizedTime >= 0.2f) ? ((normalizedTime - 0.2f) / 0.4f) : 0f) : 1f;
+                    Vector3 position = Vector3.Lerp(offmeshLinkStartPosition, navMeshAgent.currentOffMeshLinkData.endPos, linkProgress);
                     base.transform.position = position;
                     previousOffmeshLinkJumpNormalizedTime = normalizedTime;
                 }
@@ -432,16 +432,16 @@ public class NPCWingPawnController : AIPawnController
         // Example: 90 degrees off at 180 deg/s and 0.016 s per frame moves 2.88 degrees.
         if (currentStance == 3)
         {
-            Vector3 vector = lookTarget;
-            vector.y = base.transform.position.y;
-            float orientedAngleDegrees = Helper.GetOrientedAngleDegrees(base.transform.forward, vector - base.transform.position);
-            float num = orientedAngleDegrees - currentStance3AimAngle;
-            float num2 = (specificBodySpeed <= 0f) ? pawnStateController.currentState.GetFaceMCMaxRotationSpeed() : specificBodySpeed;
+            Vector3 flatLookTarget = lookTarget;
+            flatLookTarget.y = base.transform.position.y;
+            float orientedAngleDegrees = Helper.GetOrientedAngleDegrees(base.transform.forward, flatLookTarget - base.transform.position);
+            float remainingAngle = orientedAngleDegrees - currentStance3AimAngle;
+            float rotationSpeed = (specificBodySpeed <= 0f) ? pawnStateController.currentState.GetFaceMCMaxRotationSpeed() : specificBodySpeed;
             // Steps only when the remaining angle needs more than one frame; otherwise it snaps to
             // the target to avoid overshoot.
-            if (Mathf.Abs(num) / num2 > Time.deltaTime)
+            if (Mathf.Abs(remainingAngle) / rotationSpeed > Time.deltaTime)
             {
-                currentStance3AimAngle += Mathf.Sign(num) * num2 * Time.deltaTime;
+                currentStance3AimAngle += Mathf.Sign(remainingAngle) * rotationSpeed * Time.deltaTime;
             }
             else
             {
@@ -462,36 +462,36 @@ public class NPCWingPawnController : AIPawnController
         if (leftArmLookController.enabled)
         {
             leftArmLookController.target = base.transform.position + lastLeftArmRelativeTarget;
-            Vector3 vector = lookTarget;
+            Vector3 leftTarget = lookTarget;
             if (effectiveHeadRotationSpeed > 0f)
             {
-                float f = Vector3.Angle(leftArmLookController.target - base.transform.position, lookTarget - base.transform.position);
+                float angle = Vector3.Angle(leftArmLookController.target - base.transform.position, lookTarget - base.transform.position);
                 // Seconds needed to cover the angle; the per-frame fraction is capped at 1 so a
                 // small angle snaps instead of overshooting.
-                float num = f / effectiveHeadRotationSpeed;
-                if (num > 0f)
+                float secondsToTarget = angle / effectiveHeadRotationSpeed;
+                if (secondsToTarget > 0f)
                 {
-                    float t = Mathf.Min(1f, Time.deltaTime / num);
-                    vector = base.transform.position + Helper.Vector3HorizontalCircularVerticalNormalSlerp(leftArmLookController.target - base.transform.position, lookTarget - base.transform.position, t);
+                    float t = Mathf.Min(1f, Time.deltaTime / secondsToTarget);
+                    leftTarget = base.transform.position + Helper.Vector3HorizontalCircularVerticalNormalSlerp(leftArmLookController.target - base.transform.position, lookTarget - base.transform.position, t);
                 }
             }
-            leftArmLookController.target = vector;
+            leftArmLookController.target = leftTarget;
         }
         if (rightArmLookController.enabled)
         {
             rightArmLookController.target = base.transform.position + lastRightArmRelativeTarget;
-            Vector3 vector2 = lookTarget;
+            Vector3 rightTarget = lookTarget;
             if (effectiveHeadRotationSpeed > 0f)
             {
-                float f2 = Vector3.Angle(rightArmLookController.target - base.transform.position, lookTarget - base.transform.position);
-                float num2 = f2 / effectiveHeadRotationSpeed;
-                if (num2 > 0f)
+                float angle = Vector3.Angle(rightArmLookController.target - base.transform.position, lookTarget - base.transform.position);
+                float secondsToTarget = angle / effectiveHeadRotationSpeed;
+                if (secondsToTarget > 0f)
                 {
-                    float t2 = Mathf.Min(1f, Time.deltaTime / num2);
-                    vector2 = base.transform.position + Helper.Vector3HorizontalCircularVerticalNormalSlerp(rightArmLookController.target - base.transform.position, lookTarget - base.transform.position, t2);
+                    float t = Mathf.Min(1f, Time.deltaTime / secondsToTarget);
+                    rightTarget = base.transform.position + Helper.Vector3HorizontalCircularVerticalNormalSlerp(rightArmLookController.target - base.transform.position, lookTarget - base.transform.position, t);
                 }
             }
-            rightArmLookController.target = vector2;
+            rightArmLookController.target = rightTarget;
         }
     }
     protected override void HandleChangePhaseStart()
@@ -572,17 +572,17 @@ public class NPCWingPawnController : AIPawnController
     {
         if (currentStance != 3 && !IsWingFxControllerByBone())
         {
-            float value = 1f;
+            float glowPhase = 1f;
             switch (currentStance)
             {
                 case 1:
-                    value = ((!(hitWingsFxTimer > 0f)) ? 1f : (1f - 0.3f * hitWingsFxMultiplier));
+                    glowPhase = ((!(hitWingsFxTimer > 0f)) ? 1f : (1f - 0.3f * hitWingsFxMultiplier));
                     break;
                 case 2:
-                    value = ((!(hitWingsFxTimer > 0f)) ? 0.5f : (0.5f - 0.2f * hitWingsFxMultiplier));
+                    glowPhase = ((!(hitWingsFxTimer > 0f)) ? 0.5f : (0.5f - 0.2f * hitWingsFxMultiplier));
                     break;
             }
-            energyRenderer.SetPhase(value, (!(hitWingsFxTimer > 0f)) ? 0.4f : 0.2f);
+            energyRenderer.SetPhase(glowPhase, (!(hitWingsFxTimer > 0f)) ? 0.4f : 0.2f);
         }
     }
 
@@ -620,19 +620,19 @@ public class NPCWingPawnController : AIPawnController
 
     public override bool PlaySpecialPattern(string enumName)
     {
-        EWingSpecialPattern result = EWingSpecialPattern.None;
+        EWingSpecialPattern pattern = EWingSpecialPattern.None;
         try
         {
-            result = (EWingSpecialPattern)movesEnums[enumName];
+            pattern = (EWingSpecialPattern)movesEnums[enumName];
         }
         catch
         {
             Debug.LogWarning("Error while parsing " + enumName);
         }
-        if (result != 0)
+        if (pattern != 0)
         {
             CheckCurrentSpecialPatternForNextSpecialPattern(enumName);
-            PlaySpecialPattern(result);
+            PlaySpecialPattern(pattern);
             return true;
         }
         return false;

@@ -8,10 +8,10 @@ public class NemesisStanceHandler : PawnStanceHandler
 	protected override void HandleOnBossStanceChanged(int formerStance, int newStance)
 	{
 		base.HandleOnBossStanceChanged(formerStance, newStance);
-		int num = newStance;
-		if (num != 1)
+		int stance = newStance;
+		if (stance != 1)
 		{
-			if (num == 2)
+			if (stance == 2)
 			{
 				base.guardianRenderer.SetDissolve("Segway", false);
 				base.guardianRenderer.SetDissolve("Sit", false);
@@ -27,8 +27,8 @@ public class NemesisStanceHandler : PawnStanceHandler
 			base.guardianRenderer.SetDissolve("Sit", false);
 		}
 		// Leaving stance 3 dissolves all four parts, even after the new stance has set them.
-		num = formerStance;
-		if (num == 3)
+		stance = formerStance;
+		if (stance == 3)
 		{
 			base.guardianRenderer.SetDissolve("Segway", true);
 			base.guardianRenderer.SetDissolve("Sit", true);

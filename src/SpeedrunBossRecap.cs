@@ -52,13 +52,13 @@ public class SpeedrunBossRecap : MonoBehaviour
 					// A positive difference means slower or more hits than the best run. For
 					// example, 62.5 s against a best of 60 s gives "(+ " followed by the formatted
 					// 2.5 s, in the negative colour.
-					float num = time - statistics._time;
-					int num2 = hits - statistics._hits;
+					float timeDelta = time - statistics._time;
+					int hitsDelta = hits - statistics._hits;
 					// A difference of exactly zero shows "- " and the positive colour.
-					_timeDiff.text = "(" + ((!(num > 0f)) ? "- " : "+ ") + Helper.TimeToString(Mathf.Abs(num)) + ")";
-					_hitsDiff.text = "(" + ((num2 <= 0) ? "- " : "+ ") + Mathf.Abs(num2) + ")";
-					_timeDiff.color = ((!(num > 0f)) ? _positiveColor : _negativeColor);
-					_hitsDiff.color = ((num2 > 0) ? _negativeColor : _positiveColor);
+					_timeDiff.text = "(" + ((!(timeDelta > 0f)) ? "- " : "+ ") + Helper.TimeToString(Mathf.Abs(timeDelta)) + ")";
+					_hitsDiff.text = "(" + ((hitsDelta <= 0) ? "- " : "+ ") + Mathf.Abs(hitsDelta) + ")";
+					_timeDiff.color = ((!(timeDelta > 0f)) ? _positiveColor : _negativeColor);
+					_hitsDiff.color = ((hitsDelta > 0) ? _negativeColor : _positiveColor);
 					return;
 				}
 			}

@@ -22,17 +22,17 @@ public class UIRectRaycastTarget : Graphic
 		// Drops an assigned target that has no Selectable.
 		if (_mySelectable != null)
 		{
-			Selectable component = _mySelectable.GetComponent<Selectable>();
-			if (component == null)
+			Selectable assignedSelectable = _mySelectable.GetComponent<Selectable>();
+			if (assignedSelectable == null)
 			{
 				_mySelectable = null;
 			}
 		}
 		// A Selectable on this object always overrides the assigned target.
-		Selectable component2 = GetComponent<Selectable>();
-		if (component2 != null)
+		Selectable ownSelectable = GetComponent<Selectable>();
+		if (ownSelectable != null)
 		{
-			_mySelectable = component2.gameObject;
+			_mySelectable = ownSelectable.gameObject;
 		}
 	}
 
