@@ -84,47 +84,47 @@ public class ChallengerPhase : BossPhase
 	{
 		if (patternType == BossPhase.EPatternType.Attack)
 		{
-			int[] array = new int[Enum.GetValues(typeof(ChallengerPhase.EChallengerAttackPattern)).Length];
-			int num = 0;
-			foreach (ChallengerPhase.EChallengerAttackPattern enumValue in Enum.GetValues(typeof(ChallengerPhase.EChallengerAttackPattern)))
+			int[] attackIds = new int[Enum.GetValues(typeof(ChallengerPhase.EChallengerAttackPattern)).Length];
+			int index = 0;
+			foreach (ChallengerPhase.EChallengerAttackPattern attackPattern in Enum.GetValues(typeof(ChallengerPhase.EChallengerAttackPattern)))
 			{
-				array[num] = (int)enumValue;
-				num++;
+				attackIds[index] = (int)attackPattern;
+				index++;
 			}
-			return array;
+			return attackIds;
 		}
 		if (patternType == BossPhase.EPatternType.Defense)
 		{
-			int[] array2 = new int[Enum.GetValues(typeof(ChallengerPhase.EChallengerDefensePattern)).Length];
-			int num2 = 0;
-			foreach (ChallengerPhase.EChallengerDefensePattern enumValue2 in Enum.GetValues(typeof(ChallengerPhase.EChallengerDefensePattern)))
+			int[] defenseIds = new int[Enum.GetValues(typeof(ChallengerPhase.EChallengerDefensePattern)).Length];
+			int index = 0;
+			foreach (ChallengerPhase.EChallengerDefensePattern defensePattern in Enum.GetValues(typeof(ChallengerPhase.EChallengerDefensePattern)))
 			{
-				array2[num2] = (int)enumValue2;
-				num2++;
+				defenseIds[index] = (int)defensePattern;
+				index++;
 			}
-			return array2;
+			return defenseIds;
 		}
 		if (patternType == BossPhase.EPatternType.GapCloser)
 		{
-			int[] array3 = new int[Enum.GetValues(typeof(ChallengerPhase.EChallengerGapCloserPattern)).Length];
-			int num3 = 0;
-			foreach (ChallengerPhase.EChallengerGapCloserPattern enumValue3 in Enum.GetValues(typeof(ChallengerPhase.EChallengerGapCloserPattern)))
+			int[] gapCloserIds = new int[Enum.GetValues(typeof(ChallengerPhase.EChallengerGapCloserPattern)).Length];
+			int index = 0;
+			foreach (ChallengerPhase.EChallengerGapCloserPattern gapCloserPattern in Enum.GetValues(typeof(ChallengerPhase.EChallengerGapCloserPattern)))
 			{
-				array3[num3] = (int)enumValue3;
-				num3++;
+				gapCloserIds[index] = (int)gapCloserPattern;
+				index++;
 			}
-			return array3;
+			return gapCloserIds;
 		}
 		if (patternType == BossPhase.EPatternType.Idle)
 		{
-			int[] array4 = new int[Enum.GetValues(typeof(ChallengerPhase.EChallengerIdlePattern)).Length];
-			int num4 = 0;
-			foreach (ChallengerPhase.EChallengerIdlePattern enumValue4 in Enum.GetValues(typeof(ChallengerPhase.EChallengerIdlePattern)))
+			int[] idleIds = new int[Enum.GetValues(typeof(ChallengerPhase.EChallengerIdlePattern)).Length];
+			int index = 0;
+			foreach (ChallengerPhase.EChallengerIdlePattern idlePattern in Enum.GetValues(typeof(ChallengerPhase.EChallengerIdlePattern)))
 			{
-				array4[num4] = (int)enumValue4;
-				num4++;
+				idleIds[index] = (int)idlePattern;
+				index++;
 			}
-			return array4;
+			return idleIds;
 		}
 		return null;
 	}
@@ -163,8 +163,8 @@ public class ChallengerPhase : BossPhase
 		int result;
 		try
 		{
-			ChallengerPhase.EChallengerAttackPattern eChallengerAttackPattern = (ChallengerPhase.EChallengerAttackPattern)Enum.Parse(typeof(ChallengerPhase.EChallengerAttackPattern), patternName);
-			result = this.GetWeightForPattern(BossPhase.EPatternType.Attack, (int)eChallengerAttackPattern, BossPhase.EAttackType.Max);
+			ChallengerPhase.EChallengerAttackPattern attackPattern = (ChallengerPhase.EChallengerAttackPattern)Enum.Parse(typeof(ChallengerPhase.EChallengerAttackPattern), patternName);
+			result = this.GetWeightForPattern(BossPhase.EPatternType.Attack, (int)attackPattern, BossPhase.EAttackType.Max);
 		}
 		catch
 		{
@@ -182,7 +182,7 @@ public class ChallengerPhase : BossPhase
 	{
 		this.outOfCornerPatternsList.Clear();
 		List<AIBehaviorPattern> list = this.outOfCornerPatternsList;
-		list.Add(this.pawnController.behaviorPatternsDict[this.GetPatternName(BossPhase.EPatternType.Defense, 4)]);
+		list.Add(this.pawnController.behaviorPatternsDict[this.GetPatternName(BossPhase.EPatternType.Defense, (int)ChallengerPhase.EChallengerDefensePattern.GetOutOfCorner)]);
 		return list;
 	}
 

@@ -142,8 +142,7 @@ public static class Helper
         }
         text = textAsset.text;
         text = CleanContentForJson(text);
-        Dictionary<string, object> dict = (Dictionary<string, object>)Json.Deserialize(text);
-        return dict;
+        return (Dictionary<string, object>)Json.Deserialize(text);
     }
 
 	/// <summary>
@@ -360,19 +359,19 @@ public static class Helper
     {
         intersection = Vector3.zero;
         float length;
-        float dot;
-        float dot2 = Vector3.Dot(planePoint - linePoint, planeNormal);
-        dot = Vector3.Dot(lineVec, planeNormal);
+        float dotDenominator;
+        float dotNumerator = Vector3.Dot(planePoint - linePoint, planeNormal);
+        dotDenominator = Vector3.Dot(lineVec, planeNormal);
 
         // Lines within about 0.01 of parallel to the plane (for unit-length vectors) are treated
         // as not intersecting, and intersection stays at zero.
-        if (Mathf.Abs(dot) > 0.01f)
+        if (Mathf.Abs(dotDenominator) > 0.01f)
         {
-            length = dot2 / dot;
+            length = dotNumerator / dotDenominator;
 
-            Vector3 vector = Helper.SetVectorLength(lineVec, length);
+            Vector3 lineOffset = Helper.SetVectorLength(lineVec, length);
 
-            intersection = linePoint + vector;
+            intersection = linePoint + lineOffset;
 
             return true;
         }
@@ -772,8 +771,7 @@ public static class Helper
 
     public static bool IsTransformInFieldOfView(Transform targetTransform)
     {
-        bool result = IsPositionInFieldOfView(targetTransform.position);
-        return result;
+        return IsPositionInFieldOfView(targetTransform.position);
     }
 
     public static bool IsPositionInFieldOfView(Vector3 position)
@@ -784,8 +782,7 @@ public static class Helper
         const float margin = 0.1f;
         // The 0.1 margin is in viewport units, so points up to 10% off screen still count. z > 0
         // rejects points behind the camera.
-        bool result = viewportPoint.x > -margin && viewportPoint.x < 1 + margin && viewportPoint.y > -margin && viewportPoint.y < 1 + margin && viewportPoint.z > 0;
-        return result;
+        return viewportPoint.x > -margin && viewportPoint.x < 1 + margin && viewportPoint.y > -margin && viewportPoint.y < 1 + margin && viewportPoint.z > 0;
     }
 
     public static bool CanTransformBeSeen(Transform targetTransform, float transformRadius = 0.5f)
@@ -839,9 +836,7 @@ public static class Helper
 
     public static GameplayObjectOwner GetGameplayObjectOwnerComponent(GameObject go)
     {
-        GameplayObjectOwner owner = go.GetComponentInParent(typeof(GameplayObjectOwner)) as GameplayObjectOwner;
-
-        return owner;
+        return go.GetComponentInParent(typeof(GameplayObjectOwner)) as GameplayObjectOwner;
     }
 
     public static bool IsRoundPathBlocked(Vector3 pathStart, float distance, Vector3 circleCenter, bool checkPhysicCollisions = true,
@@ -1045,8 +1040,7 @@ public static class Helper
         float distance = rayVector.magnitude;
         // The ray starts 0.2 m above pathStart and keeps its full length, so it never reaches the
         // height of pathEnd unless the two points differ in Y by the same amount.
-        bool result = Physics.Raycast(pathStart + new Vector3(0f, 0.2f, 0f), rayVector / distance, out rHit, distance, layerMask);
-        return result;
+        return Physics.Raycast(pathStart + new Vector3(0f, 0.2f, 0f), rayVector / distance, out rHit, distance, layerMask);
     }
 
     public static Vector3 LineIntersection2D(Vector3 line1Point1, Vector3 line1Point2, Vector3 line2Point1, Vector3 line2Point2)

@@ -57,47 +57,47 @@ public class HornTurretPhase : BossPhase
 	{
 		if (patternType == BossPhase.EPatternType.Attack)
 		{
-			int[] array = new int[Enum.GetValues(typeof(HornTurretPhase.EHornTurretAttackPattern)).Length];
-			int num = 0;
-			foreach (HornTurretPhase.EHornTurretAttackPattern enumValue in Enum.GetValues(typeof(HornTurretPhase.EHornTurretAttackPattern)))
+			int[] attackIds = new int[Enum.GetValues(typeof(HornTurretPhase.EHornTurretAttackPattern)).Length];
+			int index = 0;
+			foreach (HornTurretPhase.EHornTurretAttackPattern attackPattern in Enum.GetValues(typeof(HornTurretPhase.EHornTurretAttackPattern)))
 			{
-				array[num] = (int)enumValue;
-				num++;
+				attackIds[index] = (int)attackPattern;
+				index++;
 			}
-			return array;
+			return attackIds;
 		}
 		if (patternType == BossPhase.EPatternType.Defense)
 		{
-			int[] array2 = new int[Enum.GetValues(typeof(HornTurretPhase.EHornTurretDefensePattern)).Length];
-			int num2 = 0;
-			foreach (HornTurretPhase.EHornTurretDefensePattern enumValue2 in Enum.GetValues(typeof(HornTurretPhase.EHornTurretDefensePattern)))
+			int[] defenseIds = new int[Enum.GetValues(typeof(HornTurretPhase.EHornTurretDefensePattern)).Length];
+			int index = 0;
+			foreach (HornTurretPhase.EHornTurretDefensePattern defensePattern in Enum.GetValues(typeof(HornTurretPhase.EHornTurretDefensePattern)))
 			{
-				array2[num2] = (int)enumValue2;
-				num2++;
+				defenseIds[index] = (int)defensePattern;
+				index++;
 			}
-			return array2;
+			return defenseIds;
 		}
 		if (patternType == BossPhase.EPatternType.GapCloser)
 		{
-			int[] array3 = new int[Enum.GetValues(typeof(HornTurretPhase.EHornTurretGapCloserPattern)).Length];
-			int num3 = 0;
-			foreach (HornTurretPhase.EHornTurretGapCloserPattern enumValue3 in Enum.GetValues(typeof(HornTurretPhase.EHornTurretGapCloserPattern)))
+			int[] gapCloserIds = new int[Enum.GetValues(typeof(HornTurretPhase.EHornTurretGapCloserPattern)).Length];
+			int index = 0;
+			foreach (HornTurretPhase.EHornTurretGapCloserPattern gapCloserPattern in Enum.GetValues(typeof(HornTurretPhase.EHornTurretGapCloserPattern)))
 			{
-				array3[num3] = (int)enumValue3;
-				num3++;
+				gapCloserIds[index] = (int)gapCloserPattern;
+				index++;
 			}
-			return array3;
+			return gapCloserIds;
 		}
 		if (patternType == BossPhase.EPatternType.Idle)
 		{
-			int[] array4 = new int[Enum.GetValues(typeof(HornTurretPhase.EHornTurretIdlePattern)).Length];
-			int num4 = 0;
-			foreach (HornTurretPhase.EHornTurretIdlePattern enumValue4 in Enum.GetValues(typeof(HornTurretPhase.EHornTurretIdlePattern)))
+			int[] idleIds = new int[Enum.GetValues(typeof(HornTurretPhase.EHornTurretIdlePattern)).Length];
+			int index = 0;
+			foreach (HornTurretPhase.EHornTurretIdlePattern idlePattern in Enum.GetValues(typeof(HornTurretPhase.EHornTurretIdlePattern)))
 			{
-				array4[num4] = (int)enumValue4;
-				num4++;
+				idleIds[index] = (int)idlePattern;
+				index++;
 			}
-			return array4;
+			return idleIds;
 		}
 		return null;
 	}
@@ -134,8 +134,8 @@ public class HornTurretPhase : BossPhase
 		int result;
 		try
 		{
-			HornTurretPhase.EHornTurretAttackPattern eHornTurretAttackPattern = (HornTurretPhase.EHornTurretAttackPattern)Enum.Parse(typeof(HornTurretPhase.EHornTurretAttackPattern), patternName);
-			result = this.GetWeightForPattern(BossPhase.EPatternType.Attack, (int)eHornTurretAttackPattern, BossPhase.EAttackType.Max);
+			HornTurretPhase.EHornTurretAttackPattern attackPattern = (HornTurretPhase.EHornTurretAttackPattern)Enum.Parse(typeof(HornTurretPhase.EHornTurretAttackPattern), patternName);
+			result = this.GetWeightForPattern(BossPhase.EPatternType.Attack, (int)attackPattern, BossPhase.EAttackType.Max);
 		}
 		catch
 		{

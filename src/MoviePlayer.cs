@@ -91,8 +91,8 @@ public class MoviePlayer : MonoBehaviour
 		}
 		_audioSource.spatialize = false;
 		// A listener is added to the main camera so the movie audio can be heard.
-		AudioListener component = Camera.main.GetComponent<AudioListener>();
-		if (component == null)
+		AudioListener listener = Camera.main.GetComponent<AudioListener>();
+		if (listener == null)
 		{
 			Camera.main.gameObject.AddComponent<AudioListener>();
 		}

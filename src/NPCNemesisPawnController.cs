@@ -207,18 +207,18 @@ public class NPCNemesisPawnController : AIPawnController
 				get {
 						// Before any phase is active (negative index), the current stance counts
 						// as 1.
-						int num = ((currentPhaseNumber < 0) ? 1 : bossFightPhases.phases[currentPhaseNumber].bossPhaseContainer.stance);
+						int stance = ((currentPhaseNumber < 0) ? 1 : bossFightPhases.phases[currentPhaseNumber].bossPhaseContainer.stance);
 						// The first phase has no predecessor, so the previous stance counts as 1.
 						// For example, phase 1 in stance 3 after phase 0 in stance 2 gives
 						// Nemesis2To3.
-						int num2 = ((currentPhaseNumber > 0) ? bossFightPhases.phases[currentPhaseNumber - 1].bossPhaseContainer.stance : 1);
-						switch (num) {
+						int previousStance = ((currentPhaseNumber > 0) ? bossFightPhases.phases[currentPhaseNumber - 1].bossPhaseContainer.stance : 1);
+						switch (stance) {
 						case 2:
 								// Any previous stance other than 1 picks the 3-to-2 sequence.
-								return num2 == 1 ? PhaseChangeSequenceId.Nemesis1To2 : PhaseChangeSequenceId.Nemesis3To2;
+								return previousStance == 1 ? PhaseChangeSequenceId.Nemesis1To2 : PhaseChangeSequenceId.Nemesis3To2;
 						case 3:
 								// Any previous stance other than 2 picks the 1-to-3 sequence.
-								return num2 == 2 ? PhaseChangeSequenceId.Nemesis2To3 : PhaseChangeSequenceId.Nemesis1To3;
+								return previousStance == 2 ? PhaseChangeSequenceId.Nemesis2To3 : PhaseChangeSequenceId.Nemesis1To3;
 						case 1:
 								return PhaseChangeSequenceId.Nemesis1To1;
 						default:
@@ -432,28 +432,28 @@ public class NPCNemesisPawnController : AIPawnController
 				_movesEnums = new Dictionary<string, Enum>();
 				// Names map to enum values. Add throws on a duplicate key, so no two members may
 				// share a name.
-				ENemesisSpecialPattern[] array = (ENemesisSpecialPattern[])Enum.GetValues(typeof(ENemesisSpecialPattern));
-				foreach (ENemesisSpecialPattern eNemesisSpecialPattern in array) {
-						_movesEnums.Add(eNemesisSpecialPattern.ToString(), eNemesisSpecialPattern);
+				ENemesisSpecialPattern[] specialPatterns = (ENemesisSpecialPattern[])Enum.GetValues(typeof(ENemesisSpecialPattern));
+				foreach (ENemesisSpecialPattern specialPattern in specialPatterns) {
+						_movesEnums.Add(specialPattern.ToString(), specialPattern);
 				}
 		}
 
 		public override bool PlaySpecialPattern(string enumName)
 		{
-				ENemesisSpecialPattern eNemesisSpecialPattern = ENemesisSpecialPattern.None;
+				ENemesisSpecialPattern specialPattern = ENemesisSpecialPattern.None;
 				// A missing name or a failed cast is only logged and leaves the value at None.
 				try {
-						eNemesisSpecialPattern = (ENemesisSpecialPattern)movesEnums[enumName];
+						specialPattern = (ENemesisSpecialPattern)movesEnums[enumName];
 				} catch {
 						Debug.LogWarning("Error while parsing " + enumName);
 				}
 				// None, whether requested or the result of a failed lookup, plays nothing and
 				// returns false.
-				if (eNemesisSpecialPattern != 0) {
+				if (specialPattern != ENemesisSpecialPattern.None) {
 						// Runs before currentSpecialPattern is overwritten, so it still sees the
 						// outgoing pattern.
 						CheckCurrentSpecialPatternForNextSpecialPattern(enumName);
-						PlaySpecialPattern(eNemesisSpecialPattern);
+						PlaySpecialPattern(specialPattern);
 						return true;
 				}
 				return false;

@@ -99,25 +99,25 @@ public class UIPopupManager : UnitySingleton<UIPopupManager>
 
 	public bool IsPopUpOpen()
 	{
-		bool flag = false;
+		bool isOpen = false;
 		if (_popUp != null)
 		{
 			// A popup still animating open counts as open.
-			flag |= _popUp.isActiveAndEnabled && (_popUp.GetComponent<UIMenuGroup>().CurrentMenuState == UIMenuGroup.MenuState.Open || _popUp.GetComponent<UIMenuGroup>().CurrentMenuState == UIMenuGroup.MenuState.Opening);
+			isOpen |= _popUp.isActiveAndEnabled && (_popUp.GetComponent<UIMenuGroup>().CurrentMenuState == UIMenuGroup.MenuState.Open || _popUp.GetComponent<UIMenuGroup>().CurrentMenuState == UIMenuGroup.MenuState.Opening);
 		}
 		if (_popUpTimed != null)
 		{
-			flag |= _popUpTimed.isActiveAndEnabled && (_popUpTimed.GetComponent<UIMenuGroup>().CurrentMenuState == UIMenuGroup.MenuState.Open || _popUpTimed.GetComponent<UIMenuGroup>().CurrentMenuState == UIMenuGroup.MenuState.Opening);
+			isOpen |= _popUpTimed.isActiveAndEnabled && (_popUpTimed.GetComponent<UIMenuGroup>().CurrentMenuState == UIMenuGroup.MenuState.Open || _popUpTimed.GetComponent<UIMenuGroup>().CurrentMenuState == UIMenuGroup.MenuState.Opening);
 		}
 		if (_difficultyPopUp != null)
 		{
-			flag |= _difficultyPopUp.isActiveAndEnabled && (_difficultyPopUp.GetComponent<UIMenuGroup>().CurrentMenuState == UIMenuGroup.MenuState.Open || _difficultyPopUp.GetComponent<UIMenuGroup>().CurrentMenuState == UIMenuGroup.MenuState.Opening);
+			isOpen |= _difficultyPopUp.isActiveAndEnabled && (_difficultyPopUp.GetComponent<UIMenuGroup>().CurrentMenuState == UIMenuGroup.MenuState.Open || _difficultyPopUp.GetComponent<UIMenuGroup>().CurrentMenuState == UIMenuGroup.MenuState.Opening);
 		}
 		if (_standalonePopUp != null)
 		{
-			flag |= _standalonePopUp.isActiveAndEnabled && (_standalonePopUp.GetComponent<UIMenuGroup>().CurrentMenuState == UIMenuGroup.MenuState.Open || _standalonePopUp.GetComponent<UIMenuGroup>().CurrentMenuState == UIMenuGroup.MenuState.Opening);
+			isOpen |= _standalonePopUp.isActiveAndEnabled && (_standalonePopUp.GetComponent<UIMenuGroup>().CurrentMenuState == UIMenuGroup.MenuState.Open || _standalonePopUp.GetComponent<UIMenuGroup>().CurrentMenuState == UIMenuGroup.MenuState.Opening);
 		}
-		return flag;
+		return isOpen;
 	}
 
 	/// <summary>

@@ -106,13 +106,13 @@ namespace Altatia.VFX
 
                 //Both
                 cmdBuffer.SetRenderTarget(mrt, UnityEngine.Rendering.BuiltinRenderTextureType.CameraTarget); // Sets the render targets to both the diffuse and normals buffer for scripts that use both
-                int num = 0;
+                int drawnBothDecals = 0;
                 foreach (var decal in system.m_DecalsBoth)
                 {
                     if (!decal.visible)
                         continue;
                     cmdBuffer.DrawMesh(m_CubeMesh, decal.transform.localToWorldMatrix, decal.m_Material);
-                    ++num;
+                    ++drawnBothDecals;
                 }
 
                 // Restore buffers
