@@ -100,8 +100,7 @@ namespace Game.Tests
             Assert.True(collider.enabled);
         }
 
-        [Fact]
-        public void PillarRisesToItsHeightAndAMortarHitLowersItForAWhileThenItRisesAgain()
+        static PillarGPE LoadPillar(float shootCloseDuration, float duration)
         {
             PillarGPE pillar = null;
             Arena.Load(() =>
@@ -112,9 +111,17 @@ namespace Game.Tests
                 pillar.isPoolable = false;
                 pillar._minSize = pillar._maxSize = 4f;
                 pillar._minTime = pillar._maxTime = 1f;
-                pillar._shootCloseDuration = 2f;
+                pillar._shootCloseDuration = shootCloseDuration;
+                pillar._duration = duration;
                 go.SetActive(true);
             }, EDamage.Medium, 10);
+            return pillar;
+        }
+
+        [Fact]
+        public void PillarRisesToItsHeightAndAMortarHitLowersItForAWhileThenItRisesAgain()
+        {
+            PillarGPE pillar = LoadPillar(2f, 0f);
             int opened = 0;
             GameEventManager.OnOpenPillar += p => opened++;
 
@@ -140,19 +147,7 @@ namespace Game.Tests
         [Fact]
         public void PillarWhoseAutoCloseTimerEndsWhileAMortarHitKeepsItDownStaysClosed()
         {
-            PillarGPE pillar = null;
-            Arena.Load(() =>
-            {
-                var go = new GameObject("Pillar");
-                go.SetActive(false);
-                pillar = go.AddComponent<PillarGPE>();
-                pillar.isPoolable = false;
-                pillar._minSize = pillar._maxSize = 4f;
-                pillar._minTime = pillar._maxTime = 1f;
-                pillar._shootCloseDuration = 3f;
-                pillar._duration = 3.5f;
-                go.SetActive(true);
-            }, EDamage.Medium, 10);
+            PillarGPE pillar = LoadPillar(3f, 3.5f);
             int opened = 0;
             GameEventManager.OnOpenPillar += p => opened++;
 
