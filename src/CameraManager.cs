@@ -344,8 +344,8 @@ public class CameraManager : UnitySingleton<CameraManager>
             }
             else
             {
-                float jouer = transitionTimerMax - transitionTimer;
-                float percent = jouer / transitionTimerMax;
+                float elapsed = transitionTimerMax - transitionTimer;
+                float percent = elapsed / transitionTimerMax;
                 float result = percent * radiusBlurMaxValue * 2f;
                 SetRadialBlur(Mathf.PingPong(result, radiusBlurMaxValue));
             }

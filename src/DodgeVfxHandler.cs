@@ -63,18 +63,18 @@ public class DodgeVfxHandler : MonoBehaviour
 		{
 			this.PopulateVisibilityGameObject();
 		}
-		int num = 0;
+		int layer = 0;
 		if (visible)
 		{
-			num = LayerMask.NameToLayer(NORRELIAStrings.layerDefault);
+			layer = LayerMask.NameToLayer(NORRELIAStrings.layerDefault);
 		}
 		else
 		{
-			num = LayerMask.NameToLayer(NORRELIAStrings.layerInvisible);
+			layer = LayerMask.NameToLayer(NORRELIAStrings.layerInvisible);
 		}
 		for (int j = 0; j < this.visibilityGameObjects.Count; j++)
 		{
-			this.visibilityGameObjects[j].layer = num;
+			this.visibilityGameObjects[j].layer = layer;
 		}
 	}
 
