@@ -27,11 +27,8 @@ public class AkSpawnEvent : MonoBehaviour, IPoolable
             _eventID = value;
             // Setting the ID posts the event; end or starvation returns the emitter to the pool.
             AkSoundEngine.PostEvent(_eventID, gameObject, (uint)(AkCallbackType.AK_EndOfEvent | AkCallbackType.AK_Starvation), Callback, null);
-            // Bus volume is touched only when it differs from 1.
-            if(volume != 1)
-            {
-                AkSoundEngine.SetGameObjectOutputBusVolume(gameObject, volume);
-            }
+            // Bus volume is set on every post, as a reused emitter still holds its last one.
+            AkSoundEngine.SetGameObjectOutputBusVolume(gameObject, volume);
         }
     }
 

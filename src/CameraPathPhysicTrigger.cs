@@ -13,6 +13,17 @@ public class CameraPathPhysicTrigger : CameraPathTrigger
 		//don't do anything
 	}
 
+	/// <summary>
+	/// Empty so the base count of enabled triggers leaves this one out, as it never joins their update pass.
+	/// </summary>
+	void OnEnable()
+	{
+	}
+
+	void OnDisable()
+	{
+	}
+
 	void OnTriggerStay(Collider trigger)
 	{
 		if (cameraPath.IsCurrent)

@@ -36,7 +36,7 @@ public class CameraPathTrigger : MonoBehaviour
 	protected Pawn pawn; //the pawn object refs the char pawn
 
     /// <summary>
-    /// Counts enabled triggers; the update counter reaching it marks the end of a frame's pass.
+    /// Counts enabled triggers that poll in Update; the update counter reaching it marks the end of a frame's pass.
     /// </summary>
     private static int cameraPathTriggerAmount;
     private static int updatedCameraPathTriggerAmount;

@@ -31,10 +31,10 @@ public class MazeArea : MonoBehaviour
 		set  
 		{ 
 			// Events fire only on the edges, so a fighter with several colliders enters once and
-			// exits once. The value is clamped at zero, so an extra exit never goes negative.
+			// exits once. The value is clamped at zero first, so an extra exit changes nothing.
+			value = Mathf.Max(value, 0);
 			if (_mcCount != value)
 			{
-				value = Mathf.Max(value, 0);
 				// Exit is raised before enter, so a jump from 0 straight to 0 cannot happen
 				// because equal values are skipped above.
 				if (value == 0 && OnMCExit != null)
@@ -51,11 +51,11 @@ public class MazeArea : MonoBehaviour
 		get  { return _bossCount; }
 		set  
 		{ 
+			value = Mathf.Max(value, 0);
 			if (_bossCount != value)
 			{
 				// Same edge rule as MCCount: 0 to 1 raises OnBossEnter, any value to 0 raises
 				// OnBossExit.
-				value = Mathf.Max(value, 0);
 				if (value == 0 && OnBossExit != null)
 					OnBossExit();
 				if (_bossCount == 0 && OnBossEnter != null)

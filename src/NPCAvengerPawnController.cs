@@ -55,7 +55,7 @@ public class NPCAvengerPawnController : AIPawnController {
 			switch(stanceFrom)
 			{
 				case 1:
-					return PhaseChangeSequenceId.Law1To1;
+					return PhaseChangeSequenceId.Avenger1To1;
 				case 2:
 					// Entering stance 2 picks its cutscene from the stance it came from, 1 or 3.
 					return stanceFromPrevious == 1 ? PhaseChangeSequenceId.Avenger1To2 : PhaseChangeSequenceId.Avenger3To2;

@@ -7,7 +7,7 @@ using HutongGames.PlayMaker;
 [ActionCategory("GameLogic")]
 public class PMMothershipChoice : FsmStateAction
 {
-	public UIMothershipchoice _mothershipChoice;
+	public UIMothershipChoice _mothershipChoice;
 
 	public FsmEvent onChoiceEvent;
 

@@ -36,7 +36,7 @@ public class SerializationHelper
 
         using (MemoryStream stream = new MemoryStream(capacity)) {
             serializer.Serialize(stream, objectToSave);
-            data = stream.GetBuffer();
+            data = stream.ToArray();
         }
 
         return data;
@@ -176,7 +176,7 @@ public class SerializationHelper
         try {
             using (MemoryStream stream = new MemoryStream(capacity)) {
                 bFormatter.Serialize(stream, obj);
-                data = stream.GetBuffer();
+                data = stream.ToArray();
             }
         }
         catch (Exception e) {
@@ -200,7 +200,7 @@ public class SerializationHelper
             using (CryptoStream cStram = new CryptoStream(stream, transform, CryptoStreamMode.Write)) {
                 bFormatter.Serialize(cStram, obj);
                 cStram.FlushFinalBlock();
-                data = stream.GetBuffer();
+                data = stream.ToArray();
             }
         }
         catch (Exception e) {
@@ -222,7 +222,7 @@ public class SerializationHelper
             string originalDataJson = fsJsonPrinter.CompressedJson(serializedData);
 
 
-            byte[] data = Encoding.ASCII.GetBytes(originalDataJson);
+            byte[] data = Encoding.UTF8.GetBytes(originalDataJson);
 
             return data;
         }
@@ -407,7 +407,7 @@ public class SerializationHelper
         try {
             fsSerializer serializer = new fsSerializer();
 
-            string serializedDataJson = Encoding.ASCII.GetString(data);
+            string serializedDataJson = Encoding.UTF8.GetString(data);
 
             // step 2: deserialize back into its original representation
             fsData parsedJsonData = fsJsonParser.Parse(serializedDataJson);

@@ -25,9 +25,9 @@ public class SimpleOffsetCameraTrigger : MonoBehaviour
     {        
         if (doTranslation)
         {
-            StartCoroutine(MoveTowardsOffset());
             // Newest zone takes over; a running move from another zone stops on its next step.
             currentTranslationInstance = this;
+            StartCoroutine(MoveTowardsOffset());
         }
         else
         {

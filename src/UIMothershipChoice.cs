@@ -9,7 +9,7 @@ using UnityEngine.EventSystems;
 /// <summary>
 /// Story choice: intro messages are typed out, then one of two options is confirmed by holding it.
 /// </summary>
-public class UIMothershipchoice : MonoBehaviour
+public class UIMothershipChoice : MonoBehaviour
 {
     [Serializable]
     public class Message

@@ -158,5 +158,24 @@ namespace Game.Tests
             Assert.Equal("French(France)", AkSoundEngine.GetCurrentLanguage());
             Assert.True(AkSoundEngine.IsBankLoaded("MENU_SOUNDBANK")); // the menu's dialog bank
         }
+    
+
+        [Fact]
+        public void OneShotEmitterReusedAtFullVolumeAfterAQuieterShotPlaysAtFullVolume()
+        {
+            var prefab = new GameObject("AkOneShot");
+            prefab.AddComponent<AkSpawnEvent>();
+            SoundManager.Instance.AkOneShotPrefab = prefab;
+            var busVolumes = (System.Collections.Generic.Dictionary<GameObject, float>)typeof(AkSoundEngine)
+                .GetField("busVolumes", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+
+            var quiet = AkSpawnEvent.PostSpawnEvent(42, Vector3.zero, 0.5f);
+            Assert.Equal(0.5f, busVolumes[quiet.gameObject]);
+            AkSoundEngine.EndEvent(AkSoundEngine.PlayingEvents.Single(e => e.eventID == 42).playingID);
+            Engine.Step();
+
+            Assert.Same(quiet, AkSpawnEvent.PostSpawnEvent(43, Vector3.zero));
+            Assert.Equal(1f, busVolumes[quiet.gameObject]);
+        }
     }
 }

@@ -72,5 +72,26 @@ namespace Game.Tests
             Assert.True(arena[0].gameObject.activeSelf);
             Assert.False(arena[2].gameObject.activeSelf);
         }
+    
+
+        [Fact]
+        public void EnteringATranslationZoneMovesTheCameraOffsetToTheZonesOffset()
+        {
+            var cam = new GameObject("MainCamera") { tag = "MainCamera" };
+            cam.AddComponent<Camera>();
+            var offsetCamera = cam.AddComponent<SimpleOffsetCamera>();
+            offsetCamera.target = new GameObject("Player").transform;
+            var zone = new GameObject("OffsetZone");
+            zone.AddComponent<BoxCollider>();
+            var trigger = zone.AddComponent<SimpleOffsetCameraTrigger>();
+            trigger.doTranslation = true;
+            trigger.translationSpeed = 1000f;
+            trigger.newOffsetCamera = new Vector3(0f, 5f, -5f);
+            Engine.Step();
+
+            zone.SendMessage("OnTriggerEnter", offsetCamera.target.gameObject.AddComponent<BoxCollider>());
+            Engine.Run(3);
+            Assert.Equal(trigger.newOffsetCamera, offsetCamera.offset);
+        }
     }
 }

@@ -184,5 +184,25 @@ namespace Game.Tests
             Assert.Equal(wall.maxHP, wall.hp);
             Assert.Equal(0f, Degradation(wall), 1);
         }
+    
+
+        [Fact]
+        public void AnExitFromAMazeAreaNobodyWasCountedInRaisesNoEventAndTheNextEntryIsAnEntry()
+        {
+            var area = new GameObject("MazeArea").AddComponent<MazeArea>();
+            var events = new System.Collections.Generic.List<string>();
+            area.OnMCEnter += () => events.Add("player in");
+            area.OnMCExit += () => events.Add("player out");
+            area.OnBossEnter += () => events.Add("boss in");
+            area.OnBossExit += () => events.Add("boss out");
+
+            area.MCCount--;
+            area.BossCount--;
+            Assert.Empty(events);
+
+            area.MCCount++;
+            area.BossCount++;
+            Assert.Equal(new[] { "player in", "boss in" }, events);
+        }
     }
 }

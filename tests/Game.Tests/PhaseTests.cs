@@ -40,5 +40,25 @@ namespace Game.Tests
             Assert.True(law.MoveToNextPhase());
             Assert.Equal(PhaseChangeSequenceId.Law3To2, law.phaseChangeSequenceId);
         }
+    
+
+        [Fact]
+        public void AvengerEnteringItsFirstStancePlaysItsOwnCutscene()
+        {
+            var go = new GameObject("Avenger");
+            go.SetActive(false);
+            var avenger = go.AddComponent<NPCAvengerPawnController>();
+            avenger.pawn = go.AddComponent<AIPawn>();
+            var container = ScriptableObject.CreateInstance<BossPhaseAvengerContainer>();
+            container.stance = 1;
+            container._normalBossPhase = new AvengerPhase();
+            container._closeModeBossPhase = new AvengerPhase();
+            var phases = ScriptableObject.CreateInstance<BossFightPhases>();
+            phases.phases = new List<BossFightPhase> { new BossFightPhase(container) };
+            // No pattern data of Avenger's is here for the setter's clean-up, so its phases are handed in as they are.
+            typeof(AIPawnController).GetField("_bfp", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(avenger, phases);
+            Assert.True(avenger.MoveToNextPhase());
+            Assert.Equal(PhaseChangeSequenceId.Avenger1To1, avenger.phaseChangeSequenceId);
+        }
     }
 }

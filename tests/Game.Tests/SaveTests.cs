@@ -123,5 +123,25 @@ namespace Game.Tests
             Assert.Equal("Entraînement", LocalizationManager.Instance.GetText("UI_PRACTICE"));
             Assert.Equal("UNKNOWN_ID", LocalizationManager.Instance.GetText("UNKNOWN_ID"));
         }
+    
+
+        [Fact]
+        public void ObjectsSerializedToBytesHoldJustTheirDataAndReadBackWhole()
+        {
+            var stats = new Statistics { _time = 12.5f, _hits = 3, _KO = 1 };
+            byte[] xml = SerializationHelper.XMLSerialize(stats, 4096);
+            Assert.Equal(3, ((Statistics)SerializationHelper.XMLDeserialize(xml, typeof(Statistics)))._hits);
+
+            byte[] binary = SerializationHelper.EncryptAndSerializeNoCrypting(stats, 4096);
+            Assert.Equal(binary, SerializationHelper.Serialize(stats));
+
+            string path = Path.Combine(Application.persistentDataPath, "Statistics.data");
+            SerializationHelper.EncryptAndSerialize(path, stats, "SAVE_KEY");
+            Assert.Equal(File.ReadAllBytes(path), SerializationHelper.EncryptAndSerialize(stats, 4096, "SAVE_KEY"));
+
+            var data = new GameDataInfo { _currentLevel = "CRÉDITS" };
+            byte[] json = SerializationHelper.EncryptAndSerializeFullSerializer(data);
+            Assert.Equal("CRÉDITS", ((GameDataInfo)SerializationHelper.DecryptAndDeserializeFullSerializer(json))._currentLevel);
+        }
     }
 }
