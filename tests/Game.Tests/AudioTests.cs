@@ -158,7 +158,6 @@ namespace Game.Tests
             Assert.Equal("French(France)", AkSoundEngine.GetCurrentLanguage());
             Assert.True(AkSoundEngine.IsBankLoaded("MENU_SOUNDBANK")); // the menu's dialog bank
         }
-    
 
         [Fact]
         public void OneShotEmitterReusedAtFullVolumeAfterAQuieterShotPlaysAtFullVolume()

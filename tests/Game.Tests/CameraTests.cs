@@ -72,7 +72,6 @@ namespace Game.Tests
             Assert.True(arena[0].gameObject.activeSelf);
             Assert.False(arena[2].gameObject.activeSelf);
         }
-    
 
         [Fact]
         public void EnteringATranslationZoneMovesTheCameraOffsetToTheZonesOffset()

@@ -184,7 +184,6 @@ namespace Game.Tests
             Assert.Equal(wall.maxHP, wall.hp);
             Assert.Equal(0f, Degradation(wall), 1);
         }
-    
 
         [Fact]
         public void AnExitFromAMazeAreaNobodyWasCountedInRaisesNoEventAndTheNextEntryIsAnEntry()

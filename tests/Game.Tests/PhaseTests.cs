@@ -40,7 +40,6 @@ namespace Game.Tests
             Assert.True(law.MoveToNextPhase());
             Assert.Equal(PhaseChangeSequenceId.Law3To2, law.phaseChangeSequenceId);
         }
-    
 
         [Fact]
         public void AvengerEnteringItsFirstStancePlaysItsOwnCutscene()

@@ -123,7 +123,6 @@ namespace Game.Tests
             Assert.Equal("Entraînement", LocalizationManager.Instance.GetText("UI_PRACTICE"));
             Assert.Equal("UNKNOWN_ID", LocalizationManager.Instance.GetText("UNKNOWN_ID"));
         }
-    
 
         [Fact]
         public void ObjectsSerializedToBytesHoldJustTheirDataAndReadBackWhole()
